@@ -1,0 +1,11 @@
+using UnityEngine;
+using Entity;
+
+/// <summary>
+/// Player id and account id received at start.
+/// </summary>
+public class AccountInitData
+{
+	public long playerId;
+	public string accountId;
+}

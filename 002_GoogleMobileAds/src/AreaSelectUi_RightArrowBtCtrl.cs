@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Forwards the click to the normal area page, which scrolls the world map and refreshes it.
+/// </summary>
+public class AreaSelectUi_RightArrowBtCtrl : UiCtrl
+{
+	public NormalAreaSelectPageUiCtrl _areaSelectUiCtrl;
+	
+	
+	private void OnClick()
+	{
+		_areaSelectUiCtrl.HandleClickRightArrowBtCtrl();
+	}
+}

@@ -1,0 +1,10 @@
+using DataType;
+using Entity;
+
+/// <summary>
+/// Constants loaded from a client resource in ClientLogic.Init. This stays null before that.
+/// </summary>
+public class ClientLogicConst
+{
+    public static ClientLogicConstData _data;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// 図鑑シーンタブUiのコントローラー.
+/// </summary>
+public class CollectionSceneUiTabUiCtrl : UiCtrl
+{
+	public GameObject _eventReceiver; //イベント受信オブジェクト
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Carries no data; the scene screen needs nothing passed to it.
+/// </summary>
+public class DailyQuestSceneUiData : IUiData
+{
+	public DailyQuestSceneUiData()
+	{
+	}
+}

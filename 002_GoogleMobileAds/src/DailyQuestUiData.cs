@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using Entity;
+
+/// <summary>
+/// Daily list data plus the separate top quest status.
+/// </summary>
+public class DailyQuestUiData : QuestUiData
+{
+	public DailyQuestStatus _topDailyQuestStat;
+
+	public DailyQuestUiData(
+		DailyQuestStatus topDailyQuestStat,
+		List<DailyQuestStatus> dailyQuestStats)
+		: base(dailyQuestStats)
+	{
+		_topDailyQuestStat = topDailyQuestStat;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// インジケータコントロールクラス.
+/// </summary>
+public class DnaSetListPageIndicator : UiCtrl
+{
+}

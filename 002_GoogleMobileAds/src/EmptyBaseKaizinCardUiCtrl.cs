@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// BaseKaizinCardUIコントローラ。
+/// </summary>
+public class EmptyBaseKaizinCardUiCtrl : UiCtrl
+{
+}

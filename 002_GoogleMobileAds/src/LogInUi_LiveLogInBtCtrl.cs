@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LogInUi_LiveLogInBtCtrl : UiCtrl
+{
+    public GameObject _logInUi;
+    //──────────────────────────────────────────────
+
+    void OnClick()
+    {
+        _logInUi.GetComponent<LogInUiCtrl>().HandleClickLiveAccountLoginBt();
+    }
+}

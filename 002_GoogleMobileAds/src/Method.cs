@@ -1,0 +1,13 @@
+/// <summary>
+/// HTTPメソッド
+/// </summary>
+public enum Method
+{
+    /// <summary>
+    /// One entry per HTTP verb a request can use.
+    /// </summary>
+    GET, 
+    POST,
+    PUT,
+    DELETE
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class NetworkSettingCtrl : MonoBehaviour {
+
+    private void Awake()
+    {
+        NetworkConst._setting = this;
+    }
+}

@@ -1,0 +1,4 @@
+//! 相手側カードＵＩ管理クラス
+public abstract	class	OpponentCardUiCtrl : KaizinCardUiCtrl
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Same behaviour as ShopItemContentsUiCtrl; the type exists only as a separate component.
+/// </summary>
+public class PackageItemContentsUiCtrl : ShopItemContentsUiCtrl
+{
+
+}

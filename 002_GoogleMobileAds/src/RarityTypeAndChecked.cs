@@ -1,0 +1,5 @@
+public class RarityTypeAndChecked
+{
+	public RarityType _rarityType;
+	public bool _isChecked;
+}

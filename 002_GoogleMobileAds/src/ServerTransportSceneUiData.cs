@@ -1,0 +1,7 @@
+/// <summary>
+/// This screen takes no data when it is opened.
+/// </summary>
+public class ServerTransportSceneUiData : IUiData {
+	public ServerTransportSceneUiData() {
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SmUiState_End : SmUiState
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
