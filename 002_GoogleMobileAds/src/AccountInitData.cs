@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Player id and account id received at start.

@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 using JsonFx.Json;
 using System.Collections.Generic;
 
@@ -27,7 +27,7 @@ public class AccumEventRankingScene : Scene
     {
         // Each response also updates the shared time and energy sync before the event status is
         // passed on.
-        string reqStr = ClientResource.GetUri("/players/{0}/liveEvent/collectionEvent/getEventStatus", _clientLogic._accountClData._playerId);
+        UriData reqStr = ClientResource.GetUri("/players/{0}/liveEvent/collectionEvent/getEventStatus", _clientLogic._accountClData._playerId);
 
         ClientResource.Post(reqStr, (Response res) =>
         {
@@ -45,7 +45,7 @@ public class AccumEventRankingScene : Scene
 
         GetRankingBoardParam getRankingBoardParam = new GetRankingBoardParam();
         getRankingBoardParam.queryType = (int)reqRankingBattleBoardEventArgs._queryType;
-        if (reqRankingBattleBoardEventArgs._queryType == RankingBoardQueryType.MyRank)
+        if (reqRankingBattleBoardEventArgs._queryType == RankingBoardQueryType.NearPlayer)
         {
             // The player id is cast to int here; an id beyond int range would not survive the
             // cast.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using rso.client.common;
 
 public class AchievementUiCtrl : PopUpUiCtrl
 {

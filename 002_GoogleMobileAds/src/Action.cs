@@ -1,13 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Sfs2X;
-using Sfs2X.Core;
-using Sfs2X.Entities;
-using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
-using Sfs2X.Logging;
-using Sfs2X.Util;
 
 /// <summary>
 /// Base of every battle action shown in a fight. The card action list is never null and is a copy,

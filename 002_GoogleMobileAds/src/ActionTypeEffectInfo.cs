@@ -1,7 +1,6 @@
 using System.Collections.Generic; // List
-using Shared;
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Bonus info for one action type. The level is worked out once in the constructor from the total

@@ -4,7 +4,7 @@ public class AgitDataCv
 	public bool _isEquipped;
 	public long _acquiredTime;
 
-	public AgitDataCv(long id, bool isEquipped, long acquiredTime)
+	public AgitDataCv(long id, bool isEquipped = false, long acquiredTime = 0)
 	{
 		_id = id;
 		_isEquipped = isEquipped;

@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 using JsonFx.Json;
 using System.Collections.Generic;
 
@@ -33,7 +33,7 @@ public class AgitScene : Scene
         ChangeAgitParam param = new ChangeAgitParam();
         param.agitId = (int)equipEventArgs._agitId;
 
-        string reqStr = ClientResource.GetUri("/players/{0}/changeAgit", _clientLogic._accountClData._playerId);
+        UriData reqStr = ClientResource.GetUri("/players/{0}/changeAgit", _clientLogic._accountClData._playerId);
         ClientResource.Post(reqStr, param, (Response res) =>
         {
             // The local hideout is updated only in the success callback, after the server has

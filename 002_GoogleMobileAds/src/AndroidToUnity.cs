@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Most handlers are private and never called in this class, so they are reached by name on the

@@ -3,7 +3,8 @@ using UnityEngine;
 public enum AniType
 {
 	Normal,
-	BattlePrepare
+	BattlePrepare,
+	RaidHeroIntro
 }
 
 /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Holds one area's server data and its stages. A done value of 9999999 marks the area as fully

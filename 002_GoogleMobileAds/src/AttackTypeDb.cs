@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 //Do NOT modify this code，if generated a new Db file-dbgen.exe will be  overwrited.
 public class AttackTypeDbData {

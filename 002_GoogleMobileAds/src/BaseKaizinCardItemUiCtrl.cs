@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientDataController;
 
 public class BaseKaizinCardItemUiCtrl : KaizinCardLongTouchUiCtrl
 {

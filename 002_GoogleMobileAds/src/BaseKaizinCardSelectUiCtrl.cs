@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ClientDataController;
-using SpecialJsonFormat;
 using UnityEngine;
-using PlayerData;
-using PlayerData.InitValue;
-using NetCommon;
 
 public class BaseKaizinCardSelectUiCtrl : KaizinCardSelectUiCtrl
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Battle-time snapshot of a card; attack and guts are computed once at construction and then

@@ -931,7 +931,7 @@ public abstract class BattleKaizinCardDeck
 	public Skill.BattleSkill MakeSkill(int enemyGuts, int enemyMaxGuts, int slotPatternId)
 	{
 		Skill.BattleSkill skillResult = null;
-		Skill.InputSkillParam inputSkillParam = new Skill.InputSkillParam(_battleScene.GetBattleType(), _actorType, this._curGuts, this._maxGuts, enemyGuts, enemyMaxGuts, slotPatternId);
+		InputSkillParam inputSkillParam = new InputSkillParam(_battleScene.GetBattleType(), _actorType, this._curGuts, this._maxGuts, enemyGuts, enemyMaxGuts, slotPatternId);
 		// Only the first card in the current set that produces a skill is used. The search stops
 		// there, and the result is null if no card produces one.
 		foreach (BattleKaizinCard curKaizinCard in _curBattleKaizinCardSet._battleKaizinCardList)
@@ -965,7 +965,7 @@ public abstract class BattleKaizinCardDeck
 		if (skillAction._applyGroupType == ApplyGroupType.Atk)
 		{
 			int value = skillAction._value;
-			if (skillAction._target == ApplyTarget.Self)
+			if (skillAction._target == ApplyTarget.MySelf)
 			{
 				// A Self target changes only the card at the given set and slot. An Ally target
 				// raises the attack bonus shared by the whole deck.

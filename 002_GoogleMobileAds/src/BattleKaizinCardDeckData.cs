@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using Entity;
-using CommonDefine;
+using static Entity;
+using static CommonDefine;
 
 public class BattleKaizinCardCvData
 {

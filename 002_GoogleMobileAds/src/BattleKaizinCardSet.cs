@@ -28,7 +28,7 @@ public class BattleKaizinCardSet
 		int num = 0;
 		foreach (BattleKaizinCard battleKaizinCard in _battleKaizinCardList)
 		{
-			int num2 = (int)System.Math.Floor(battleKaizinCard.GetAtkPower()) + battleKaizinCard.GetSkillPower() + deckSkillAtk;
+			int num2 = (int)System.Math.Floor((double)battleKaizinCard.GetAtkPower()) + battleKaizinCard.GetSkillPower() + deckSkillAtk;
 			num += num2;
 		}
 		return num;

@@ -34,6 +34,15 @@ public class BattleKaizinCardThumbUiCtrl : UiCtrl {
     }
 
     /// <summary>
+    /// Raises every widget of this thumbnail by depth, keeping their order within it.
+    /// </summary>
+    public void ChangeDepth (int depth) {
+        foreach (UIWidget widget in this.gameObject.GetComponentsInChildren<UIWidget> (true)) {
+            widget.depth += depth;
+        }
+    }
+
+    /// <summary>
     /// Loads the buff effect with both slots on this thumbnail plus a highlight, and hands back the
     /// buff instance id for tracking.
     /// </summary>

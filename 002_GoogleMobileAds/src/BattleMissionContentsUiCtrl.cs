@@ -107,7 +107,7 @@ public class BattleMissionContentsUiCtrl : UiCtrl
 		}
         _ReqRepeatCountLb.text = CapDbMgr.GetCap("req_repeat_clear_count", repeat, missionDbData.repeatCount);
         
-        _KaizinCardThumbUiCtrl.UpdateUi(cardDbId);
+        _KaizinCardThumbUiCtrl.UpdateUi(cardDbId, false);
 
 		// recommend deck rank text
 		

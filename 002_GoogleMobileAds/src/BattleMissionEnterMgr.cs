@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Tracks today's entry count against the daily cap, plus the continue and retry costs from the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MasterDataTable;
 
 /// <summary>
 /// Pop-up showing a mission's name, repeat-clear reward card, progress, recommended deck rank and

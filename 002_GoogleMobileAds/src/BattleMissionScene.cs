@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Entity;
+using static Entity;
 using JsonFx.Json;
 
 public class BattleMissionScene : BattleScene
@@ -36,13 +36,13 @@ public class BattleMissionScene : BattleScene
     {
         base.InitHandler();
 
-        ClCvEventMgr.HandleReqEnterBattleMissionEvent = new ClCvEventMgr.EventHandlerWithArgs(HandleReqEnterBattleMissionEvent);
-        ClCvEventMgr.HandleReqExitBattleMissionEvent = new ClCvEventMgr.EventHandlerWithArgs(HandleReqExitBattleMissionEvent);
-        ClCvEventMgr.HandleReqRetreatBattleMissionEvent = new ClCvEventMgr.EventHandlerWithArgs(HandleReqRetreatBattleMissionEvent);
-        ClCvEventMgr.HandleReqTmResultDataCvEvent = new ClCvEventMgr.EventHandlerWithArgs(HandleReqTmResultDataCvEvent);
+        ClCvEventMgr.HandleReqEnterBattleMissionEvent = new EventHandlerWithArgs(HandleReqEnterBattleMissionEvent);
+        ClCvEventMgr.HandleReqExitBattleMissionEvent = new EventHandlerWithArgs(HandleReqExitBattleMissionEvent);
+        ClCvEventMgr.HandleReqRetreatBattleMissionEvent = new EventHandlerWithArgs(HandleReqRetreatBattleMissionEvent);
+        ClCvEventMgr.HandleReqTmResultDataCvEvent = new EventHandlerWithArgs(HandleReqTmResultDataCvEvent);
 
-        ClCvEventMgr.HandleReqContinueBattleMissionEvent = new ClCvEventMgr.EventHandlerWithArgs(HandleReqContinueBattleMissionEvent);
-        ClCvEventMgr.HandleReqReceiveRewardAgainEvent = new ClCvEventMgr.EventHandlerWithArgs(HandleReqReceiveRewardAgainEvent);
+        ClCvEventMgr.HandleReqContinueBattleMissionEvent = new EventHandlerWithArgs(HandleReqContinueBattleMissionEvent);
+        ClCvEventMgr.HandleReqReceiveRewardAgainEvent = new EventHandlerWithArgs(HandleReqReceiveRewardAgainEvent);
     }
 
     // 自動でのSave、手動でのSave
@@ -340,7 +340,7 @@ public class BattleMissionScene : BattleScene
                 tmGetSlotIdDataList.Add(new SlotIdData(i, tacticsMachSlotPatternDataDb.matchSlotId));
             }
 
-            TacticsMachResultCvData resultCvData = new TacticsMachResultCvData(tmSlotPatternId, tmGetSlotIdDataList, SlotMatchLineType.Center); // 報酬TMなので中心
+            TacticsMachResultCvData resultCvData = new TacticsMachResultCvData(tmSlotPatternId, tmGetSlotIdDataList, SlotMatchLineType.Center, null, -1, null, _allOutAttackValue); // 報酬TMなので中心
             ClCvEventMgr.SendResTmResultDataCvEvent(new ClCvEventMgr.ResTmResultDataCvEventArgs(resultCvData));
         }
     }
@@ -517,8 +517,8 @@ public class BattleMissionScene : BattleScene
             }
             _opponentKaizinCardDeckList.Add(opponentKaizinCardDeck);
 
-            BattleKaizinCardDeckData opponentDeckData = opponentKaizinCardDeck.GetBattleKaizinCardDeckData();
-            opponentDeckDataList.Add(opponentDeckData);
+            BattleKaizinCardDeckData roundDeckData = opponentKaizinCardDeck.GetBattleKaizinCardDeckData();
+            opponentDeckDataList.Add(roundDeckData);
         }
 
         BattleKaizinCardDeckData userDeckData = _userKaizinCardDeck.GetBattleKaizinCardDeckData();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Entity;
-using Process;
+using static Entity;
 
 /// <summary>
 /// Screen controller for a multi-round battle mission. It chooses which of the three opponent deck
@@ -661,8 +660,8 @@ _tmUiCtrl.DeactivateAllMatchEffectIcon();
         foreach (var card in cardSetCvData._battleKaizinCardCvDataList)
         {
             var enemyDbDate = EnemyDbMgr.Instance.GetEnemyDbData(card._battlekaizinCardData._id);
-            Entity.RaceType rt = EnemyDbMgr.GetRaceType(enemyDbDate.race);
-            if (rt == Entity.RaceType.UniversalCop)
+            RaceType rt = EnemyDbMgr.GetRaceType(enemyDbDate.race);
+            if (rt == RaceType.UniversalCop)
             {
                 flag = true;
                 break;
@@ -682,8 +681,8 @@ _tmUiCtrl.DeactivateAllMatchEffectIcon();
         foreach (var card in cardSetCvData._battleKaizinCardCvDataList)
         {
             var enemyDbDate = EnemyDbMgr.Instance.GetEnemyDbData(card._battlekaizinCardData._id);
-            Entity.RaceType rt = EnemyDbMgr.GetRaceType(enemyDbDate.race);
-            if (rt == Entity.RaceType.Hero)
+            RaceType rt = EnemyDbMgr.GetRaceType(enemyDbDate.race);
+            if (rt == RaceType.Hero)
             {
                 flag = true;
                 break;

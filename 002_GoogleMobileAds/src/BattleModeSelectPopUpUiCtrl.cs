@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ClCommon;
 using UnityEngine;
 
 /// <summary>

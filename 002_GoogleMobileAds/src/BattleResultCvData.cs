@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 
 public class BattleResultCvData : MsgCvData
 {

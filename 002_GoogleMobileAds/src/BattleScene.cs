@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using JsonFx.Json;
-using Tapjoy;
-using ConnectData = ConnectionResourceDefine.ConnectDataDefine;
-using SE = Definitions.SEName;
 /// <summary>
 /// Base for battle scenes: each turn's actions are built from the slot result, then applied to the
 /// target decks in list order, and the outcome sets _battleResult. Subclasses supply the random

@@ -159,7 +159,7 @@ public class BattleSkillMgr{
 
         // Ally and Myself target the actor's own side, and every other target goes to the opposing
         // side.
-        if( (target == Skill.ApplyTarget.Ally ) || (target == Skill.ApplyTarget.Myself ) ){
+        if( (target == Skill.ApplyTarget.Ally ) || (target == Skill.ApplyTarget.MySelf ) ){
             ourActorType = ClientLogicFunc.GetOurTargetActorType( actorType );
         }else{
             ourActorType = ClientLogicFunc.GetOpponentTargetActorType( actorType );

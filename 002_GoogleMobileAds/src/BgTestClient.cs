@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 public class BgTestClient : MonoBehaviour {
 	public UITexture	_MissionBgTx;

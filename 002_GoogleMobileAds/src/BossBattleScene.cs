@@ -92,7 +92,7 @@ public class BossBattleScene : BattleScene
         //敵カード
         List<BattleKaizinCardData> opponentKaizinCardList = new List<BattleKaizinCardData>();
         int enemyDbId = ClientCommonFunc.GetHeroEnemyDbId( missionId );
-        BattleKaizinCardData heroCardData = new BattleKaizinCardData( ActorType.Opponent, OpponentType.Enemy, ClientCommonFunc.GetUniqueEnemyNo(), enemyDbId, 0 );
+        BattleKaizinCardData heroCardData = new BattleKaizinCardData( ActorType.Opponent, OpponentType.Enemy, ClientCommonFunc.GetUniqueEnemyNo(), enemyDbId, 0, 0, 1f, null, 0, 0f, SupporterType.None, 0f );
         opponentKaizinCardList.Add( heroCardData );
 
         //バトルデータ

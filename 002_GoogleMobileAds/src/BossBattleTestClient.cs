@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Entity;
+using static Entity;
 
 public class BossBattleTestClient : BattleTestClient {
 	public BossBattleUiCtrl	_BossBattleUiCtrl;

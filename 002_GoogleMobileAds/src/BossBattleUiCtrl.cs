@@ -180,7 +180,7 @@ public class BossBattleUiCtrl : BattleUiCtrl {
   //----------------------------------------
   protected override void HandleClickMenuUiExitBtEvent(System.EventArgs eventArgs) {
     // 敗北扱いでこの場所からいなくなる
-    _battleResultData = new BattleResultData(BattleType.BossBattle, BattleResultType.Lose, 0);
+    _battleResultData = new BattleResultData(BattleType.BossBattle, BattleResultType.Lose, 0, null);
     SendReqExitBattleEvent(); // サーバにバトル終了のリクエスト
   }
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using Process;
 
 /// <summary>
 /// Bottom navigation bar with an unread badge and event badges for missions and weekend PvP.

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MasterDataTable;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Box lottery pop-up showing remaining cards per box, target cards, box names and a per-second

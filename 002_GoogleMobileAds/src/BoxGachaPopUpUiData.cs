@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MasterDataTable;
 
 /// <summary>
 /// Carries the lottery ID and the buttons to show; a null button list leaves the list empty.

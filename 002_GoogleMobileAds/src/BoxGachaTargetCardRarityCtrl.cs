@@ -1,5 +1,4 @@
 using UnityEngine;
-using MasterDataTable;
 
 /// <summary>
 /// Shows either a rarity sprite or a multiplier number; each overload only switches on its own

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MasterDataTable;
 
 /// <summary>
 /// Target card panel inside the box lottery pop-up; it shows the card, its name, a bonus remark and

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Ionic.Zlib;
 
 /// <summary>
 /// Downloads the resource table bundle first, then every bundle it lists in batches, and reports

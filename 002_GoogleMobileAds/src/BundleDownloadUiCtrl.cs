@@ -88,7 +88,7 @@ public class BundleDownloadUiCtrl : UiCtrl
 
         // Sleep mode is turned off while downloading; Deactivate calls SleepModeOff(false) to undo
         // this.
-        _initData._rootUiCtrl.SleepModeOff();
+        _initData._rootUiCtrl.SleepModeOff(true);
     }
 
     public override void Deactivate()

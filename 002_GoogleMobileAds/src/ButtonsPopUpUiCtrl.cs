@@ -44,8 +44,8 @@ public class ButtonsPopUpUiCtrl : PopUpUiCtrl
             {
                 var go = _uiList[i];
 
-                var uiData = _uiData._uiDataList[i];
-                var initData = new ButtonContentsUiInitData(this, uiData);
+                var contentsUiData = _uiData._uiDataList[i];
+                var initData = new ButtonContentsUiInitData(this, contentsUiData);
                 var uiCtrl = go.GetComponent<ButtonContentsUiCtrl>();
                 uiCtrl.Init(initData);
                 _uiCtrlList.Add(uiCtrl);

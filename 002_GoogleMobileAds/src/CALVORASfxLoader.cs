@@ -9,7 +9,7 @@ using System;
 public class CALVORASfxLoader : MonoBehaviour {
     /// <summary>
     /// Slot index in the owner container used as attach target; -1 means no target, which aborts
-    /// Execute unless attach type is WORLD.
+    /// Execute unless attach type is None.
     /// </summary>
     public int m_targetGameObjectSlotIndex = -1;
 
@@ -121,7 +121,7 @@ public class CALVORASfxLoader : MonoBehaviour {
         }
 
         m_targetGameObject = null;
-        if( m_attachType != SfxAttachType.WORLD ) {
+        if( m_attachType != SfxAttachType.None ) {
             m_targetGameObject = FindTargetGameObject();
             if( !m_targetGameObject ) {
                 return;
@@ -170,9 +170,9 @@ public class CALVORASfxLoader : MonoBehaviour {
         //register couple
         callerSfxContainer.AddChildContainer(inst, this);
 
-        // WORLD spawns at this loader's centre; other types use the target's centre, falling back
+        // None spawns at this loader's centre; other types use the target's centre, falling back
         // to this object.
-        if( m_attachType == SfxAttachType.WORLD ) {
+        if( m_attachType == SfxAttachType.None ) {
             inst.transform.position = SfxUtil.GetGameObjectCenter(gameObject);
         }
         else {
@@ -266,7 +266,7 @@ public class CALVORASfxLoader : MonoBehaviour {
         // original.
         newWidget.transform.position = target.transform.position;
         newWidget.transform.rotation = target.transform.rotation;
-        var newWidgetDepthSetter = newWidget.GetComponent<UIWidget>(), origWidgetDepthSetter = target.GetComponent<UIWidget>();
+        UIWidget newWidgetDepthSetter = newWidget.GetComponent<UIWidget>(), origWidgetDepthSetter = target.GetComponent<UIWidget>();
         newWidgetDepthSetter.depth = origWidgetDepthSetter.depth + depthOffset + 1;
         newWidget.name = newWidget.name + SfxUtil.GetOwnerContainer(transform).name + " SfxLoader";
 

@@ -1,19 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// Event stages an effect reports back to its handler.
-/// </summary>
-public enum SfxEventType 
-{ 
-	Start,
-	StartNext,
-	Destroy,
-	Hit,
-	
-	Error
-}
-
-/// <summary>
 /// Base for one card's attack effect; it hits once every instance reaches Hit and ends on Destroy
 /// once none is left at Start or Hit.
 /// </summary>

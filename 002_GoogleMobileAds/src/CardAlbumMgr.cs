@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Holds the reward milestones received and the set of card ids collected.

@@ -28,7 +28,7 @@ public class CardAttackActionAni : CardActionAni {
         }
 
         KaizinCardUiCtrl kaizinCardUiCtrl = _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList[battleSlotIndex];
-        kaizinCardUiCtrl.StartAttackAction(SfxEventCb, out tmpSfxInstanceId);
+        kaizinCardUiCtrl.StartAttackAction(SfxEventCb, ref tmpSfxInstanceId);
         // Registering the instance as started lets the checker wait for this effect before its hit
         // or next events count as complete.
         _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);

@@ -1,4 +1,4 @@
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Value type holding a card's fixed stats; a copy does not follow changes made to the original.

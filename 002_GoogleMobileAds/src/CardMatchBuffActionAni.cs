@@ -32,7 +32,7 @@ public class CardMatchBuffActionAni : ActionAni {
             BattleKaizinCardThumbUiCtrl battleKaizinCardThumbUiCtrl = _kaizinCardDeckUiCtrl.
                 _KaizinCardThumbUiCtrlList[cardMatchBuffCardAction._cardIndex].
                 GetComponent<BattleKaizinCardThumbUiCtrl>();
-            battleKaizinCardThumbUiCtrl.StartCardMatchBuffAction(SfxEventCb, out tmpSfxInstanceId);
+            battleKaizinCardThumbUiCtrl.StartCardMatchBuffAction(SfxEventCb, ref tmpSfxInstanceId);
             _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);
 
         }
@@ -92,7 +92,7 @@ public class CardMatchBuffActionAni : ActionAni {
 
                     // The message effect has its own checker, so its events never count toward the
                     // card effects.
-                    _kaizinCardDeckUiCtrl._BattleUiCtrl.ActivateCardMatchBuffMsg(buffMsg, out tmpSfxInstanceId, (con, type, name) => {
+                    _kaizinCardDeckUiCtrl._BattleUiCtrl.ActivateCardMatchBuffMsg(buffMsg, ref tmpSfxInstanceId, (con, type, name) => {
 
                         if (type == SfxEventType.Destroy) {
                             // The message is hidden when its effect is destroyed, apart from the

@@ -30,7 +30,7 @@ public class CardTypeBuffActionAni : ActionAni {
             BattleKaizinCardThumbUiCtrl battleKaizinCardThumbUiCtrl = _kaizinCardDeckUiCtrl.
                 _KaizinCardThumbUiCtrlList[cardTypeBuffCardAction._cardIndex].
                 GetComponent<BattleKaizinCardThumbUiCtrl>();
-            battleKaizinCardThumbUiCtrl.StartCardTypeBuffAction(SfxEventCb, out tmpSfxInstanceId);
+            battleKaizinCardThumbUiCtrl.StartCardTypeBuffAction(SfxEventCb, ref tmpSfxInstanceId);
             _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);
 
         }
@@ -81,7 +81,7 @@ public class CardTypeBuffActionAni : ActionAni {
                     int tmpSfxInstanceId = 0;
 
                     // The callback drives both hiding the message on Destroy and the end check.
-                    _kaizinCardDeckUiCtrl._BattleUiCtrl.ActivateCardTypeBuffMsg(buffMsg, out tmpSfxInstanceId, (con, type, name) => {
+                    _kaizinCardDeckUiCtrl._BattleUiCtrl.ActivateCardTypeBuffMsg(buffMsg, ref tmpSfxInstanceId, (con, type, name) => {
 
                         if (type == SfxEventType.Destroy) {
                             _kaizinCardDeckUiCtrl._BattleUiCtrl.DeactivateCardMathBuffMsg();

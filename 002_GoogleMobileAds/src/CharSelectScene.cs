@@ -1,10 +1,8 @@
 using System;
 
-using Ionic.Zlib;
 
 using JsonFx.Json;
 
-using ConnectData = ConnectionResourceDefine.ConnectDataDefine;
 
 // CharSelectに関するシーン処理
 public class CharSelectScene : Scene{ 

@@ -42,7 +42,7 @@ public partial class ClCvEventMgr {
 		CallEventHandler( HandleResVersionFailEvent, eventArgs );
 	}
 	
-	public static void SendReqChangGameServerEvent(EventArgs eventArgs, EventHandlerWithArgs eventHandler  )
+	public static void SendReqChangGameServerEvent(EventArgs eventArgs = null, EventHandlerWithArgs eventHandler = null )
 	{
 		// The receiver is registered first because the request raised next may answer at once
 		// through SendResChangGameServerEvent.
@@ -433,7 +433,7 @@ public partial class ClCvEventMgr {
 	}
 
 	// ミッション結果データPICKUP情報取得のリクエストイベント送信
-	public static void SendReqTmResultDataCvEvent( EventArgs eventArgs, EventHandlerWithArgs eventHandler )
+	public static void SendReqTmResultDataCvEvent( EventArgs eventArgs, EventHandlerWithArgs eventHandler = null )
 	{
 		// A null handler leaves the earlier receiver registered.
 		if ( null != eventHandler ) {
@@ -803,7 +803,7 @@ public partial class ClCvEventMgr {
 	}
 	
 	// ランキング戦闘入場のリクエストイベント送信
-	public static void SendReqEnterRankingPvpBattleEvent( EventArgs eventArgs )
+	public static void SendReqEnterRankingPvpBattleEvent( EventArgs eventArgs = null )
 	{
 		// No response receiver is registered here, so replies use whatever is already subscribed
 		// to HandleResEnterRankingPvpBattleEvent.

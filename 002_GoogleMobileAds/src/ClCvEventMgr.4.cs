@@ -598,7 +598,7 @@ public partial class ClCvEventMgr
 		public bool _isCleared { get; private set; }
 		public MissionAcquiredItemCvData _missionAcquiredItemCvData { get; private set; }
 
-		public ReqExitMissionEventArgs(bool isCleared, MissionAcquiredItemCvData missionAcquiredItemCvData)
+		public ReqExitMissionEventArgs(bool isCleared, MissionAcquiredItemCvData missionAcquiredItemCvData = null)
 		{
 			_isCleared = isCleared;
 			_missionAcquiredItemCvData = missionAcquiredItemCvData;
@@ -954,7 +954,7 @@ public partial class ClCvEventMgr
 	{
 		public System.Collections.Generic.Dictionary<SlotMatchLineType, System.Collections.Generic.List<int>> _slotIdListDict;
 
-		public ReqTmResultDataCvEventArgs(System.Collections.Generic.Dictionary<SlotMatchLineType, System.Collections.Generic.List<int>> slotIdListDict)
+		public ReqTmResultDataCvEventArgs(System.Collections.Generic.Dictionary<SlotMatchLineType, System.Collections.Generic.List<int>> slotIdListDict = null)
 		{
 			// A null dictionary leaves _slotIdListDict null, and handlers must check for it.
 			if (slotIdListDict != null)

@@ -1,9 +1,5 @@
 using System;
 using System.Collections.Generic;
-using mCommon;
-using protocol.CommandBasic;
-using protocol.CommandRpc;
-using Fabric;
 
 public partial class ClCvEventMgr {
 
@@ -263,7 +259,7 @@ public partial class ClCvEventMgr {
         /// null and error defaults to NONE, so handlers should check the codes before reading the
         /// data.
         /// </summary>
-        public ResEnterRaidRoomEventArgs(ClientErrorCode errorCode, EnterRaidRoomResultErrorType error = EnterRaidRoomResultErrorType.NONE,
+        public ResEnterRaidRoomEventArgs(ClientErrorCode errorCode, EnterRaidRoomResultErrorType error = EnterRaidRoomResultErrorType.None,
                                          RaidBattleUiData raidBattleUiData = null, RaidRoomSimpleCvData raidRoomSimpleCvData = null, RaidRoomDetailCvData raidRoomDetailCvData = null) {
             _errorCode                    = errorCode;
             _error                        = error;

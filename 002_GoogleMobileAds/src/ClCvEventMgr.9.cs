@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// コントローラーからビュー、ビューからコントローラーへのデータの伝達に用いるイベント管理クラス
@@ -289,7 +289,7 @@ public partial class ClCvEventMgr
 	
 	public class ReqEnterBattleMissionEventArgs : EventArgs
 	{
-		public ReqEnterBattleMissionEventArgs(int missionId, BattleMissionSaveData saveData)
+		public ReqEnterBattleMissionEventArgs(int missionId, BattleMissionSaveData saveData = null)
 		{
 			_missionId = missionId;
 			_battleMissionSaveData = saveData;

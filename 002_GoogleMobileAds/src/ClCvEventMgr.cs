@@ -476,7 +476,7 @@ public partial class ClCvEventMgr
 	/// activity for the loader. Pass includeTimeCheck = false only for periodic or background ticks
 	/// that should leave that check alone.
 	/// </summary>
-	public static void CallEventHandler (EventHandlerWithArgs eventHandler, EventArgs eventArgs, bool includeTimeCheck = true)
+	public static void CallEventHandler (EventHandlerWithArgs eventHandler, EventArgs eventArgs = null, bool includeTimeCheck = true)
 	{
 		if( includeTimeCheck ) {
 			CheckSleepTimeLimitSec();
@@ -670,12 +670,12 @@ public partial class ClCvEventMgr
     /// Error notices go through the idle-time check like ordinary replies. Any listener that is set
     /// receives the error. With none set, it is dropped without a sound.
     /// </summary>
-    public static void SendNetworkErrorEvent(EventArgs eventArgs) 
+    public static void SendNetworkErrorEvent(EventArgs eventArgs = null) 
     {
 		CallEventHandler( HandleNetworkErrorEvent, eventArgs, true );
     }
     
-    public static void SendResponseStatusErrorEvent(EventArgs eventArgs) 
+    public static void SendResponseStatusErrorEvent(EventArgs eventArgs = null) 
     {
 		CallEventHandler( HandleResponseStatusErrorEvent, eventArgs, true );
     }

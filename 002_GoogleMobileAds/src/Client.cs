@@ -2,8 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Entity;
-using Enum;
+using static Entity;
 
 public class Client : MonoBehaviour
 {

@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 using JsonFx.Json;
 using System.Text;
 using UnityEngine;

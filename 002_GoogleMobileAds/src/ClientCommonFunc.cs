@@ -805,8 +805,8 @@ public class ClientCommonFunc
         if ( isEquipped
             || isLinkedByDeck
             || isLock
-            || ( supporterType != SupporterType.NOT ) 
-            || ( lockType != KaizinCardLockType.NOT )
+            || ( supporterType != SupporterType.None ) 
+            || ( lockType != KaizinCardLockType.None )
             )
         {
             ret = false;

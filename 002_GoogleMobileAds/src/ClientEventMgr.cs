@@ -1,13 +1,25 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using REw.Sfx;
-using REw.SfxAnim;
 
 #region 公開型
 public delegate void EventHandlerWithArgs(System.EventArgs eventArgs);
 
+public delegate void CallbackType();
+
 public delegate void EventHandlerWithString(string message);
+
+public delegate void CallbackTypeArg1(int index);
+
+public delegate void CheckAndGetConquestEventCvDataCb(ConquestEventCvData cvData);
+
+public delegate void CheckPreRegisterCodeCallbackType(bool ok);
+
+public delegate void CheckVersionCb(Entity.CheckVersionResult result);
+
+public delegate void ClearSceneEventCallbackType(List<int> rewardIdList, RbSceneEvent sceneEvent);
+
+public delegate void CommandUiDeacivateCbType(CommandUiArgs args);
 
 /// <summary>
 /// The first list holds collections whose reward was taken, the second holds the collected cards.

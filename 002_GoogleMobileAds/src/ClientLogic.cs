@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Entity;
-using Browser;
+using static Entity;
 using System;
-using DataType;
 
 /// <summary>
 /// Client-side core that owns player data, managers and screens, applies full and partial server
@@ -328,7 +326,7 @@ public class ClientLogic
     /// </summary>
     public void SendGetMissionArea(int areaDbId, CallbackType cb)
     {
-        string uri = ClientResource.GetUri("/players/{0}/missionAreas/{1}/get", _accountClData._playerId, areaDbId);
+        UriData uri = ClientResource.GetUri("/players/{0}/missionAreas/{1}/get", _accountClData._playerId, areaDbId);
         ClientResource.Post(uri, (Response res) =>
         {
             MissionArea entityMissionArea = JsonFx.Json.JsonReader.Deserialize<MissionArea>(res.recvString);
@@ -448,7 +446,7 @@ public class ClientLogic
 
         if (unifiedItems.kaizinCards != null)
         {
-            foreach (KaizinCard kaizinCard in unifiedItems.kaizinCards)
+            foreach (Entity.KaizinCard kaizinCard in unifiedItems.kaizinCards)
             {
                 if (!_kaizinCardMgr.Contains(kaizinCard.itemNo))
                 {
@@ -459,7 +457,7 @@ public class ClientLogic
 
         if (unifiedItems.partsCards != null)
         {
-            foreach (PartsCard partsCard in unifiedItems.partsCards)
+            foreach (Entity.PartsCard partsCard in unifiedItems.partsCards)
             {
                 if (!_partsCardMgr.Contains(partsCard.itemNo))
                 {
@@ -507,7 +505,7 @@ public class ClientLogic
             return;
         }
 
-        string uri = ClientResource.GetUri("/players/{0}/tutorial/{1}/complete2", _accountClData._playerId, sceneEventKey);
+        UriData uri = ClientResource.GetUri("/players/{0}/tutorial/{1}/complete2", _accountClData._playerId, sceneEventKey);
         ClientResource.Post(uri, (Response res) =>
         {
             CompleteTutorialResult completeTutorialResult = JsonFx.Json.JsonReader.Deserialize<CompleteTutorialResult>(res.recvString);
@@ -518,7 +516,7 @@ public class ClientLogic
                 if (ErrorDefine.IsExistServerErrorCode(completeTutorialResult.uc.errors[0]))
                 {
                     ErrorDefine.ServerError serverError = ErrorDefine.ServerErrDic[completeTutorialResult.uc.errors[0]];
-                    ClientViewFunc.ActivateErrorPopUpUi(serverError, errorKind: 0);
+                    ClientViewFunc.ActivateErrorPopUpUi(serverError, status: 0);
                 }
             }
             else
@@ -854,7 +852,7 @@ public class ClientLogic
         CheckInviteCodeParam param = new CheckInviteCodeParam();
         param.code = reqCheckInviteCodeEventArgs._code;
 
-        string uri = ClientResource.GetUri("/players/{0}/checkInviteCode", _accountClData._playerId);
+        UriData uri = ClientResource.GetUri("/players/{0}/checkInviteCode", _accountClData._playerId);
         ClientResource.Post(uri, param, (Response res) =>
         {
             CheckInviteCodeResult checkInviteCodeResult = JsonFx.Json.JsonReader.Deserialize<CheckInviteCodeResult>(res.recvString);
@@ -865,7 +863,7 @@ public class ClientLogic
     private void HandleReqChangeLangTypeEvent(System.EventArgs eventArgs)
     {
         ClCvEventMgr.ReqChangeLangTypeEventArgs reqChangeLangType = eventArgs as ClCvEventMgr.ReqChangeLangTypeEventArgs;
-        string uri = ClientResource.GetUri("/players/{0}/setLangType/{1}", _accountClData._playerId, reqChangeLangType._changeCountry);
+        UriData uri = ClientResource.GetUri("/players/{0}/setLangType/{1}", _accountClData._playerId, reqChangeLangType._changeCountry);
         ClientResource.Post(uri, (Response res) =>
         {
             SetLangTypeResult result = JsonFx.Json.JsonReader.Deserialize<SetLangTypeResult>(res.recvString);
@@ -885,7 +883,7 @@ public class ClientLogic
         CheckPreregCodeParam param = new CheckPreregCodeParam();
         param.code = reqPreRegisterCode._code;
 
-        string uri = ClientResource.GetUri("/players/{0}/checkPromotionCode", _accountClData._playerId);
+        UriData uri = ClientResource.GetUri("/players/{0}/checkPromotionCode", _accountClData._playerId);
         ClientResource.Post(uri, param, (Response res) =>
         {
             CheckPreregCodeResult result = JsonFx.Json.JsonReader.Deserialize<CheckPreregCodeResult>(res.recvString);

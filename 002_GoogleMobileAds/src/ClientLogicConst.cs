@@ -1,5 +1,4 @@
-using DataType;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Constants loaded from a client resource in ClientLogic.Init. This stays null before that.

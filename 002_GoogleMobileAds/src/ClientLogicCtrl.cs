@@ -2,10 +2,9 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Entity;
+using static Entity;
 using JsonFx.Json;
 using System.Security.Cryptography;
-using Ionic.Zlib;
 
 /// <summary>
 /// Facade that screens use to read player and session state. When _clientLogic is null, most
@@ -59,7 +58,7 @@ public class ClientLogicCtrl
 			// Null slots in the opponent's kaizinCards array are skipped, so the id list can be
 			// shorter than the array. For example, [cardA, null, cardB] yields two item ids in
 			// their original order.
-			foreach( KaizinCard kaizinCard in player.kaizinCards )
+			foreach( Entity.KaizinCard kaizinCard in player.kaizinCards )
 			{
 				if( kaizinCard != null )
 				{

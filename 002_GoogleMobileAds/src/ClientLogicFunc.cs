@@ -1,11 +1,4 @@
 using UnityEngine;
-using Sfs2X;
-using Sfs2X.Core;
-using Sfs2X.Entities;
-using Sfs2X.Entities.Data;
-using Sfs2X.Requests;
-using Sfs2X.Logging;
-using Sfs2X.Util;
 
 public class ClientLogicFunc
 {

@@ -1,6 +1,6 @@
 using HTTP;
 
-using Entity;
+using static Entity;
 
 using JsonFx.Json;
 

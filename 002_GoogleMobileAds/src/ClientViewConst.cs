@@ -1,5 +1,4 @@
-using BattleMissionData;
-using Entity;
+using static Entity;
 using JsonFx.Json;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,6 +14,9 @@ public class ClientViewConst
     public static UrlData _urlData;
 
     public static GameOption _gameOption;
+
+    // Sound ids for PlayEffectSound.
+    public const string ITEM_MONEY = "item_money", SYSTEM_RADIOBUTTON = "system_radiobutton";
 
     /// <summary>
     /// Creates the holder on first use and then overwrites every link from the version-check result

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 public struct SlotListPlayData
 {

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System;
-using Ticker;
 using UnityEngine;
-using Entity;
-using Message;
-using JALTARO.Common;
+using static Entity;
 
 public class ClientViewFunc
 {
@@ -1343,7 +1340,7 @@ public class ClientViewFunc
                                     // Confirming resets the nation to English and saves it, asks
                                     // for the game server to be changed, and then returns to the
                                     // title screen.
-                                    ClientConstDataMgr.Instance._curNationType = CommonDefine.NationType.Eng;
+                                    ClientConstDataMgr.Instance._curNationType = CommonDefine.NationType.Global;
            							SaveMgr.SaveNationType(ClientConstDataMgr.Instance._curNationType);
                                     //서버데이터 정보를 기본값으로 update
                                     ClCvEventMgr.SendReqChangGameServerEvent();
@@ -1661,7 +1658,7 @@ public class ClientViewFunc
 
 		switch(nationType)
 		{
-			case CommonDefine.NationType.Eng:
+			case CommonDefine.NationType.Global:
 			{
 				serverName = CapDbMgr.GetCap("english_name");
 			}
@@ -1671,7 +1668,7 @@ public class ClientViewFunc
 				serverName = CapDbMgr.GetCap("korea_name");
 			}
 				break;
-			case CommonDefine.NationType.Jap:
+			case CommonDefine.NationType.Jpn:
 			{
 				serverName = CapDbMgr.GetCap("japan_name");
 			}
@@ -1897,13 +1894,13 @@ public class ClientViewFunc
 			//		OfficialId = 21
 			switch(rewardType)
 			{
-			case RewardType.card:
+			case CommonDefine.RewardType.Item:
 				{
 					int cardType = ClientCommonFunc.GetItemCategoryType(rewardId);
 					
 					switch(cardType)
 					{
-	                    case ClientCommonConst.EItemCategoryType_Kaizin:
+	                    case CommonDefine.ItemCategoryType.KaizinCard:
 							{
 								KaizinCardDbData dbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData(
 									rewardId);
@@ -1912,7 +1909,7 @@ public class ClientViewFunc
 							}
 							break;
 
-	                    case ClientCommonConst.EItemCategoryType_PartsCard:
+	                    case CommonDefine.ItemCategoryType.PartsCard:
 							{
 								PartsCardDataDb dbData =
 									PartsCardDbMgr.Instance.GetPartsCardDataDb(rewardId);
@@ -1921,7 +1918,7 @@ public class ClientViewFunc
 							}
 							break;
 
-	                    case ClientCommonConst.EItemCategoryType_NormalItem:
+	                    case CommonDefine.ItemCategoryType.NormalItem:
 							{
 								NormalItemDbData dbData =
 									NormalItemDbMgr.Instance.GetNormalItemDbData(rewardId);
@@ -1930,7 +1927,7 @@ public class ClientViewFunc
 							}
 							break;
 
-	                    case ClientCommonConst.EItemCategoryType_DnaCode:
+	                    case CommonDefine.ItemCategoryType.DnaPiece:
 	                        {
 	                            DnaCodeDbData dbData =
 	                                DnaCodeDbMgr.Instance.GetDnaCodeDbData(rewardId);
@@ -1942,7 +1939,7 @@ public class ClientViewFunc
 				}
 				break;
 
-			case RewardType.agit:
+			case CommonDefine.RewardType.Agit:
 				{
 	                AgitDbData dbData =
 	                    AgitDbMgr.Instance.GetAgitDataDb(rewardId);
@@ -1951,7 +1948,7 @@ public class ClientViewFunc
 				}
 				break;
 
-			case RewardType.costume:
+			case CommonDefine.RewardType.Costume:
 				{
 					int leaderId = ClCvCommonInterface.Instance._clCtrl.GetLeaderDataCv()._leaderId;
 
@@ -1962,7 +1959,7 @@ public class ClientViewFunc
 				}
 				break;
 
-			case RewardType.officialKaizinCard:
+			case CommonDefine.RewardType.Aide:
 				{
 					int leaderId = ClCvCommonInterface.Instance._clCtrl.GetLeaderDataCv()._leaderId;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared_Mobile;
 // 조작감, 기획 개선 등의 이유로 실제로 셋팅이 필요한 경우가 아니라면 직접 수치 변경하지 말고 게임서버 Xml 을 변경한 후 적용할것.
 // 리소스 변경등으로 실제 수치 변경이 반드시 필요한 경우라해도 이 파일을 수정하기 보다는 주석처리해가며 변경하여 롤백시 빠르게 처리 가능하도록 할 것.
 public class ClientViewSettingCtrl : MonoBehaviour

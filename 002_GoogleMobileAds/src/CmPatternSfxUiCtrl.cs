@@ -1,5 +1,4 @@
 using UnityEngine;
-using jp.co.alnolix.homura;
 
 /// <summary>
 /// Plays an effect by ID; the ThreeDanger pattern also fills the effect's hero and name slots from
@@ -40,7 +39,7 @@ public class CmPatternSfxUiCtrl : PopUpUiCtrl
             Material material_hero = ClientCommonFunc.CreateTransparentColoresMaterial(heroTexture);
             _sfxContainer.SetResourceSlot("hero", material_hero);
 
-            string lan = ClientViewConst._setupData._country;
+            CommonDefine.LangType lan = ClientViewConst._setupData._country;
 
             // The name image path gets a language suffix from the setup country, so each locale
             // loads its own texture.

@@ -4,7 +4,7 @@ using System.CodeDom;
 using System.Collections.Generic;
 
 // Const
-using CommonDefine;
+using static CommonDefine;
 
 // ライブラリ
 using JsonFx.Json;

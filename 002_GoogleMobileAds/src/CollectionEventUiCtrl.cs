@@ -13,7 +13,7 @@ public class CollectionEventUiCtrl: UiCtrl
 
 	public void UpdateUi()
 	{
-		EventId eventId = EventId.Raid10;
+		int eventId = EventId.Raid10;
 		bool isExistEvent = ClCvCommonInterface.Instance._clCtrl.IsExistEvent(eventId);
 		
 		// With no Raid10 event, the icon and count keep whatever they showed before.

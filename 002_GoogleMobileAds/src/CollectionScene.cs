@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using JsonFx.Json;
-using ConnectData = ConnectionResourceDefine.ConnectDataDefine;
 
 // カイジン図鑑シーンに関するシーン処理
 public class CollectionScene : Scene{ 

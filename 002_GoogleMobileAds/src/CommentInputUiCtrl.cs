@@ -1,4 +1,3 @@
-using ClCv;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -151,7 +150,7 @@ public class CommentInputUiCtrl : PopUpUiCtrl
             UiCtrl Ui = GetRootUiCtrl().GetChildUiCtrl(UiId.CommunitySceneUi);
             CommunitySceneUiCtrl communitySceneUiCtrl = Ui as CommunitySceneUiCtrl;
 
-            if (communitySceneUiCtrl != null && communitySceneUiCtrl._curTabButtonType == CommunitySceneUiCtrl.TabButtonType.Bt_Msg)
+            if (communitySceneUiCtrl != null && communitySceneUiCtrl._curTabButtonType == CommunitySceneUiCtrl.TabButtonType.MsgBtType)
             {
                 ClCvEventMgr.SendReqMsgDataEvent(null, (EventArgs eventArgs) =>
                 {

@@ -432,6 +432,11 @@ public class CommonDefine
         public const int PowderWhite = 3;
         public const int PowderBlue = 4;
         public const int PowderYellow = 5;
+        public const int SpiritStone = 6;
+        public const int EmpireCoin = 7;
+        public const int PremiumGachaTicket = 8;
+        public const int EventGachaTicket = 9;
+        public const int KaizingGachaTicket = 10;
     }
     public class EnhanceSkillSuccessType
     {
@@ -697,6 +702,12 @@ public class CommonDefine
         Scn,
         Ger
     };
+
+    public enum Flag
+    {
+        Off = 0,
+        On = 1,
+    }
 
     // Client Only
     public static long[] NATION_GMT_OFFSETS = new long[] { -8, 9, 9, 8, 8 };

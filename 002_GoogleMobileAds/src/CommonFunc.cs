@@ -1,5 +1,6 @@
 using System;
 using JsonFx.Json;
+using static CommonDefine;
 
 public static class CommonFunc
 {

@@ -1,5 +1,5 @@
 using System;
-using Entity.Def;
+using static Entity;
 using UnityEngine;
 
 public static class CommonMethod

@@ -71,7 +71,7 @@ public class CommunityScene : Scene
 	#region HandleAgitStatus
 	public void HandleReqAgitStatusEvent(EventArgs args)
 	{
-		string playerId = this._clientLogic._accountClData._playerId;
+		long playerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/agitStatus/get", playerId);
 		ClientResource.Post(uri
 			, (Response res) =>
@@ -88,7 +88,7 @@ public class CommunityScene : Scene
 
 	public void HandleReqMsgDataEvent(EventArgs args)
 	{
-		string playerId = this._clientLogic._accountClData._playerId;
+		long playerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/unifiedMsg/get", playerId);
 		ClientResource.Post(uri, HandleGetUnifiedMsg);
 	}
@@ -136,7 +136,7 @@ public class CommunityScene : Scene
 
 	public void HandleReqGetGiftsEvent(EventArgs args)
 	{
-		string playerId = this._clientLogic._accountClData._playerId;
+		long playerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/gifts/get", playerId);
 		
 		ClientResource.Post(uri, (Response res) =>
@@ -159,7 +159,7 @@ public class CommunityScene : Scene
 	{
 		ClCvEventMgr.ReqAcceptGiftEventArgs e = eventArgs as ClCvEventMgr.ReqAcceptGiftEventArgs;
 
-		string playerId = this._clientLogic._accountClData._playerId;
+		long playerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/gifts/{1}/accept", playerId, e._giftId);
 		
 		ClientResource.Post(uri, null, (Response res) =>
@@ -177,7 +177,7 @@ public class CommunityScene : Scene
 
 	public void HandleReqAcceptAllGiftsEvent(EventArgs eventArgs)
 	{
-		string playerId = this._clientLogic._accountClData._playerId;
+		long playerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/gifts/acceptAll", playerId);
 		
 		ClientResource.Post(uri, null, (Response res) =>
@@ -205,7 +205,7 @@ public class CommunityScene : Scene
 			needTopMenuUpdate = true;
 		}
 
-		Entity.EmpireCoin ec = unifiedChanged.ec;
+		Entity.IntChanged ec = unifiedChanged.ec;
 		if (ec != null && this._clientLogic._player._empirePoint != ec.now)
 		{
 			this._clientLogic._player.EarnEmpirePoint(ec.delta);
@@ -288,7 +288,7 @@ public class CommunityScene : Scene
 	
 	public void HandleReqMyFriendDataEvent(EventArgs eventArgs)
 	{
-		string playerId = this._clientLogic._accountClData._playerId;
+		long playerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/friends/get", playerId);
 		
 		ClientResource.Post(uri, (Response res) =>
@@ -338,7 +338,7 @@ public class CommunityScene : Scene
 		param.kaizinType = (int)reqFindFriendData._kaizinType;
 		param.langType = reqFindFriendData._langType;
 		
-		string myPlayerId = this._clientLogic._accountClData._playerId;
+		long myPlayerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/friends/find", myPlayerId);
 		ClientResource.Post(uri, param, (Response res) =>
 		{
@@ -539,7 +539,7 @@ public class CommunityScene : Scene
 
 	public void HandleReqDnaPvpLogEvent(EventArgs eventArgs)
 	{
-		string playerId = this._clientLogic._accountClData._playerId;
+		long playerId = this._clientLogic._accountClData._playerId;
 		var uri = ClientResource.GetUri("/players/{0}/unifiedMsg/get", playerId);
 		
 		ClientResource.Post(uri, (Response res) =>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jp.co.alnolix.homura;
 
 /// <summary>
 /// Connecting spinner with nested use: each show adds one, and it hides only when every show is

@@ -1,4 +1,4 @@
-using ClientView;
+using static ClientView;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

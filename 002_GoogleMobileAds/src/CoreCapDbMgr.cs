@@ -7,7 +7,7 @@ using System.Collections.Generic;
 using JsonFx.Json;
 
 // Const
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// コアキャプション.

@@ -8,7 +8,7 @@ public class CostumeDataCv
 	public long _acquiredTime;
 
 	public CostumeDataCv(long id, bool isEquipped, int curAccExp,
-		long leaderId, long acquiredTime)
+		long leaderId, long acquiredTime = 0)
 	{
 		_id = id;
 		_isEquipped = isEquipped;

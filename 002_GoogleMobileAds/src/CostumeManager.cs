@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Costumes are keyed by id; -1 means nothing is equipped, which gives zero attack and defense

@@ -1,5 +1,4 @@
 using UnityEngine;
-using jp.co.alnolix.homura;
 
 /// <summary>
 /// Shows a won costume in full with the card-reveal effect on the costume view.

@@ -35,7 +35,7 @@ public class CounterAttackActionAni : ActionAni {
             }
             KaizinCardUiCtrl kaizinCardUiCtrl = _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList[battleSlotIndex];
 
-            kaizinCardUiCtrl.StartAttackAction(SfxEventCb, out tmpSfxInstanceId);
+            kaizinCardUiCtrl.StartAttackAction(SfxEventCb, ref tmpSfxInstanceId);
             _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);
 
         }

@@ -32,7 +32,7 @@ public class CreateLiveAccountUiCtrl : UiCtrl
 	{
 		ClCvEventMgr.ResLogInEventArgs args = eventArgs as ClCvEventMgr.ResLogInEventArgs;
 		
-		if(args._errorCode != ClientErrorCode.None)
+		if(args._errorCode != (int)ClientErrorCode.NoError)
 		{
 			ClientViewFunc.ActivateLoginErrorPopUp(args._errorCode);
 			SaveMgr.SaveAccountType(AccountType.None);
@@ -79,7 +79,7 @@ public class CreateLiveAccountUiCtrl : UiCtrl
 
 		ClCvEventMgr.ResEnterMissionEventArgs args = eventArgs as ClCvEventMgr.ResEnterMissionEventArgs;
 
-		if(args._enterMissionType == EnterMissionType.Normal)
+		if(args._enterMissionType == EnterMissionResultType.Done)
 		{
 			CvEventMgr.MoveUiEventArgs eventArgs2 = new CvEventMgr.MoveUiEventArgs(UiId.MissionUi, new MissionUiData(args._missionId, UiId.MissionSelectSceneUi, BattleResultType.InvalidResultType, 0 ,false ,args._isMaximumMode ,args._maximumModeComboCount));
 			CvEventMgr.SendMoveUiEvent(this, eventArgs2);

@@ -30,7 +30,7 @@ public class CriticalActionAni : ActionAni {
             }
             KaizinCardUiCtrl kaizinCardUiCtrl = _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList[battleSlotIndex];
 
-            kaizinCardUiCtrl.StartAttackAction(SfxEventCb, out tmpSfxInstanceId);
+            kaizinCardUiCtrl.StartAttackAction(SfxEventCb, ref tmpSfxInstanceId);
             _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);
 
         }

@@ -189,11 +189,6 @@ public class CvEventMgr
             _uiData = uiData;
             _cb = cb;
         }
-
-        /// <summary>
-        /// Parameterless callback type, also reused by pop-up and scene args in this class.
-        /// </summary>
-        public delegate void CallbackType();
     }
 
     public class ActivateMissionClearUiEventArgs : EventArgs
@@ -495,12 +490,12 @@ public class CvEventMgr
     public class ActivateQueuedPopUpUiEventArgs : EventArgs
     {
         public PopUpUiData _uiData;
-        public MoveUiEventArgs.CallbackType _endActivatePopUpUi;
+        public CallbackType _endActivatePopUpUi;
 
         /// <summary>
         /// The constructor parameter deactivateCb is stored as _endActivatePopUpUi.
         /// </summary>
-        public ActivateQueuedPopUpUiEventArgs(PopUpUiData uiData, MoveUiEventArgs.CallbackType deactivateCb = null)
+        public ActivateQueuedPopUpUiEventArgs(PopUpUiData uiData, CallbackType deactivateCb = null)
         {
             _uiData = uiData;
             _endActivatePopUpUi = deactivateCb;
@@ -677,9 +672,9 @@ public class CvEventMgr
     public class ActivateSceneEventArgs : EventArgs
     {
         public long _sceneEventId;
-        public MoveUiEventArgs.CallbackType _cb;
+        public CallbackType _cb;
 
-        public ActivateSceneEventArgs(long sceneEventId, MoveUiEventArgs.CallbackType cb)
+        public ActivateSceneEventArgs(long sceneEventId, CallbackType cb)
         {
             _sceneEventId = sceneEventId;
             _cb = cb;
@@ -1457,7 +1452,7 @@ public class CvEventMgr
         CallEventHandler(HandleSetCheckedSellCardEvent, eventArgs);
     }
 
-    public static void SendResCheckFailSellCardEvent(EventArgs eventArgs)
+    public static void SendResCheckFailSellCardEvent(EventArgs eventArgs = null)
     {
         CallEventHandler(HandleResCheckFailSellCardEvent, eventArgs);
     }
@@ -1472,7 +1467,7 @@ public class CvEventMgr
         CallEventHandler(HandleSetCheckedSellPartsEvent, eventArgs);
     }
 
-    public static void SendResCheckFailSellPartsEvent(EventArgs eventArgs)
+    public static void SendResCheckFailSellPartsEvent(EventArgs eventArgs = null)
     {
         CallEventHandler(HandleResCheckFailSellPartsEvent, eventArgs);
     }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Daily quest screen: the paged list, a separate top reward slot, and a countdown refreshed every

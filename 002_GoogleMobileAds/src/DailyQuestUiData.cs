@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Daily list data plus the separate top quest status.

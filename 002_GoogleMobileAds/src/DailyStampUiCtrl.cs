@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SmartLocalization;
 using UnityEngine;
-using Ixsafen.ServerTime;
 
 public class DailyStampUiCtrl : UiCtrl
 {

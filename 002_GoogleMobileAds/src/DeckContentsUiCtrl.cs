@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// One row in the deck list, showing name, cost against limit, up to three card thumbnails and the
@@ -154,7 +154,7 @@ public class DeckContentsUiCtrl : UiCtrl {
                 ( System.EventArgs resEventArgs ) => {
 
                     ClCvEventMgr.ResCopyDeckEventArgs resCopyDeckEventArgs = resEventArgs as ClCvEventMgr.ResCopyDeckEventArgs;
-                    if( resCopyDeckEventArgs._errorCode == RtErrorCode.Success ) {
+                    if( resCopyDeckEventArgs._errorCode == ClientErrorCode.Success ) {
 
                         // The whole list is refetched on success so the new deck appears in its
                         // place.

@@ -40,7 +40,7 @@ public class DeckIntroAni : Ani {
     private void StartIntroDeckAni(KaizinCardDeckUiCtrl deckUiCtrl, BattleKaizinCardDeckData deckData) {
 
         int tmpSfxInstanceId = 0;
-        deckUiCtrl.StartIntroCardAni(out tmpSfxInstanceId, SfxEventCb);
+        deckUiCtrl.StartIntroCardAni(ref tmpSfxInstanceId, SfxEventCb);
         _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);
 
     }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Holds the deck rows, one pooled DeckContentsUiCtrl per deck.

@@ -24,7 +24,7 @@ public class DispSkillIconAni : Ani {
         KaizinSkillDb kaizinSkillDb = KaizinSkillDbMgr.Instance.GetKaizinSkillDb(skillAction._skillDbId);
 
         // Self skills put the icon on one card slot; any other target puts it on the deck.
-        if (skillAction._target == SkillTarget.Self) {
+        if (skillAction._target == Skill.ApplyTarget.MySelf) {
 
             // The slot index is used without a range check.
             KaizinCardUiCtrl kaizinCardUiCtrl = _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList[skillAction._battleSlotIndex];

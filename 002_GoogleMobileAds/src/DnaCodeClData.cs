@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Tracks the count and trap count of one piece; a code id of -1 marks a piece never filled in.

@@ -39,8 +39,8 @@ public class DnaCodeInfoUiCtrl : UiCtrl
 	private void AideSimplePopUpUi_ClickConrfirmBtCb()
 	{
 		ClCvEventMgr.SendReqSetTrapEvent (
-			reqEventArgs: new ClCvEventMgr.ReqSetTrapEventArgs(_dnaCodeCvData),
-			handeler: delegate (System.EventArgs eventArgs) {
+			eventArgs: new ClCvEventMgr.ReqSetTrapEventArgs(_dnaCodeCvData),
+			eventHandler: delegate (System.EventArgs eventArgs) {
 				var resEventArgs = eventArgs as ClCvEventMgr.ResSetTrapEventArgs;					
 				
 				_dnaCodeCvData._trapCount = resEventArgs._curTrapCount;
@@ -75,8 +75,8 @@ public class DnaCodeInfoUiCtrl : UiCtrl
 		};
 		
 		ClCvEventMgr.SendReqStrikeTargetEvent (
-			reqEventArgs: new ClCvEventMgr.ReqStrikeTargetEventArgs(baseDnaCodeCvData),
-			handeler: delegate (System.EventArgs eventArgs) {
+			eventArgs: new ClCvEventMgr.ReqStrikeTargetEventArgs(baseDnaCodeCvData),
+			eventHandler: delegate (System.EventArgs eventArgs) {
 				
 				var resEventArgs = eventArgs as ClCvEventMgr.ResStrikeTargetEventArgs;
 				
@@ -125,7 +125,7 @@ public class DnaCodeInfoUiCtrl : UiCtrl
                 "set_trap", dnaCodeName, _dnaCodeCvData._trapCount);
 
 			popUpUiData = new NotEnoughNormalItemPopUpUiData (desc,
-			                                                 Entity.ItemCategory.Trap,_ownedTrapCount,
+			                                                 CommonDefine.NormalItem.TRAP_ID,_ownedTrapCount,
 			                                                 Entity.ContentType.DNABattle,
 			                                                 AideSimplePopUpUi_ClickConrfirmBtCb);
 

@@ -56,7 +56,7 @@ public class DnaPvpPageUiCtrl : SceneUiCtrl {
 		if(_strikeUiData._dnaCodeDbId != -1) {
 			// 여기선 나의 카이진 카드를 보여줘야하므로 인포를 쓰는게 맞음.
 			DnaCodeDbData dataDb = DnaCodeDbMgr.Instance.GetDnaCodeDbData(_strikeUiData._dnaCodeDbId);
-			_KaizinDnaCodeListUiCtrl.SetCheckKaizinDnaCodeUi(dataDb.pieceNo);
+			_KaizinDnaCodeListUiCtrl.SetCheckKaizinDnaCodeUi(dataDb.pieceNo, true);
 		}
 
 		// Only a victory shows a popup, and it needs _dnaPvpBattleResultDataCv to be set.

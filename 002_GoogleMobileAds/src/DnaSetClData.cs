@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 
 /// <summary>
 /// A set always holds seven pieces indexed by piece number 0 to 6, each created up front so lookups

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Entity;
+using static Entity;
 
 /// <summary>
 /// One row of the premium-currency bank, bought through Google Play billing.

@@ -552,7 +552,7 @@ public class EditDeckUiCtrl : InventoryBaseUiCtrl
       int index = System.Array.FindIndex(_equippedKaizinCardNoList, (tempNo) => tempNo == kaizinCardDataCv._no);
       // A card goes on the spare list only if it is in no deck slot and its _lockType is None.
       if (index == -1
-        && kaizinCardDataCv._lockType == LockType.None) // 잠금 해제 상태, 즉 보유중
+        && kaizinCardDataCv._lockType == KaizinCardLockType.None) // 잠금 해제 상태, 즉 보유중
       {
         unequippedkaizinCardNoList.Add(kaizinCardDataCv._no);
       }

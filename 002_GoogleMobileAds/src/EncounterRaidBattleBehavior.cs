@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Entity = ServerDataDefine;
+using static CommonDefine;
 using JsonFx.Json;
 
 /// <summary>
@@ -189,12 +189,12 @@ public class EncounterRaidBattleBehavior : RaidBattleBehavior
                                             int categoryType = ClientCommonFunc.GetItemCategoryType( itemId );
                                             // Gifts whose reason is 48 are left out of the
                                             // acquired list.
-                                            if( categoryType == ( int )ItemCategoryType.KAIZIN_CARD && rewardQuantity.reason != 48 )
+                                            if( categoryType == ( int )ItemCategoryType.KaizinCard && rewardQuantity.reason != 48 )
                                             {
                                                 ( this._raidBattleScene._battleRewardData as RaidBattleRewardData ).AddAcquiredKaizinCardId( rewardQuantity.id );
                                             }
 
-                                            if( categoryType == ( int )ItemCategoryType.PARTS_CARD && rewardQuantity.reason != 48 )
+                                            if( categoryType == ( int )ItemCategoryType.PartsCard && rewardQuantity.reason != 48 )
                                             {
                                                 ( this._raidBattleScene._battleRewardData as RaidBattleRewardData ).AddAcquiredPartsCardId( rewardQuantity.id );
                                             }

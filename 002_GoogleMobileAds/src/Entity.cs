@@ -2595,4 +2595,27 @@ public class Entity
 			UpperList,
 			LowerList
 		}
+
+		public class Def
+		{
+				public enum LoginType
+				{
+						RalratiaLogin = CommonDefine.AccountIdType.NORM,
+						FacebookLogin = CommonDefine.AccountIdType.FB,
+						GuestLogin = CommonDefine.AccountIdType.UUID,
+				}
+
+				public enum GetItemType
+				{
+						ItemPoint,
+						KaizinCard,
+						KaizinCardDuplicate,
+						Korekusyon,
+						MissionClearItemSet,
+						RaidItemPoint,
+						RaidKnockedOutReward,
+						RegionRankingReward,
+						Sustainer,
+				}
+		}
 }

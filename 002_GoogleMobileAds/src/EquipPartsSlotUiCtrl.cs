@@ -61,7 +61,7 @@ public class EquipPartsSlotUiCtrl : UiCtrl
         {
             var partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb(_partsSockCv._id);
             partsCategory = PartsCategoryDbMgr.GetPartsCategory(partsCardDataDb.partsCategory);
-            if (partsCategory == PartsCategory.Attack)
+            if (partsCategory == PartsCategory.Weapon)
             {
                 maxStat = partsCardDataDb.offensePower;
             }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Event quest screen: the paged list and a label showing the event period in nation-local dates.

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Event list data with its period bounds. The start index offsets the displayed quest numbers.

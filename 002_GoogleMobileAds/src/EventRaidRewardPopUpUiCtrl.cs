@@ -1,4 +1,3 @@
-using ClCv;
 using System.Collections.Generic;
 using UnityEngine;
 

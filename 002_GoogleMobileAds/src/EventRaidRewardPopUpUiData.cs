@@ -1,4 +1,3 @@
-using ClCv;
 
 /// <summary>
 /// Data holding the raid rewards to show.

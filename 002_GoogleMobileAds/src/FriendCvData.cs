@@ -1,5 +1,5 @@
 using System;
-using Entity;
+using static Entity;
 
 public class FriendCvData : MsgCvData
 {

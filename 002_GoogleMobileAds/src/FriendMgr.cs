@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Reads a friend list owned elsewhere, so every method needs UpdateRef to have run first.

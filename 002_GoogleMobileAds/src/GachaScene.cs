@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 using System;
 using System.Collections.Generic;
 
@@ -82,13 +82,13 @@ public class GachaScene : Scene
 						UnifiedChanged gachaResult = JsonFx.Json.JsonReader.Deserialize<UnifiedChanged>(res.recvString);
 						
 						// カードの数だけ追加.
-						foreach(KaizinCard createdItem in gachaResult.createdItems.kaizinCards)
+						foreach(Entity.KaizinCard createdItem in gachaResult.createdItems.kaizinCards)
 						{
 							// 型がKaizinCardの場合は.
 							if(createdItem.GetType() == typeof(Entity.KaizinCard))
 							{
 								// カイジンカード.
-								KaizinCard kaizinCardData = createdItem;
+								Entity.KaizinCard kaizinCardData = createdItem;
 								
 								// 新規カードの判定.
 								bool isNewCard = _clientLogic._cardDefIdHashSet.Contains(kaizinCardData.itemId);
@@ -206,13 +206,13 @@ public class GachaScene : Scene
 						UnifiedChanged gachaResult = JsonFx.Json.JsonReader.Deserialize<UnifiedChanged>(res.recvString);
 				
 						// カードをリストに追加する.
-						foreach(KaizinCard createdItem in gachaResult.createdItems.kaizinCards)
+						foreach(Entity.KaizinCard createdItem in gachaResult.createdItems.kaizinCards)
 						{
 							// 型がKaizinCardの場合は.
 							if(createdItem.GetType() == typeof(Entity.KaizinCard))
 							{
 								// カイジンカード.
-								KaizinCard kaizinCardData = createdItem;
+								Entity.KaizinCard kaizinCardData = createdItem;
 						
 								// 新規カードの判定.
 								bool isNewCard = _clientLogic._cardDefIdHashSet.Contains(kaizinCardData.itemId);
@@ -299,13 +299,13 @@ public class GachaScene : Scene
 					if( gachaResult.error == 0 )
 					{
 						// カードの数だけ追加.
-						foreach(KaizinCard createdItem in gachaResult.uc.createdItems.kaizinCards)
+						foreach(Entity.KaizinCard createdItem in gachaResult.uc.createdItems.kaizinCards)
 						{
 							// 型がKaizinCardの場合は.
 							if(createdItem.GetType() == typeof(Entity.KaizinCard))
 							{
 								// カイジンカード.
-								KaizinCard kaizinCardData = createdItem;
+								Entity.KaizinCard kaizinCardData = createdItem;
 								
 								// 新規カードの判定.
 								bool isNewCard = _clientLogic._cardDefIdHashSet.Contains(kaizinCardData.itemId);
@@ -468,13 +468,13 @@ public class GachaScene : Scene
 							if( gachaResult.error == 0 )
 							{
 								// カードの数だけ追加.
-								foreach(KaizinCard createdItem in gachaResult.uc.createdItems.kaizinCards)
+								foreach(Entity.KaizinCard createdItem in gachaResult.uc.createdItems.kaizinCards)
 								{
 									// 型がKaizinCardの場合は.
 									if(createdItem.GetType() == typeof(Entity.KaizinCard))
 									{
 										// カイジンカード.
-										KaizinCard kaizinCardData = createdItem;
+										Entity.KaizinCard kaizinCardData = createdItem;
 										
 										// 新規カードの判定.
 										bool isNewCard = _clientLogic._cardDefIdHashSet.Contains(kaizinCardData.itemId);
@@ -607,13 +607,13 @@ public class GachaScene : Scene
 						if(gachaResult.error == 0)
 						{
 							// カードの数だけ追加.
-							foreach(KaizinCard createdItem in gachaResult.uc.createdItems.kaizinCards)
+							foreach(Entity.KaizinCard createdItem in gachaResult.uc.createdItems.kaizinCards)
 							{
 								// 型がKaizinCardの場合は.
 								if(createdItem.GetType() == typeof(Entity.KaizinCard))
 								{
 									// カイジンカード.
-									KaizinCard kaizinCardData = createdItem;
+									Entity.KaizinCard kaizinCardData = createdItem;
 									
 									// 新規カードの判定.
 									bool isNewCard = _clientLogic._cardDefIdHashSet.Contains(kaizinCardData.itemId);

@@ -801,11 +801,14 @@ public enum SfxAttachType
 
 public enum SfxEventType
 {
+	None,
 	Start,
 	Hit,
 	StartNext,
 	ReplaceKaizin,
 	Destroy,
+	Stop,
+	Error,
 }
 
 public enum SfxLayerType
@@ -897,6 +900,7 @@ public enum SlotMachType
 	InvalidType,
 	ConquestMach,
 	TacticsMach,
+	LegendarySmType,
 }
 
 public enum SlotMatchLineType
@@ -1101,4 +1105,461 @@ public enum TickerDbUiId
 	Shop_EmpireBankUi,
 	RaidSceneUi,
 	CollectionSceneUi,
+}
+
+public enum ActionType
+{
+	InvalidType,
+	Special,
+	Search,
+	Recovery,
+	Alliance,
+	Counter,
+	Attack,
+	Support,
+	Evade,
+	CounterAttack,
+	FriendAttack,
+	Critical,
+	AllOutAttack,
+	CardMatchBuff,
+	CardTypeBuff,
+	DeckIntro,
+	KaizinSkill,
+	Chance,
+}
+
+public enum ClientErrorCode
+{
+	NoError = 0,
+	None = NoError,
+	Success = NoError,
+	Succeeded = NoError,
+	NotEnoughCash,
+	NotEnoughMoney,
+	NotEnoughEnergy,
+	NotEnoughBattleEnergy,
+	NotEnoughItem,
+	NotEnoughGachaTicket,
+	NotEnoughSlot,
+	AlreadyBattleEnergyIsFull,
+	AlreadyEnergyIsFull,
+	NameAlreadyExists,
+	InvalidInviteCode,
+	InvalidFriend,
+	AlreadyExists,
+	InvalidAccountIdFormat,
+	CannotCreateAccount,
+	LockedUUID,
+	NotUse,
+	NotExistAccount,
+	AccountNotFound,
+	BlockedAccount,
+	OldAccount,
+	InvalidClientVersion,
+	InvalidPasswd,
+	DeviceNotMatch,
+	MigratedAccount,
+	UserNotFound,
+	CannotRequestFriendToSelf,
+	SentRequestFriendAlready,
+	InvalidRequestFriendTarget,
+	MyFriendsIsFull,
+	TargetFriendsIsFull,
+	AlreadyMyFriend,
+	OverMaxKaizinCard,
+	NotExistRaidReward,
+	DuplicatedDeckName,
+	NotFoundTarget,
+	GachaBoxShortage,
+	GachaNotReady,
+	GachaTooBusy,
+}
+
+public enum DbId
+{
+	InvalidId,
+	AgitDb,
+	AiActionProbDb,
+	AideDb,
+	AideNoticeDb,
+	AreaDb,
+	AttackTypeDb,
+	BattleMissionBuffDb,
+	BattleMissionInfoDb,
+	BattleMissionTmSlotPatternProbDb,
+	CapCardDb,
+	CapDb,
+	CmReelDb,
+	CmSlotDb,
+	CmSlotPatternConditionDb,
+	CmSlotPatternDb,
+	CmSlotPatternProbDb,
+	CollectionDb,
+	CoreCapDb,
+	CostumeDb,
+	CostumeLvDbHigh,
+	CostumeLvDbLow,
+	CurseFilterDb,
+	DailyMissionDataDb,
+	DeckBuffDb,
+	DeckRankDb,
+	DialogueEventDb,
+	DnaCodeDb,
+	DnaSetDb,
+	DropItemDb,
+	DropKaizinCardDb,
+	DungeonRewardDb,
+	EnemyDb,
+	EquipPartsDb,
+	EvolutionDb,
+	GachaDb,
+	HeroActionDb,
+	HeroAiDb,
+	IndicatorEventDb,
+	KaizinCardDb,
+	KaizinCardIdDb,
+	KaizinSkillDb,
+	KaizinTypeDb,
+	LeaderDb,
+	LevelDb,
+	LevelKaizinDb,
+	LiveEventDb,
+	MissionBgDb,
+	MissionDb,
+	MissionDropItemLvDb,
+	MissionEventDb,
+	NormalItemDb,
+	PartsCardDb,
+	PartsCategoryDb,
+	PerioKaizinTypeBuffDb,
+	ProductIdDb,
+	RaidDb,
+	RailBattleDb,
+	RarityDb,
+	RecoveryEnergyEventDb,
+	ResPostFixDb,
+	ResourcesDb,
+	RewardTypeDb,
+	RmReelDb,
+	RmSlotDb,
+	RmSlotPatternDb,
+	SceneEventDb,
+	SceneEventResDb,
+	SfxDb,
+	ShopItemDb,
+	SlotMatchEffectDb,
+	SlotMatchRatioRankDb,
+	SoundDb,
+	SpeakerDb,
+	SpecialActionDb,
+	SpecialAttackDb,
+	StageDb,
+	StateDb,
+	SupporterDb,
+	TickerDb,
+	TmReelDb,
+	TmSlotDb,
+	TmSlotPatternConditionDb,
+	TmSlotPatternDb,
+	TmSlotPatternProbDb,
+	TmSlotPatternProbEffectDb,
+	TutorialRewardDb,
+	WebPageUrlDb,
+}
+
+public enum CmSlotPattern
+{
+	InvalidPattern,
+	Invalid = InvalidPattern,
+	NoMatchSlot,
+	TwoBurst,
+	ThreeBurst,
+	TwoSteal,
+	ThreeSteal,
+	TwoSearch,
+	ThreeSearch,
+	TwoDanger,
+	ThreeDanger,
+	TwoSleep,
+	ThreeSleep,
+	ThreeReplay,
+}
+
+public enum BattleResultType
+{
+	InvalidResultType,
+	Win,
+	Lose,
+	Draw,
+	UserWin = Win,
+	OpponentZeroHp = Win,
+	Victory = Win,
+}
+
+public enum ActorType
+{
+	InvalidType,
+	None = InvalidType,
+	User,
+	Opponent,
+}
+
+public enum BattleType
+{
+	InvalidType,
+	AcdBattle,
+	BossBattle,
+	PvpBattle,
+	RaidBattle,
+	EventRaidBattle,
+	BattleMissionBattle,
+}
+
+public enum CmCeilingType
+{
+	THREE_STEAL,
+	THREE_SEARCH,
+	THREE_DANGER,
+	TWO_DANGER,
+}
+
+public enum CardType
+{
+	KaizinCard,
+	PartsCard,
+}
+
+public enum EnterMissionResultType
+{
+	Done,
+	Success = Done,
+	OverMaxEnterCount,
+	NotEnoughEnergy,
+	ExceedMaxEnergy,
+}
+
+public enum ConquestEventType
+{
+	DnaCodeGet,
+	EncounterOtherPlayer,
+	EncounterFriend,
+}
+
+public enum BattleMissionState
+{
+	Battle,
+	Reward,
+}
+
+public enum DnaGetState
+{
+	InvalidState,
+	None,
+	Getting,
+	Complete,
+}
+
+public enum BattleMissionInfoType
+{
+	InvalidType = -1,
+	BattleMissionBuff = 0,
+	TmSlotPatternAttack,
+	Buff = BattleMissionBuff,
+	BuffDocument = BattleMissionBuff,
+}
+
+public enum CurseFilterType
+{
+	InvalidType,
+	Message,
+	CreatePlayer,
+}
+
+public enum DirectFindFriendType
+{
+	InvalidType,
+	ByName,
+	ByCode,
+}
+
+public enum AcquiredCardDisplayUiType
+{
+	CardRewardUiType,
+}
+
+public enum EyeLampAni
+{
+	BACK,
+	FORE,
+}
+
+public enum CelingSystemMachType
+{
+	Cm,
+	CONQUEST_MACH = Cm,
+}
+
+public enum CompareKaizinTypeResult
+{
+	InvalidResult,
+	Draw,
+	Win,
+	Lose,
+}
+
+public enum CmSlotPatternWinType
+{
+	BonusWin = 1,
+}
+
+public enum NormalItemId
+{
+	heartPotion = CommonDefine.NormalItem.RECOVER_STRIKE_POINT_POTION_ITEM_ID,
+	extraHeartPotion = CommonDefine.NormalItem.RECOVER_FULL_POTION_ITEM_ID,
+	RevivalItem = 5,
+	SpiritStone,
+	EmpireCoin,
+	PremiumGachaTicket,
+	EventGachaTicket,
+	KaizinGachaTicket,
+	Money,
+}
+
+public enum GachaType
+{
+	Jouka = CommonDefine.GachaId.SpecialGacha,
+	Event = CommonDefine.GachaId.EventGacha,
+	Type = CommonDefine.GachaId.RacialGacha0,
+}
+
+public enum CostumeSortMethod
+{
+	AcquireTime,
+}
+
+public enum AgitSortMethod
+{
+	AcquireTime,
+}
+
+public enum DamageType
+{
+	InvalidType,
+	FixedDamage,
+	PercentDamage,
+}
+
+public enum DamageTypes
+{
+	FixedDamage,
+	PercentDamage,
+}
+
+public enum BuffType
+{
+	InvalidType,
+	InstantDeath,
+}
+
+public enum BuffTypes
+{
+	InstantDeath,
+}
+
+public enum TargetRanges
+{
+	Single,
+	All,
+}
+
+public enum AttackTypes
+{
+	Hit,
+	Cut,
+	Pierce,
+	Beam,
+	Explosion,
+	Chill,
+	Fire,
+	Electricity,
+	Posion,
+}
+
+public enum RewardTypeId
+{
+	Zeny = CommonDefine.RewardType.Money,
+	Item = CommonDefine.RewardType.Item,
+	Costume = CommonDefine.RewardType.Costume,
+	Agit = CommonDefine.RewardType.Agit,
+	Ranking = CommonDefine.RewardType.RankPnt,
+	MeraPoint = 22,
+	KaizWord,
+	BeastMana,
+}
+
+public enum WinType
+{
+	Outsit = 1,
+	Beated,
+	Retire,
+}
+
+public enum EquipType
+{
+	Weapon,
+	Armor,
+	Accessory,
+}
+
+public enum CheckBuyCacheMyCardError
+{
+	NONE_ERROR,
+	NOT_BUY,
+	OTHER_ERROR,
+}
+
+public enum CountableItemType
+{
+	KAIZIN_CARD = CommonDefine.RewardType.Item,
+}
+
+public enum BoxType
+{
+	Timelimit = 2,
+	TimeAndLevel,
+}
+
+public enum RaiderRankType
+{
+	Win = CommonDefine.RaidCloseReasonType.BossDead,
+	Lose = CommonDefine.RaidCloseReasonType.TimeExpired,
+}
+
+public enum InfoRotation
+{
+	Default,
+}
+
+public enum LiveEventKindType
+{
+	Collection = CommonDefine.LiveEventType.ItemCollection,
+}
+
+public enum SoundType_EffectSoundPlayEvent
+{
+	MissionBonus,
+}
+
+public enum ItemType
+{
+	Equipment = CommonDefine.RewardType.Item,
+}
+
+public enum DefenseType
+{
+}
+
+public enum DropItemGrade
+{
 }

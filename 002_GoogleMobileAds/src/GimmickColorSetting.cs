@@ -1,5 +1,4 @@
 using UnityEngine;
-using LevelBmConsts;
 using GimmickSystem;
 
 /// <summary>
@@ -10,7 +9,7 @@ public class GimmickColorSetting : ScriptableObject
     public UnityEngine.Color    ceilRampColorLow = UnityEngine.Color.blue;
     public UnityEngine.Color    ceilRampColorHigh = UnityEngine.Color.red;
     /// <summary>
-    /// Three entries, indexed by CommonConstants.Rarity cast to int.
+    /// Three entries, indexed by MissionLevelType cast to int.
     /// </summary>
     public UnityEngine.Color[]  levelLampColors = new UnityEngine.Color[3];
     public UnityEngine.Color[]  defaultLampColors = new UnityEngine.Color[3];
@@ -36,8 +35,8 @@ public class GimmickColorSetting : ScriptableObject
         // Any level other than NORMAL or FINAL, including out-of-range values, selects the fever
         // table.
         LampColorDef[] defDb =
-            (missionLevel == (int)CommonConstants.Rarity.NORMAL) ? actionLampColors :
-            (missionLevel == (int)CommonConstants.Rarity.FINAL) ? actionLampColorsFinal : actionLampColorsFever;
+            (missionLevel == (int)MissionLevelType.Normal) ? actionLampColors :
+            (missionLevel == (int)MissionLevelType.Final) ? actionLampColorsFinal : actionLampColorsFever;
 
         return defDb;
     }
@@ -46,22 +45,22 @@ public class GimmickColorSetting : ScriptableObject
         // Levels that match no case skip the per-level colours but still rebuild the action table
         // below.
         switch( missionLevel ) {
-            case (int)CommonConstants.Rarity.NORMAL:
-            levelLampColors[(int)CommonConstants.Rarity.NORMAL] = UnityEngine.Color.blue;
-            defaultLampColors[(int)CommonConstants.Rarity.NORMAL] = new UnityEngine.Color(0.25f, 0.0f, 0.0f);
-            reelSideLampColors[(int)CommonConstants.Rarity.NORMAL] = new UnityEngine.Color(1.0f, 0.0f, 0.0f);
+            case (int)MissionLevelType.Normal:
+            levelLampColors[(int)MissionLevelType.Normal] = UnityEngine.Color.blue;
+            defaultLampColors[(int)MissionLevelType.Normal] = new UnityEngine.Color(0.25f, 0.0f, 0.0f);
+            reelSideLampColors[(int)MissionLevelType.Normal] = new UnityEngine.Color(1.0f, 0.0f, 0.0f);
             break;
 
-            case (int)CommonConstants.Rarity.SUPER:
-            levelLampColors[(int)CommonConstants.Rarity.SUPER] = UnityEngine.Color.red;
-            defaultLampColors[(int)CommonConstants.Rarity.SUPER] = new UnityEngine.Color(0.0f, 0.25f, 0.0f);
-            reelSideLampColors[(int)CommonConstants.Rarity.SUPER] = new UnityEngine.Color(0.0f, 1.0f, 0.0f);
+            case (int)MissionLevelType.Fever:
+            levelLampColors[(int)MissionLevelType.Fever] = UnityEngine.Color.red;
+            defaultLampColors[(int)MissionLevelType.Fever] = new UnityEngine.Color(0.0f, 0.25f, 0.0f);
+            reelSideLampColors[(int)MissionLevelType.Fever] = new UnityEngine.Color(0.0f, 1.0f, 0.0f);
             break;
 
-            case (int)CommonConstants.Rarity.FINAL:
-            levelLampColors[(int)CommonConstants.Rarity.FINAL] = UnityEngine.Color.magenta;
-            defaultLampColors[(int)CommonConstants.Rarity.FINAL] = new UnityEngine.Color(0.0f, 0.0f, 0.25f);
-            reelSideLampColors[(int)CommonConstants.Rarity.FINAL] = new UnityEngine.Color(0.0f, 0.0f, 1.0f);
+            case (int)MissionLevelType.Final:
+            levelLampColors[(int)MissionLevelType.Final] = UnityEngine.Color.magenta;
+            defaultLampColors[(int)MissionLevelType.Final] = new UnityEngine.Color(0.0f, 0.0f, 0.25f);
+            reelSideLampColors[(int)MissionLevelType.Final] = new UnityEngine.Color(0.0f, 0.0f, 1.0f);
             break;
         }
 
@@ -70,8 +69,8 @@ public class GimmickColorSetting : ScriptableObject
         var LevelGreenYellow = new UnityEngine.Color(1.0f, 0.5f, 0.25f);
 
         var defDb =
-            (missionLevel == (int)CommonConstants.Rarity.NORMAL) ? actionLampColors :
-            (missionLevel == (int)CommonConstants.Rarity.FINAL) ? actionLampColorsFinal : actionLampColorsFever;
+            (missionLevel == (int)MissionLevelType.Normal) ? actionLampColors :
+            (missionLevel == (int)MissionLevelType.Final) ? actionLampColorsFinal : actionLampColorsFever;
         _SetLampDef(defDb, LampAction.Default, LevelRedAlpha, UnityEngine.Color.clear);
         _SetLampDef(defDb, LampAction.ReelStart, LevelGreenRed, LevelGreenRed);
         _SetLampDef(defDb, LampAction.TwoMatch, LevelGreenRed, LevelGreenRed);

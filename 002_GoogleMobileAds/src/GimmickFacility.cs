@@ -1,6 +1,4 @@
 using GimmickSystem;
-using LevelBmConsts;
-using LevelConsts;
 using UnityEngine;
 
 /// <summary>

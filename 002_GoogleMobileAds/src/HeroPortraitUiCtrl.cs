@@ -26,7 +26,7 @@ public class HeroPortraitUiCtrl : UiCtrl
 			SpriteLoader.LoadSprite(_heroPortraitTx, enemyDbData.portraitPath, null);
 		}
 		
-		if (heroClearState == HeroClearState.NotCleared) {
+		if (heroClearState == HeroClearState.Found) {
 			_borderSp.color = ClientViewConst._colorSetting._misionLockedCardIconColor;
 			_heroPortraitTx.color = ClientViewConst._colorSetting._misionLockedCardIconColor;
 		} else if (heroClearState == HeroClearState.Cleared) {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Entity;
+using static Entity;
 
 public class InGameScene : Scene
 {

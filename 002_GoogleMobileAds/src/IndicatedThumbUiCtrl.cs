@@ -1,14 +1,9 @@
 using UnityEngine;
 
-using Ent = CardPiece.Entity;
+using Ent = Entity;
 
-using Ccm = CardPiece.CommonConstMethod;
-using Da = CardPiece.DebugAssist;
-using Osc = CardPiece.ClientLogicConst;
-using Cfv = CardPiece.ChangeFinderView;
-using DmC = DefineMacroClient;
+using Osc = ClientLogicConst;
 
-using CdmC = CardPiece.ContentsDbMgrClient;
 
 /// <summary>
 /// Base for thumbnails tied to an item. -1 means no item is set.

@@ -1,4 +1,3 @@
-using Pjfb.Db;
 
 /// <summary>
 /// イベントデータベース

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Rebirth;
 
 /// <summary>
 /// Pop-up that extends card storage by one step, paying with money, EC or either one, as the
@@ -248,7 +247,7 @@ public class InvenExtensionUiCtrl : PopUpUiCtrl
     private void MoveToShopItemUi()
     {
         var popupUiData = new ShopSceneUiData(UiId.Shop_ItemUi,
-                new Rebirth.ShopItemUiData(ShopItemCategoryView.MoneyView));
+                new ShopItemUiData(ShopItemCategoryView.MoneyView));
         CvEventMgr.SendMoveUiEvent(this, new CvEventMgr.MoveUiEventArgs(UiId.ShopSceneUi, popupUiData));
     }
 

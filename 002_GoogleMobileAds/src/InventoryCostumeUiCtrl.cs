@@ -224,6 +224,6 @@ public class InventoryCostumeUiCtrl : InventoryBaseUiCtrl
 		// 予め SortUiCtrl 内 InventoryContentsUiCtrl の ButtonCtrl の ButtonUiCtrl の
 		// UIButton の StartsActive を True にしておく
 		Init();
-		ActivateAndUpdateAfterMove();
+		ActivateAndUpdateAfterMove(null);
 	}
 }

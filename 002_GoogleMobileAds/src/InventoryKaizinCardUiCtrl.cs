@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 using UnityEngine;
 
 public class InventoryKaizinCardUiCtrl : InventoryBaseUiCtrl
@@ -861,7 +861,7 @@ public class InventoryKaizinCardUiCtrl : InventoryBaseUiCtrl
         }
         else
         {
-            ClCvEventMgr.SendEquipKaizinCardEvent(new ClCvEventMgr.EquipKaizinCardEventArgs(_clickedKaizinCardDataCv._no));
+            ClCvEventMgr.SendEquipKaizinCardEvent(new ClCvEventMgr.EquipKaizinCardEventArgs(_clickedKaizinCardDataCv._no, -1, true));
         }
     }
 

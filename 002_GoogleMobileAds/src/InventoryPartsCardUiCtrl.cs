@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using ClientCommon;
 
 /// <summary>
 /// Inventory screen for equipment cards: lists them, sorts them, opens a per-card popup for equip

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Rebirth;
 
 /// <summary>
 /// Shows the invitee rewards after a code is accepted.

@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using Rebirth;
 
 /// <summary>
 /// Pop-up where the player types an invite code and the server checks it.

@@ -78,7 +78,7 @@ public class InviteSceneUi : SceneUiCtrl
 			invitebtnctrl._plugin = GetRootUiCtrl()._inviteScenePlugin;
 		}
 
-		int liveEventAssetId = ClCvCommonInterface.Instance._clCtrl.GetLiveEventAssetId((int)LiveEventType.Invitation);
+		int liveEventAssetId = ClCvCommonInterface.Instance._clCtrl.GetLiveEventAssetId(CommonDefine.LiveEventType.FriendInvite);
 
 		LiveEventDbData liveEventDbData = LiveEventDbMgr.Instance.GetLiveEventDbData(liveEventAssetId);
 		// The banner path takes a country-specific postfix.

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// カイジンカードのマスタデータ＆サーバから持って来るユーザ依存データを保持

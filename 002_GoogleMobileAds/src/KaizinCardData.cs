@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// カイジンカードのマスタデータ＆サーバから持って来るユーザ依存データを保持
@@ -10,7 +10,7 @@ using Entity;
 public class KaizinCardData
 {
 	public ActorType _actorType = ActorType.None;
-	public OpponentType _opponentType = OpponentType.None;
+	public OpponentType _opponentType = OpponentType.InvalidType;
 	public long _no = 0;		// nicknameKaizinなどで入手したカード:Entity.KaizinCard.itemNo	/ 敵カード：Entity.BattleOpponentInfo.The.id / 壁紙：order
 	public int _id = 0;
 	public int _equipSlotIndex = 0;

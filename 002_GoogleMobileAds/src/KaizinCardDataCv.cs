@@ -11,8 +11,8 @@ public class KaizinCardDataCv :  CardCvData {
     public List<PartsSockCv> _partsSocks = new List<PartsSockCv>();
 
     /*============================ コンストラクタ ==============================*/
-    public KaizinCardDataCv( long no, int id, bool isEquipped, List<Entity.PartsSock> socks,
-        int skillLv, int accCal = 0, int extLv = 0, long acquiredTime = 0, bool isNewCard = false, SupporterType supporterType = SupporterType.None,
+    public KaizinCardDataCv( long no, int id, bool isEquipped = false, List<Entity.PartsSock> socks = null,
+        int skillLv = 0, int accCal = 0, int extLv = 0, long acquiredTime = 0, bool isNewCard = false, SupporterType supporterType = SupporterType.None,
         List<long> supporterNoList = null, KaizinCardLockType lockType = KaizinCardLockType.None )
         : base( CardType.KaizinCard, no, id, isEquipped ) {
         _acquiredTime = acquiredTime;

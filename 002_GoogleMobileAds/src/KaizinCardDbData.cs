@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using UnityEngine;
-using Pjfb.Db;
 
 /// <summary>
 /// カードDB

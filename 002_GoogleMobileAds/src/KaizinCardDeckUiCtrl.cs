@@ -2,14 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using GameDataTable;
-using GameEnum;
 
-using Player;
-using Monster;
+using static Player;
 
 using System.Linq;
-using ClientDataDefine;
 
 /// <summary>
 /// これは一つの、変身覚醒カードデッキを表すクラスです。

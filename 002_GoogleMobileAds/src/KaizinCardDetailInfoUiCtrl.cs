@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using Rebirth;
 
 /// <summary>
 /// Card detail pop-up with a flippable front and back, up to a fixed number of action buttons and a

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using JsonFx.Json;
-using Entity = CSEntity;
+using CSEntity = Entity;
 
 /// <summary>
 /// Client-side handlers for card strengthen, evolve, level extend, skill enhance, socket training
@@ -245,17 +245,6 @@ public class KaizinCardEnhanceScene : Scene
         }
     }
 
-    /// <summary>
-    /// Tells the view why a material slot has no usable cards; CanEvolve is also returned when
-    /// usable cards exist or when no card matches at all.
-    /// </summary>
-    enum MatCardStatus
-    {
-        CanEvolve,
-        EquipedOrLinked,
-        Locked
-    };
-
     private void HandleSearchEvolveMaterialsEvent(System.EventArgs eventArgs)
     {
         ClCvEventMgr.SearchEvolveMaterialsEventArgs searchArgs = eventArgs as ClCvEventMgr.SearchEvolveMaterialsEventArgs;
@@ -324,11 +313,11 @@ public class KaizinCardEnhanceScene : Scene
             materialId = baseCardId;
         }
 
-        if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)Define.ItemCategoryType.NormalItem)
+        if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)CommonDefine.ItemCategoryType.NormalItem)
         {
             matNormItemId = materialId;
         }
-        else if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)Define.ItemCategoryType.KaizinCard)
+        else if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)CommonDefine.ItemCategoryType.KaizinCard)
         {
             List<KaizinCardDataCv> validMatchedKaizinCardDataCvList = new List<KaizinCardDataCv>();
             _clientLogic._kaizinCardMgr.GetKaizinCardList(materialId, validMatchedKaizinCardDataCvList);
@@ -339,7 +328,7 @@ public class KaizinCardEnhanceScene : Scene
                 {
                     continue;
                 }
-                else if ((kaizinCardDataCv._isEquipped == false) && (kaizinCardDataCv._isLinkedByDeck == false) && (kaizinCardDataCv._isLock == false) && (kaizinCardDataCv._supporterType == (int)Define.SupporterType.NoneSupporter) && (kaizinCardDataCv._lockType == (int)Define.LockType.NoneLocked))
+                else if ((kaizinCardDataCv._isEquipped == false) && (kaizinCardDataCv._isLinkedByDeck == false) && (kaizinCardDataCv._isLock == false) && (kaizinCardDataCv._supporterType == SupporterType.None) && (kaizinCardDataCv._lockType == KaizinCardLockType.None))
                 {
                     matKaizinCardDataCvList.Add(kaizinCardDataCv);
                 }
@@ -391,7 +380,7 @@ public class KaizinCardEnhanceScene : Scene
 
             return matCardStatus;
         }
-        else if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)Define.ItemCategoryType.PartsCard)
+        else if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)CommonDefine.ItemCategoryType.PartsCard)
         {
             List<PartsCardDataCv> validMatchedPartsCardDataCvList = new List<PartsCardDataCv>();
             _clientLogic._partsCardMgr.GetPartsCardList(materialId, validMatchedPartsCardDataCvList);
@@ -448,7 +437,7 @@ public class KaizinCardEnhanceScene : Scene
         {
             if (card._no != baseCardNo)     // 본인 카드 번호 다르면
             {
-                if (card._isEquipped == false && card._isLinkedByDeck == false && (card._supporterType == (int)Define.SupporterType.NoneSupporter) && (card._lockType == (int)Define.LockType.NoneLocked))
+                if (card._isEquipped == false && card._isLinkedByDeck == false && (card._supporterType == SupporterType.None) && (card._lockType == KaizinCardLockType.None))
                 {
                     resExtendLv._materialKaizinList1.Add(card);
 

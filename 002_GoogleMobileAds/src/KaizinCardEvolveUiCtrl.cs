@@ -204,7 +204,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 			}
 
 			//.
-			if (kaizinCardDbData.evolutionId != AppConsts.INVALID_ID)
+			if (kaizinCardDbData.evolutionId != CommonDefine.INVALID_ID)
 			{
 				evolutionDbData = EvolutionDbMgr.Instance.GetEvolutionDbData(kaizinCardDbData.evolutionId);
 			}
@@ -214,7 +214,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 			{
 				row1ReqMat = evolutionDbData.reqNormCnt;
 
-				if (evolutionDbData.reqNormId != AppConsts.INVALID_ID)
+				if (evolutionDbData.reqNormId != CommonDefine.INVALID_ID)
 				{
 					isExistReqNormItem = true;
 				}
@@ -229,7 +229,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 				NGUITools.SetActive(_targetCardUiCtrl.gameObject, true);
 				NGUITools.SetActive(_MasterEvolveItemLb.gameObject, true);
 
-				if (evolutionDbData.targetCardId != AppConsts.INVALID_ID)
+				if (evolutionDbData.targetCardId != CommonDefine.INVALID_ID)
 				{
 					_targetCardUiCtrl.UpdateUi(evolutionDbData.targetCardId, baseKaizinCardDataCv);
 				}
@@ -399,7 +399,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 		{
 			// A row is satisfied by enough stacked items of its item id, or by enough material
 			// cards of either kind alone; kaizin and parts cards are never added together.
-			if (matNormItemId != AppConsts.INVALID_ID && ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(matNormItemId) >= matReqCount)
+			if (matNormItemId != CommonDefine.INVALID_ID && ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(matNormItemId) >= matReqCount)
 			{
 				isExistMeterial = true;
 			}

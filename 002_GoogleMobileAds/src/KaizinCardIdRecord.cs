@@ -1,5 +1,3 @@
-using Pjfb;
-using Pjfb.Db;
 
 /// <summary>
 /// IDのみのカードDBレコード

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Identifies an owned card and the slot it is equipped in.

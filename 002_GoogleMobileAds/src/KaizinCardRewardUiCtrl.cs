@@ -1,6 +1,4 @@
 using UnityEngine;
-using jp.co.alnolix.homura;
-using Trophy;
 
 /// <summary>
 /// Shows a won card front and back with flip, a reveal effect and a separate particle effect.

@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 
-using Rebirth;
 
 /// <summary>
 /// Short card info pop-up with level, attack, guts and calibration ratio, and plays a sound each

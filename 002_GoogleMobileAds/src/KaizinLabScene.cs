@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Entity = CSEntity;
 
 public class KaizinLabScene : Scene
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Pjfb.Db;
 
 /// <summary>
 /// 怪神ちゃんスキルDB

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Pjfb;
-using Pjfb.Db;
 
 /// <summary>
 /// 怪神ちゃんスキルデータベースManager

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Material side of the skill enhance screen: the required material item and counts, the coin cost

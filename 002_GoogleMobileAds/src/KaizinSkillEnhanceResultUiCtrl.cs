@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Popup showing a card's skill level, name and description before and after an enhance attempt.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Main skill enhance screen; it reads the selected base card from the owning scene controller and

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Rebirth;
 
 /// <summary>
 /// One row of the team buff table: the card count needed and the buff ratio.

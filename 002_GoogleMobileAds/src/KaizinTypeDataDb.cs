@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pjfb.Db;
 
 /// <summary>
 /// 怪神ちゃん可愛さAP属性テーブル

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Pjfb;
-using Pjfb.Db;
 
 /// <summary>
 /// 怪神ちゃんを発動したときに、特効で倍率がかかる可愛さAP属性テーブルManager

@@ -279,7 +279,7 @@ public class LeaderInfoUiCtrl : UiCtrl
 		base.InitForTest ();
 		
 		Init ();
-		ActivateAndUpdateAfterMove ();
+		ActivateAndUpdateAfterMove (null);
 	}
 	
 }

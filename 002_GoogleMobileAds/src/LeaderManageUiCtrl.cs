@@ -81,6 +81,6 @@ public class LeaderManageUiCtrl : SceneUiCtrl
 		base.InitForTest ();
 		
 		Init ();
-		ActivateAndUpdateAfterMove ();
+		ActivateAndUpdateAfterMove (null);
 	}
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 
-using Pjfb;
-using Pjfb.Db;
 
 /// <summary>
 /// 怪神ちゃんDB

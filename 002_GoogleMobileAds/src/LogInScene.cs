@@ -1,9 +1,6 @@
 using System;
-using ClientDataController;
-using Entity;
+using static Entity;
 using JsonFx.Json;
-using MissionSelectUI.Parameter;
-using ViewController;
 
 /// <summary>
 /// Scene that logs a player in or creates an account through the game server, then routes to
@@ -54,7 +51,7 @@ public class LogInScene : Scene
         // Only whole hours are sent. TimeSpan.Hours drops the minutes, so an offset of +5:30
         // becomes 5 and -3:30 becomes -3.
         param.utcOffset = tsp.Hours;            //UTCからのズレを取得（時間単位）
-        param.osType = (int)OsType.ANDROID;
+        param.osType = CommonDefine.OsType.Andriod;
         param.uuid = UnityToAndroid.getUUID();
         // In "qa" mode no device token is read, and the field is left at its default.
         if(GameOption.Instance._mode != "qa")
@@ -66,7 +63,7 @@ public class LogInScene : Scene
         param.phone = UnityToAndroid.getPhoneNumber();
         param.langType = (int)(ClientViewConst._setupData._country);
         // A password is sent only for Android-type account ids. Other id types log in without one.
-        if (reqArgs._accountIdType == (int)AccountIdType.Android) {
+        if (reqArgs._accountIdType == CommonDefine.AccountIdType.NORM) {
             param.passwd = reqArgs._password;
         }
         param.apiVer = 2;
@@ -235,7 +232,7 @@ public class LogInScene : Scene
         param.marketType = (int)ClientConstDataMgr.Instance._marketType;
         param.nationType = ClientConstDataMgr.Instance._curNationType;
         param.clientRev = ClientConstDataMgr.Instance._clientVer.MinorRevision;
-        param.osType = (int)OsType.ANDROID;
+        param.osType = CommonDefine.OsType.Andriod;
         param.uuid = UnityToAndroid.getUUID();
         param.phone = UnityToAndroid.getPhoneNumber();
         if(GameOption.Instance._mode != "qa")
@@ -254,7 +251,7 @@ public class LogInScene : Scene
 
         // For Android ids the password is saved locally before the request is sent, so it stays
         // saved even if account creation then fails.
-        if (idType == (int)AccountIdType.Android) {
+        if (idType == CommonDefine.AccountIdType.NORM) {
             param.passwd = reqArgs._password;
             SaveMgr.SavePassword( param.passwd );
         }

@@ -213,7 +213,7 @@ public class LogInUiCtrl : UiCtrl
     {
         ClCvEventMgr.ResEnterMissionEventArgs args = eventArgs as ClCvEventMgr.ResEnterMissionEventArgs;
 
-        if (args._enterMissionType == ClCvEventMgr.EnterMissionType.SameMission)
+        if (args._enterMissionType == EnterMissionResultType.Done)
         {
             CvEventMgr.MoveUiEventArgs moveUiEventArgs = new CvEventMgr.MoveUiEventArgs(
                 UiId.MissionUi,
@@ -458,7 +458,7 @@ public class LogInUiCtrl : UiCtrl
 
         string urlParam = string.Empty;
 
-        if (ClientConstDataMgr.Instance._marketType == MarketType.Google)
+        if (ClientConstDataMgr.Instance._marketType == MarketType.GooglePlay)
         {
             //android.
             urlParam = string.Format(ClientViewConst._data.AccountContactData,

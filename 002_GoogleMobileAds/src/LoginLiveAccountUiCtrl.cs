@@ -98,7 +98,7 @@ public class LoginLiveAccountUiCtrl : UiCtrl
     private void HandleResEnterMissionEvent(EventArgs eventArgs)
     {
         ClCvEventMgr.ResEnterMissionEventArgs args = eventArgs as ClCvEventMgr.ResEnterMissionEventArgs;
-        if (args._enterMissionType == ClCvEventMgr.EnterMissionType.SameMission)
+        if (args._enterMissionType == EnterMissionResultType.Done)
         {
             CvEventMgr.MoveUiEventArgs moveUiEventArgs = new CvEventMgr.MoveUiEventArgs(
                 UiId.MissionUi,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartLocalization;
 
 /// <summary>
 /// Shows the new level next to old and new cost, energy and friend caps.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using CardChoiceUI.Entity;
-using Entity;
+using static Entity;
 using JsonFx.Json;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartLocalization;
 
 /// <summary>
 /// Combo continuation in maximum mode: sends the combo effect event, voice and gimmick, and closes

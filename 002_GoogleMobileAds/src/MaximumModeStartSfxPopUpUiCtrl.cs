@@ -1,5 +1,4 @@
 using UnityEngine;
-using jp.co.alnolix.homura;
 
 /// <summary>
 /// Start banner for maximum mode: plays bonus sound, ambient track and voice, then starts the

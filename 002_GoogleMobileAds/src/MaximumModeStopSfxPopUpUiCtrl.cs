@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartLocalization;
 
 /// <summary>
 /// End banner for maximum mode: voice, stops the ambient track and fires the end gimmick.

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Builds the mission-end request. The list fields are always created, so when there is no acquired

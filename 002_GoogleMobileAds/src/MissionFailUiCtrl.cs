@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Failure popup offering a revive paid with energy, showing the energy needed and the energy held.

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using CardData;
 
 /// <summary>
 /// Thumbnail shown in a mission list entry; clicking it queues the card detail popup for the card

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using CardData;
-using ClClientLogic;
-using NDebug = NDebug;
 
 /// <summary>
 /// One entry in the mission list: name, icon, target cards, clear level, repeat progress and lock

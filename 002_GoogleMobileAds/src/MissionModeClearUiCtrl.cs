@@ -1,7 +1,4 @@
 using UnityEngine;
-using NDebug = NDebug;
-using ClClientLogic;
-using CardData;
 
 /// <summary>
 /// Row of mode sprites; sprites up to the cleared level are bright and the rest are dimmed.

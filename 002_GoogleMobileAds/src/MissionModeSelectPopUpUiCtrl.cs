@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ClCommon;
 using UnityEngine;
+using MissionLevelTypeData = GimmickSystem.MissionLevelType;
 
 /// <summary>
 /// Mission difficulty pop-up: difficulties above the one after the highest cleared level are
@@ -291,7 +291,7 @@ public class MissionModeSelectPopUpUiCtrl : PopUpUiCtrl
     		// The pop-up closes before the mission is entered, and the sound plays after it.
     		Deactivate();
 			
-			_uiData._missionListItemUiCtrl.EnterMission((MissionLevelTypeData)_currnetMissionLevelTypeData);
+			_uiData._missionListItemUiCtrl.EnterMission(_currnetMissionLevelTypeData);
 
             if ((MissionLevelTypeData)_currnetMissionLevelTypeData == MissionLevelTypeData.Normal)
             {

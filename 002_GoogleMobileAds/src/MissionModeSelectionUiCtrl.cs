@@ -1,6 +1,4 @@
 using UnityEngine;
-using NDebug = NDebug;
-using ClClientLogic;
 
 /// <summary>
 /// One selectable mode cell; its own sprite being enabled is the selected look.

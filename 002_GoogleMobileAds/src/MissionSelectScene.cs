@@ -1,5 +1,4 @@
-using ClientDataController;
-using Entity;
+using static Entity;
 using JsonFx.Json;
 
 /// <summary>

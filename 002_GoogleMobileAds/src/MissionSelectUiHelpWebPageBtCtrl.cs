@@ -8,7 +8,7 @@ public class MissionSelectUiHelpWebPageBtCtrl : WebPageBtCtrl
 {
 	private MissionSelectUiCtrl _missionSelectUiCtrl;
 
-	public int _helpWebPageIdForBattleMission = DataDbConst._ID_INV;
+	public int _helpWebPageIdForBattleMission = CommonDefine.INVALID_ID;
 
 	#region Cook Hook
 	public override void Init(IUiInitData initData = null)

@@ -7,11 +7,11 @@ public class MissionSkipBtCtrl : UiCtrl
     public ConquestMachNewUiCtrl _cmUiCtrl; // コンクエストマシンUIコントローラ
 
     /// <summary>
-    /// Skip only works while the machine is in a state other than NONE or END.
+    /// Skip only works while the machine is in a state other than INIT or END.
     /// </summary>
     private void OnClick()
     {
-        if (_cmUiCtrl.GetState() != SmUiState_Index.NONE
+        if (_cmUiCtrl.GetState() != SmUiState_Index.INIT
             && _cmUiCtrl.GetState() != SmUiState_Index.END)
         {
             // The exit request is sent with an empty acquired-item record.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 using JsonFx.Json;
 
 public class MissionTestClient : MonoBehaviour {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BestHTTP.JSON;
-using ClientCommon;
 
 /// <summary>
 /// 冒険ミッションの画面制御クラス。
@@ -567,7 +565,7 @@ public class MissionUiCtrl : SceneUiCtrl
 	{
 		MissionDbData missionDbData = MissionDbMgr.Instance.GetMissionDbData( _missionDataCv._missionId );
 		BgPathColorData bgPathColorData = MissionBgDbMgr.Instance.GetMissionBgPathColorData( missionDbData.missionBgId, _missionDataCv._missionLv );
-		_bgImgChanger.Start( bgPathColorData );
+		_bgImgChanger.Start( bgPathColorData, 0f );
 	}
 
 	/// <summary>

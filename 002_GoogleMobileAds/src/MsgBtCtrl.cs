@@ -8,7 +8,7 @@ public class MsgBtCtrl : MonoBehaviour
 {
     public BtCtrl[] _btCtrlList;
     
-    public void UpdateAndActivate(List<BtData> btInitDataList, CallbackType clickCb)
+    public void UpdateAndActivate(List<BtData> btInitDataList, CallbackType clickCb = null)
     {
         NGUITools.SetActive(gameObject, true);
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Bank entry for the MyCard market, where buying happens on an external web page.

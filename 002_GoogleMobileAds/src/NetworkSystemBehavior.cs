@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Text;
 using HTTP;
-using Cross;
 
 public class NetworkSystemBehavior : MonoBehaviour, INetworkSystemBehavior
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using JsonFx.Json;
-using Entity;
-using Core;
+using static Entity;
 
 
 public class NetworkSystemBehaviorDebug : INetworkSystemBehavior
@@ -56,7 +55,7 @@ public class NetworkSystemBehaviorDebug : INetworkSystemBehavior
             {
                 int itemNo = 4;
 
-                PartsCard partsCard = new PartsCard();
+                Entity.PartsCard partsCard = new Entity.PartsCard();
                 partsCard.itemNo = itemNo;
                 partsCard.itemId = getUnifiedDataResData._weaponPartsCardDbId;
                 unifiedStatus.partsCards.Add(partsCard);
@@ -67,7 +66,7 @@ public class NetworkSystemBehaviorDebug : INetworkSystemBehavior
             {
                 int itemNo = 5;
 
-                PartsCard partsCard = new PartsCard();
+                Entity.PartsCard partsCard = new Entity.PartsCard();
                 partsCard.itemNo = itemNo;
                 partsCard.itemId = getUnifiedDataResData._armorPartsCardDbId;
                 unifiedStatus.partsCards.Add(partsCard);
@@ -79,7 +78,7 @@ public class NetworkSystemBehaviorDebug : INetworkSystemBehavior
             {
                 int itemNo = 6;
 
-                PartsCard partsCard = new PartsCard();
+                Entity.PartsCard partsCard = new Entity.PartsCard();
                 partsCard.itemNo = itemNo;
                 partsCard.itemId = getUnifiedDataResData._accessoryPartsCardDbId;
                 unifiedStatus.partsCards.Add(partsCard);
@@ -91,7 +90,7 @@ public class NetworkSystemBehaviorDebug : INetworkSystemBehavior
             CardDeck cardDeck = unifiedStatus.cardDeckPool.decks[0];
             cardDeck.cards.Clear();
 
-            foreach (KaizinCard kaizinCard in getUnifiedDataResData._kaizinCardList)
+            foreach (Entity.KaizinCard kaizinCard in getUnifiedDataResData._kaizinCardList)
             {
                 cardDeck.cards.Add(kaizinCard.itemNo);
             }
@@ -121,10 +120,10 @@ public class CustomResData
 
 public class GetUnifiedDataResData : CustomResData
 {
-    public GetUnifiedDataResData(List<KaizinCard> kaizinCardList, 
+    public GetUnifiedDataResData(List<Entity.KaizinCard> kaizinCardList, 
         int kaizinType, int weaponPartsCardDbId, int armorPartsCardDbId, int accessoryPartsCardDbId, int costumeDbId) : base("/players/{0}/unifiedStatus/get")
     {
-        _kaizinCardList = new List<KaizinCard>(kaizinCardList);
+        _kaizinCardList = new List<Entity.KaizinCard>(kaizinCardList);
         _kaizinType = kaizinType;
         _weaponPartsCardDbId = weaponPartsCardDbId;
         _armorPartsCardDbId = armorPartsCardDbId;
@@ -132,7 +131,7 @@ public class GetUnifiedDataResData : CustomResData
         _costumeDbId = costumeDbId;
     }
 
-    public List<KaizinCard> _kaizinCardList;
+    public List<Entity.KaizinCard> _kaizinCardList;
 
     public int _kaizinType;
 

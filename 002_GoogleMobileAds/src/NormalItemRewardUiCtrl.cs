@@ -1,6 +1,4 @@
 using UnityEngine;
-using jp.co.alnolix.homura;
-using SmartLocalization;
 
 /// <summary>
 /// Shows a received normal item's thumbnail with count, name and description under the card-reveal

@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Data for the normal item reward pop-up: item ID and how many were gained.

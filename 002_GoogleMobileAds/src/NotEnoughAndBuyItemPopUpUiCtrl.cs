@@ -51,7 +51,7 @@ public class NotEnoughAndBuyItemPopUpUiCtrl : PopUpUiCtrl
                 bool isAddList = false;
 
                 // A shop item is kept if any one of its contents is an equipment-type reward in
-                // the drink category whose use type matches the requested one.
+                // the normal-item category whose use type matches the requested one.
                 foreach (ItemCvData itemCvData in shopItemCvData._itemCvDataList)
                 {
                     if (itemCvData._rewardType != (int)ItemType.Equipment)
@@ -60,7 +60,7 @@ public class NotEnoughAndBuyItemPopUpUiCtrl : PopUpUiCtrl
                     }
 
                     int categoryID = ClientCommonFunc.GetItemCategoryType(itemCvData._itemDefId);
-                    if (categoryID != (int)Entity.ContentType.Drink)
+                    if (categoryID != CommonDefine.ItemCategoryType.NormalItem)
                     {
                         continue;
                     }

@@ -92,8 +92,8 @@ public class NotEnoughNormalItemPopUpUiCtrl : PopUpUiCtrl
 
         if (sender.Equals(_confirmBtCtrl))
         {
-            if (_uiData._normalItemId == (int)NormalItemID.heartPotion
-                || _uiData._normalItemId == (int)NormalItemID.extraHeartPotion)
+            if (_uiData._normalItemId == (int)NormalItemId.heartPotion
+                || _uiData._normalItemId == (int)NormalItemId.extraHeartPotion)
             {
                 // Heart potions are used through the server event; the pop-up closes and
                 // _useItemCb runs only in the response callback.
@@ -109,7 +109,7 @@ public class NotEnoughNormalItemPopUpUiCtrl : PopUpUiCtrl
                     }
                 });
             }
-            else if (_uiData._normalItemId == (int)NormalItemID.RevivalItem)
+            else if (_uiData._normalItemId == (int)NormalItemId.RevivalItem)
             {
                 // The revival item goes straight to the callback with no server request here;
                 // _useItemCb must not be null for it.

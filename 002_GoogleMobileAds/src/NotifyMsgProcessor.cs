@@ -28,9 +28,9 @@ public class NotifyMsgProcessor
     
     public void Init()
     {
-        // Relies on the enum being contiguous from AcquiredNewSecretTicket up to Max; a type
-        // before the first or after Max gets no entry. A second Init throws on the duplicate keys.
-        for (NotifyMsgType i = NotifyMsgType.AcquiredNewSecretTicket; i < NotifyMsgType.Max; i++)
+        // Relies on the enum being contiguous from AcquiredNewSecretTicket up to MaxMsgTypeCount; a type
+        // before the first or after MaxMsgTypeCount gets no entry. A second Init throws on the duplicate keys.
+        for (NotifyMsgType i = NotifyMsgType.AcquiredNewSecretTicket; i < NotifyMsgType.MaxMsgTypeCount; i++)
         {
             _informMsgDic.Add(i, new InformMsgData());
         }

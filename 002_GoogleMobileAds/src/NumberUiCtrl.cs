@@ -28,7 +28,7 @@ public class NumberUiCtrl : UiCtrl
         UpdateUi(num, numType, useInSfx, boaderDepth);
     }
 
-	public void UpdateUi(int num, NumType numType , bool useInSfx, int boaderDepth)
+	public void UpdateUi(int num, NumType numType , bool useInSfx = false, int boaderDepth = 0)
     {
         if (_activateDepth == -1)
         {

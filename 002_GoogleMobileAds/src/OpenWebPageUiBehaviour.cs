@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class OpenWebPageUiBehaviour : MonoBehaviour
 {
-	public int _webPageUrlDbId = DataDbConst._ID_INV;
+	public int _webPageUrlDbId = CommonDefine.INVALID_ID;
 
 	#region Unity Standard Event
 	/// <summary>
@@ -12,13 +12,13 @@ public class OpenWebPageUiBehaviour : MonoBehaviour
 	{
 		ClientViewConst._soundMgrCtrl.OneShotPlay ("menu_open");
 
-		if (_webPageUrlDbId != DataDbConst._ID_INV) 
+		if (_webPageUrlDbId != CommonDefine.INVALID_ID) 
 		{
 			// Id 2 opens the URL given by the client controller instead of a table entry.
 			if( _webPageUrlDbId == 2 )
 			{
 				string url = ClCvCommonInterface.Instance._clCtrl.GetEventWebUrl ();
-				GameWebLauncher.Instance.OpenWeb (url, isExternal: false);
+				GameWebLauncher.Instance.OpenWeb (url, urlProcessed: false);
 			}
 			else
 			{
@@ -28,7 +28,7 @@ public class OpenWebPageUiBehaviour : MonoBehaviour
 				if (webPageUrlDb != null && webPageUrlDb.url != string.Empty) 
 				{
 					// 通常ウィンドウ内でwebview利用
-					GameWebLauncher.Instance.OpenWeb (webPageUrlDb.url, isExternal: false);
+					GameWebLauncher.Instance.OpenWeb (webPageUrlDb.url, urlProcessed: false);
 				}
 			}
 		}

@@ -1,10 +1,7 @@
 using UnityEngine;
 
-using GameDataTable;
-using GameEnum;
 
-using Player;
-using Monster;
+using static Player;
 
 
 /// <summary>

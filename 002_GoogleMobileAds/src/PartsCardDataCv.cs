@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 
 public class CardCvData
 {
@@ -82,16 +82,16 @@ public class PartsCardDataCv : CardCvData
 	{
 		// An unknown category returns 0.
 		int partsCardAbility = 0;
-		PartsDefine.PartsCategory partsCategory = GetPartsCategory();
+		PartsCategory partsCategory = GetPartsCategory();
 		switch (partsCategory)
 		{
-		case PartsDefine.PartsCategory.Weapon:
+		case PartsCategory.Weapon:
 			partsCardAbility= GetOffensePower();
 			break;
-		case PartsDefine.PartsCategory.Armor:
+		case PartsCategory.Armor:
 			partsCardAbility = GetDefensePower();
 			break;
-		case PartsDefine.PartsCategory.Accessory:
+		case PartsCategory.Accessory:
 			partsCardAbility = GetBc();
 			break;
 		default:
@@ -100,11 +100,11 @@ public class PartsCardDataCv : CardCvData
 		return partsCardAbility;
 	}
 	
-	public PartsDefine.PartsCategory GetPartsCategory()
+	public PartsCategory GetPartsCategory()
 	{
 		PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb(_id);
 		// The stored category number is cast straight to the enum; a number with no matching
 		// member is not rejected.
-		return (PartsDefine.PartsCategory)partsCardDataDb.partsCategory;
+		return (PartsCategory)partsCardDataDb.partsCategory;
 	}
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CardChoiceUI.Entity;
 
 /// <summary>
 /// Scene for part cards: it lists them and equips or unequips them through the parts card manager.

@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 using JsonFx.Json;
 using System;
 using System.Collections.Generic;
@@ -275,19 +275,19 @@ public class Player
         int ticket = 0;
 
         // An unknown id returns 0; all three racial ids share a single ticket count.
-        switch ((GachaId)gachaId)
+        switch (gachaId)
         {
-            case GachaId.Formal:
+            case CommonDefine.GachaId.SpecialGacha:
                 ticket = _gachaTicket;
                 break;
 
-            case GachaId.KzTypes:
-            case GachaId.KzType1:
-            case GachaId.KzType2:
+            case CommonDefine.GachaId.RacialGacha0:
+            case CommonDefine.GachaId.RacialGacha1:
+            case CommonDefine.GachaId.RacialGacha2:
                 ticket = _kzTypeGachaTicket;
                 break;
 
-            case GachaId.Event:
+            case CommonDefine.GachaId.EventGacha:
                 ticket = _eventGachaTicket;
                 break;
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static CommonDefine;
 
 /// <summary>
 /// One row in the gift box: shows the single reward of a gift and sends the accept request for it.
@@ -149,7 +150,7 @@ public class PresentContentsUiCtrl : UiCtrl
 			int rewardRefType = rewardQuantity._id;
 			switch(rewardQuantity._type)
 			{
-			case (int)RewardType.NormalItem :
+			case (int)CommonDefine.RewardType.Item :
 				int itemCategoryType = ClientCommonFunc.GetItemCategoryType(rewardRefType);
 				// Item categories other than normal, Kaizin and parts show no thumbnail and leave
 				// the name empty.
@@ -159,13 +160,13 @@ public class PresentContentsUiCtrl : UiCtrl
 					_normalItemThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
 					name = CapDbMgr.GetCap(itemDataDb.nameCapId);;
 				}
-				else if(itemCategoryType == (int)ItemCategoryType.Kaizin)
+				else if(itemCategoryType == (int)ItemCategoryType.KaizinCard)
 				{
 					KaizinCardDbData kaizinCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData(rewardRefType);
 					_kaizinCardThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
 					name = CapDbMgr.GetCap(kaizinCardDbData.nameCapId);
 				}
-				else if(itemCategoryType == (int)ItemCategoryType.Parts)
+				else if(itemCategoryType == (int)ItemCategoryType.PartsCard)
 				{
 					PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb(rewardRefType);
 					_partsCardThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
@@ -176,12 +177,12 @@ public class PresentContentsUiCtrl : UiCtrl
 					
 				}
 				break;
-			case (int)RewardType.Costume :
+			case (int)CommonDefine.RewardType.Costume :
 				CostumeDbData costumeDbData = CostumeDbMgr.Instance.GetCostumeDbData(rewardRefType, rewardQuantity._leaderId);
 				_costumeThumbUiCtrl.ActivateAndUpdateUi(rewardRefType, rewardQuantity._leaderId);
 				name = CapDbMgr.GetCap(costumeDbData.nameCapId);
 				break;
-			case (int)RewardType.Agit :
+			case (int)CommonDefine.RewardType.Agit :
 				AgitDbData agitDbData = AgitDbMgr.Instance.GetAgitDataDb(rewardRefType);
 				_agitThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
 				name = CapDbMgr.GetCap(agitDbData.nameCapId);
@@ -200,12 +201,12 @@ public class PresentContentsUiCtrl : UiCtrl
 	public void ClickAcceptBtCb()
 	{
 		RewardQuantityCvData rewardQuantity = _giftCvData._rewards[0];
-		if(rewardQuantity._type == (int)RewardType.NormalItem)
+		if(rewardQuantity._type == (int)CommonDefine.RewardType.Item)
 		{
 			// Integer division by 10000000 keeps the leading digits of the id as its category,
 			// e.g. id 20000123 gives category 2.
 			int rewardRefType = rewardQuantity._id / 10000000;
-			if(rewardRefType == (int)ItemCategoryType.Kaizin)
+			if(rewardRefType == (int)ItemCategoryType.KaizinCard)
 			{
 				// The full-inventory checks run before the request, so the accept is refused
 				// locally and no request is sent.
@@ -217,7 +218,7 @@ public class PresentContentsUiCtrl : UiCtrl
 					return;
 				}
 			}
-			else if(rewardRefType == (int)ItemCategoryType.Parts)
+			else if(rewardRefType == (int)ItemCategoryType.PartsCard)
 			{
 				if(ClCvCommonInterface.Instance._clCtrl.CanAddPartsCardToInventory() == false)
 				{
@@ -228,7 +229,7 @@ public class PresentContentsUiCtrl : UiCtrl
 				}
 			}
 		}
-		else if(rewardQuantity._type == (int)RewardType.ConspiracyPoint)
+		else if(rewardQuantity._type == (int)CommonDefine.RewardType.ConspiracyPnt)
 		{
 			// 결속 포인트는 최대치를 넘지 않을 때 받을 수 있다.
 			int curConspiracyPoint = ClCvCommonInterface.Instance._clCtrl.GetConspiracyPoint();

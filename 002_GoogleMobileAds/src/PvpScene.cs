@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JsonFx.Json;
-using Ionic.Zlib;
 using UnityEngine;
 
 //------------------------------------
@@ -178,8 +177,8 @@ public class PvpScene : Scene
 		getRankingBoardParam.queryType = (int)receiveEventArgs._queryType;
 
 		// query parameter
-		if(receiveEventArgs._queryType == Entity.RankingBoardQueryType.MyScore) {
-			// MyScore queries by the player's own id, cast to int.
+		if(receiveEventArgs._queryType == Entity.RankingBoardQueryType.NearPlayer) {
+			// NearPlayer queries by the player's own id, cast to int.
 			getRankingBoardParam.queryParam = (int)_clientLogic._accountClData._playerId;
 		}else if(receiveEventArgs._queryType == Entity.RankingBoardQueryType.LowerList
 			 || receiveEventArgs._queryType == Entity.RankingBoardQueryType.UpperList) {

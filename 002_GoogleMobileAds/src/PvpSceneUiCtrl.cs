@@ -53,7 +53,7 @@ public class PvpSceneUiCtrl : SceneUiCtrl
 		base.ActivateAndUpdateAfterMove (uiData);
 
 		ClCvEventMgr.SendReqRankingBattleEventStatusEvent(
-			handeler: delegate(System.EventArgs eventArgs){
+			eventArgs: null, eventHandler: delegate(System.EventArgs eventArgs){
 
 				var resEventArgs
 				= eventArgs as ClCvEventMgr.ResRankingBattleEventStatusEventArgs;
@@ -147,7 +147,7 @@ public class PvpSceneUiCtrl : SceneUiCtrl
 		case UiId.Pvp_DnaInfoPageUi:
 			// 編成画面の更新イベントを送る
 			ClCvEventMgr.SendReqDnaSetEvent(
-				handeler: delegate(System.EventArgs eventArgs){
+				eventArgs: null, eventHandler: delegate(System.EventArgs eventArgs){
 					var resEventArgs 
 					= eventArgs as ClCvEventMgr.ResDnaSetEventArgs;
 

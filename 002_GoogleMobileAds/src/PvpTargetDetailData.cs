@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using Entity;
+using static Entity;
 
 
 public class PvpTargetDetailData
@@ -15,8 +15,8 @@ public class PvpTargetDetailData
 	public int _agitDbId;
 	public int _costumeId;
 
-	public List<KaizinCard> _kaizinCardList;
-	public List<PartsCard> _partsCardList;
+	public List<Entity.KaizinCard> _kaizinCardList;
+	public List<Entity.PartsCard> _partsCardList;
 
 	public string _countryCode;
 
@@ -36,19 +36,19 @@ public class PvpTargetDetailData
 		_agitDbId = battlePlayer.agitId;
 		_costumeId = battlePlayer.costumeId;
 
-		_kaizinCardList = new List<KaizinCard>();
+		_kaizinCardList = new List<Entity.KaizinCard>();
 		for (int i = 0; i < battlePlayer.kaizinCards.Count; i++)
 		{
-			KaizinCard kaizinCard = battlePlayer.kaizinCards[i];
+			Entity.KaizinCard kaizinCard = battlePlayer.kaizinCards[i];
 			if (kaizinCard != null)
 			{
 				_kaizinCardList.Add(kaizinCard);
 			}
 		}
-		_partsCardList = new List<PartsCard>();
+		_partsCardList = new List<Entity.PartsCard>();
 		for (int i = 0; i < battlePlayer.partsCards.Count; i++)
 		{
-			PartsCard partsCard = battlePlayer.partsCards[i];
+			Entity.PartsCard partsCard = battlePlayer.partsCards[i];
 			if (partsCard != null)
 			{
 				_partsCardList.Add(partsCard);

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System;
-using Entity;
+using static Entity;
 using JsonFx.Json;
 
 /// <summary>

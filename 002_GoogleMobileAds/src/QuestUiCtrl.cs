@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Shared paged list for quest screens, showing up to _maxSlotCount entries per page. With the

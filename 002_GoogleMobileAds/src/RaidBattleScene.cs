@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Entity = ServerDataDefine;
 
 /// <summary>
 /// Battle scene for raid bosses. It hands entering, retreat and result handling to the encounter or

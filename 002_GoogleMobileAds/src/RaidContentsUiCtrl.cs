@@ -1,16 +1,11 @@
 using UnityEngine;
 using System;
 
-using Osc = CardPiece.ClientLogicConst;
-using Ccm = CardPiece.CommonConstMethod;
-using Cl = CardPiece.ClCvCommonInterface;
-using Cn = CardPiece.ClientNetwork;
-using Cwl = CardPiece.GameWebLauncher;
-using Cdm = CardPiece.ContentsDbMgr;
-using Da = CardPiece.DebugAssist;
-using DmC = DefineMacroClient;
+using Osc = ClientLogicConst;
+using Cl = ClCvCommonInterface;
+using Cwl = GameWebLauncher;
 
-using Ent = CardPiece.Entity;
+using Ent = Entity;
 
 /// <summary>
 /// Shows one raid room: boss name, card and level, remaining guts, finder, status, remaining time,
@@ -268,7 +263,7 @@ public class RaidContentsUiCtrl : UiCtrl
 			return;
 		}
 
-		if(args._error == EnterRaidRoomResultErrorType.Success){
+		if(args._error == EnterRaidRoomResultErrorType.None){
 			CvEventMgr.SendMoveUiEvent(this, new CvEventMgr.MoveUiEventArgs(UiId.BattleSceneUi, args._raidBattleUiData));
 		}
 		else{

@@ -1,13 +1,8 @@
 using UnityEngine;
 
-using GameDataTable;
-using GameEnum;
-using ClientDataDefine;
-using BattleData;
+using static BattleData;
 
-using Player;
-using Monster;
-using CustomizeResource;
+using static Player;
 
 
 /// <summary>

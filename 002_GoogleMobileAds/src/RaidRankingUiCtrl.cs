@@ -1,10 +1,7 @@
 using UnityEngine;
 
-using DmC = DefineMacroClient;
-using Da = CardPiece.DebugAssist;
-using Ent = CardPiece.Entity;
+using Ent = Entity;
 
-using Ccm = CardPiece.CommonConstMethod;
 
 /// <summary>
 /// The raid ranking board. It fetches pages from the server, and both back paths return to the raid

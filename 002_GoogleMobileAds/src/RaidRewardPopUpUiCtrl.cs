@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 /// <summary>
 /// レイド時に紅白戦果などで獲得したカードリスト表示UIのコントローラ
 /// </summary>

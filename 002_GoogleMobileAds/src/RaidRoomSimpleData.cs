@@ -1,4 +1,5 @@
 using UnityEngine;
+using static CommonDefine;
 
 /// <summary>
 /// Client view of a raid room summary, built on the brief received from the server.

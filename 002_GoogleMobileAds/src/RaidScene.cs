@@ -1,7 +1,7 @@
 using JsonFx.Json;
 using System.Security.Cryptography;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 /// <summary>
 /// レイド用
 /// </summary>
@@ -142,9 +142,9 @@ public class RaidScene : Scene
         GetRankingBoardParam getRankingBoardParam = new GetRankingBoardParam();
         getRankingBoardParam.queryType = (int)args._queryType;
 
-        // SinglePlayer ignores the view's parameter and queries by the current player's id. Other
+        // NearPlayer ignores the view's parameter and queries by the current player's id. Other
         // query types leave queryParam at its default.
-        if (args._queryType == RankingBoardQueryType.SinglePlayer)
+        if (args._queryType == RankingBoardQueryType.NearPlayer)
         {
             getRankingBoardParam.queryParam = (int)_clientLogic._accountClData._playerId;
         }

@@ -200,7 +200,7 @@ public class RaidSceneUiCtrl : SceneUiCtrl
         var e = eventArgs as ClCvEventMgr.ResGetRaidRewardEventArgs;
 
         // Error.
-        if (e._errorCode != ErrorCode.None)
+        if (e._errorCode != ClientErrorCode.None)
         {
             ClientViewFunc.ActivateErrorPopUpUi(e._errorCode);
             return;

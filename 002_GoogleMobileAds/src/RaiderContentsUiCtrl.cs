@@ -1,12 +1,9 @@
 using UnityEngine;
 using System;
 
-using DmC = DefineMacroClient;
-using Da = CardPiece.DebugAssist;
-using Ent = CardPiece.Entity;
+using Ent = Entity;
 
-using Ccm = CardPiece.CommonConstMethod;
-using Cl = CardPiece.ClCvCommonInterface;
+using Cl = ClCvCommonInterface;
 
 /// <summary>
 /// One raider row. The reward arrays are indexed together with _rewardGoals.

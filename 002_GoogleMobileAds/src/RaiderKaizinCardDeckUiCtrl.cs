@@ -1,5 +1,3 @@
-using Monster;
-using PvpData;
 
 /// <summary>
 /// Adds nothing yet; all behaviour comes from UserKaizinCardDeckUiCtrl.

@@ -2,9 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using DmC = DefineMacroClient;
-using Da = CardPiece.DebugAssist;
-using Ent = CardPiece.Entity;
+using Ent = Entity;
 
 /// <summary>
 /// Lists raiders by damage, _maxSlotCount rows per page.

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using DmC = DefineMacroClient;
-using Da = CardPiece.DebugAssist;
-using Ent = CardPiece.Entity;
+using Ent = Entity;
 
 /// <summary>
 /// One leaderboard row. ActivateAndUpdateUi must be called before UpdateUi, because it resolves the
@@ -42,7 +40,7 @@ public class RankingContentsUiCtrl : UiCtrl
 
 	public void UpdateUi(RankingCvData rankingCvData)
 	{
-		LeaderDbData leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData((Ent.KaizinType)rankingCvData._kaizinTypeDbId);
+		LeaderDbData leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData((KaizinType)rankingCvData._kaizinTypeDbId);
 
 		_leaderThumbUiCtrl.UpdateUi(leaderDbData.id, rankingCvData._costumeDbId, rankingCvData._agitDbId, rankingCvData._countryCode);
 

@@ -37,8 +37,8 @@ public class RankingListPageUiCtrl : RankingUiCtrl
 			= new ClCvEventMgr.ReqRankingBattleBoardEventArgs(_curRankingTabType, boardQueryType, boardQueryParam);
 		
 		ClCvEventMgr.SendReqRankingBattleBoardEvent(
-			reqEventArgs: reqEventArgs,
-			handeler: delegate(System.EventArgs eventArgs){
+			eventArgs: reqEventArgs,
+			eventHandler: delegate(System.EventArgs eventArgs){
 
 				var resEventArgs
 					= eventArgs as ClCvEventMgr.ResRankingBattleBoardEventArgs;

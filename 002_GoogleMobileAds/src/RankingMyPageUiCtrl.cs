@@ -212,8 +212,8 @@ public class RankingMyPageUiCtrl : UiCtrl
 
         var popUpUiData
         = new BattleModeSelectPopUpUiData(
-            titleName: title,
-            underBt1Handler: delegate()
+            battleTitle: title,
+            successCb: delegate()
             {
                 // The deck cost is checked only when the player confirms, so an over-cost deck
                 // never sends the enter request.
@@ -241,7 +241,7 @@ public class RankingMyPageUiCtrl : UiCtrl
 		{
 			if(resEventArgs._clientErrorCode == ClientErrorCode.NotEnoughBattleEnergy)
 			{
-				ClientViewFunc.ActivateNotEnoughBePopUpUi (Entity.ContentType.RankingBattle);
+				ClientViewFunc.ActivateNotEnoughBePopUpUi (Entity.ContentType.RankingBattle, null);
 			}
 			else
 			{
@@ -281,8 +281,8 @@ public class RankingMyPageUiData : IUiData
 
 	public RankingMyPageUiData(Entity.LiveEventStatus status)
 	{
-		// Every state other than Open counts as closed.
-		if(status.openState == Entity.EventOpenState.Open)
+		// Every state other than Opened counts as closed.
+		if(status.openState == (int)Entity.EventOpenState.Opened)
 		{
 			_opened = true;
 		}

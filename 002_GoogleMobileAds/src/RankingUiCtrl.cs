@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using DmC = DefineMacroClient;
-using Da = CardPiece.DebugAssist;
-using Ent = CardPiece.Entity;
+using Ent = Entity;
 
-using Ccm = CardPiece.CommonConstMethod;
-using Osc = CardPiece.ClientLogicConst;
-using Cl = CardPiece.ClCvCommonInterface;
-using Cwl = CardPiece.GameWebLauncher;
+using Osc = ClientLogicConst;
+using Cl = ClCvCommonInterface;
+using Cwl = GameWebLauncher;
 
 /// <summary>
 /// Base for paged leaderboards. Subclasses send the board request, and UpdateUi draws each response

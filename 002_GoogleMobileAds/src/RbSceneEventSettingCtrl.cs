@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CallbackDef = ClCvDef.CallbackDef;
 
 [Serializable]
 public class AreaStageSceneEventInfo
@@ -293,7 +292,7 @@ public class RbSceneEventSettingCtrl : MonoBehaviour
     {
         // The first target registered for an id wins while it stays alive; later ones are ignored
         // until the Unity object is destroyed.
-        if (IsRegisteredTargetId(target._targetId) == false && target._targetId != SceneEventIndicatedTargetId.none)
+        if (IsRegisteredTargetId(target._targetId) == false && target._targetId != SceneEventIndicatedTargetId.INVALID)
         {
             _indicateTargetDict[target._targetId] = target;
         }
@@ -301,7 +300,7 @@ public class RbSceneEventSettingCtrl : MonoBehaviour
 
     public void RegisterTargetWithThumbUiType(SceneEventIndicatedTarget target)
     {
-        if(_thumbUiIndicateTargetList.Contains(target)==false && target._targetId != SceneEventIndicatedTargetId.none)
+        if(_thumbUiIndicateTargetList.Contains(target)==false && target._targetId != SceneEventIndicatedTargetId.INVALID)
         {
             _thumbUiIndicateTargetList.Add(target);
         }

@@ -22,7 +22,7 @@ public class RecoveryActionAni : ActionAni {
             }
 
             int tmpSfxInstanceId = 0;
-            kaizinCardUiCtrl.StartRecoveryAction(SfxEventCb, out tmpSfxInstanceId);
+            kaizinCardUiCtrl.StartRecoveryAction(SfxEventCb, ref tmpSfxInstanceId);
             _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);
 
         }

@@ -16,7 +16,7 @@ public class RecoveryEnemyActionAni : ActionAni {
         foreach (KaizinCardUiCtrl kaizinCardUiCtrl in _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList) {
 
             int tmpSfxInstanceId = 0;
-            kaizinCardUiCtrl.StartRecoveryAction(SfxEventCb, out tmpSfxInstanceId);
+            kaizinCardUiCtrl.StartRecoveryAction(SfxEventCb, ref tmpSfxInstanceId);
             _sfxEventChecker.UpdateSfxEventType(tmpSfxInstanceId, SfxEventType.Start);
 
         }

@@ -326,12 +326,12 @@ public class ReelUiCtrl : UiCtrl
 
         _clicked = true;
         SlotMachType eType = _smUiCtrl.GetSmType ();
-        // ConquestMach in LightUp mode uses the normal stop; Maximum, NewNormal and TacticsMach
+        // ConquestMach in Normal mode uses the normal stop; Maximum, NewNormal and TacticsMach
         // stop immediately. Other types and modes do not stop the reel but still record the click
         // and notify the slot machine.
         if (eType == SlotMachType.ConquestMach) {
             SmModeType eSmMode = _smUiCtrl.GetSmModeType ();
-            if (eSmMode == SmModeType.LightUp) {//__SM_TYPE__Origianl__
+            if (eSmMode == SmModeType.Normal) {//__SM_TYPE__Origianl__
                 StopAni (false);
             } else if (eSmMode == SmModeType.Maximum || eSmMode == SmModeType.NewNormal) {//__SM_TYPE__NEW__
                 StopAni (true);

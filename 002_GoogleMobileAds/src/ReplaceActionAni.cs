@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Swaps the deck to the next card set, refreshes the cards and plays the appear effect; ends when

@@ -77,17 +77,17 @@ public class RewardConfirmUiCtrl : PopUpUiCtrl
 		if( rewardTypeDbData.isRefDb ){
 			int rewardId = dleaUiData._rwQuantity.id;
 			switch( dleaUiData._rwQuantity.type ){
-			case RewardType.Item: //アイテム
+			case CommonDefine.RewardType.Item: //アイテム
 				// The item category is derived from the reward id. Categories other than the three
 				// handled here leave rewardName null.
 				int rwItemTypeNo = ClientCommonFunc.GetItemCategoryType( rewardId );
-				if( rwItemTypeNo == (int)ItemKind.NormalItem ){
+				if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.NormalItem ){
 					NormalItemDbData normalItemDbData = NormalItemDbMgr.Instance.GetNormalItemDbData( rewardId );
 					rewardName = CapDbMgr.GetCap( normalItemDbData.nameCapId );
-				}else if( rwItemTypeNo == (int)ItemKind.KzCard ){
+				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.KaizinCard ){
 					KaizinCardDbData kzCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData( rewardId );
 					rewardName = CapDbMgr.GetCap( kzCardDbData.nameCapId );
-				}else if( rwItemTypeNo == (int)ItemKind.PartsCard ){
+				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.PartsCard ){
 					PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb( rewardId );
 					rewardName = CapDbMgr.GetCap( partsCardDataDb.nameCapId );
 				}

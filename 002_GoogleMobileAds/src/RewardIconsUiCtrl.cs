@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 
 /// <summary>
 /// 報酬の表示UI
@@ -85,14 +85,14 @@ public class RewardIconsUiCtrl : UiCtrl
 		if( rewardTypeDbData.isRefDb ){
 			int rewardId = rewardQuantity.id;
 			switch( rewardQuantity.type ){
-			case RewardType.Item: //アイテム
+			case CommonDefine.RewardType.Item: //アイテム
 				// Categories other than normal item, card or parts card show no icon at all.
 				int rwItemTypeNo = ClientCommonFunc.GetItemCategoryType( rewardId );
-				if( rwItemTypeNo == (int)ItemKind.NormalItem ){
+				if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.NormalItem ){
 					_normalItemThumbUiCtrl.ActivateAndUpdateUi( rewardId );
-				}else if( rwItemTypeNo == (int)ItemKind.KzCard ){
+				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.KaizinCard ){
 					_kaizinCardThumbUiCtrl.ActivateAndUpdateUi( rewardId );
-				}else if( rwItemTypeNo == (int)ItemKind.PartsCard ){
+				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.PartsCard ){
 					_partsCardThumbUiCtrl.ActivateAndUpdateUi( rewardId );
 				}
 				break;

@@ -882,13 +882,13 @@ public class SceneEventCommandExecuteUiCtrl : UiCtrl
 
 	private void UpdateMoveUi(RbSceneEvent sceneEvent, RbCommand command)
 	{
-		CvEventMgr.MoveUiEventArgs.CallbackType obCallback = delegate
+		CallbackType obCallback = delegate
 		{
 			ProgressCommand();
 		};
 		// Each branch passes a callback so the next command runs only after the screen change
 		// finishes; an unmatched target never progresses.
-		if (command.moveUiInfo.uiToMove == SceneEvent_MoveUiId.Area_1_dungeon_select)
+		if (command.moveUiInfo.uiToMove == SceneEvent_MoveUiId.Stage_1_mission_select)
 		{
 			CvEventMgr.MoveUiEventArgs args = new CvEventMgr.MoveUiEventArgs(UiId.MissionSelectSceneUi, new MissionSelectSceneUiData(UiId.MissionSelectUi, 1101000), obCallback);
 			CvEventMgr.SendMoveUiEvent(this, args);

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 public class SceneEventDataDb 
 {
@@ -108,10 +108,10 @@ public class SceneEventDbMgr : DbMgr
 	{
 		SceneEventType sceneEventType = SceneEventType.InvalidType;
 		switch(sceneEventTypeInt) {
-		case (int)CommonDefine.SceneEventType.Dialogue:
+		case (int)SceneEventType.Dialogue:
 			sceneEventType = SceneEventType.Dialogue;
 			break;
-		case (int)CommonDefine.SceneEventType.Indicator:
+		case (int)SceneEventType.Indicator:
 			sceneEventType = SceneEventType.Indicator;
 			break;
 		default:
@@ -127,19 +127,19 @@ public class SceneEventDbMgr : DbMgr
 	{
 		SpeakerType speakerType = SpeakerType.InvalidType;
 		switch(speakerTypeInt) {
-		case (int)CommonDefine.SpeakerType.Leader:
+		case (int)SpeakerType.Leader:
 			speakerType = SpeakerType.Leader;
 			break;
-		case (int)CommonDefine.SpeakerType.Aide:
+		case (int)SpeakerType.Aide:
 			speakerType = SpeakerType.Aide;
 			break;
-		case (int)CommonDefine.SpeakerType.Kaizin:
+		case (int)SpeakerType.Kaizin:
 			speakerType = SpeakerType.Kaizin;
 			break;
-		case (int)CommonDefine.SpeakerType.Enemy:
+		case (int)SpeakerType.Enemy:
 			speakerType = SpeakerType.Enemy;
 			break;
-		case (int)CommonDefine.SpeakerType.Misc:
+		case (int)SpeakerType.Misc:
 			speakerType = SpeakerType.Misc;
 			break;
 		default:

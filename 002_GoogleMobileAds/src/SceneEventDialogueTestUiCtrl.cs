@@ -218,7 +218,7 @@ public class SceneEventDialogueTestUiCtrl : UiCtrl
 	void UpdateCommand( RbCommand command )
 	{
 		// Non-dialogue commands show nothing on this screen and are stepped over at once.
-		if( command.type == RbCommand.Type.DIALOGUE )
+		if( command.type == RbCmdType.DIALOGUE )
 		{
 			UpdateDialogueUi( command );
 		}else
@@ -351,7 +351,7 @@ public class SceneEventDialogueTestUiCtrl : UiCtrl
 		_rightDialogueLbShadow.SetActive(false);
 		_rightContinueSp.enabled = false;
 		
-		if( command.type != RbCommand.Type.DIALOGUE )
+		if( command.type != RbCmdType.DIALOGUE )
 		{
 			_dialogueBoxSp.enabled = false;
 		}

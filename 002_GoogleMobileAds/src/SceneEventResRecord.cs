@@ -1,4 +1,4 @@
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// Keyed by a string id. invokeUi holds the UI as an int.

@@ -41,7 +41,7 @@ public class SceneEventTriggerChecker
     {
         bool result = false;
 
-        if (condition == SceneEventAdditonalTriggerCondition.NONE)
+        if (condition == SceneEventAdditonalTriggerCondition.INVALID)
         {
             result = true;
         }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using JsonFx.Json;
-using Entity;
+using static Entity;
 
 public class SceneTestClient : MonoBehaviour {
 

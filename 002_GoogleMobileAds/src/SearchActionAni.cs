@@ -1,4 +1,3 @@
-using ValraLix;
 
 public class SearchActionAni : ActionAni
 {

@@ -1,4 +1,4 @@
-using Entity;
+using static Entity;
 /// <summary>
 /// カードレアリティ選択ポップアップUIデータクラス
 /// </summary>

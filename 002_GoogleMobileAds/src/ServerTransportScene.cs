@@ -1,5 +1,5 @@
 using JsonFx.Json;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// サーバー引っ越し用

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Settings popup: volume, language, vibration, push and support links. The language choice is held
@@ -130,8 +130,8 @@ public class SetupPopUpUiCtrl : PopUpUiCtrl
 		{
 			// ボタンデータ
 			List< BtData > btDatas = new List< BtData >();
-			btDatas.Add( new BtData( "confirm", HandleClickConfirmBtCb, enabled:true, isImmediate:false ) );
-			btDatas.Add( new BtData( "cancel", HandleClickCancelBtCb, enabled:true, isImmediate:false ) );
+			btDatas.Add( new BtData( "confirm", HandleClickConfirmBtCb, activateButton:true ) );
+			btDatas.Add( new BtData( "cancel", HandleClickCancelBtCb, activateButton:true ) );
 			
 			// 「言語の変更を行いますか？」
 			string changeConfirmMsg = CapDbMgr.GetCap( "change_language" );			

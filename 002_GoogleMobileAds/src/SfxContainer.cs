@@ -314,9 +314,9 @@ public class SfxContainer : MonoBehaviour
 	{
 		m_target = target;
 		m_attachType = attachType;
-		// The transform is copied when a target is set or the attach type is not Free; a Free type
+		// The transform is copied when a target is set or the attach type is not None; a None type
 		// with a null target skips it.
-		if( m_target != null || m_attachType != SfxAttachType.Free )
+		if( m_target != null || m_attachType != SfxAttachType.None )
 		{	
 			InheritTransformFromParent();
 		}
@@ -703,7 +703,7 @@ public class SfxContainer : MonoBehaviour
 	void InheritTransformFromParent()
 	{
 		// Expects m_target to be set; SetTarget can call this with a null target when the attach
-		// type is not Free.
+		// type is not None.
 		Transform target = m_target.transform;
 		
 

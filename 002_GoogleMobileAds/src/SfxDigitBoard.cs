@@ -342,7 +342,7 @@ public class SfxDigitBoard : UIWidget
 	/// <summary>
 	/// Duration scales with the magnitude, e.g. 500 at 0.002 gives 1 second, capped at maxTimeout.
 	/// </summary>
-	public void SetNumberWindingSmart(long num, float basicSpeed, float maxTimeout)
+	public void SetNumberWindingSmart(long num, float basicSpeed = 0.1f, float maxTimeout = 3f)
 	{
 		float diff = Math.Abs(num)*basicSpeed;
 		diff = Math.Min(maxTimeout, diff);

@@ -17,6 +17,9 @@ public class SfxManager : MonoBehaviour
 
 	public static float s_timeDeltaInEditMode = 0f;
 
+	// Game object slot indices of an effect, as RaidEnemyUiCtrl fills 0 to 2.
+	public const int CHARACTER = 0, CHAR_TITLE = 1, POP_TEXT = 2;
+
 	public static SfxEventCallback eventCallback;
 	public static SfxAnimEventCallback animEventCallback;
 
@@ -161,18 +164,18 @@ public class SfxManager : MonoBehaviour
 		return LoadSfx(resPath, 0, null, SfxAttachType.None, cb);
 	}
 
-	public SfxContainer LoadSfxBySfxId(string sfxId, float timeout, GameObject target, SfxEventCallback cb)
+	public SfxContainer LoadSfxBySfxId(string sfxId, float timeout, GameObject target, SfxEventCallback cb = null)
 	{
 		string respath = SfxDbMgr.GetSfxPrefabName (sfxId);
 
-		SfxAttachType attachType = (target)? SfxAttachType.Follow: SfxAttachType.None;
+		SfxAttachType attachType = (target)? SfxAttachType.FollowTargetGameObject: SfxAttachType.None;
 
 		// The timeout argument is not passed on; 0 is forwarded instead.
 		return LoadSfx(respath, 0, target, attachType, cb);
 	}
 	public SfxContainer LoadSfx(string resPath, float timeout, GameObject target, SfxEventCallback cb)
 	{
-		SfxAttachType attachType = (target)? SfxAttachType.Follow: SfxAttachType.None;
+		SfxAttachType attachType = (target)? SfxAttachType.FollowTargetGameObject: SfxAttachType.None;
 		
 		return LoadSfx(resPath, 0, target, attachType, cb);
 	}
@@ -201,7 +204,7 @@ public class SfxManager : MonoBehaviour
 
 	public SfxContainer LoadSfx(SfxContainer prefab, float timeout, GameObject target, SfxEventCallback cb)
 	{
-		SfxAttachType attachType = (target)? SfxAttachType.Follow: SfxAttachType.None;
+		SfxAttachType attachType = (target)? SfxAttachType.FollowTargetGameObject: SfxAttachType.None;
 
 		return LoadSfx(prefab, timeout, target, attachType, cb);
 	}

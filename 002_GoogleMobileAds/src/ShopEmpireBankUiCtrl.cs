@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Bank tab: shows Google Play items or the MyCard entry depending on market type, with special

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// One item-shop row paid with in-game currency: icon, count, price or sale price, sale period,
@@ -329,7 +329,7 @@ public class ShopItemContentsUiCtrl : UiCtrl {
             return;
         }
 
-        if (_shopItemCvData._payType == ShopPaymentType.Ec) CommonFunc.SendAdStoreAppTrackingUseEcEvent(); //구매
+        if (_shopItemCvData._payType == CommonDefine.ShopPaymentType.EC) CommonFunc.SendAdStoreAppTrackingUseEcEvent(); //구매
 
         // Throws on rows whose prefab has no count label, since it is only null-checked in
         // UpdateUi.

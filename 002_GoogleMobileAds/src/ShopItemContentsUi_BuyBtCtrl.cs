@@ -1,6 +1,5 @@
 using UnityEngine;
-using Entity;
-using DebugUtil;
+using static Entity;
 
 public class ShopItemContentsUi_BuyBtCtrl : UiCtrl {
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using Entity;
+using static Entity;
 
 
 public class ShopItemCvData

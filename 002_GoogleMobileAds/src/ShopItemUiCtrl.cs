@@ -1,8 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Entity;
-using DebugUtil;
+using static Entity;
 
 /// <summary>
 /// Shop screen that filters the server product list by the selected category tab and lays out one

@@ -3,7 +3,8 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using JsonFx.Json;
-using Entity;
+using static Entity;
+using static CommonDefine;
 using UnityEngine;
 
 /// <summary>
@@ -52,7 +53,7 @@ public class ShopScene : Scene
                     // categories keep whatever ShopItemCvData set.
                     foreach (ItemCvData itemCvData in shopItemCvData._itemCvDataList)
                     {
-                        if (itemCvData._rewardType == (int)RewardType.ItemRewardId)
+                        if (itemCvData._rewardType == (int)CommonDefine.RewardType.Item)
                         {
                             int itemCategoryType = ClientCommonFunc.GetItemCategoryType(itemCvData._itemDefId);
                             if (itemCategoryType == (int)ItemCategoryType.NormalItem)
@@ -150,7 +151,7 @@ public class ShopScene : Scene
             string name = string.Empty;
             // Cash rewards use the acquired_item_msg2 caption; every other type uses
             // acquired_item_msg.
-            if (rewardQuantity.type == (int)RewardType.CashRewardId)
+            if (rewardQuantity.type == (int)RewardTypeDbId.ENPIE)
             {
                 RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.ENPIE);
                 name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);
@@ -158,17 +159,17 @@ public class ShopScene : Scene
             }
             else
             {
-                if(rewardQuantity.type == (int)RewardType.BaseRewardId)
+                if(rewardQuantity.type == (int)CommonDefine.RewardType.Agit)
                 {
                     AgitDbData agitDefBb = AgitDbMgr.Instance.GetAgitDataDb(rewardQuantity.id);
                     name = CapDbMgr.GetCap(agitDefBb.nameCapId);
                 }
-                else if(rewardQuantity.type == (int)RewardType.CosutumeRewardId)
+                else if(rewardQuantity.type == (int)CommonDefine.RewardType.Costume)
                 {
                     CostumeDbData costumeDbData = CostumeDbMgr.Instance.GetCostumeDbData((CostumeDefId)rewardQuantity.id, _clientLogic._player._leaderId);
                     name = CapDbMgr.GetCap(costumeDbData.nameCapId);
                 }
-                else if(rewardQuantity.type == (int)RewardType.ItemRewardId)
+                else if(rewardQuantity.type == (int)CommonDefine.RewardType.Item)
                 {
                     int categoryType = ClientCommonFunc.GetItemCategoryType(rewardQuantity.id);
                     if (categoryType == (int)ItemCategoryType.NormalItem)
@@ -181,7 +182,7 @@ public class ShopScene : Scene
                         PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb((PartsCardDefId)rewardQuantity.id);
                         name = CapDbMgr.GetCap(partsCardDataDb.nameCapId);
                     }
-                    else if (categoryType == (int)ItemCategoryType.Card)
+                    else if (categoryType == (int)ItemCategoryType.KaizinCard)
                     {
                         KaizinCardDbData kaizinCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData((KaizinCardDefId)rewardQuantity.id);
                         name = CapDbMgr.GetCap(kaizinCardDbData.nameCapId);
@@ -190,17 +191,17 @@ public class ShopScene : Scene
                     {
                     }
                 }
-                else if(rewardQuantity.type == (int)RewardType.CBonusMedalRewardId)
+                else if(rewardQuantity.type == (int)RewardTypeDbId.VEMON)
                 {
                     RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.VEMON);
                     name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);
                 }
-                else if(rewardQuantity.type == (int)RewardType.KzBonusMedalRewardId)
+                else if(rewardQuantity.type == (int)RewardTypeDbId.MISOYA_COIN)
                 {
                     RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.MISOYA_COIN);
                     name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);
                 }
-                else if (rewardQuantity.type == (int)RewardType.PBonusMedalRewardId)
+                else if (rewardQuantity.type == (int)RewardTypeDbId.KOZARI)
                 {
                     RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.KOZARI);
                     name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);

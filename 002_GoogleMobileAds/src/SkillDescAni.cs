@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Shows a skill name above the acting card and hides it when the name effect finishes or is

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Random = UnityEngine.Random;
-using RbTypeUtil;
 
 /// <summary>
 /// スライダーのアニメーション制御.

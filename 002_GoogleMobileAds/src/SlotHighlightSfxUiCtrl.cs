@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MasterDataTable;
 
 /// <summary>
 /// Pop-up that plays a highlight effect on each matched reel slot and closes itself once every

@@ -1,4 +1,3 @@
-using MasterDataTable;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -88,7 +88,7 @@ public class SlotMachUiCtrl : UiCtrl {
     public bool _isPlayingAnim = false;
 
     /** スロットマシンタイプ */
-    protected SlotMachType _smType = SlotMachType.None;
+    protected SlotMachType _smType = SlotMachType.InvalidType;
     /** スロットパターングループID */
     [HideInInspector]
     public int _slotPatternGroupId;

@@ -257,7 +257,7 @@ public class SlotMatchCorrector
             }
             else if(_smUiCtrl.GetSmType() == SlotMachType.TacticsMach){
                 TacticsMachSlotPattern tmSlotPattern = TacticsMachSlotPatternDbMgr.GetTmSlotPattern(tmpPatternId);
-                if(tmSlotPattern != TacticsMachSlotPattern.Invalid &&
+                if(tmSlotPattern != TacticsMachSlotPattern.InvalidPattern &&
                     tmSlotPattern != TacticsMachSlotPattern.IndivisualAction){
                     CorrectReelSlotOutOfBound(lastStoppedReelIndex, SlotLinePos.Lower);
                 }

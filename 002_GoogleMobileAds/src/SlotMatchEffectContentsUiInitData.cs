@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared;
 
 /// <summary>
 /// Holds the one ActionTypeEffectInfo a contents row shows.

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Parameter;
-using Shared;
 using UnityEngine;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Plays the slot-pattern result effect and its voice; ends when every tracked effect has reached

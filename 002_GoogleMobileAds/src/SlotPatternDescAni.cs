@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Shows the pattern description popup, plays its name effect and starts the card intro.

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// スロットマシンの実行結果Cv

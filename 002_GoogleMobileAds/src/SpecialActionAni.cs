@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Binds all three cards to the special attack effect; damage is applied once every tracked effect

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ValraLix;
 
 /// <summary>
 /// Splits each card's damage into one hit per active target card and applies one hit per Hit event.
@@ -31,7 +30,7 @@ public class SpecialBossActionAni : ActionAni
 				continue;
 			}
 			var attackKaizinCardUiCtrl = _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList[slotPatternIndex];
-			attackKaizinCardUiCtrl.StartAttackAction( SfxEventCb, out sfxInsId );
+			attackKaizinCardUiCtrl.StartAttackAction( SfxEventCb, ref sfxInsId );
 			
 			// 攻撃回数を決める
 			var targetKaizinCardDeckUiCtrl = _kaizinCardDeckUiCtrl._BattleUiCtrl.GetKaizinCardDeckUiCtrl( _kaizinCardDeckUiCtrl._actionCvData._action._targetActorType );

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Shared;
 
 /// <summary>
 /// Data for the bundle icon: the owning home UI, the product index, and the icon path.

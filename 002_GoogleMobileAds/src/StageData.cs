@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Holds one stage's server data and its missions. Its updates move the owning area's done value
@@ -215,7 +215,7 @@ public class StageData
             {
                 foreach (var reward in giftBox.rewards)
                 {
-                    if (reward.type == (int)RewardType.Csp)
+                    if (reward.type == (int)CommonDefine.RewardType.ConspiracyPnt)
                     {
                         ClCvEventMgr.SendNotifyMsgEvent(new ClCvEventMgr.NotifyMsgEventArgs(NotifyMsgType.RewardCspToGiftBox, reward.cnt));
                     }

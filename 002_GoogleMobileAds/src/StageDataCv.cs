@@ -1,4 +1,4 @@
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// ステージ情報クラス

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MiniJSON;
 
 /// <summary>
 /// このクラスの外から値を変更された場合、

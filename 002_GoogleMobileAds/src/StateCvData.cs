@@ -1,4 +1,4 @@
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// 基底クラスキャラクター用のcv

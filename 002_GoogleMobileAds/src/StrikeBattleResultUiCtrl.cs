@@ -55,7 +55,7 @@ public class StrikeBattleResultUiCtrl : PopUpUiCtrl
 		string kaizinDnaCodeIconPath = string.Empty;
 		string kaizinDnaCodeName = string.Empty;
 		
-		if(_dnaPvpBattleResultDataCv._battleResult == BattleResult.Win)
+		if(_dnaPvpBattleResultDataCv._battleResult == BattleResultType.Win)
 		{
 			title = CapDbMgr.GetCap("strike_battle_result_ui_success_title");
 			DnaCodeDbData dnaCodeDbData = DnaCodeDbMgr.Instance.GetDnaCodeDbData(_dnaPvpBattleResultDataCv._dnaCodeDbId);

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 public class StrikeBattleTestClient : BattleTestClient {
 	public PvpBattleUiCtrl	_PvpBattleUiCtrl;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Confirms a strike battle against a chosen PvP target, then asks the server to enter the battle.

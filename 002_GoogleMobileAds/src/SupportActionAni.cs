@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Shows one or two friend panels in the link effect and applies one friend attack per Hit.

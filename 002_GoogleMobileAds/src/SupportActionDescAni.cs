@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Ends at once when the friend count suits the pattern; otherwise shows a not-enough-friends popup

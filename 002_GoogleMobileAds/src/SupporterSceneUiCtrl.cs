@@ -1,4 +1,3 @@
-using C2;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -385,8 +384,8 @@ public class SupporterSceneUiCtrl : SceneUiCtrl {
 		bool isSatisfied = false;
 		KaizinCardDbData kaizinCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData(kaizinCardDataCv._id);
 		RarityType rarity = KaizinCardDbMgr.GetKaizinCardRarity(kaizinCardDbData.rarityType);
-		// Cards below S rarity never qualify for any type.
-		if (rarity < RarityType.S) {
+		// Cards below SuperRare never qualify for any type.
+		if (rarity < RarityType.SuperRare) {
 			return false;
 		}
 		SupporterDbData supporterDbData = SupporterDbMgr.Instance.GetSupporterDbData(supporterType);

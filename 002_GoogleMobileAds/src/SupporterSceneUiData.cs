@@ -1,4 +1,3 @@
-using C2;
 using System.Collections.Generic;
 using UnityEngine;
 

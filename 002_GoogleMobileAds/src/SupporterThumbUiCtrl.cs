@@ -1,4 +1,3 @@
-using C2;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using CommonDefine;
+using static CommonDefine;
 
 /// <summary>
 /// 連携時の実行結果を格納Cvクラス

@@ -66,7 +66,7 @@ public class TacticsMachUiCtrl : SlotMachUiCtrl
         _battleUictrl = uiInitData._battleUiCtrl;
 
         // The dictionaries are built here, before any match icon event can look them up.
-        InitSlotIconSprites();
+        InitSlotIconSprites(0);
         this.InitMatchEffectIconSp();
         this.InitMatchEffectLevelLb();
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class TextAssetByLang : System.ICloneable
 {
-	public CardPiece.CommonDefine.LangType _langType;
+	public CommonDefine.LangType _langType;
 	public TextAsset _superFile;
 	public TextAsset _mechanicFile;
 	public TextAsset _occultFile;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// One row of the time sale list: quantity, original and sale price, name, discount and icon.

@@ -314,7 +314,7 @@ public class TitleSceneUiCtrl : SceneUiCtrl
     {
         ClCvEventMgr.ResEnterMissionEventArgs resArgs = eventArgs as ClCvEventMgr.ResEnterMissionEventArgs;
 
-        if (resArgs._enterMissionType == ClDefine.EnterMissionType.Start)
+        if (resArgs._enterMissionType == EnterMissionResultType.Done)
         {
             MissionUiData missionUiData = new MissionUiData(resArgs._missionId, UiId.MissionSelectSceneUi, BattleResultType.InvalidResultType, 0L, false , resArgs._isMaximumMode , resArgs._maximumModeComboCount);       // ガチャだからmissionUiData.PrizeTreasureIdListは無し
 

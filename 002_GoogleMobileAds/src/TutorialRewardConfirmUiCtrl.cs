@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Shows a single reward, picking the thumbnail type from the reward type, and runs a callback when

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Base for player decks. Offense, defence and battle energy come from the scene's player.

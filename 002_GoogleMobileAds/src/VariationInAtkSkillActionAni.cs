@@ -1,4 +1,3 @@
-using ValraLix;
 
 /// <summary>
 /// Shows the skill value in the skill's colour on the acting card, or on every active card, and
@@ -25,12 +24,12 @@ public class VariationInAtkSkillActionAni : ActionAni
 		var color = ClientViewFunc.GetColor( kaizinSkillDb._effectNumColor );
 		
 		// Self targets use the acting card; any other target shows the value on all active cards.
-		if( action._target == SkillAction.Target.Self ){
+		if( action._target == Skill.ApplyTarget.MySelf ){
 			var kaizinCardUiCtrl = _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList[action._battleSlotIndex];
 			
 			int sfxInsId = 0;
 			kaizinCardUiCtrl._skillEffectDispUiCtrl.ActivateAndUpdateUi( action._value, color );
-			kaizinCardUiCtrl.StartSkillEffectDispUiAction( SfxEventCb, out sfxInsId );
+			kaizinCardUiCtrl.StartSkillEffectDispUiAction( SfxEventCb, ref sfxInsId );
 			// Each started effect is registered with the checker by its instance id.
 			_sfxEventChecker.UpdateSfxEventType( sfxInsId, SfxEventType.Start );
 		} else {
@@ -38,7 +37,7 @@ public class VariationInAtkSkillActionAni : ActionAni
 				if( kaizinCardUiCtrl.IsActive() ){
 					int sfxInsId = 0;
 					kaizinCardUiCtrl._skillEffectDispUiCtrl.ActivateAndUpdateUi( action._value, color );
-					kaizinCardUiCtrl.StartSkillEffectDispUiAction( SfxEventCb, out sfxInsId );
+					kaizinCardUiCtrl.StartSkillEffectDispUiAction( SfxEventCb, ref sfxInsId );
 					_sfxEventChecker.UpdateSfxEventType( sfxInsId, SfxEventType.Start );
 				}
 			}

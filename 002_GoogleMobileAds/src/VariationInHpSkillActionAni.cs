@@ -12,9 +12,9 @@ public class VariationInHpSkillActionAni : ActionAni {
         SkillAction skillAction = (SkillAction)this._actionCvData._action;
         KaizinSkillDb kaizinSkillDb = KaizinSkillDbMgr.Instance.GetKaizinSkillDb (skillAction._skillDbId);
         Color effectColor = ClientViewFunc.GetColor (kaizinSkillDb._effectNumColor);
-        // Own targets the single card in the action's slot; any other target shows the same value
+        // MySelf targets the single card in the action's slot; any other target shows the same value
         // on every active card.
-        if (skillAction._target == TargetActorType.Own) {
+        if (skillAction._target == Skill.ApplyTarget.MySelf) {
             // 自分が対Self攻撃を受けた
             KaizinCardUiCtrl kaizinCardUiCtrl = this._kaizinCardDeckUiCtrl._KaizinCardUiCtrlList[skillAction._battleSlotIndex];
             int skillEffectDispSfxUiInstanceId = 0;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Entity;
+using static Entity;
 
 public class WebLauncherTestButton : MonoBehaviour {
 	/// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Entity;
+using static Entity;
 
 /// <summary>
 /// Card list for picking the skill enhance base card; each thumbnail is marked by whether its skill

@@ -24,7 +24,7 @@ namespace Skill
 		public bool IsMySelfSkill()
 		{
 			// Only the first action's target is checked; the other actions are not looked at.
-			if(_actionList[0]._target == TargetType.OTHER_HAND_CARD)
+			if(_actionList[0]._target == ApplyTarget.MySelf)
 			{
 				return true;
 			}
@@ -63,7 +63,7 @@ namespace Skill
 			
 			KaizinSkillDb findData = KaizinSkillDbMgr.Instance.GetKaizinSkillDb(_skillDbId);
 
-			if (findData._iconDispType ==IconDispType.NotUse) {
+			if (findData._iconDispType ==IconDispType.DispOff) {
 				return ;
 			}
 

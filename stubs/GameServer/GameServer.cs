@@ -1,0 +1,337 @@
+// Stands in for the game's server: answers the client's REST calls over HTTP on 127.0.0.1, state in memory.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using JsonFx.Json;
+
+public static class GameServer
+{
+	class Account
+	{
+		public string accountId;
+		public int idType;
+		public long playerId;
+		public string authKey;
+		public Entity.Player player;
+		public Entity.UnifiedStatus us;
+	}
+
+	static readonly object _lock = new object();
+	static HttpListener _listener;
+	static string _url;
+	static string _dbDir;
+	static readonly Dictionary<string, Account> _accounts = new Dictionary<string, Account>();
+	static readonly Dictionary<long, Account> _players = new Dictionary<long, Account>();
+	static long _nextPlayerId = 1000;
+
+	public static void Main(string[] args)
+	{
+		Start(args.Length > 0 ? int.Parse(args[0]) : 18080);
+		Console.WriteLine("game server stand-in at " + _url + " (Enter stops it)");
+		Console.ReadLine();
+		Stop();
+	}
+
+	public static void Start(int port)
+	{
+		_url = "http://127.0.0.1:" + port;
+		_dbDir = FindDbDir();
+		_listener = new HttpListener();
+		_listener.Prefixes.Add(_url + "/");
+		_listener.Start();
+		new Thread(Loop) { IsBackground = true }.Start();
+	}
+
+	public static void Stop()
+	{
+		lock (_lock)
+		{
+			_listener.Close();
+			_accounts.Clear();
+			_players.Clear();
+		}
+	}
+
+	static string FindDbDir()
+	{
+		foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+		{
+			for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+			{
+				string dir = Path.Combine(d.FullName, "002_GoogleMobileAds", "Resources", "Db");
+				if (Directory.Exists(dir))
+				{
+					return dir;
+				}
+			}
+		}
+		throw new DirectoryNotFoundException("002_GoogleMobileAds/Resources/Db");
+	}
+
+	static void Loop()
+	{
+		while (_listener.IsListening)
+		{
+			HttpListenerContext ctx;
+			try { ctx = _listener.GetContext(); }
+			catch (Exception) { return; }
+			string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+			int status = 200;
+			string reply;
+			try
+			{
+				lock (_lock) { reply = Answer(ctx.Request.Url.AbsolutePath, body, ref status); }
+			}
+			catch (Exception e)
+			{
+				reply = Error(ErrorDefine.UNHANDLED_EXCEPTION._code, e.Message, ref status);
+			}
+			byte[] bytes = Encoding.UTF8.GetBytes(reply);
+			ctx.Response.StatusCode = status;
+			ctx.Response.ContentType = "application/json";
+			ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
+			ctx.Response.Close();
+		}
+	}
+
+	static string Error(int code, string description, ref int status)
+	{
+		status = 290;
+		Entity.ServerErrorData error = new Entity.ServerErrorData();
+		error.code = code;
+		error.codeName = code.ToString();
+		error.description = description;
+		error.stackTrace = string.Empty;
+		return JsonWriter.Serialize(error);
+	}
+
+	class AuthParam
+	{
+		public string _auth_;
+	}
+
+	static string Answer(string path, string body, ref int status)
+	{
+		switch (path)
+		{
+			case "/version/check2": return JsonWriter.Serialize(CheckVersion());
+			case "/front/login": return JsonWriter.Serialize(Login(JsonReader.Deserialize<Entity.LoginParam>(body)));
+			case "/front/createAccount": return JsonWriter.Serialize(CreateAccount(JsonReader.Deserialize<Entity.CreateAccountParam>(body)));
+			case "/front/createPlayer": return JsonWriter.Serialize(CreatePlayer(JsonReader.Deserialize<Entity.CreatePlayerParam>(body)));
+		}
+		Match m = Regex.Match(path, @"^/players/(\d+)/(.+)$");
+		if (!m.Success)
+		{
+			return Error(ErrorDefine.NOT_IMPLEMENTED._code, path, ref status);
+		}
+		Account account;
+		if (!_players.TryGetValue(long.Parse(m.Groups[1].Value), out account))
+		{
+			return Error(ErrorDefine.PLAYER_NOT_FOUND._code, path, ref status);
+		}
+		if (JsonReader.Deserialize<AuthParam>(body)._auth_ != account.authKey)
+		{
+			return Error(ErrorDefine.AUTH_FAIL._code, path, ref status);
+		}
+		switch (m.Groups[2].Value)
+		{
+			case "agitStatus/get": return JsonWriter.Serialize(NewAgitStatus());
+		}
+		return Error(ErrorDefine.NOT_IMPLEMENTED._code, path, ref status);
+	}
+
+	static Entity.CheckVersionResult CheckVersion()
+	{
+		Entity.CheckVersionResult result = new Entity.CheckVersionResult();
+		result.serverVer = "1";
+		result.apiVersion = string.Empty;
+		result.bundleRev = 1;
+		result.bundleUrl = _url + "/bundle/<os>/<lang>/";
+		result.gameServerUrl = _url;
+		result.lang = string.Empty;
+		result.cafeUrl = result.snsUrl = result.officalCommunityUrl = result.officalCommunityUrlScheme = string.Empty;
+		result.iOsAppUrl = result.androidAppUrl = result.tStoreAppUrl = result.userReviewUrl = string.Empty;
+		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
+		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
+		result.inviteOff = true;
+		return result;
+	}
+
+	static Entity.LoginResult Login(Entity.LoginParam param)
+	{
+		Entity.LoginResult result = new Entity.LoginResult();
+		Account account;
+		if (!_accounts.TryGetValue(param.idType + ":" + param.accountId, out account))
+		{
+			result.error = (int)ClientErrorCode.UserNotFound;
+			return result;
+		}
+		result.playerId = account.playerId;
+		result.authKey = account.authKey;
+		result.inviteeRewards = new List<Entity.RewardQuantity>();
+		result.needCharSelect = account.player == null;
+		if (account.player != null)
+		{
+			account.us.serverClock = Now();
+			result.us = account.us;
+			result.agit = NewAgitStatus();
+		}
+		return result;
+	}
+
+	static Entity.CreateAccountResult CreateAccount(Entity.CreateAccountParam param)
+	{
+		Entity.CreateAccountResult result = new Entity.CreateAccountResult();
+		string key = param.idType + ":" + param.accountId;
+		if (_accounts.ContainsKey(key))
+		{
+			result.error = 1;
+			return result;
+		}
+		Account account = new Account();
+		account.accountId = param.accountId;
+		account.idType = param.idType;
+		account.playerId = _nextPlayerId++;
+		account.authKey = Guid.NewGuid().ToString("N");
+		_accounts.Add(key, account);
+		_players.Add(account.playerId, account);
+		result.playerId = account.playerId;
+		result.authKey = account.authKey;
+		result.inviteeRewards = new Entity.RewardQuantity[0];
+		return result;
+	}
+
+	static Entity.CreatePlayerResult CreatePlayer(Entity.CreatePlayerParam param)
+	{
+		Entity.CreatePlayerResult result = new Entity.CreatePlayerResult();
+		Account account;
+		if (!_accounts.TryGetValue(param.idType + ":" + param.accountId, out account) || account.player != null)
+		{
+			result.error = 3;
+			return result;
+		}
+		if (string.IsNullOrEmpty(param.playerName) || param.playerName.Trim().Length == 0)
+		{
+			result.error = 3;
+			return result;
+		}
+		foreach (Account other in _players.Values)
+		{
+			if (other.player != null && other.player.name == param.playerName)
+			{
+				result.error = 1;
+				return result;
+			}
+		}
+		if (param.invitorId != 0 && !_players.ContainsKey(param.invitorId))
+		{
+			result.error = 2;
+			return result;
+		}
+		LeaderRecord leader = Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == param.kaizinType);
+		if (leader == null)
+		{
+			result.error = 3;
+			return result;
+		}
+		LevelDataDb level = Load<LevelDataDb>("LevelDb")[0];
+		List<AgitRecord> agits = Load<AgitRecord>("AgitDb");
+
+		Entity.Player player = new Entity.Player();
+		player.id = account.playerId;
+		player.accountId = account.accountId;
+		player.kaizinType = param.kaizinType;
+		player.name = param.playerName;
+		player.countryCode = param.countryCode;
+		player.lv = (int)level.id;
+		player.energy = player.maxEnergy = level.maxEnergy;
+		player.energyRefTime = player.battleEnergyRefTime = Now();
+		player.battleEnergy = player.battleCost = level.cost;
+		player.money = 1000;
+		player.equippedItems = new List<long>();
+		player.maxNormalItems = 100;
+		player.agitId = (int)agits[0].id;
+		player.costumeId = (int)leader.initCostumeId;
+		player.greeting = string.Empty;
+		account.player = player;
+
+		Entity.UnifiedStatus us = new Entity.UnifiedStatus();
+		us.serverClock = Now();
+		us.player = player;
+		us.normalItems = new List<int>();
+		foreach (NormalItemRecord item in Load<NormalItemRecord>("NormalItemDb"))
+		{
+			while (us.normalItems.Count <= item.id)
+			{
+				us.normalItems.Add(0);
+			}
+		}
+		us.kaizinCards = new List<Entity.KaizinCard>();
+		us.partsCards = new List<Entity.PartsCard>();
+		us.agits = new List<int> { player.agitId };
+		Entity.Costume costume = new Entity.Costume();
+		costume.id = player.costumeId;
+		costume.lv = 1;
+		us.costumes = new List<Entity.Costume> { costume };
+		us.dnaSets = new List<Entity.DnaSet>();
+		us.friends = new List<Entity.FriendInfo>();
+		us.noticeMsgs = new List<Entity.NoticeMsg>();
+		us.shoutMsgs = new List<Entity.NoticeMsg>();
+		us.maxCspPnt = 100;
+		us.energyStepTime = 180000;
+		us.battleEnergyStepTime = 180000;
+		us.cardDeckPool = new Entity.CardDeckPool();
+		us.cardDeckPool.decks = new List<Entity.CardDeck>();
+		us.kaizinInvenSize = 50;
+		us.events = new List<Entity.LiveEventScrap>();
+		us.tutorials = new List<string>();
+		us.webBaseUrl = us.eventHomeUrl = string.Empty;
+		us.cardOptions = new List<Entity.CardOption>();
+		us.missionAreaHeads = new List<Entity.MissionArea>();
+		us.cmMaxCeilings = new List<int>();
+		us.itemActivityStatus = new Entity.ItemActivityStatus();
+		us.cardAlbum = new Entity.CardAlbum();
+		us.dungeonMissionDef = new Entity.DungeonMissionDef();
+		us.unitedClass = new Entity.UnitedClass();
+		us.unitedClass.beginTime = Now();
+		us.unitedClass.interval = 3600000;
+		account.us = us;
+
+		result.us = us;
+		result.agit = NewAgitStatus();
+		return result;
+	}
+
+	static Entity.AgitStatus NewAgitStatus()
+	{
+		Entity.AgitStatus agit = new Entity.AgitStatus();
+		agit.commentMsgs = new List<long>();
+		agit.beFriendMsgs = new List<long>();
+		agit.strikeLogMsgs = new List<long>();
+		agit.dnaSets = new List<Entity.DnaSet>();
+		agit.events = new List<Entity.LiveEventScrap>();
+		agit.tickerNewses = new List<Entity.TickerNews>();
+		agit.missionOpenTimes = new List<List<Entity.MissionTimeRange>>();
+		agit.hqMissionOpenTimes = new List<List<Entity.MissionTimeRange>>();
+		agit.ecTimeSaleProducts = new List<Entity.ECTimeSaleProduct>();
+		agit.ecPackageProducts = new List<Entity.ECPackageProduct>();
+		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
+		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
+		return agit;
+	}
+
+	static List<T> Load<T>(string dbName)
+	{
+		string text = File.ReadAllText(Path.Combine(_dbDir, dbName + ".json"));
+		return JsonReader.Deserialize<CDBObject<List<T>>>(text).records;
+	}
+
+	static long Now()
+	{
+		return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+	}
+}
