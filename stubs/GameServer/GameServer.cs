@@ -294,6 +294,11 @@ public static class GameServer
 		us.missionAreaHeads = new List<Entity.MissionArea>();
 		us.cmMaxCeilings = new List<int>();
 		us.itemActivityStatus = new Entity.ItemActivityStatus();
+		for (int slot = 0; slot < 4; slot++)
+		{
+			us.itemActivityStatus.missionDrinks[slot] = new Entity.ItemActivityStack();
+			us.itemActivityStatus.battleDrinks[slot] = new Entity.ItemActivityStack();
+		}
 		us.cardAlbum = new Entity.CardAlbum();
 		us.dungeonMissionDef = new Entity.DungeonMissionDef();
 		us.unitedClass = new Entity.UnitedClass();
@@ -317,6 +322,11 @@ public static class GameServer
 		agit.tickerNewses = new List<Entity.TickerNews>();
 		agit.missionOpenTimes = new List<List<Entity.MissionTimeRange>>();
 		agit.hqMissionOpenTimes = new List<List<Entity.MissionTimeRange>>();
+		for (int day = 0; day < 7; day++)
+		{
+			agit.missionOpenTimes.Add(new List<Entity.MissionTimeRange>());
+			agit.hqMissionOpenTimes.Add(new List<Entity.MissionTimeRange>());
+		}
 		agit.ecTimeSaleProducts = new List<Entity.ECTimeSaleProduct>();
 		agit.ecPackageProducts = new List<Entity.ECPackageProduct>();
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();

@@ -6,8 +6,8 @@ public class UICheckbox : MonoBehaviour
 	/// <summary>State reported once at Start; setting isChecked before Start sets this.</summary>
 	public bool startsChecked = false;
 	/// <summary>The other checkboxes under this root are unchecked when this one is checked.</summary>
-	public Transform radioButtonRoot;
-	public GameObject eventReceiver;
+	[HideInInspector] public Transform radioButtonRoot;
+	[HideInInspector] public GameObject eventReceiver;
 	public string functionName = "OnActivate";
 	bool mChecked;
 	bool mStarted;

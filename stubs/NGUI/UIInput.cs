@@ -9,7 +9,7 @@ public class UIInput : MonoBehaviour
 	public int maxChars = 0;
 	public KeyboardType type = KeyboardType.Default;
 	/// <summary>Gets OnInput and functionName; this object when unset.</summary>
-	public GameObject eventReceiver;
+	[HideInInspector] public GameObject eventReceiver;
 	public string functionName = "OnSubmit";
 	string mText = "";
 

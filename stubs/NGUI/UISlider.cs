@@ -13,7 +13,7 @@ public class UIPopupList : MonoBehaviour
 {
 	public List<string> items = new List<string>();
 	/// <summary>Gets functionName with the selected item; this object when unset.</summary>
-	public GameObject eventReceiver;
+	[HideInInspector] public GameObject eventReceiver;
 	public string functionName = "OnSelectionChange";
 	[SerializeField] string mSelectedItem;
 

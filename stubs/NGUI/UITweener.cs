@@ -10,7 +10,7 @@ public abstract class UITweener : MonoBehaviour
 	/// <summary>Runs on real time, not scaled time.</summary>
 	public bool ignoreTimeScale = true;
 	/// <summary>Gets callWhenFinished when a Once tween ends.</summary>
-	public GameObject eventReceiver;
+	[HideInInspector] public GameObject eventReceiver;
 	public string callWhenFinished;
 	float mFactor;
 	float mDirection = 1f;

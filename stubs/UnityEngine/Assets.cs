@@ -282,11 +282,10 @@ namespace UnityEngine
 
 		public bool Play(string animation, PlayMode mode)
 		{
-			foreach (AnimationState o in _states) o._playing = false;
 			AnimationState s = State(animation);
 			if (s == null) return false;
+			foreach (AnimationState o in _states) if (o != s) o._playing = false;
 			s._playing = true;
-			s.time = 0f;
 			StandInPlayer.AddAnimation(this);
 			return true;
 		}
@@ -314,7 +313,7 @@ namespace UnityEngine
 				if (!s._playing) continue;
 				s.time += dt * s.speed;
 				WrapMode w = s.clip != null ? s.clip.wrapMode : WrapMode.Default;
-				if (s.time >= s.length && w != WrapMode.Loop && w != WrapMode.PingPong && w != WrapMode.ClampForever) s._playing = false;
+				if (s.time >= s.length && w != WrapMode.Loop && w != WrapMode.PingPong && w != WrapMode.ClampForever) { s._playing = false; s.time = 0f; }
 			}
 			if (!isPlaying) StandInPlayer.RemoveAnimation(this);
 		}

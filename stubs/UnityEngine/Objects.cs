@@ -478,7 +478,8 @@ namespace UnityEngine
 				foreach (object e in (IList)v) l.Add(Copy(e, map, depth + 1));
 				return l;
 			}
-			object c = t.IsValueType ? v : Activator.CreateInstance(t, true);
+			object c = t.IsValueType ? v : t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 			foreach (FieldInfo f in Fields(t))
 				f.SetValue(c, Copy(f.GetValue(v), map, depth + 1));
 			return c;

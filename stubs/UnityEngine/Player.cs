@@ -208,7 +208,7 @@ namespace UnityEngine
 			while (stack.Count > 0)
 			{
 				GameObject go = stack.Pop();
-				if (!go.Alive || (!includeInactive && !go._activeSelf && go != root)) continue;
+				if (!go.Alive || (!includeInactive && !go._activeSelf && !ReferenceEquals(go, root))) continue;
 				list.Add(go);
 				for (int i = go._transform._children.Count - 1; i >= 0; i--) stack.Push(go._transform._children[i]._go);
 			}

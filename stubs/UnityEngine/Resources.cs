@@ -112,6 +112,7 @@ namespace UnityEngine
 		// prefab path, a count of blank children for an array/List, an inline view { "components", "fields" }
 		// built as a child, or an array of paths / inline views for an array/List field.
 
+		static int s_inlineDepth;
 		static readonly HashSet<GameObject> s_building = new HashSet<GameObject>(ReferenceEqualityComparer.Instance);
 
 		static bool IsViewFile(string file) { return ReadView(file) != null; }
@@ -156,12 +157,12 @@ namespace UnityEngine
 			var root = new GameObject(name, true);
 			s_cache[file + "|prefab"] = root;
 			s_building.Add(root);
-			Build(root, ReadView(file), null);
-			s_building.Remove(root);
+			try { Build(root, ReadView(file), null, 1); }
+			finally { s_building.Remove(root); }
 			return root;
 		}
 
-		static void Build(GameObject go, View view, Type needed)
+		static void Build(GameObject go, View view, Type needed, int depth)
 		{
 			var added = new List<Component>();
 			foreach (string typeName in view.components)
@@ -171,7 +172,7 @@ namespace UnityEngine
 				else added.Add(go.AddComponent(t));
 			}
 			if (needed != null && go.GetComponent(needed) == null && !needed.IsAbstract) added.Add(go.AddComponent(needed));
-			foreach (Component c in added) Fill(c, view.fields, 1);
+			foreach (Component c in added) Fill(c, view.fields, depth);
 		}
 
 		internal static Type FindType(string name)
@@ -193,6 +194,7 @@ namespace UnityEngine
 		// fill the serialized fields of a component the way a prefab would have them
 		static void Fill(Component c, Dictionary<string, JsonElement> fields, int depth)
 		{
+			if (depth > 8) return;
 			foreach (FieldInfo f in Serialization.Fields(c.GetType()))
 			{
 				JsonElement v;
@@ -201,7 +203,8 @@ namespace UnityEngine
 				object cur = f.GetValue(c);
 				if (typeof(Object).IsAssignableFrom(t))
 				{
-					if (!Object.IsNull(cur as Object)) continue;
+					// a field hidden from the inspector is never wired in the editor: it stays unset
+					if (!Object.IsNull(cur as Object) || f.IsDefined(typeof(HideInInspector), false)) continue;
 					Object made = Blank(c, t, f.Name, fields, depth, true);
 					if (!ReferenceEquals(made, null)) f.SetValue(c, made);
 				}
@@ -254,8 +257,11 @@ namespace UnityEngine
 			{
 				View inline = View.From(v, fields);
 				if (inline == null) return null;
+				if (s_inlineDepth > 8) return null;
 				GameObject go = Child(owner, name);
-				Build(go, inline, t == typeof(GameObject) || t == typeof(Transform) ? null : t);
+				s_inlineDepth++;
+				try { Build(go, inline, t == typeof(GameObject) || t == typeof(Transform) ? null : t, 1); }
+				finally { s_inlineDepth--; }
 				return Pick(go, t);
 			}
 			if (v.ValueKind != JsonValueKind.String) return Blank(owner, t, name, fields, depth, false);
