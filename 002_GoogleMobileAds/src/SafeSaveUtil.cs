@@ -80,7 +80,7 @@ public static class SafeSaveUtil
 		// データを格納するためのバイト型配列を作成
 		byte[] numArray = new byte[_input.Length];
 		// 暗号をほどく処理
-		Int32 _length = _decCryptStream.Read(numArray, 0, numArray.Length);
+		Int32 _length = _decCryptStream.ReadAtLeast(numArray, numArray.Length, false);
 		// メモリストリームを閉じる
 		_cryptSteram.Close();
 		// 復号化ストリームを閉じる

@@ -50,7 +50,10 @@ public static class GameServer
 	{
 		lock (_lock)
 		{
-			_listener.Close();
+			if (_listener != null)
+			{
+				_listener.Close();
+			}
 			_accounts.Clear();
 			_players.Clear();
 		}
@@ -88,7 +91,7 @@ public static class GameServer
 			}
 			catch (Exception e)
 			{
-				reply = Error(ErrorDefine.UNHANDLED_EXCEPTION._code, e.Message, ref status);
+				reply = Error(ErrorDefine.UNHANDLED_EXCEPTION, e.Message, ref status);
 			}
 			byte[] bytes = Encoding.UTF8.GetBytes(reply);
 			ctx.Response.StatusCode = status;
@@ -98,12 +101,12 @@ public static class GameServer
 		}
 	}
 
-	static string Error(int code, string description, ref int status)
+	static string Error(ErrorDefine.ServerError serverError, string description, ref int status)
 	{
 		status = 290;
 		Entity.ServerErrorData error = new Entity.ServerErrorData();
-		error.code = code;
-		error.codeName = code.ToString();
+		error.code = serverError._code;
+		error.codeName = serverError._capId;
 		error.description = description;
 		error.stackTrace = string.Empty;
 		return JsonWriter.Serialize(error);
@@ -126,22 +129,22 @@ public static class GameServer
 		Match m = Regex.Match(path, @"^/players/(\d+)/(.+)$");
 		if (!m.Success)
 		{
-			return Error(ErrorDefine.NOT_IMPLEMENTED._code, path, ref status);
+			return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 		}
 		Account account;
 		if (!_players.TryGetValue(long.Parse(m.Groups[1].Value), out account))
 		{
-			return Error(ErrorDefine.PLAYER_NOT_FOUND._code, path, ref status);
+			return Error(ErrorDefine.PLAYER_NOT_FOUND, path, ref status);
 		}
 		if (JsonReader.Deserialize<AuthParam>(body)._auth_ != account.authKey)
 		{
-			return Error(ErrorDefine.AUTH_FAIL._code, path, ref status);
+			return Error(ErrorDefine.AUTH_FAIL, path, ref status);
 		}
 		switch (m.Groups[2].Value)
 		{
 			case "agitStatus/get": return JsonWriter.Serialize(NewAgitStatus());
 		}
-		return Error(ErrorDefine.NOT_IMPLEMENTED._code, path, ref status);
+		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
 
 	static Entity.CheckVersionResult CheckVersion()
