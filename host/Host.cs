@@ -8,19 +8,25 @@ using UnityEngine;
 public static class Host
 {
 	const float FrameSec = 1f / 30f;
+	static string s_repo;
+	static string s_prefsFile;
 
 	public static void Main(string[] args)
 	{
 		string repo = FindRepo();
+		string prefsFile = Path.Combine(Path.GetTempPath(), "host-playerprefs-" + Guid.NewGuid().ToString("N") + ".json");
 		GameServer.Start(ServerPort(repo));
-		Boot(repo, Path.Combine(Path.GetTempPath(), "host-playerprefs-" + Guid.NewGuid().ToString("N") + ".json"));
-		Console.WriteLine("commands: tap <object>, send <object> <message> [arg], type <object> <text>, wait <seconds>, show, quit");
+		Boot(repo, prefsFile);
+		Wait(3f);
+		Console.Write(Show());
+		Console.WriteLine("commands: tap <object>, send <object> <message> [arg], type <object> <text>, wait <seconds>, show, restart, quit");
 		string line;
 		while (!StandInPlayer.QuitRequested && (line = Console.ReadLine()) != null && Command(line.Trim()))
 		{
 		}
 		StandInPlayer.Shutdown();
 		GameServer.Stop();
+		File.Delete(prefsFile);
 	}
 
 	/// <summary>
@@ -56,6 +62,8 @@ public static class Host
 	/// </summary>
 	public static void Boot(string repo, string prefsFile)
 	{
+		s_repo = repo;
+		s_prefsFile = prefsFile;
 		StandInPlayer.Init(Path.Combine(repo, "002_GoogleMobileAds"), prefsFile);
 		StandInPlayer.BeginScene();
 
@@ -183,9 +191,24 @@ public static class Host
 			case "quit":
 				return false;
 			case "wait":
-				Wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture));
+				float seconds;
+				if (words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+				{
+					Wait(seconds);
+				}
+				else
+				{
+					Report(false, line);
+				}
 				return true;
 			case "show":
+				Console.Write(Show());
+				return true;
+			case "restart":
+				// the player quits and starts the app again: PlayerPrefs stay, the server keeps its state
+				StandInPlayer.Shutdown();
+				Boot(s_repo, s_prefsFile);
+				Wait(3f);
 				Console.Write(Show());
 				return true;
 			case "tap":
@@ -199,7 +222,9 @@ public static class Host
 				Report(go != null && message.Length > 0, line);
 				if (go != null && message.Length > 0)
 				{
-					StandInPlayer.SendMessage(go, message[0], (message.Length > 1) ? message[1] : null);
+					int number;
+					object arg = (message.Length < 2) ? null : int.TryParse(message[1], out number) ? (object)number : message[1];
+					StandInPlayer.SendMessage(go, message[0], arg);
 				}
 				break;
 			default:

@@ -84,6 +84,7 @@ public class InventorySceneUiCtrl : SceneUiCtrl
 		}
 		
 		_inventoryTabBtListCtrl.SetChecked(_currentMenuIndex);
+		HandleSelectSceneMenuBtEvent(_currentMenuIndex);
 	}
 
 	public override void Deactivate()
@@ -137,12 +138,12 @@ public class InventorySceneUiCtrl : SceneUiCtrl
 
 	public void HandleSellItem(List<long> sellItemNoList)
 	{
-		ClCvEventMgr.SendSellItemEvent(new ClCvEventMgr.SellItemEventArgs(sellItemNoList, _currentMenuIndex, 1));
+		ClCvEventMgr.SendSellItemEvent(new ClCvEventMgr.SellItemEventArgs(sellItemNoList, _currentMenuIndex + 1, 1));
 	}
 
 	public void HandleLockItem(long lockItemNo)
 	{
-		ClCvEventMgr.SendLcokItemEvent(new ClCvEventMgr.LockItemEventArgs(lockItemNo, _currentMenuIndex));
+		ClCvEventMgr.SendLcokItemEvent(new ClCvEventMgr.LockItemEventArgs(lockItemNo, _currentMenuIndex + 1));
 	}
 
 	private void HandleResSellItemEvent(System.EventArgs eventArgs)

@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using JsonFx.Json;
 
-public static class GameServer
+public static partial class GameServer
 {
 	class Account
 	{
@@ -16,6 +16,7 @@ public static class GameServer
 		public int idType;
 		public long playerId;
 		public string authKey;
+		public string passwd;
 		public Entity.Player player;
 		public Entity.UnifiedStatus us;
 	}
@@ -125,6 +126,7 @@ public static class GameServer
 			case "/front/login": return JsonWriter.Serialize(Login(JsonReader.Deserialize<Entity.LoginParam>(body)));
 			case "/front/createAccount": return JsonWriter.Serialize(CreateAccount(JsonReader.Deserialize<Entity.CreateAccountParam>(body)));
 			case "/front/createPlayer": return JsonWriter.Serialize(CreatePlayer(JsonReader.Deserialize<Entity.CreatePlayerParam>(body)));
+			case string battlePlayer when battlePlayer.StartsWith("/battlePlayers/"): return PvpBattlePlayerAnswer(battlePlayer);
 		}
 		Match m = Regex.Match(path, @"^/players/(\d+)/(.+)$");
 		if (!m.Success)
@@ -142,7 +144,37 @@ public static class GameServer
 		}
 		switch (m.Groups[2].Value)
 		{
-			case "agitStatus/get": return JsonWriter.Serialize(NewAgitStatus());
+			case "agitStatus/get": return JsonWriter.Serialize(NewAgitStatus(account));
+			case "dnaSets/get": return JsonWriter.Serialize(account.us.dnaSets);
+			case "findDnaPlayers": return JsonWriter.Serialize(PvpFindDnaPlayers(account, JsonReader.Deserialize<Entity.FindDnaPlayersParam>(body)));
+			case "strikeBattle/begin2": return PvpBeginStrike(account, body, ref status);
+			case "strikeBattle/end2": return PvpEndStrike(account, body, ref status);
+			case "liveEvent/rankingBattle/getEventStatus": return JsonWriter.Serialize(PvpRankingStatus(account));
+			case "liveEvent/rankingBattle/getWorldRankingBoard": return JsonWriter.Serialize(PvpRankingBoard(JsonReader.Deserialize<Entity.GetRankingBoardParam>(body)));
+			case "rankingBattle/begin": return PvpBeginRanking(account, body, ref status);
+			case "rankingBattle/end": return PvpEndRanking(account, body, ref status);
+			case "gacha/getGachaHomeInfo": return JsonWriter.Serialize(GachaHomeInfo(account));
+			case "gacha/playFreeGacha": return FreeGacha(account, JsonReader.Deserialize<Entity.QuantityParam>(body), ref status);
+			case string gacha when gacha.StartsWith("gacha/"): return Gacha(account, gacha, ref status);
+			case string shop when shop.StartsWith("shopProducts/"): return Shop(account, shop, ref status);
+			case "getEcShopInfo": return JsonWriter.Serialize(EcShopInfo());
+			case "billing/createPayload": return JsonWriter.Serialize(CreatePayload());
+			case "billing/checkPurchase": return JsonWriter.Serialize(CheckPurchase(account, JsonReader.Deserialize<CheckPurchaseParam>(body)));
+			case string area when area.StartsWith("missionAreas/"): return MissionAreaAnswer(account, area, ref status);
+			case "items/enhance": return LabEnhance(account, body, ref status);
+			case "items/sell": return InvenSell(account, body, false, ref status);
+			case "items/breakdown": return InvenSell(account, body, true, ref status);
+			case "items/useItem": return InvenUseItem(account, body, ref status);
+			case "expandInventory": return InvenExpand(account, body, ref status);
+			case "equip": Entity.ItemEquipParam eq = JsonReader.Deserialize<Entity.ItemEquipParam>(body); return InvenEquip(account, eq.slot, eq.itemNo, ref status);
+			case "unequip": return InvenEquip(account, JsonReader.Deserialize<Entity.ItemUnequipParam>(body).slot, -1, ref status);
+			case "changeCostume": return InvenCostume(account, body, ref status);
+			case "changeAgit": return InvenAgit(account, body, ref status);
+			case "checkInviteCode": return JsonWriter.Serialize(CheckInviteCode(account, JsonReader.Deserialize<Entity.CheckInviteCodeParam>(body)));
+			case string lang when lang.StartsWith("setLangType/"): return JsonWriter.Serialize(SetLangType(lang));
+			case "setGreeting": return SetGreeting(account, JsonReader.Deserialize<Entity.SetGreetingParam>(body));
+			case "gifts/get": return JsonWriter.Serialize(HomeOf(account).gifts);
+			case string gift when gift.StartsWith("gifts/"): return AcceptGifts(account, gift, ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -160,7 +192,6 @@ public static class GameServer
 		result.iOsAppUrl = result.androidAppUrl = result.tStoreAppUrl = result.userReviewUrl = string.Empty;
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
-		result.inviteOff = true;
 		return result;
 	}
 
@@ -170,7 +201,13 @@ public static class GameServer
 		Account account;
 		if (!_accounts.TryGetValue(param.idType + ":" + param.accountId, out account))
 		{
-			result.error = (int)ClientErrorCode.UserNotFound;
+			// an unknown guest takes the client's UserNotFound path (it then creates the account); 1 = account not found
+			result.error = (param.idType == CommonDefine.AccountIdType.UUID) ? (int)ClientErrorCode.UserNotFound : 1;
+			return result;
+		}
+		if (account.passwd != null && account.passwd != param.passwd)
+		{
+			result.error = 5;
 			return result;
 		}
 		result.playerId = account.playerId;
@@ -181,7 +218,7 @@ public static class GameServer
 		{
 			account.us.serverClock = Now();
 			result.us = account.us;
-			result.agit = NewAgitStatus();
+			result.agit = NewAgitStatus(account);
 		}
 		return result;
 	}
@@ -198,6 +235,7 @@ public static class GameServer
 		Account account = new Account();
 		account.accountId = param.accountId;
 		account.idType = param.idType;
+		account.passwd = param.passwd;
 		account.playerId = _nextPlayerId++;
 		account.authKey = Guid.NewGuid().ToString("N");
 		_accounts.Add(key, account);
@@ -230,7 +268,8 @@ public static class GameServer
 				return result;
 			}
 		}
-		if (param.invitorId != 0 && !_players.ContainsKey(param.invitorId))
+		Account invitor = null;
+		if (param.invitorId != 0 && (!_players.TryGetValue(param.invitorId, out invitor) || invitor.player == null))
 		{
 			result.error = 2;
 			return result;
@@ -290,6 +329,7 @@ public static class GameServer
 		us.cardDeckPool = new Entity.CardDeckPool();
 		us.cardDeckPool.decks = new List<Entity.CardDeck>();
 		us.kaizinInvenSize = 50;
+		InvenOffer(us);
 		us.events = new List<Entity.LiveEventScrap>();
 		us.tutorials = new List<string>();
 		us.webBaseUrl = us.eventHomeUrl = string.Empty;
@@ -308,13 +348,32 @@ public static class GameServer
 		us.unitedClass.beginTime = Now();
 		us.unitedClass.interval = 3600000;
 		account.us = us;
+		if (invitor != null)
+		{
+			invitor.us.numInvite++;
+		}
 
 		result.us = us;
-		result.agit = NewAgitStatus();
+		result.agit = NewAgitStatus(account);
 		return result;
 	}
 
-	static Entity.AgitStatus NewAgitStatus()
+	static Entity.CheckInviteCodeResult CheckInviteCode(Account account, Entity.CheckInviteCodeParam param)
+	{
+		Entity.CheckInviteCodeResult result = new Entity.CheckInviteCodeResult();
+		Account invitor;
+		if (param.code == 0)
+		{
+			result.error = 1;
+		}
+		else if (param.code == account.playerId || !_players.TryGetValue(param.code, out invitor) || invitor.player == null)
+		{
+			result.error = 2;
+		}
+		return result;
+	}
+
+	static Entity.AgitStatus NewAgitStatus(Account account)
 	{
 		Entity.AgitStatus agit = new Entity.AgitStatus();
 		agit.commentMsgs = new List<long>();
@@ -334,6 +393,7 @@ public static class GameServer
 		agit.ecPackageProducts = new List<Entity.ECPackageProduct>();
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
+		HomeAgitStatus(account, agit);
 		return agit;
 	}
 

@@ -20,7 +20,7 @@ public class UIAtlas : MonoBehaviour
 
 	public List<Sprite> spriteList { get { return mSprites; } }
 
-	public Material spriteMaterial { get { return mMaterial; } }
+	public Material spriteMaterial { get { return mMaterial ?? (mMaterial = new Material((Shader)null)); } }
 
 	public Texture texture { get { return (mMaterial != null) ? mMaterial.mainTexture : null; } }
 

@@ -433,9 +433,9 @@ namespace UnityEngine
 		internal static bool IsSerializable(Type t)
 		{
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
-			if (t.Assembly == Engine) return t.IsValueType || t == typeof(AnimationCurve);
 			Type e = ElementType(t);
 			if (e != null) return ElementType(e) == null && IsSerializable(e);
+			if (t.Assembly == Engine) return t.IsValueType || t == typeof(AnimationCurve);
 			if (t.IsAbstract || t.IsInterface || t.IsGenericType || typeof(Delegate).IsAssignableFrom(t) || t == typeof(object) || t == typeof(decimal)) return false;
 			return t.IsSerializable;
 		}

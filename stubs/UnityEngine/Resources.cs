@@ -198,7 +198,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in Serialization.Fields(c.GetType()))
 			{
 				JsonElement v;
-				if (fields.TryGetValue(f.Name, out v) && Override(c, f, v, fields, depth)) continue;
+				if (fields.TryGetValue(f.Name, out v) && (v.ValueKind == JsonValueKind.Null || Override(c, f, v, fields, depth))) continue;   // null: left unset
 				Type t = f.FieldType;
 				object cur = f.GetValue(c);
 				if (typeof(Object).IsAssignableFrom(t))
@@ -232,6 +232,9 @@ namespace UnityEngine
 				&& !(t.Assembly == Serialization.Engine && (t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour) || t == typeof(Collider) || t == typeof(Renderer)));
 		}
 
+		// what a view may name explicitly: any object or component, base types included
+		static bool Named(Type t) { return t == typeof(GameObject) || t == typeof(Transform) || typeof(Component).IsAssignableFrom(t); }
+
 		static Object Pick(GameObject go, Type t) { return t == typeof(GameObject) ? go : t == typeof(Transform) ? go._transform : (Object)go.GetComponent(t); }
 
 		static Object Blank(Component owner, Type t, string name, Dictionary<string, JsonElement> fields, int depth, bool reuse)
@@ -252,7 +255,7 @@ namespace UnityEngine
 		// one element of a view: a prefab path, an inline view, or (count entries) a blank child
 		static Object Element(Component owner, Type t, string name, JsonElement v, Dictionary<string, JsonElement> fields, int depth)
 		{
-			if (!Fillable(t)) return null;
+			if (!Named(t)) return null;
 			if (v.ValueKind == JsonValueKind.Object)
 			{
 				View inline = View.From(v, fields);
@@ -301,7 +304,7 @@ namespace UnityEngine
 				f.SetValue(c, slot);
 				return true;
 			}
-			if (v.ValueKind == JsonValueKind.Object && Fillable(t))
+			if (v.ValueKind == JsonValueKind.Object && Named(t))
 			{
 				f.SetValue(c, Element(c, t, f.Name, v, fields, depth));
 				return true;

@@ -13,12 +13,35 @@ public class BootTests
 		string reply = "{\"apiVersion\":\"\",\"bundleRev\":1,\"bundleUrl\":\"http://127.0.0.1/\",\"gameServerUrl\":\"http://127.0.0.1:" + Play.Port
 			+ "\",\"serverDownUrl\":\"\",\"lostAccountUrl\":\"\",\"isForceUpdate\":" + (forceUpdate ? "true" : "false")
 			+ ",\"isServerDown\":" + (serverDown ? "true" : "false") + ",\"devGroup\":" + devGroup + "}";
-		using (Play.Serve(path => (200, reply)))
+		using (Play.Serve((path, body) => (200, reply)))
 		{
 			Play.Reset();
 			Play.Boot();
 		}
 		Assert.Contains(text, Play.Shown(shown).GetComponentInChildren<UILabel>()?.text ?? "");
 		Assert.Equal(shown == typeof(TitleSceneUiCtrl), Play.Shown(typeof(TitleSceneUiCtrl)) != null);
+	}
+
+	// The version check reports the build's revision (NonBundle/Revision through ClientVer) as clientRev.
+	[Fact]
+	public void VersionCheckSendsTheRevision()
+	{
+		string sent = null;
+		using (Play.Serve((path, body) => { sent = body; return (404, ""); }))
+		{
+			Play.Reset();
+			Play.Boot(1f);
+		}
+		string revision = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Repo, "002_GoogleMobileAds/Resources/NonBundle/Revision.txt")).Trim();
+		Assert.Equal(revision, JsonFx.Json.JsonReader.Deserialize<Entity.CheckVersionParam>(sent).clientRev.ToString());
+	}
+
+	// Boot captions: a known id is formatted with its values; an unknown id gives "" rather than failing.
+	[Fact]
+	public void CoreCaptionOfUnknownIdIsEmpty()
+	{
+		Play.Reset();
+		Assert.Contains("404", CoreCapDbMgr.GetCap("network_error", 404));
+		Assert.Equal("", CoreCapDbMgr.GetCap("no_such_caption"));
 	}
 }

@@ -21,7 +21,9 @@ static class Play
 	public static void Reset()
 	{
 		Directory.SetCurrentDirectory(Repo);    // where the server stand-in looks for its tables
+		try { GameServer.Stop(); } catch (NullReferenceException) { }    // left running by a test that failed half-way
 		StandInPlayer.Shutdown();
+		if (Prefs != null) File.Delete(Prefs);
 		Prefs = Path.Combine(Path.GetTempPath(), "tests-prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		StandInPlayer.Init(Path.Combine(Repo, "002_GoogleMobileAds"), Prefs);
 		// the client's server setting points at this test's port (others may be running the game on the shipped one)
@@ -38,8 +40,8 @@ static class Play
 		Host.Wait(seconds);
 	}
 
-	/// <summary>A server on the game's port answering each request path with (status, body).</summary>
-	public static IDisposable Serve(Func<string, (int, string)> answer)
+	/// <summary>A server on the game's port answering each request (path, body) with (status, body).</summary>
+	public static IDisposable Serve(Func<string, string, (int, string)> answer)
 	{
 		HttpListener listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
@@ -49,7 +51,7 @@ static class Play
 			HttpListenerContext ctx;
 			while ((ctx = Next(listener)) != null)
 			{
-				(int status, string body) = answer(ctx.Request.Url.AbsolutePath);
+				(int status, string body) = answer(ctx.Request.Url.AbsolutePath, new StreamReader(ctx.Request.InputStream).ReadToEnd());
 				byte[] bytes = Encoding.UTF8.GetBytes(body);
 				ctx.Response.StatusCode = status;
 				ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -57,6 +59,19 @@ static class Play
 			}
 		}) { IsBackground = true }.Start();
 		return listener;
+	}
+
+	/// <summary>A version check's reply that lets the game start, pointing it at this test's port.</summary>
+	public static string VersionReply()
+	{
+		return "{\"apiVersion\":\"\",\"bundleRev\":1,\"bundleUrl\":\"http://127.0.0.1/\",\"gameServerUrl\":\"http://127.0.0.1:" + Port + "\"}";
+	}
+
+	/// <summary>Posts json to the server on the game's port, as another player's client would.</summary>
+	public static void Post(string path, string json)
+	{
+		using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
+			client.PostAsync("http://127.0.0.1:" + Port + path, new System.Net.Http.StringContent(json)).Result.EnsureSuccessStatusCode();
 	}
 
 	static HttpListenerContext Next(HttpListener listener)

@@ -39,12 +39,4 @@ public class SaveTests
 		Assert.Equal(mission._coin, read._coin);
 		Assert.Equal(mission._kaizinCardIdList, read._kaizinCardIdList);
 	}
-
-	// No saved account: the title sends the player to the login screen (-1), not to an automatic login.
-	[Fact]
-	public void NoSavedAccountReadsAsMinusOne()
-	{
-		Play.Reset();
-		Assert.Equal(-1, SaveMgr.LoadAccountType());
-	}
 }

@@ -42,25 +42,34 @@ public class TransportTests
 		}
 	}
 
-	// 404, 500 and 599 are re-sent twice without asking; the third failure asks with retry and cancel.
+	// 404, 500 and 599 are re-sent twice without asking; the third failure shows the network error with its status.
 	[Fact]
 	public void NotFoundIsResentTwiceThenAsked()
 	{
 		int sent = 0;
 		Play.Reset();
-		using (Play.Serve(path => path == "/version/check2" ? (200, VersionReply()) : (404, (++sent).ToString())))
+		using (Play.Serve((path, body) => path == "/version/check2" ? (200, Play.VersionReply()) : (404, (++sent).ToString())))
 		{
 			Play.Boot();
 			ClientResource.Post(ClientResource.GetUri("/front/login"), res => { });
 			Host.Wait(1f);
 		}
 		Assert.Equal(3, sent);
-		MsgPopUpUiCtrl popUp = Play.Shown<MsgPopUpUiCtrl>();
-		Assert.Equal(CoreCapDbMgr.GetCap("network_error", 404), popUp._msgLb.text);
+		Assert.Equal(CoreCapDbMgr.GetCap("network_error", 404), Play.Shown<MsgPopUpUiCtrl>()._msgLb.text);
 	}
 
-	static string VersionReply()
+	// Once the version check names an API version, every other path is prefixed with it.
+	[Fact]
+	public void ApiVersionPrefixesPathsAfterTheCheck()
 	{
-		return "{\"apiVersion\":\"\",\"bundleRev\":1,\"bundleUrl\":\"http://127.0.0.1/\",\"gameServerUrl\":\"http://127.0.0.1:" + Play.Port + "\"}";
+		ClientResource.SetServerApiVersion("v2");
+		try
+		{
+			Assert.Equal("/v2/players/5/agitStatus/get", ClientResource.GetUri("/players/{0}/agitStatus/get", 5)._uri);
+		}
+		finally
+		{
+			ClientResource.SetServerApiVersion(string.Empty);
+		}
 	}
 }

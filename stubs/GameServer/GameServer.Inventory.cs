@@ -1,0 +1,185 @@
+// Stands in for the game server's inventory: sell, break down, use items, expand, equip, costume and base, supporters, decks.
+using System;
+using System.Collections.Generic;
+using JsonFx.Json;
+
+public static partial class GameServer
+{
+	const int EquipSlots = 16;
+	const int InvenStep = 5;
+	const int InvenMax = 200;
+
+	static string InvenSell(Account account, string body, bool breakdown, ref int status)
+	{
+		Entity.SellItemsParam p = JsonReader.Deserialize<Entity.SellItemsParam>(body);
+		Entity.UnifiedChanged uc = LabChanged(account, 0, null);
+		List<Entity.KaizinCard> cards = new List<Entity.KaizinCard>();
+		foreach (long no in p.itemNos)
+		{
+			Entity.KaizinCard card = LabCard(account, no);
+			Entity.PartsCard parts = breakdown ? null : account.us.partsCards.Find(c => c.itemNo == no);
+			if (card == null && parts == null)
+			{
+				return Error(ErrorDefine.ELEMENT_NOT_FOUND, "item " + no, ref status);
+			}
+			if (InvenEquipped(account).Contains(no) || (card != null && (card.lockType != 0 || card.supType != 0)))
+			{
+				return Error(ErrorDefine.DECKITEM_CANNOT_DELETED, "item " + no, ref status);
+			}
+			if (card != null)
+			{
+				KaizinCardRecord r = LabCardRecord(card.itemId);
+				uc.money.delta += r.sellPrice + r.priceIncAmt * (card.lv - 1);
+				cards.Add(card);
+			}
+			else
+			{
+				uc.money.delta += Load<PartsCardRecord>("PartsCardDb").Find(r => r.id == parts.itemId).sellPrice;
+				account.us.partsCards.Remove(parts);
+				uc.removedItems.Add(no);
+			}
+		}
+		LabRemove(account, cards, uc);
+		if (breakdown)
+		{
+			// each card broken down gives one spirit stone; nothing is paid
+			uc.money.delta = 0;
+			uc.normalItemStacks = new List<Entity.ItemStackChanged> { InvenAddItem(account, (int)NormalItemId.SpiritStone, cards.Count) };
+		}
+		account.player.money += uc.money.delta;
+		uc.money.now = account.player.money;
+		return JsonWriter.Serialize(uc);
+	}
+
+	static Entity.ItemStackChanged InvenAddItem(Account account, int itemId, int delta)
+	{
+		Entity.ItemStackChanged stack = new Entity.ItemStackChanged();
+		stack.itemId = itemId;
+		stack.delta = delta;
+		stack.now = account.us.normalItems[itemId] += delta;
+		return stack;
+	}
+
+	static string InvenUseItem(Account account, string body, ref int status)
+	{
+		Entity.UseItemParam p = JsonReader.Deserialize<Entity.UseItemParam>(body);
+		NormalItemRecord item = Load<NormalItemRecord>("NormalItemDb").Find(r => r.id == p.itemId);
+		if (item == null || p.cnt < 1 || account.us.normalItems[p.itemId] < p.cnt)
+		{
+			return Error(ErrorDefine.ELEMENT_NOT_FOUND, "item " + p.itemId, ref status);
+		}
+		Entity.UnifiedChanged uc = new Entity.UnifiedChanged();
+		uc.normalItemStacks = new List<Entity.ItemStackChanged> { InvenAddItem(account, p.itemId, -p.cnt) };
+		Entity.Player player = account.player;
+		if (item.useType == (int)ItemUseType.Potion)
+		{
+			uc.energy = InvenRefill(ref player.energy, player.maxEnergy, player.energyRefTime = Now());
+		}
+		else if (item.useType == (int)ItemUseType.BattlePotion)
+		{
+			uc.battleEnergy = InvenRefill(ref player.battleEnergy, player.battleCost, player.battleEnergyRefTime = Now());
+		}
+		return JsonWriter.Serialize(uc);
+	}
+
+	static Entity.TimedIntChanged InvenRefill(ref int value, int max, long refTime)
+	{
+		Entity.TimedIntChanged changed = new Entity.TimedIntChanged();
+		changed.delta = max - value;
+		changed.now = value = max;
+		changed.refTime = refTime;
+		return changed;
+	}
+
+	// the next expansion on offer: InvenStep more slots for money or EC, none past InvenMax
+	static void InvenOffer(Entity.UnifiedStatus us)
+	{
+		bool more = us.kaizinInvenSize < InvenMax;
+		us.nextKaizinInvenSize = more ? us.kaizinInvenSize + InvenStep : 0;
+		us.nextKaizinInvenMoney = more ? us.kaizinInvenSize * 100 : 0;
+		us.nextKaizinInvenEC = more ? 10 : 0;
+	}
+
+	static string InvenExpand(Account account, string body, ref int status)
+	{
+		Entity.ExpandInventoryParam p = JsonReader.Deserialize<Entity.ExpandInventoryParam>(body);
+		Entity.UnifiedStatus us = account.us;
+		Entity.Player player = account.player;
+		if (us.nextKaizinInvenSize <= 0)
+		{
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "inventory", ref status);
+		}
+		if (p.byEC ? player.ec < us.nextKaizinInvenEC : player.money < us.nextKaizinInvenMoney)
+		{
+			return Error(p.byEC ? ErrorDefine.NOT_ENOUGH_EC : ErrorDefine.NOT_ENOUGH_MONEY, "inventory", ref status);
+		}
+		Entity.ExpandInventoryResult result = new Entity.ExpandInventoryResult();
+		result.uc = LabChanged(account, p.byEC ? 0 : -us.nextKaizinInvenMoney, null);
+		if (p.byEC)
+		{
+			result.uc.ec = new Entity.IntChanged();
+			result.uc.ec.delta = -us.nextKaizinInvenEC;
+			result.uc.ec.now = player.ec -= us.nextKaizinInvenEC;
+		}
+		result.uc.kaizinInvenSize = new Entity.IntChanged();
+		result.uc.kaizinInvenSize.delta = us.nextKaizinInvenSize - us.kaizinInvenSize;
+		result.uc.kaizinInvenSize.now = us.kaizinInvenSize = us.nextKaizinInvenSize;
+		InvenOffer(us);
+		result.nextKaizinInvenSize = us.nextKaizinInvenSize;
+		result.nextKaizinInvenMoney = us.nextKaizinInvenMoney;
+		result.nextKaizinInvenEC = us.nextKaizinInvenEC;
+		return JsonWriter.Serialize(result);
+	}
+
+	// the 16 equip slots: 4 parts (by category) then 12 cards; -1 is empty
+	static List<long> InvenEquipped(Account account)
+	{
+		List<long> slots = account.player.equippedItems;
+		while (slots.Count < EquipSlots)
+		{
+			slots.Add(-1);
+		}
+		return slots;
+	}
+
+	static string InvenEquip(Account account, int slot, long itemNo, ref int status)
+	{
+		if (slot < 0 || slot >= EquipSlots)
+		{
+			return Error(ErrorDefine.INVALID_PARAM, "slot " + slot, ref status);
+		}
+		if (itemNo != -1)
+		{
+			Entity.PartsCard parts = account.us.partsCards.Find(c => c.itemNo == itemNo);
+			bool fits = slot < 4 ? parts != null && Load<PartsCardRecord>("PartsCardDb").Find(r => r.id == parts.itemId).partsCategory == slot : LabCard(account, itemNo) != null;
+			if (!fits || InvenEquipped(account).Contains(itemNo))
+			{
+				return Error(ErrorDefine.INVALID_PARAM, "item " + itemNo, ref status);
+			}
+		}
+		InvenEquipped(account)[slot] = itemNo;
+		return JsonWriter.Serialize(new Entity.UnifiedChanged());
+	}
+
+	static string InvenCostume(Account account, string body, ref int status)
+	{
+		int id = JsonReader.Deserialize<Entity.ChangeCostumeParam>(body).costumeId;
+		if (!account.us.costumes.Exists(c => c.id == id))
+		{
+			return Error(ErrorDefine.ELEMENT_NOT_FOUND, "costume " + id, ref status);
+		}
+		account.player.costumeId = id;
+		return "{}";
+	}
+
+	static string InvenAgit(Account account, string body, ref int status)
+	{
+		int id = JsonReader.Deserialize<Entity.ChangeAgitParam>(body).agitId;
+		if (!account.us.agits.Contains(id))
+		{
+			return Error(ErrorDefine.ELEMENT_NOT_FOUND, "agit " + id, ref status);
+		}
+		account.player.agitId = id;
+		return "{}";
+	}
+}

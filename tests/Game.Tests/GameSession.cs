@@ -1,0 +1,32 @@
+using System;
+
+/// <summary>
+/// A player at home: a fresh engine, the server stand-in on the test's port holding an account with a
+/// player (setUp may change its status first), booted and logged in by the title's tap. Dispose stops the server.
+/// </summary>
+sealed class GameSession : IDisposable
+{
+	/// <summary>The server's status of the player.</summary>
+	public readonly Entity.UnifiedStatus Us;
+
+	public GameSession(string name = "Tester", Action<Entity.UnifiedStatus> setUp = null)
+	{
+		Play.Reset();
+		SaveMgr.SaveAccountType(0);
+		SaveMgr.SaveAccountId(name);
+		GameServer.Start(Play.Port);
+		Play.Post("/front/createAccount", "{\"accountId\":\"" + name + "\",\"idType\":0}");
+		Play.Post("/front/createPlayer", "{\"accountId\":\"" + name + "\",\"idType\":0,\"playerName\":\"" + name + "\",\"kaizinType\":1}");
+		foreach (object account in ((System.Collections.IDictionary)typeof(GameServer).GetField("_players", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Values)
+			Us = (Entity.UnifiedStatus)account.GetType().GetField("us").GetValue(account);
+		setUp?.Invoke(Us);
+		Play.Boot();
+		UICamera.Tap(Play.Shown<TitleSceneUiCtrl>().gameObject);
+		Host.Wait(4f);
+	}
+
+	public void Dispose()
+	{
+		GameServer.Stop();
+	}
+}
