@@ -12,7 +12,14 @@ public static partial class GameServer
 		public string attendDay;
 		public int attendCnt;
 		public List<Entity.GiftBox> gifts = new List<Entity.GiftBox>();
+		public string questDay;
+		public HashSet<int> questsGot = new HashSet<int>();
+		public int giftsToday;
+		public int giftsTotal;
+		public Dictionary<int, int> achieveTiers = new Dictionary<int, int>();
 	}
+
+	static readonly int[][] AchieveGoals = { new[] { 2, 5, 10, 20 }, new[] { 1, 10, 50 } };
 
 	static readonly Dictionary<Account, Home> _homes = new Dictionary<Account, Home>();
 	static long _nextGiftId = 1;
@@ -46,6 +53,95 @@ public static partial class GameServer
 			AddGift(home, CommonDefine.GiftType.DailyAttendReward, agit.attendCalendar.rewards[home.attendCnt - 1]);
 		}
 		agit.giftsCount = home.gifts.Count;
+		agit.dailyQuestRewardCnt = DailyQuests(account).FindAll(q => q.state == 1).Count;
+		agit.dailyQuestEventRewardCnt = -1;
+		agit.achievementRewardCnt = Achievements(account).FindAll(a => a.state == 1).Count;
+	}
+
+	// the day's quests: 0 is all of the others done, 1 logging in, 2 accepting a gift
+	static List<Entity.DailyQuestStatus> DailyQuests(Account account)
+	{
+		Home home = HomeOf(account);
+		string today = DateTimeOffset.UtcNow.ToString("yyyy-MM-dd");
+		if (home.questDay != today)
+		{
+			home.questDay = today;
+			home.questsGot.Clear();
+			home.giftsToday = 0;
+		}
+		List<Entity.DailyQuestStatus> quests = new List<Entity.DailyQuestStatus>();
+		quests.Add(Quest(home, 0, "Clear every daily quest", 2, 0, Reward(CommonDefine.RewardType.GachaTicket, 0, 1)));
+		quests.Add(Quest(home, 1, "Log in", 1, (home.attendDay == today) ? 1 : 0, Reward(CommonDefine.RewardType.Money, 0, 300)));
+		quests.Add(Quest(home, 2, "Accept a gift", 1, Math.Min(home.giftsToday, 1), Reward(CommonDefine.RewardType.Money, 0, 300)));
+		quests[0].doneCnt = quests.FindAll(q => q != quests[0] && q.doneCnt >= q.goalCnt).Count;
+		quests[0].state = home.questsGot.Contains(0) ? 2 : (quests[0].doneCnt >= quests[0].goalCnt) ? 1 : 0;
+		return quests;
+	}
+
+	static Entity.DailyQuestStatus Quest(Home home, int id, string caption, int goal, int done, Entity.RewardQuantity reward)
+	{
+		Entity.DailyQuestStatus quest = new Entity.DailyQuestStatus();
+		quest.caption = caption;
+		quest.goalCnt = goal;
+		quest.doneCnt = done;
+		quest.state = home.questsGot.Contains(id) ? 2 : (done >= goal) ? 1 : 0;
+		quest.rewards = new List<Entity.RewardQuantity> { reward };
+		return quest;
+	}
+
+	static string DailyQuestRewards(Account account, Entity.DailyQuestRewardsParam param, ref int status)
+	{
+		List<Entity.DailyQuestStatus> quests = DailyQuests(account);
+		if (param.questId < 0 || param.questId >= quests.Count || quests[param.questId].state != 1)
+		{
+			return Error(ErrorDefine.ALREADY_RECEIVE_REWARD_AGAIN, "getDailyQuestRewards", ref status);
+		}
+		Entity.DailyQuestRewardsResult result = new Entity.DailyQuestRewardsResult();
+		result.uc = new Entity.UnifiedChanged();
+		quests[param.questId].rewards.ForEach(r => GiveReward(account, r, result.uc));
+		HomeOf(account).questsGot.Add(param.questId);
+		result.statuses = DailyQuests(account);
+		return JsonWriter.Serialize(result);
+	}
+
+	// achievements in tiers: 1 reaching a level, 2 accepting gifts; a claimed tier gives way to the next
+	static List<Entity.AchievementStatus> Achievements(Account account)
+	{
+		Home home = HomeOf(account);
+		List<Entity.AchievementStatus> list = new List<Entity.AchievementStatus>();
+		for (int id = 1; id <= AchieveGoals.Length; id++)
+		{
+			int tier;
+			home.achieveTiers.TryGetValue(id, out tier);
+			int[] goals = AchieveGoals[id - 1];
+			Entity.AchievementStatus achievement = new Entity.AchievementStatus();
+			achievement.id = id;
+			achievement.goalCnt = goals[Math.Min(tier, goals.Length - 1)];
+			achievement.caption = ((id == 1) ? "Reach level {0}" : "Accept {0} gifts").Replace("{0}", achievement.goalCnt.ToString());
+			achievement.doneCnt = Math.Min((id == 1) ? account.player.lv : home.giftsTotal, achievement.goalCnt);
+			achievement.state = (tier < goals.Length && achievement.doneCnt >= achievement.goalCnt) ? 1 : 0;
+			achievement.rewards = new List<Entity.RewardQuantity> { Reward(CommonDefine.RewardType.Money, 0, 1000 * (tier + 1)) };
+			list.Add(achievement);
+		}
+		return list;
+	}
+
+	static string AchievementRewards(Account account, Entity.AchievementRewardsParam param, ref int status)
+	{
+		Entity.AchievementStatus achievement = Achievements(account).Find(a => a.id == param.achieveId);
+		if (achievement == null || achievement.state != 1)
+		{
+			return Error(ErrorDefine.ALREADY_RECEIVE_REWARD_AGAIN, "getAchievementRewards", ref status);
+		}
+		Entity.AchievementRewardsResult result = new Entity.AchievementRewardsResult();
+		result.uc = new Entity.UnifiedChanged();
+		achievement.rewards.ForEach(r => GiveReward(account, r, result.uc));
+		Home home = HomeOf(account);
+		int tier;
+		home.achieveTiers.TryGetValue(achievement.id, out tier);
+		home.achieveTiers[achievement.id] = tier + 1;
+		result.statuses = Achievements(account);
+		return JsonWriter.Serialize(result);
 	}
 
 	static Entity.RewardQuantity Reward(int type, int id, int cnt)
@@ -77,6 +173,7 @@ public static partial class GameServer
 		{
 			return Error(ErrorDefine.ELEMENT_NOT_FOUND, path, ref status);
 		}
+		DailyQuests(account);
 		Entity.UnifiedChanged uc = new Entity.UnifiedChanged();
 		uc.removedGifts = new List<long>();
 		foreach (Entity.GiftBox gift in accepted)
@@ -84,6 +181,8 @@ public static partial class GameServer
 			gift.rewards.ForEach(r => GiveReward(account, r, uc));
 			home.gifts.Remove(gift);
 			uc.removedGifts.Add(gift.id);
+			home.giftsToday++;
+			home.giftsTotal++;
 		}
 		return JsonWriter.Serialize(uc);
 	}

@@ -175,6 +175,10 @@ public static partial class GameServer
 			case "setGreeting": return SetGreeting(account, JsonReader.Deserialize<Entity.SetGreetingParam>(body));
 			case "gifts/get": return JsonWriter.Serialize(HomeOf(account).gifts);
 			case string gift when gift.StartsWith("gifts/"): return AcceptGifts(account, gift, ref status);
+			case "getDailyQuestStatus": return JsonWriter.Serialize(DailyQuests(account));
+			case "getDailyQuestRewards": return DailyQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
+			case "getAchievementStatus": return JsonWriter.Serialize(Achievements(account));
+			case "getAchievementRewards": return AchievementRewards(account, JsonReader.Deserialize<Entity.AchievementRewardsParam>(body), ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -192,6 +196,7 @@ public static partial class GameServer
 		result.iOsAppUrl = result.androidAppUrl = result.tStoreAppUrl = result.userReviewUrl = string.Empty;
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
+		result.isContentsAchieve = true;
 		return result;
 	}
 

@@ -28,19 +28,31 @@ public class PvpJobsTests
 		Host.Wait(3f);
 	}
 
-	// as a mission would have left it: one piece in the server's state of that player
-	static void Give(string accountId, int pieceNo)
+	// the server's state of that player
+	static Entity.UnifiedStatus Us(string accountId)
 	{
 		IDictionary players = (IDictionary)typeof(GameServer).GetField("_players", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		foreach (object account in players.Values)
+			if ((string)account.GetType().GetField("accountId").GetValue(account) == accountId) return (Entity.UnifiedStatus)account.GetType().GetField("us").GetValue(account);
+		return null;
+	}
+
+	// as missions and the deck screen would have left it: one piece of the set, a deck of three cards
+	static void Give(string accountId, int pieceNo)
+	{
+		Entity.UnifiedStatus us = Us(accountId);
+		Entity.DnaSet set = new Entity.DnaSet { compItemId = 10000002, pieces = new List<Entity.DnaPiece>() };
+		for (int i = 0; i < 7; i++) set.pieces.Add(new Entity.DnaPiece { pieceCnt = i == pieceNo ? 1 : 0 });
+		us.dnaSets.Add(set);
+		Entity.CardDeck deck = new Entity.CardDeck { name = "1", cards = new List<long>() };
+		us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
+		for (long no = 1; no <= 3; no++)
 		{
-			if ((string)account.GetType().GetField("accountId").GetValue(account) == accountId)
-			{
-				Entity.DnaSet set = new Entity.DnaSet { compItemId = 10000002, pieces = new List<Entity.DnaPiece>() };
-				for (int i = 0; i < 7; i++) set.pieces.Add(new Entity.DnaPiece { pieceCnt = i == pieceNo ? 1 : 0 });
-				((Entity.UnifiedStatus)account.GetType().GetField("us").GetValue(account)).dnaSets.Add(set);
-			}
+			us.kaizinCards.Add(new Entity.KaizinCard { itemNo = no, itemId = 10000003, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
+			deck.cards.Add(no);
+			us.player.equippedItems.Add(no);
 		}
+		us.cardDeckPool.decks.Add(deck);
 	}
 
 	[Theory]
@@ -65,6 +77,12 @@ public class PvpJobsTests
 				Host.Wait(2f);
 				StrikeConfirmUiCtrl confirm = Play.Shown<StrikeConfirmUiCtrl>();
 				Assert.Equal("rival", confirm._leaderName.GetComponent<UILabel>().text);
+				int energy = Us("striker").player.battleEnergy;
+				confirm.HandleClickConfirmBt();
+				Host.Wait(1f);
+				Play.Shown<BattleModeSelectPopUpUiCtrl>().HandleClickConfirmBtEvent();
+				Host.Wait(2f);
+				Assert.Equal(energy - 1, Us("striker").player.battleEnergy);
 			}
 		}
 		finally
