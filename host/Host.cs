@@ -108,6 +108,9 @@ public static class Host
 		viewSetting._cmNewUiSetting = new ConquestMachNewUiSetting();
 		viewSetting._smUiCommonSetting = new SlotMachUiCommonSetting();
 		viewSetting._connectingIconSpeed = 1f;
+		viewSetting._missionSelectSwipeSpeed = 2000f;
+		viewSetting._missionSelectSwipeDist = 60f;
+		viewSetting._missionSelectSwipeIgnoreDist = 10f;
 		viewSetting._displayTimeForMsgPopUpUi = 2f;
 		viewSetting._DisplayConnectingUiTime = 0.5f;
 		viewSetting._tickerLabelInterval = 1f;

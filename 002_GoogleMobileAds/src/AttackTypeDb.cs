@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using static CommonDefine;
+using AttackTypes = CommonDefine.AttackType;
 
 //Do NOT modify this code，if generated a new Db file-dbgen.exe will be  overwrited.
 public class AttackTypeDbData {

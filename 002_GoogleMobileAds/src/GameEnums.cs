@@ -1473,19 +1473,6 @@ public enum TargetRanges
 	All,
 }
 
-public enum AttackTypes
-{
-	Hit,
-	Cut,
-	Pierce,
-	Beam,
-	Explosion,
-	Chill,
-	Fire,
-	Electricity,
-	Posion,
-}
-
 public enum RewardTypeId
 {
 	Zeny = CommonDefine.RewardType.Money,

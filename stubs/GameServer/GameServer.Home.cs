@@ -17,7 +17,14 @@ public static partial class GameServer
 		public int giftsToday;
 		public int giftsTotal;
 		public Dictionary<int, int> achieveTiers = new Dictionary<int, int>();
+		public HashSet<string> codesUsed = new HashSet<string>();
 	}
+
+	// the promotion codes the server hands out, each good once per player: three gacha tickets for pre-registering
+	static readonly Dictionary<string, Entity.RewardQuantity> PromotionCodes = new Dictionary<string, Entity.RewardQuantity>
+	{
+		{ "PREREGISTER", Reward(CommonDefine.RewardType.GachaTicket, 0, 3) },
+	};
 
 	static readonly int[][] AchieveGoals = { new[] { 2, 5, 10, 20 }, new[] { 1, 10, 50 } };
 
@@ -205,6 +212,28 @@ public static partial class GameServer
 			default:
 				throw new NotSupportedException("reward type " + reward.type);
 		}
+	}
+
+	// checkPromotionCode: error 1 already received, 2 no such code
+	static Entity.CheckPreregCodeResult CheckPromotionCode(Account account, Entity.CheckPreregCodeParam param)
+	{
+		Entity.CheckPreregCodeResult result = new Entity.CheckPreregCodeResult();
+		string code = (param.code ?? string.Empty).Trim().ToUpperInvariant();
+		Home home = HomeOf(account);
+		if (!PromotionCodes.ContainsKey(code))
+		{
+			result.error = 2;
+		}
+		else if (!home.codesUsed.Add(code))
+		{
+			result.error = 1;
+		}
+		else
+		{
+			result.uc = new Entity.UnifiedChanged();
+			GiveReward(account, PromotionCodes[code], result.uc);
+		}
+		return result;
 	}
 
 	// setLangType/{1}: the links of the chosen language

@@ -179,6 +179,7 @@ public static partial class GameServer
 			case "getDailyQuestRewards": return DailyQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
 			case "getAchievementStatus": return JsonWriter.Serialize(Achievements(account));
 			case "getAchievementRewards": return AchievementRewards(account, JsonReader.Deserialize<Entity.AchievementRewardsParam>(body), ref status);
+			case "checkPromotionCode": return JsonWriter.Serialize(CheckPromotionCode(account, JsonReader.Deserialize<Entity.CheckPreregCodeParam>(body)));
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -333,6 +334,10 @@ public static partial class GameServer
 		us.battleEnergyStepTime = 180000;
 		us.cardDeckPool = new Entity.CardDeckPool();
 		us.cardDeckPool.decks = new List<Entity.CardDeck>();
+		for (int deck = 0; deck < CommonDefine.MAX_DECK_COUNT; deck++)
+		{
+			us.cardDeckPool.decks.Add(new Entity.CardDeck { name = string.Empty, cards = new List<long>() });
+		}
 		us.kaizinInvenSize = 50;
 		InvenOffer(us);
 		us.events = new List<Entity.LiveEventScrap>();
@@ -385,7 +390,7 @@ public static partial class GameServer
 		agit.beFriendMsgs = new List<long>();
 		agit.strikeLogMsgs = new List<long>();
 		agit.dnaSets = new List<Entity.DnaSet>();
-		agit.events = new List<Entity.LiveEventScrap>();
+		agit.events = account.us.events;
 		agit.tickerNewses = new List<Entity.TickerNews>();
 		agit.missionOpenTimes = new List<List<Entity.MissionTimeRange>>();
 		agit.hqMissionOpenTimes = new List<List<Entity.MissionTimeRange>>();
