@@ -166,6 +166,24 @@ public static class Host
 		StandInPlayer.LoadScene();
 	}
 
+	/// <summary>
+	/// What a new process of the app starts without: the handlers an earlier run registered in the
+	/// game's static events (a restart in this process would otherwise still call them).
+	/// </summary>
+	public static void NewProcess()
+	{
+		foreach (Type type in typeof(Client).Assembly.GetTypes())
+		{
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsLiteral && !field.IsInitOnly && !type.ContainsGenericParameters)
+				{
+					field.SetValue(null, null);
+				}
+			}
+		}
+	}
+
 	static T Add<T>(string name) where T : Component
 	{
 		return new GameObject(name).AddComponent<T>();
@@ -210,6 +228,7 @@ public static class Host
 			case "restart":
 				// the player quits and starts the app again: PlayerPrefs stay, the server keeps its state
 				StandInPlayer.Shutdown();
+				NewProcess();
 				Boot(s_repo, s_prefsFile);
 				Wait(3f);
 				Console.Write(Show());

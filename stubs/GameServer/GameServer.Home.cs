@@ -18,7 +18,11 @@ public static partial class GameServer
 		public int giftsTotal;
 		public Dictionary<int, int> achieveTiers = new Dictionary<int, int>();
 		public HashSet<string> codesUsed = new HashSet<string>();
+		public List<Entity.BefriendMsg> befriendMsgs = new List<Entity.BefriendMsg>();
+		public List<Entity.CommentMsg> commentMsgs = new List<Entity.CommentMsg>();
 	}
+
+	static long _nextMsgId = 1;
 
 	// the promotion codes the server hands out, each good once per player: three gacha tickets for pre-registering
 	static readonly Dictionary<string, Entity.RewardQuantity> PromotionCodes = new Dictionary<string, Entity.RewardQuantity>
@@ -46,7 +50,11 @@ public static partial class GameServer
 	{
 		Home home = HomeOf(account);
 		string today = DateTimeOffset.UtcNow.ToString("yyyy-MM-dd");
-		if (account.player != null && home.attendDay != today)
+		if (account.player == null)
+		{
+			return;
+		}
+		if (home.attendDay != today)
 		{
 			home.attendDay = today;
 			home.attendCnt = home.attendCnt % AttendDays + 1;
@@ -60,6 +68,8 @@ public static partial class GameServer
 			AddGift(home, CommonDefine.GiftType.DailyAttendReward, agit.attendCalendar.rewards[home.attendCnt - 1]);
 		}
 		agit.giftsCount = home.gifts.Count;
+		home.befriendMsgs.ForEach(m => agit.beFriendMsgs.Add(m.id));
+		home.commentMsgs.ForEach(m => agit.commentMsgs.Add(m.id));
 		agit.dailyQuestRewardCnt = DailyQuests(account).FindAll(q => q.state == 1).Count;
 		agit.dailyQuestEventRewardCnt = -1;
 		agit.achievementRewardCnt = Achievements(account).FindAll(a => a.state == 1).Count;
@@ -234,6 +244,207 @@ public static partial class GameServer
 			GiveReward(account, PromotionCodes[code], result.uc);
 		}
 		return result;
+	}
+
+	static bool IsFriend(Account account, Account other)
+	{
+		return account.us.friends.Exists(f => f.playerId == other.playerId);
+	}
+
+	static Entity.FriendInfo FriendInfo(Account account)
+	{
+		Entity.FriendInfo info = new Entity.FriendInfo();
+		info.playerId = account.playerId;
+		info.name = account.player.name;
+		info.lv = account.player.lv;
+		info.friendCnt = account.us.friends.Count;
+		info.kaizinType = account.player.kaizinType;
+		info.costumeId = account.player.costumeId;
+		info.agitId = account.player.agitId;
+		info.contactTime = Now();
+		info.greeting = account.player.greeting;
+		info.countryCode = account.player.countryCode ?? string.Empty;
+		return info;
+	}
+
+	// friends/find: by name, by player id (the invite code) or, with neither, any players; never oneself or a friend
+	static List<Entity.FriendInfo> FindFriends(Account account, Entity.FindFriendsParam param)
+	{
+		List<Entity.FriendInfo> found = new List<Entity.FriendInfo>();
+		foreach (Account other in _players.Values)
+		{
+			if (found.Count < Math.Max(param.count, 1) && other != account && other.player != null && !IsFriend(account, other)
+				&& (string.IsNullOrEmpty(param.playerName) || other.player.name.Contains(param.playerName)) && (param.playerId < 0 || param.playerId == other.playerId))
+			{
+				found.Add(FriendInfo(other));
+			}
+		}
+		return found;
+	}
+
+	// friends/{1}/detail, friends/{1}/delete, msgs/{1}/accept
+	static string FriendAnswer(Account account, string path, ref int status)
+	{
+		string[] parts = path.Split('/');
+		Account other;
+		long id;
+		if (parts.Length != 3 || !long.TryParse(parts[1], out id))
+		{
+			return Error(ErrorDefine.INVALID_URI_VARIABLE, path, ref status);
+		}
+		Home home = HomeOf(account);
+		if (parts[0] == "msgs")
+		{
+			Entity.BefriendMsg msg = home.befriendMsgs.Find(m => m.id == id);
+			Entity.AcceptBefriendMsgResult accepted = new Entity.AcceptBefriendMsgResult();
+			_players.TryGetValue((msg != null) ? msg.senderId : -1, out other);
+			int max = Load<LevelDataDb>("LevelDb").Find(l => l.id == account.player.lv).maxFriends;
+			accepted.error = (other == null) ? 4 : IsFriend(account, other) ? 3 : (account.us.friends.Count >= max) ? 1
+				: (other.us.friends.Count >= Load<LevelDataDb>("LevelDb").Find(l => l.id == other.player.lv).maxFriends) ? 2 : 0;
+			if (msg != null)
+			{
+				home.befriendMsgs.Remove(msg);
+			}
+			if (accepted.error == 0)
+			{
+				account.us.friends.Add(FriendInfo(other));
+				other.us.friends.Add(FriendInfo(account));
+				other.player.maxEnergy++;
+				account.player.maxEnergy++;
+				accepted.createFriendResult = new Entity.CreateFriendResult();
+				accepted.createFriendResult.friendInfo = FriendInfo(other);
+				accepted.createFriendResult.maxEnergy = Changed(1, account.player.maxEnergy);
+			}
+			return JsonWriter.Serialize(accepted);
+		}
+		if (!_players.TryGetValue(id, out other) || other.player == null)
+		{
+			return Error(ErrorDefine.PLAYER_NOT_FOUND, path, ref status);
+		}
+		if (parts[2] == "detail")
+		{
+			Entity.FriendDetailInfo detail = new Entity.FriendDetailInfo();
+			Entity.FriendInfo info = FriendInfo(other);
+			detail.playerId = info.playerId;
+			detail.name = info.name;
+			detail.lv = info.lv;
+			detail.friendCnt = info.friendCnt;
+			detail.kaizinType = info.kaizinType;
+			detail.costumeId = info.costumeId;
+			detail.agitId = info.agitId;
+			detail.countryCode = info.countryCode;
+			detail.greeting = info.greeting;
+			detail.leaderCards = new int[0];
+			return JsonWriter.Serialize(detail);
+		}
+		account.us.friends.RemoveAll(f => f.playerId == other.playerId);
+		other.us.friends.RemoveAll(f => f.playerId == account.playerId);
+		other.player.maxEnergy--;
+		account.player.maxEnergy--;
+		Entity.DeleteFriendResult deleted = new Entity.DeleteFriendResult();
+		deleted.playerId = other.playerId;
+		deleted.maxEnergy = Changed(-1, account.player.maxEnergy);
+		int energy = account.player.energy;
+		account.player.energy = Math.Min(energy, account.player.maxEnergy);
+		deleted.energy = Changed(account.player.energy - energy, account.player.energy);
+		deleted.energyRefTime = account.player.energyRefTime;
+		return JsonWriter.Serialize(deleted);
+	}
+
+	// msgs/sendBefriendMsg: error 1 to oneself, 2 already asked or friends, 3 no such player
+	static Entity.SendBefriendMsgResult SendBefriendMsg(Account account, Entity.SendBefriendMsgParam param)
+	{
+		Entity.SendBefriendMsgResult result = new Entity.SendBefriendMsgResult();
+		Account other;
+		if (param.recipientId == account.playerId)
+		{
+			result.error = 1;
+		}
+		else if (!_players.TryGetValue(param.recipientId, out other) || other.player == null)
+		{
+			result.error = 3;
+		}
+		else if (IsFriend(account, other) || HomeOf(other).befriendMsgs.Exists(m => m.senderId == account.playerId))
+		{
+			result.error = 2;
+		}
+		else
+		{
+			Entity.FriendInfo me = FriendInfo(account);
+			Entity.BefriendMsg msg = new Entity.BefriendMsg();
+			msg.id = _nextMsgId++;
+			msg.time = Now();
+			msg.senderId = me.playerId;
+			msg.senderLv = me.lv;
+			msg.senderType = me.kaizinType;
+			msg.senderFriendCnt = me.friendCnt;
+			msg.senderCostumeId = me.costumeId;
+			msg.senderAgitId = me.agitId;
+			msg.senderName = me.name;
+			msg.senderCountryCode = me.countryCode;
+			msg.greeting = me.greeting;
+			HomeOf(other).befriendMsgs.Add(msg);
+		}
+		return result;
+	}
+
+	// msgs/sendCommentMsg: a comment to a friend earns 10 conspiracy points up to the cap; the replied message goes
+	static string SendCommentMsg(Account account, Entity.SendCommentMsgParam param, ref int status)
+	{
+		Account other;
+		if (!_players.TryGetValue(param.recipientId, out other) || other.player == null)
+		{
+			return Error(ErrorDefine.PLAYER_NOT_FOUND, "sendCommentMsg", ref status);
+		}
+		Entity.UnifiedChanged uc = new Entity.UnifiedChanged();
+		if (IsFriend(account, other))
+		{
+			if (account.player.cspPnt >= account.us.maxCspPnt)
+			{
+				uc.errors = new List<int> { ErrorDefine.CONSPIRACY_POINT_FULL._code };
+				return JsonWriter.Serialize(uc);
+			}
+			int gain = Math.Min(10, account.us.maxCspPnt - account.player.cspPnt);
+			account.player.cspPnt += gain;
+			uc.conspiracyPnt = Changed(gain, account.player.cspPnt);
+		}
+		Entity.CommentMsg msg = new Entity.CommentMsg();
+		msg.id = _nextMsgId++;
+		msg.time = Now();
+		msg.text = param.comment ?? string.Empty;
+		msg.senderId = account.playerId;
+		msg.senderName = account.player.name;
+		msg.senderLv = account.player.lv;
+		msg.senderCostumeId = account.player.costumeId;
+		msg.senderAgitId = account.player.agitId;
+		msg.senderKaizinType = account.player.kaizinType;
+		msg.senderCountryCode = account.player.countryCode ?? string.Empty;
+		HomeOf(other).commentMsgs.Add(msg);
+		uc.removedMsgs = DeleteMsgs(account, new List<long> { param.delMsgId });
+		return JsonWriter.Serialize(uc);
+	}
+
+	static List<long> DeleteMsgs(Account account, List<long> ids)
+	{
+		Home home = HomeOf(account);
+		List<long> removed = new List<long>();
+		foreach (long id in ids ?? new List<long>())
+		{
+			if (home.befriendMsgs.RemoveAll(m => m.id == id) + home.commentMsgs.RemoveAll(m => m.id == id) > 0)
+			{
+				removed.Add(id);
+			}
+		}
+		return removed;
+	}
+
+	static Entity.UnifiedMsg UnifiedMsg(Account account)
+	{
+		Entity.UnifiedMsg msg = new Entity.UnifiedMsg();
+		msg.befriendMsgs = HomeOf(account).befriendMsgs;
+		msg.commentMsgs = HomeOf(account).commentMsgs;
+		msg.strikeLogMsgs = new List<Entity.StrikeLogMsg>();
+		return msg;
 	}
 
 	// setLangType/{1}: the links of the chosen language

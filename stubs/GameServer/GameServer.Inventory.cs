@@ -14,6 +14,7 @@ public static partial class GameServer
 		Entity.SellItemsParam p = JsonReader.Deserialize<Entity.SellItemsParam>(body);
 		Entity.UnifiedChanged uc = LabChanged(account, 0, null);
 		List<Entity.KaizinCard> cards = new List<Entity.KaizinCard>();
+		List<Entity.PartsCard> partsCards = new List<Entity.PartsCard>();
 		foreach (long no in p.itemNos)
 		{
 			Entity.KaizinCard card = LabCard(account, no);
@@ -22,7 +23,7 @@ public static partial class GameServer
 			{
 				return Error(ErrorDefine.ELEMENT_NOT_FOUND, "item " + no, ref status);
 			}
-			if (InvenEquipped(account).Contains(no) || (card != null && (card.lockType != 0 || card.supType != 0)))
+			if (InvenEquipped(account).Contains(no) || account.us.cardDeckPool.decks.Exists(d => d.cards.Contains(no)) || (card != null && (card.lockType != 0 || card.supType != 0)))
 			{
 				return Error(ErrorDefine.DECKITEM_CANNOT_DELETED, "item " + no, ref status);
 			}
@@ -34,12 +35,16 @@ public static partial class GameServer
 			}
 			else
 			{
-				uc.money.delta += Load<PartsCardRecord>("PartsCardDb").Find(r => r.id == parts.itemId).sellPrice;
-				account.us.partsCards.Remove(parts);
-				uc.removedItems.Add(no);
+				uc.money.delta += InvenParts(parts.itemId).sellPrice;
+				partsCards.Add(parts);
 			}
 		}
 		LabRemove(account, cards, uc);
+		foreach (Entity.PartsCard parts in partsCards)
+		{
+			account.us.partsCards.Remove(parts);
+			uc.removedItems.Add(parts.itemNo);
+		}
 		if (breakdown)
 		{
 			// each card broken down gives one spirit stone; nothing is paid
@@ -49,6 +54,12 @@ public static partial class GameServer
 		account.player.money += uc.money.delta;
 		uc.money.now = account.player.money;
 		return JsonWriter.Serialize(uc);
+	}
+
+	// parts records are split in files by id, as the client reads them
+	static PartsCardRecord InvenParts(int id)
+	{
+		return Load<PartsCardRecord>("PartsCardDb" + (id / 1000000 * 1000000 + id % 100000)).Find(r => r.id == id);
 	}
 
 	static Entity.ItemStackChanged InvenAddItem(Account account, int itemId, int delta)
@@ -151,7 +162,7 @@ public static partial class GameServer
 		if (itemNo != -1)
 		{
 			Entity.PartsCard parts = account.us.partsCards.Find(c => c.itemNo == itemNo);
-			bool fits = slot < 4 ? parts != null && Load<PartsCardRecord>("PartsCardDb").Find(r => r.id == parts.itemId).partsCategory == slot : LabCard(account, itemNo) != null;
+			bool fits = slot < 4 ? parts != null && InvenParts(parts.itemId).partsCategory == slot : LabCard(account, itemNo) != null;
 			if (!fits || InvenEquipped(account).Contains(itemNo))
 			{
 				return Error(ErrorDefine.INVALID_PARAM, "item " + itemNo, ref status);
@@ -181,5 +192,66 @@ public static partial class GameServer
 		}
 		account.player.agitId = id;
 		return "{}";
+	}
+
+	static string InvenDecks(Account account, string body, ref int status)
+	{
+		Entity.CardDeckPool pool = JsonReader.Deserialize<Entity.CardDeckPool>(body);
+		if (pool.activeDeck < 0 || pool.activeDeck >= pool.decks.Count || pool.decks.Exists(d => d.cards.Exists(no => LabCard(account, no) == null)))
+		{
+			return Error(ErrorDefine.INVALID_PARAM, "deck", ref status);
+		}
+		account.us.cardDeckPool = pool;
+		return JsonWriter.Serialize(new Entity.UnifiedChanged());
+	}
+
+	static string InvenSetEquipped(Account account, string body, ref int status)
+	{
+		long[] nos = JsonReader.Deserialize<Entity.SetEquippedItemsParam>(body).itemNos;
+		account.player.equippedItems = new List<long>();
+		for (int slot = 0; slot < EquipSlots; slot++)
+		{
+			string error = InvenEquip(account, slot, slot < nos.Length ? nos[slot] : -1, ref status);
+			if (status != 200)
+			{
+				return error;
+			}
+		}
+		return JsonWriter.Serialize(new Entity.UnifiedChanged());
+	}
+
+	// the base card's supporter type and cards; each newly added supporter costs supporterPrice and is locked to it
+	static string InvenSupporters(Account account, string body, ref int status)
+	{
+		Entity.SetSupportersParam p = JsonReader.Deserialize<Entity.SetSupportersParam>(body);
+		Entity.KaizinCard baseCard = LabCard(account, p.baseCard);
+		List<Entity.KaizinCard> sups = p.supporters.FindAll(no => no > 0).ConvertAll(no => LabCard(account, no));
+		if (baseCard == null || sups.Exists(c => c == null || c == baseCard || (c.lockType != 0 && !baseCard.sups.Contains(c.itemNo)) || c.supType != 0))
+		{
+			return Error(ErrorDefine.INVALID_PARAM, "supporters", ref status);
+		}
+		long cost = account.us.supporterPrice * sups.FindAll(c => !baseCard.sups.Contains(c.itemNo)).Count;
+		if (account.player.money < cost)
+		{
+			return Error(ErrorDefine.NOT_ENOUGH_MONEY, "supporters", ref status);
+		}
+		Entity.UnifiedChanged uc = LabChanged(account, -cost, baseCard);
+		foreach (long no in baseCard.sups)
+		{
+			Entity.KaizinCard old = LabCard(account, no);
+			if (old != null && !sups.Contains(old))
+			{
+				old.lockType = (int)KaizinCardLockType.None;
+				uc.modifiedItems.kaizinCards.Add(old);
+			}
+		}
+		foreach (Entity.KaizinCard sup in sups)
+		{
+			sup.lockType = (int)KaizinCardLockType.Supporter;
+			uc.modifiedItems.kaizinCards.Add(sup);
+		}
+		baseCard.supType = p.type;
+		baseCard.sups = p.supporters;
+		return JsonWriter.Serialize(uc);
 	}
 }

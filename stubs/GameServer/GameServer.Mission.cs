@@ -87,4 +87,165 @@ public static partial class GameServer
 		}
 		return mission;
 	}
+
+	// "missionRoom/begin": a room for the mission at a level the player has opened, its energy taken
+	static string MissionBegin(Account account, Entity.CreateMissionParam param, ref int status)
+	{
+		MissionRecord record = Load<MissionRecord>("MissionDb").Find(r => r.id == param.missionId);
+		if (record == null || param.lv < 0 || param.lv > 2)
+		{
+			return Error(ErrorDefine.INVALID_PARAM, "missionRoom/begin", ref status);
+		}
+		Entity.Mission mission = MissionOf(account, record);
+		if (mission.locked || param.lv > mission.lv + 1)
+		{
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "missionRoom/begin", ref status);
+		}
+		Entity.Player player = account.player;
+		int energy = MissionEnergy(account, record);
+		if (player.energy < energy)
+		{
+			return Error(ErrorDefine.NOT_ENOUGH_ENERGY, "missionRoom/begin", ref status);
+		}
+		player.energy -= energy;
+		player.energyRefTime = Now();
+		account.us.cardDeckPool = param.cardDeckPool;
+		account.player.equippedItems = new List<long>(param.itemNos);
+		Entity.MissionRoom room = new Entity.MissionRoom();
+		room.missionId = record.id;
+		room.level = param.lv;
+		room.conquestValue = record.conquestValueList[param.lv];
+		room.cmCeilings = new int[4];
+		room.strangers = MissionStrangers(account, param.reqStrangers);
+		account.us.missionRoom = room;
+		Entity.BeginMissionResult result = new Entity.BeginMissionResult();
+		result.room = room;
+		result.uc = new Entity.UnifiedChanged();
+		result.uc.energy = new Entity.TimedIntChanged { delta = -energy, now = player.energy, refTime = player.energyRefTime };
+		result.dungeonMissionRewards = new List<Entity.RewardQuantity>();
+		return JsonWriter.Serialize(result);
+	}
+
+	// the energy a mission takes at the player's level: boss and sub-boss missions their own
+	static int MissionEnergy(Account account, MissionRecord record)
+	{
+		List<int> energies = Load<LevelDataDb>("LevelDb").Find(r => r.id == account.player.lv).reqMissionEnergy;
+		return energies[(record.missionType == (int)MissionType.Boss || record.missionType == (int)MissionType.SubBoss) ? 1 : 0];
+	}
+
+	// "missionRoom/end" and "missionRoom/cancel": the room closes; an end brings the mission's takings home
+	static string MissionEnd(Account account, Entity.EndMissionParam param, ref int status)
+	{
+		Entity.MissionRoom room = account.us.missionRoom;
+		if (room == null)
+		{
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "missionRoom/end", ref status);
+		}
+		account.us.missionRoom = null;
+		Entity.UnifiedChanged uc = new Entity.UnifiedChanged();
+		if (param == null || param.isCancel)
+		{
+			return JsonWriter.Serialize(uc);
+		}
+		Entity.Player player = account.player;
+		player.money += param.money;
+		player.exp += param.exp;
+		uc.money = new Entity.LongChanged { delta = param.money, now = player.money };
+		uc.exp = Changed(param.exp, player.exp);
+		uc.createdItems = new Entity.UnifiedItems();
+		uc.createdItems.kaizinCards = new List<Entity.KaizinCard>();
+		foreach (int itemId in param.items)
+		{
+			if (Load<KaizinCardRecord>("KaizinCardDb" + (itemId / 10 * 10)).Exists(r => r.id == itemId))
+			{
+				uc.createdItems.kaizinCards.Add(NewKaizinCard(account, itemId));
+			}
+		}
+		MissionRecord record = Load<MissionRecord>("MissionDb").Find(r => r.id == room.missionId);
+		Entity.Mission mission = MissionOf(account, record);
+		mission.repeat++;
+		mission.lv = System.Math.Max(mission.lv, System.Math.Min(param.level, room.level));
+		mission.score = System.Math.Max(mission.score, param.score);
+		Entity.MissionStage stage = MissionStageOf(account, record.stageId);
+		stage.score = 0;
+		stage.missions.ForEach(x => stage.score += x.score);
+		uc.missionStages = new List<Entity.MissionStage> { stage };
+		return JsonWriter.Serialize(uc);
+	}
+
+	// "giveReward": what a mission pays back (resurrection takes energy: a negative amount)
+	static string MissionGiveReward(Account account, Entity.GiveRewardParam param, ref int status)
+	{
+		Entity.Player player = account.player;
+		if (player.energy + param.energy < 0)
+		{
+			return Error(ErrorDefine.NOT_ENOUGH_ENERGY, "giveReward", ref status);
+		}
+		player.energy += param.energy;
+		player.exp += param.exp;
+		player.money += param.money;
+		return "{}";
+	}
+
+	// other players, for a mission's chance encounters
+	static List<Entity.FriendInfo> MissionStrangers(Account account, int count)
+	{
+		List<Entity.FriendInfo> strangers = new List<Entity.FriendInfo>();
+		foreach (Account other in _players.Values)
+		{
+			if (strangers.Count < count && other != account && other.player != null && !account.us.friends.Exists(f => f.playerId == other.playerId))
+			{
+				Entity.Player p = other.player;
+				strangers.Add(new Entity.FriendInfo { playerId = p.id, name = p.name, lv = p.lv, kaizinType = p.kaizinType, costumeId = p.costumeId, agitId = p.agitId, greeting = p.greeting, countryCode = p.countryCode });
+			}
+		}
+		return strangers;
+	}
+
+	// "msgs/sendBefriendMsg": error 1 for an unknown player
+	static Entity.SendBefriendMsgResult MissionBefriend(Account account, Entity.SendBefriendMsgParam param)
+	{
+		Account other;
+		Entity.SendBefriendMsgResult result = new Entity.SendBefriendMsgResult();
+		if (!_players.TryGetValue(param.recipientId, out other) || other == account)
+		{
+			result.error = 1;
+		}
+		return result;
+	}
+
+	// "miscBattle/begin": a battle inside the mission room, with up to helperCnt friends to help
+	static string MissionBattleBegin(Account account, Entity.BeginMiscBattleParam param, ref int status)
+	{
+		if (account.us.missionRoom == null)
+		{
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "miscBattle/begin", ref status);
+		}
+		Entity.BeginMiscBattleResult result = new Entity.BeginMiscBattleResult();
+		result.uc = new Entity.UnifiedChanged();
+		result.helpers = new List<Entity.BattlePlayer>();
+		foreach (Entity.FriendInfo friend in account.us.friends)
+		{
+			Account helper;
+			if (result.helpers.Count < param.helperCnt && _players.TryGetValue(friend.playerId, out helper) && helper.player != null)
+			{
+				result.helpers.Add(PvpBattlePlayer(helper));
+			}
+		}
+		return JsonWriter.Serialize(result);
+	}
+
+	// "doAllOutAttack": the attack spends all the battle energy left
+	static string MissionAllOutAttack(Account account, ref int status)
+	{
+		Entity.Player player = account.player;
+		if (player.battleEnergy <= 0)
+		{
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "doAllOutAttack", ref status);
+		}
+		Entity.UnifiedChanged uc = new Entity.UnifiedChanged();
+		uc.battleEnergy = new Entity.TimedIntChanged { delta = -player.battleEnergy, now = 0, refTime = player.battleEnergyRefTime = Now() };
+		player.battleEnergy = 0;
+		return JsonWriter.Serialize(uc);
+	}
 }

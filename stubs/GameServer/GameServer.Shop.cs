@@ -57,6 +57,8 @@ public static partial class GameServer
 		info.eventGacha = GachaBoxInfo(account, 2);
 		info.racialGacha = new List<Entity.GachaBoxInfo> { GachaBoxInfo(account, 3), GachaBoxInfo(account, 4), GachaBoxInfo(account, 5) };
 		info.eventGachaTicket = account.player.eventGachaTicket;
+		info.eventGachaEventNo = account.player.eventGachaEventNo;
+		info.isContentsEventGacha = info.eventGachaEventNo != 0 && account.us.events.Exists(e => e.eventNo == info.eventGachaEventNo);
 		return info;
 	}
 
@@ -74,49 +76,39 @@ public static partial class GameServer
 			return drawn ? JsonWriter.Serialize(box) : "null";
 		}
 		int count = (parts[2] == "playGacha11") ? 11 : 1;
-		int price = (parts[2] == "useGachaTicket") ? 1 : LogicConst().EmpirePointForGacha * count;
+		int price = LogicConst().EmpirePointForGacha * count;
 		Entity.PlayGachaResult result = new Entity.PlayGachaResult();
 		result.uc = new Entity.UnifiedChanged();
-		if (parts[2] == "useGachaTicket")
+		bool byTicket = parts[2] == "useGachaTicket";
+		int tickets = (gachaId == 1) ? player.gachaTicket : (gachaId == 2) ? player.eventGachaTicket : player.racialGachaTicket;
+		if (byTicket ? tickets < 1 : player.ec < price)
 		{
-			int tickets = (gachaId == 1) ? player.gachaTicket : (gachaId == 2) ? player.eventGachaTicket : player.racialGachaTicket;
-			if (tickets < 1)
-			{
-				return Error(ErrorDefine.NOT_ENOUGH_GACHA_TICKET, path, ref status);
-			}
-			if (!GachaDraw(account, box, count, result.uc))
-			{
-				result.error = 1;
-				return JsonWriter.Serialize(result);
-			}
-			if (gachaId == 1)
-			{
-				result.uc.gachaTicket = Changed(-1, --player.gachaTicket);
-			}
-			else if (gachaId == 2)
-			{
-				result.uc.eventGachaTicket = new Entity.EventGachaTicketChanged();
-				result.uc.eventGachaTicket.delta = -1;
-				result.uc.eventGachaTicket.now = --player.eventGachaTicket;
-			}
-			else
-			{
-				result.uc.racialGachaTicket = Changed(-1, --player.racialGachaTicket);
-			}
+			return Error(byTicket ? ErrorDefine.NOT_ENOUGH_GACHA_TICKET : ErrorDefine.NOT_ENOUGH_EC, path, ref status);
+		}
+		if (!GachaDraw(account, box, count, result.uc))
+		{
+			result.error = 1;
+			return JsonWriter.Serialize(result);
+		}
+		if (!byTicket)
+		{
+			player.ec -= price;
+			result.uc.ec = Changed(-price, player.ec);
+		}
+		else if (gachaId == 1)
+		{
+			result.uc.gachaTicket = Changed(-1, --player.gachaTicket);
+		}
+		else if (gachaId == 2)
+		{
+			result.uc.eventGachaTicket = new Entity.EventGachaTicketChanged();
+			result.uc.eventGachaTicket.delta = -1;
+			result.uc.eventGachaTicket.eventNo = player.eventGachaEventNo;
+			result.uc.eventGachaTicket.now = --player.eventGachaTicket;
 		}
 		else
 		{
-			if (player.ec < price)
-			{
-				return Error(ErrorDefine.NOT_ENOUGH_EC, path, ref status);
-			}
-			if (!GachaDraw(account, box, count, result.uc))
-			{
-				result.error = 1;
-				return JsonWriter.Serialize(result);
-			}
-			player.ec -= price;
-			result.uc.ec = Changed(-price, player.ec);
+			result.uc.racialGachaTicket = Changed(-1, --player.racialGachaTicket);
 		}
 		result.boxStats = box;
 		return JsonWriter.Serialize(result);

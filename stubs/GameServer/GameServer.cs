@@ -161,7 +161,21 @@ public static partial class GameServer
 			case "billing/createPayload": return JsonWriter.Serialize(CreatePayload());
 			case "billing/checkPurchase": return JsonWriter.Serialize(CheckPurchase(account, JsonReader.Deserialize<CheckPurchaseParam>(body)));
 			case string area when area.StartsWith("missionAreas/"): return MissionAreaAnswer(account, area, ref status);
+			case "missionRoom/begin": return MissionBegin(account, JsonReader.Deserialize<Entity.CreateMissionParam>(body), ref status);
+			case "missionRoom/end": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
+			case "missionRoom/cancel": return MissionEnd(account, null, ref status);
+			case "giveReward": return MissionGiveReward(account, JsonReader.Deserialize<Entity.GiveRewardParam>(body), ref status);
+			case "findStrangers": return JsonWriter.Serialize(MissionStrangers(account, JsonReader.Deserialize<Entity.QuantityParam>(body).count));
+			case "miscBattle/begin": return MissionBattleBegin(account, JsonReader.Deserialize<Entity.BeginMiscBattleParam>(body), ref status);
+			case "miscBattle/end": return JsonWriter.Serialize(new Entity.EndMiscBattleResult { uc = new Entity.UnifiedChanged() });
+			case "doAllOutAttack": return MissionAllOutAttack(account, ref status);
 			case "items/enhance": return LabEnhance(account, body, ref status);
+			case "items/evolve2": return LabEvolve(account, body, ref status);
+			case "items/extendLevel": return LabExtendLevel(account, body, ref status);
+			case "items/enhanceSkill": return LabEnhanceSkill(account, body, ref status);
+			case "items/trainSocket": return LabTrainSocket(account, body, ref status);
+			case "items/equipSocket": return LabEquipSocket(account, body, ref status);
+			case string album when album.StartsWith("cardAlbum/"): return LabAlbumReward(account, album, ref status);
 			case "items/sell": return InvenSell(account, body, false, ref status);
 			case "items/breakdown": return InvenSell(account, body, true, ref status);
 			case "items/useItem": return InvenUseItem(account, body, ref status);
@@ -170,6 +184,9 @@ public static partial class GameServer
 			case "unequip": return InvenEquip(account, JsonReader.Deserialize<Entity.ItemUnequipParam>(body).slot, -1, ref status);
 			case "changeCostume": return InvenCostume(account, body, ref status);
 			case "changeAgit": return InvenAgit(account, body, ref status);
+			case "setCardDeckPool": return InvenDecks(account, body, ref status);
+			case "setEquippedItems": return InvenSetEquipped(account, body, ref status);
+			case "items/setSupporters": return InvenSupporters(account, body, ref status);
 			case "checkInviteCode": return JsonWriter.Serialize(CheckInviteCode(account, JsonReader.Deserialize<Entity.CheckInviteCodeParam>(body)));
 			case string lang when lang.StartsWith("setLangType/"): return JsonWriter.Serialize(SetLangType(lang));
 			case "setGreeting": return SetGreeting(account, JsonReader.Deserialize<Entity.SetGreetingParam>(body));
@@ -180,6 +197,13 @@ public static partial class GameServer
 			case "getAchievementStatus": return JsonWriter.Serialize(Achievements(account));
 			case "getAchievementRewards": return AchievementRewards(account, JsonReader.Deserialize<Entity.AchievementRewardsParam>(body), ref status);
 			case "checkPromotionCode": return JsonWriter.Serialize(CheckPromotionCode(account, JsonReader.Deserialize<Entity.CheckPreregCodeParam>(body)));
+			case "unifiedMsg/get": return JsonWriter.Serialize(UnifiedMsg(account));
+			case "friends/get": return JsonWriter.Serialize(account.us.friends = account.us.friends.ConvertAll(f => FriendInfo(_players[f.playerId])));
+			case "friends/find": return JsonWriter.Serialize(FindFriends(account, JsonReader.Deserialize<Entity.FindFriendsParam>(body)));
+			case "msgs/sendBefriendMsg": return JsonWriter.Serialize(SendBefriendMsg(account, JsonReader.Deserialize<Entity.SendBefriendMsgParam>(body)));
+			case "msgs/sendCommentMsg": return SendCommentMsg(account, JsonReader.Deserialize<Entity.SendCommentMsgParam>(body), ref status);
+			case "msgs/delete": Entity.UnifiedChanged deleted = new Entity.UnifiedChanged(); deleted.removedMsgs = DeleteMsgs(account, JsonReader.Deserialize<Entity.DeleteMsgsParam>(body).msgIds); return JsonWriter.Serialize(deleted);
+			case string friend when friend.StartsWith("friends/") || friend.StartsWith("msgs/"): return FriendAnswer(account, friend, ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -340,6 +364,7 @@ public static partial class GameServer
 		}
 		us.kaizinInvenSize = 50;
 		InvenOffer(us);
+		us.supporterPrice = 100;
 		us.events = new List<Entity.LiveEventScrap>();
 		us.tutorials = new List<string>();
 		us.webBaseUrl = us.eventHomeUrl = string.Empty;

@@ -463,7 +463,7 @@ namespace UnityEngine
 				return map.TryGetValue(o, out m) ? m : o;
 			}
 			Type t = v.GetType();
-			if (t.IsPrimitive || t.IsEnum || v is string || t.Assembly == Engine) return v;
+			if (t.IsPrimitive || t.IsEnum || v is string || t.Assembly == Engine && !t.IsArray) return v;
 			if (depth > 7) return null;
 			if (t.IsArray)
 			{

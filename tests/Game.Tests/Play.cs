@@ -23,6 +23,7 @@ static class Play
 		Directory.SetCurrentDirectory(Repo);    // where the server stand-in looks for its tables
 		try { GameServer.Stop(); } catch (NullReferenceException) { }    // left running by a test that failed half-way
 		StandInPlayer.Shutdown();
+		Host.NewProcess();
 		if (Prefs != null) File.Delete(Prefs);
 		Prefs = Path.Combine(Path.GetTempPath(), "tests-prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		StandInPlayer.Init(Path.Combine(Repo, "002_GoogleMobileAds"), Prefs);
