@@ -30,6 +30,10 @@ public static partial class GameServer
 		{ "PREREGISTER", Reward(CommonDefine.RewardType.GachaTicket, 0, 3) },
 	};
 
+	// the events the server holds: the event gacha's (a type the client reacts to nowhere else) and the friend invite event (its banner is LiveEventAssetDb 4001)
+	const int GachaEventNo = 1;
+	const int InviteEventNo = 2;
+
 	static readonly int[][] AchieveGoals = { new[] { 2, 5, 10, 20 }, new[] { 1, 10, 50 } };
 
 	static readonly Dictionary<Account, Home> _homes = new Dictionary<Account, Home>();
@@ -43,6 +47,56 @@ public static partial class GameServer
 			_homes[account] = home = new Home();
 		}
 		return home;
+	}
+
+	// the events held this UTC week (Monday to Monday)
+	static List<Entity.LiveEventScrap> HomeEvents()
+	{
+		List<Entity.LiveEventScrap> events = new List<Entity.LiveEventScrap>();
+		foreach (int[] e in new[] { new[] { 0, GachaEventNo, 0 }, new[] { CommonDefine.LiveEventType.FriendInvite, InviteEventNo, 4001 } })
+		{
+			Entity.LiveEventScrap scrap = new Entity.LiveEventScrap();
+			scrap.eventType = e[0];
+			scrap.eventNo = e[1];
+			scrap.resId = e[2];
+			scrap.webUri = string.Empty;
+			scrap.beginTime = WeekBegin();
+			scrap.endTime = WeekBegin() + 7 * 86400000L;
+			events.Add(scrap);
+		}
+		return events;
+	}
+
+	static long WeekBegin()
+	{
+		DateTime today = DateTime.UtcNow.Date;
+		return new DateTimeOffset(today.AddDays(-(((int)today.DayOfWeek + 6) % 7)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+	}
+
+	// what a new player finds in the gift box, one gift each: money and EC to spend, potions, parts to equip and socket,
+	// the leader's second costume and a second base, copies of a card to build up to its top level and evolve,
+	// the event gacha's tickets and a first DNA piece
+	static void HomeWelcome(Account account)
+	{
+		LeaderRecord leader = Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == account.player.kaizinType);
+		CostumeRecord costume = Load<CostumeRecord>("CostumeDb").Find(c => c.leaderId == leader.id && c.id != leader.initCostumeId);
+		Entity.RewardQuantity[] rewards =
+		{
+			Reward(CommonDefine.RewardType.Money, 0, 3000),
+			Reward(CommonDefine.RewardType.Item, 10000001, 12),
+			Reward(CommonDefine.RewardType.EC, 0, 100),
+			Reward(CommonDefine.RewardType.Item, 0, 2),
+			Reward(CommonDefine.RewardType.Item, 1, 2),
+			Reward(CommonDefine.RewardType.Item, 20000001, 3),
+			Reward(CommonDefine.RewardType.Costume, (int)costume.id, 1),
+			Reward(CommonDefine.RewardType.Agit, 2, 1),
+			Reward(CommonDefine.RewardType.EventGachaTicket, 0, 3),
+			Reward(CommonDefine.RewardType.Dna, Load<DnaCodeRecord>("DnaCodeDb")[0].id, 1),
+		};
+		foreach (Entity.RewardQuantity reward in rewards)
+		{
+			AddGift(HomeOf(account), CommonDefine.GiftType.General, reward);
+		}
 	}
 
 	// the day's first status stamps the calendar, sends that day's reward to the gift box and shows the calendar
@@ -67,6 +121,8 @@ public static partial class GameServer
 			agit.attendCalendar.attendCnt = home.attendCnt;
 			AddGift(home, CommonDefine.GiftType.DailyAttendReward, agit.attendCalendar.rewards[home.attendCnt - 1]);
 		}
+		account.us.events.RemoveAll(e => e.eventNo == GachaEventNo || e.eventNo == InviteEventNo);
+		account.us.events.AddRange(HomeEvents());
 		agit.giftsCount = home.gifts.Count;
 		home.befriendMsgs.ForEach(m => agit.beFriendMsgs.Add(m.id));
 		home.commentMsgs.ForEach(m => agit.commentMsgs.Add(m.id));
@@ -219,9 +275,95 @@ public static partial class GameServer
 				player.gachaTicket += reward.cnt;
 				uc.gachaTicket = Changed(reward.cnt + ((uc.gachaTicket != null) ? uc.gachaTicket.delta : 0), player.gachaTicket);
 				break;
+			case CommonDefine.RewardType.EC:
+				player.ec += reward.cnt;
+				uc.ec = Changed(reward.cnt + ((uc.ec != null) ? uc.ec.delta : 0), player.ec);
+				break;
+			case CommonDefine.RewardType.EventGachaTicket:
+				player.eventGachaTicket += reward.cnt;
+				player.eventGachaEventNo = GachaEventNo;
+				uc.eventGachaTicket = new Entity.EventGachaTicketChanged();
+				uc.eventGachaTicket.eventNo = GachaEventNo;
+				uc.eventGachaTicket.delta = reward.cnt;
+				uc.eventGachaTicket.now = player.eventGachaTicket;
+				break;
+			case CommonDefine.RewardType.Costume:
+				Entity.Costume costume = new Entity.Costume();
+				costume.id = reward.id;
+				costume.lv = 1;
+				account.us.costumes.Add(costume);
+				uc.costumes = uc.costumes ?? new List<Entity.Costume>();
+				uc.costumes.Add(costume);
+				break;
+			case CommonDefine.RewardType.Agit:
+				account.us.agits.Add(reward.id);
+				uc.agits = uc.agits ?? new List<int>();
+				uc.agits.Add(reward.id);
+				break;
+			case CommonDefine.RewardType.Item:
+				GiveItems(account, reward, uc);
+				break;
+			case CommonDefine.RewardType.Dna:
+				DnaCodeRecord code = Load<DnaCodeRecord>("DnaCodeDb").Find(c => c.id == reward.id);
+				Entity.DnaSet set = PvpDnaSet(account, Load<DnaSetDbData>("DnaSetDb").Find(s => s.dnaCodeDbIdList.Contains(reward.id)).itemDbId);
+				set.pieces[code.pieceNo].pieceCnt += reward.cnt;
+				uc.dnaPieces = uc.dnaPieces ?? new List<Entity.DnaPieceCntChanged>();
+				uc.dnaPieces.Add(PvpPieceChanged(set, code.pieceNo, reward.cnt));
+				break;
 			default:
 				throw new NotSupportedException("reward type " + reward.type);
 		}
+	}
+
+	// an item reward by its id's category (ClientCommonFunc.GetItemCategoryType): normal items stack, cards and parts are made one by one
+	static void GiveItems(Account account, Entity.RewardQuantity reward, Entity.UnifiedChanged uc)
+	{
+		int category = ClientCommonFunc.GetItemCategoryType(reward.id);
+		if (category == CommonDefine.ItemCategoryType.NormalItem)
+		{
+			uc.normalItemStacks = uc.normalItemStacks ?? new List<Entity.ItemStackChanged>();
+			uc.normalItemStacks.Add(InvenAddItem(account, reward.id, reward.cnt));
+			return;
+		}
+		uc.createdItems = uc.createdItems ?? new Entity.UnifiedItems();
+		uc.createdItems.kaizinCards = uc.createdItems.kaizinCards ?? new List<Entity.KaizinCard>();
+		uc.createdItems.partsCards = uc.createdItems.partsCards ?? new List<Entity.PartsCard>();
+		for (int n = 0; n < reward.cnt; n++)
+		{
+			if (category == CommonDefine.ItemCategoryType.KaizinCard)
+			{
+				uc.createdItems.kaizinCards.Add(NewKaizinCard(account, reward.id));
+			}
+			else
+			{
+				Entity.PartsCard parts = new Entity.PartsCard();
+				parts.itemNo = _nextItemNo++;
+				parts.itemId = reward.id;
+				parts.ctime = Now();
+				account.us.partsCards.Add(parts);
+				uc.createdItems.partsCards.Add(parts);
+			}
+		}
+		uc.cardAlbum = AlbumOf(uc.createdItems.kaizinCards);
+	}
+
+	// the card album keeps each card seen as [id, 1] (CardAlbumMgr reads [first id, bit i for first id + i])
+	static void AlbumSee(Entity.CardAlbum album, int itemId)
+	{
+		List<int[]> cards = new List<int[]>(album.cards ?? new int[0][]);
+		if (!cards.Exists(c => c[0] == itemId))
+		{
+			cards.Add(new[] { itemId, 1 });
+			album.cards = cards.ToArray();
+		}
+	}
+
+	// the album's change for the client: the cards just made
+	static Entity.CardAlbum AlbumOf(List<Entity.KaizinCard> made)
+	{
+		Entity.CardAlbum album = new Entity.CardAlbum();
+		made.ForEach(c => AlbumSee(album, c.itemId));
+		return album;
 	}
 
 	// checkPromotionCode: error 1 already received, 2 no such code

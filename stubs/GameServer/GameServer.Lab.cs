@@ -188,7 +188,7 @@ public static partial class GameServer
 		return JsonWriter.Serialize(uc);
 	}
 
-	// cardAlbum/collections/{id}/getRewards: once, when every card of the collection was seen
+	// cardAlbum/collections/{id}/getRewards: once, when every card of the collection was seen; pays its TutorialRewardDb reward
 	static string LabAlbumReward(Account account, string path, ref int status)
 	{
 		string[] parts = path.Split('/');
@@ -216,6 +216,8 @@ public static partial class GameServer
 		Entity.UnifiedChanged uc = LabChanged(account, 0, null);
 		uc.cardAlbum = new Entity.CardAlbum();
 		uc.cardAlbum.rewards = new[] { row.id };
+		TutorialRewardDbData reward = Load<TutorialRewardDbData>("TutorialRewardDb").Find(r => r.id == row.rewardId);
+		GiveReward(account, Reward(reward.rewardType, reward.rewardId, reward.rewardCnt), uc);
 		return JsonWriter.Serialize(uc);
 	}
 

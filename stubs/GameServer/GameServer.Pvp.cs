@@ -20,6 +20,38 @@ public static partial class GameServer
 	const int PvpRankWinPnt = 10;
 	const int PvpRankBoardPage = 20;
 
+	// the server's own players, made as a new player is (no one knows their password), met as PvP opponents:
+	// each has three cards in its deck and equipped, and holds pieces of the DNA set a new player starts (the first, a gift)
+	static void PvpResidents()
+	{
+		string[] names = { "Ryu", "Mika" };
+		for (int r = 0; r < names.Length; r++)
+		{
+			Entity.CreateAccountParam create = new Entity.CreateAccountParam();
+			create.idType = CommonDefine.AccountIdType.NORM;
+			create.accountId = names[r];
+			create.passwd = Guid.NewGuid().ToString("N");
+			CreateAccount(create);
+			Entity.CreatePlayerParam param = new Entity.CreatePlayerParam();
+			param.idType = create.idType;
+			param.accountId = param.playerName = names[r];
+			param.kaizinType = r + 1;
+			CreatePlayer(param);
+			Account a = _accounts[create.idType + ":" + create.accountId];
+			foreach (int itemId in new[] { 10000001, 10000002, 10000003 })
+			{
+				long no = NewKaizinCard(a, itemId).itemNo;
+				a.us.cardDeckPool.decks[0].cards.Add(no);
+				InvenEquipped(a)[CommonDefine.EquipmentSlotType.Kaizin0 + a.us.cardDeckPool.decks[0].cards.Count - 1] = no;
+			}
+			Entity.DnaSet set = PvpDnaSet(a, Load<DnaSetDbData>("DnaSetDb")[0].itemDbId);
+			for (int piece = 1 + 3 * r; piece < 4 + 3 * r; piece++)
+			{
+				set.pieces[piece].pieceCnt = 1;
+			}
+		}
+	}
+
 	static string PvpBattlePlayerAnswer(string path)
 	{
 		Account target;
@@ -152,18 +184,7 @@ public static partial class GameServer
 			return JsonWriter.Serialize(result);
 		}
 		lost.pieceCnt--;
-		Entity.DnaSet set = account.us.dnaSets.Find(s => s.compItemId == param.cardId);
-		if (set == null)
-		{
-			set = new Entity.DnaSet();
-			set.compItemId = param.cardId;
-			set.pieces = new List<Entity.DnaPiece>();
-			for (int i = 0; i < 7; i++)
-			{
-				set.pieces.Add(new Entity.DnaPiece());
-			}
-			account.us.dnaSets.Add(set);
-		}
+		Entity.DnaSet set = PvpDnaSet(account, param.cardId);
 		set.pieces[param.pieceNo].pieceCnt++;
 		result.uc.dnaPieces = new List<Entity.DnaPieceCntChanged> { PvpPieceChanged(set, param.pieceNo, 1) };
 		if (set.pieces.TrueForAll(p => p.pieceCnt > 0))
@@ -178,6 +199,24 @@ public static partial class GameServer
 			result.uc.createdItems.kaizinCards = new List<Entity.KaizinCard> { NewKaizinCard(account, param.cardId) };
 		}
 		return JsonWriter.Serialize(result);
+	}
+
+	// the player's set of that card, made empty (seven pieces) when the player has none yet
+	static Entity.DnaSet PvpDnaSet(Account account, int compItemId)
+	{
+		Entity.DnaSet set = account.us.dnaSets.Find(s => s.compItemId == compItemId);
+		if (set == null)
+		{
+			set = new Entity.DnaSet();
+			set.compItemId = compItemId;
+			set.pieces = new List<Entity.DnaPiece>();
+			for (int i = 0; i < 7; i++)
+			{
+				set.pieces.Add(new Entity.DnaPiece());
+			}
+			account.us.dnaSets.Add(set);
+		}
+		return set;
 	}
 
 	static Entity.DnaPieceCntChanged PvpPieceChanged(Entity.DnaSet set, int pieceNo, int delta)

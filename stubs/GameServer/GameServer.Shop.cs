@@ -132,6 +132,7 @@ public static partial class GameServer
 			stat.draws++;
 			uc.createdItems.kaizinCards.Add(NewKaizinCard(account, stat.cardId));
 		}
+		uc.cardAlbum = AlbumOf(uc.createdItems.kaizinCards);
 		return true;
 	}
 
@@ -173,6 +174,7 @@ public static partial class GameServer
 		card.socks = new List<Entity.PartsSock>();
 		card.sups = new List<long>();
 		account.us.kaizinCards.Add(card);
+		AlbumSee(account.us.cardAlbum, itemId);
 		return card;
 	}
 

@@ -41,6 +41,7 @@ public static partial class GameServer
 	{
 		_url = "http://127.0.0.1:" + port;
 		_dbDir = FindDbDir();
+		PvpResidents();
 		_listener = new HttpListener();
 		_listener.Prefixes.Add(_url + "/");
 		_listener.Start();
@@ -222,6 +223,7 @@ public static partial class GameServer
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
 		result.isContentsAchieve = true;
+		result.isContentsCollection = true;
 		return result;
 	}
 
@@ -387,6 +389,7 @@ public static partial class GameServer
 		{
 			invitor.us.numInvite++;
 		}
+		HomeWelcome(account);
 
 		result.us = us;
 		result.agit = NewAgitStatus(account);
@@ -414,7 +417,7 @@ public static partial class GameServer
 		agit.commentMsgs = new List<long>();
 		agit.beFriendMsgs = new List<long>();
 		agit.strikeLogMsgs = new List<long>();
-		agit.dnaSets = new List<Entity.DnaSet>();
+		agit.dnaSets = account.us.dnaSets;
 		agit.events = account.us.events;
 		agit.tickerNewses = new List<Entity.TickerNews>();
 		agit.missionOpenTimes = new List<List<Entity.MissionTimeRange>>();

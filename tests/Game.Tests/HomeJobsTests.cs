@@ -63,10 +63,11 @@ public class HomeJobsTests
 			Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => d._stampSp.enabled));
 			Assert.Equal("Thanks for coming by today, boss!", Label("_dailyStampUiCtrl/_PlayerAttendTypeCommentLb"));
 			Do("send _dailyStampUiCtrl HandleCloseBt", "tap _homeNotificationUiCtrl/_notificationIconList_0", "wait 2");
-			Assert.Equal("2/250", Label("PresentUi/_quantityLb"));
+			Assert.Equal("12/250", Label("PresentUi/_quantityLb"));
 		}
 	}
 
+	// A new player's box holds the welcome gifts and the daily stamps: accepted one by one, then all at once.
 	[Fact]
 	public void AcceptedGiftsPayTheirRewards()
 	{
@@ -76,10 +77,19 @@ public class HomeJobsTests
 			Do("send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent", "wait 1", "send MenuPopUpUi HandleClickOrganizationBt", "wait 2", "send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 2",
 				"send _dailyStampUiCtrl HandleCloseBt", "tap _homeNotificationUiCtrl/_notificationIconList_0", "wait 2", "send PresentContentsUi ClickAcceptBtCb", "wait 2");
 			Assert.Equal("Received Money.", Label("MsgPopUpUi/_msgLb"));
-			Assert.Equal(1500, session.Us.player.money);
+			Assert.Equal(4000, session.Us.player.money);
+			Do("tap MsgPopUpUi", "send PresentContentsUi ClickAcceptBtCb", "wait 2");
+			Assert.Equal("Received Pup.", Label("MsgPopUpUi/_msgLb"));
+			Assert.Equal(12, session.Us.kaizinCards.Count);
+			Assert.Equal("10/250", Label("PresentUi/_quantityLb"));
 			Do("tap MsgPopUpUi", "send PresentUi HandleClickAllAcceptBtCb", "wait 2");
 			Assert.Equal("0/250", Label("PresentUi/_quantityLb"));
-			Assert.Equal(2000, session.Us.player.money);
+			Assert.Equal(5000, session.Us.player.money);
+			Entity.UnifiedStatus us = session.Us;
+			Assert.Equal(100, us.player.ec);
+			Assert.Equal(new[] { 2, 2 }, new[] { us.normalItems[0], us.normalItems[1] });
+			Assert.Equal(new[] { 3, 2, 2, 3 }, new[] { us.partsCards.Count, us.costumes.Count, us.agits.Count, us.player.eventGachaTicket });
+			Assert.Equal(1, us.dnaSets[0].pieces[0].pieceCnt);
 		}
 	}
 
@@ -92,15 +102,15 @@ public class HomeJobsTests
 				"send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 2", "tap _homeNotificationUiCtrl/_notificationIconList_2", "wait 2");
 			Assert.Equal("2/2", Label("_totalRewardUiCtrl/_countLb"));
 			Do("send DailyQuestContentsUi ClickAcceptBtCb", "wait 2");
-			Assert.Equal(1800, session.Us.player.money);
+			Assert.Equal(4300, session.Us.player.money);
 			Do("send DailyQuestContentsUi ClickAcceptBtCb", "wait 2");
-			Assert.Equal(1800, session.Us.player.money);
+			Assert.Equal(4300, session.Us.player.money);
 			Do("tap _QuestMenuuAchieveQuestOn/_menuCheckBoxList_2", "wait 2");
 			AchieveQuestContentsUiCtrl gifts = Play.Shown<AchieveQuestUiCtrl>().GetComponentsInChildren<AchieveQuestContentsUiCtrl>()[1];
 			Assert.Equal("Accept 1 gifts", gifts._descLb.text);
 			UnityEngine.StandInPlayer.SendMessage(gifts.gameObject, "ClickAcceptBtCb", null);
 			Host.Wait(2f);
-			Assert.Equal(2800, session.Us.player.money);
+			Assert.Equal(5300, session.Us.player.money);
 			Assert.Equal("Accept 10 gifts", gifts._descLb.text);
 		}
 	}

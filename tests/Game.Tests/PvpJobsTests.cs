@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -53,7 +54,7 @@ public class PvpJobsTests
 			Host.Command("send _DnaCodeInfoUiCtrl HandleClickStrikeBt");
 			Host.Wait(3f);
 			Assert.NotNull(Play.Shown<DnaPvpPageUiCtrl>());
-			StrikeTargetUiCtrl target = Play.Shown<StrikeTargetUiCtrl>();
+			StrikeTargetUiCtrl target = StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<StrikeTargetUiCtrl>()).FirstOrDefault(t => t.gameObject.activeInHierarchy && t._nameLb.GetComponent<UILabel>().text == "rival");
 			Assert.Equal(found, target != null);
 			if (found)
 			{
