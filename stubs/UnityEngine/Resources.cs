@@ -15,6 +15,8 @@ namespace UnityEngine
 		static readonly string[] TextExt = { ".json", ".txt", ".bytes", ".csv", ".xml" };
 		static readonly string[] ImageExt = { ".png", ".jpg", ".jpeg", ".tga", ".psd" };
 		static readonly string[] SoundExt = { ".wav", ".mp3", ".ogg" };
+		static readonly Type[] Art = { typeof(Texture), typeof(Material), typeof(Shader), typeof(Mesh), typeof(Font), typeof(AudioClip), typeof(AnimationClip) };
+		static readonly Dictionary<string, JsonElement> NoValues = new Dictionary<string, JsonElement>();
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type systemTypeInstance) { return LoadFrom(Application.dataPath + "/Resources", path, systemTypeInstance); }
@@ -71,14 +73,10 @@ namespace UnityEngine
 				tex._height = (head[20] << 24) | (head[21] << 16) | (head[22] << 8) | head[23];
 			}
 			if (o is Material) ((Material)o).shader = Shader.Find("Unlit/Transparent Colored");
-			if (o is ScriptableObject && file != null && Path.GetExtension(file) == ".json")
+			if (o is ScriptableObject)
 			{
-				Dictionary<string, JsonElement> fields = ReadView(file).fields;
-				foreach (FieldInfo f in Serialization.Fields(type))
-				{
-					JsonElement v;
-					if (fields.TryGetValue(f.Name, out v)) SetPrimitive(o, f, v);
-				}
+				View view = file != null && Path.GetExtension(file) == ".json" ? ReadView(file) : null;
+				FillValues(o, view == null ? NoValues : view.fields, 0);
 			}
 			return o;
 		}
@@ -110,10 +108,16 @@ namespace UnityEngine
 		// ---- view files ----
 		// { "components": ["Type", ...], "fields": { "name": value, ... } }. A field value may be a primitive, a
 		// prefab path, a count of blank children for an array/List, an inline view { "components", "fields" }
-		// built as a child, or an array of paths / inline views for an array/List field.
+		// built as a child, or an array of paths / inline views for an array/List field. "./a/b" names an object
+		// of the same prefab by the names of the children from its root (a field's child is named after the
+		// field, an array's entries field_0, field_1...). Fields of other types take values as Unity deserializes
+		// them: a ScriptableObject or [Serializable] object an object of its field values (a ScriptableObject
+		// also the path of its file), an array or List of them or of art and sound a count or an array of values.
 
 		static int s_inlineDepth;
 		static readonly HashSet<GameObject> s_building = new HashSet<GameObject>(ReferenceEqualityComparer.Instance);
+		static readonly Dictionary<JsonElement, GameObject> s_inline = new Dictionary<JsonElement, GameObject>();
+		static List<Action> s_links;
 
 		static bool IsViewFile(string file) { return ReadView(file) != null; }
 
@@ -157,8 +161,19 @@ namespace UnityEngine
 			var root = new GameObject(name, true);
 			s_cache[file + "|prefab"] = root;
 			s_building.Add(root);
-			try { Build(root, ReadView(file), null, 1); }
-			finally { s_building.Remove(root); }
+			List<Action> outer = s_links;
+			s_links = new List<Action>();
+			try
+			{
+				Build(root, ReadView(file), null, 1);
+				foreach (Action link in s_links) link();
+			}
+			finally
+			{
+				s_building.Remove(root);
+				s_links = outer;
+				if (s_building.Count == 0) s_inline.Clear();
+			}
 			return root;
 		}
 
@@ -199,23 +214,109 @@ namespace UnityEngine
 			{
 				JsonElement v;
 				if (fields.TryGetValue(f.Name, out v) && (v.ValueKind == JsonValueKind.Null || Override(c, f, v, fields, depth))) continue;   // null: left unset
-				Type t = f.FieldType;
+				Type t = f.FieldType, e = Serialization.ElementType(t);
 				object cur = f.GetValue(c);
-				if (typeof(Object).IsAssignableFrom(t))
+				if (Named(t))
 				{
 					// a field hidden from the inspector is never wired in the editor: it stays unset
 					if (!Object.IsNull(cur as Object) || f.IsDefined(typeof(HideInInspector), false)) continue;
 					Object made = Blank(c, t, f.Name, fields, depth, true);
 					if (!ReferenceEquals(made, null)) f.SetValue(c, made);
 				}
-				else if (cur == null)
+				else if (e != null && Named(e))
 				{
-					// as Unity deserializes: empty strings, arrays and lists, new serializable objects
-					if (t == typeof(string)) f.SetValue(c, "");
-					else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-					else if (!t.IsValueType) { try { f.SetValue(c, Activator.CreateInstance(t, true)); } catch (MissingMethodException) { } }
+					// an array sized in the code: each entry wired to a blank child
+					IList list = cur as IList;
+					for (int i = 0; list != null && t.IsArray && Fillable(e) && !f.IsDefined(typeof(HideInInspector), false) && i < list.Count; i++)
+						if (Object.IsNull(list[i] as Object)) list[i] = Blank(c, e, f.Name + "_" + i, fields, depth, false);
+					if (list == null) f.SetValue(c, Value(t, null, default(JsonElement), f.Name, depth));
 				}
+				else if (!(typeof(Object).IsAssignableFrom(t) && f.IsDefined(typeof(HideInInspector), false)))
+					f.SetValue(c, Value(t, cur, default(JsonElement), f.Name, depth));
 			}
+		}
+
+		// a value that is not an object of a view, as Unity deserializes it: given by v, else blank (empty strings,
+		// arrays and lists, new serializable objects with their own fields filled, assets as Asset makes them)
+		static object Value(Type t, object cur, JsonElement v, string name, int depth)
+		{
+			object p;
+			if (Primitive(t, v, out p)) return p;
+			if (depth > 8) return cur;
+			Type e = Serialization.ElementType(t);
+			if (e != null)
+			{
+				IList old = cur as IList;
+				int n = v.ValueKind == JsonValueKind.Number ? v.GetInt32() : v.ValueKind == JsonValueKind.Array ? v.GetArrayLength() : old == null ? 0 : old.Count;
+				IList list = t.IsArray ? (IList)Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
+				for (int i = 0; i < n; i++)
+				{
+					object item = Value(e, old != null && i < old.Count ? old[i] : null, v.ValueKind == JsonValueKind.Array ? v[i] : default(JsonElement), name + "_" + i, depth + 1);
+					if (t.IsArray) list[i] = item;
+					else list.Add(item);
+				}
+				return list;
+			}
+			if (t.IsValueType) return cur ?? Activator.CreateInstance(t);
+			if (t == typeof(string)) return cur ?? "";
+			if (Named(t)) return cur;
+			if (typeof(Object).IsAssignableFrom(t)) return Object.IsNull(cur as Object) ? Asset(t, name, v) : cur;
+			object o = cur;
+			if (o == null)
+			{
+				try { o = Activator.CreateInstance(t, true); }
+				catch (MissingMethodException) { return null; }
+			}
+			FillValues(o, Values(v), depth);
+			return o;
+		}
+
+		static void FillValues(object o, Dictionary<string, JsonElement> values, int depth)
+		{
+			foreach (FieldInfo f in Serialization.Fields(o.GetType()))
+			{
+				JsonElement v;
+				values.TryGetValue(f.Name, out v);
+				f.SetValue(o, Value(f.FieldType, f.GetValue(o), v, f.Name, depth + 1));
+			}
+		}
+
+		static Dictionary<string, JsonElement> Values(JsonElement v)
+		{
+			if (v.ValueKind != JsonValueKind.Object) return NoValues;
+			var values = new Dictionary<string, JsonElement>();
+			foreach (JsonProperty p in v.EnumerateObject()) values[p.Name] = p.Value;
+			return values;
+		}
+
+		// an asset a field holds: a ScriptableObject made and filled as Unity deserializes it (v its field values
+		// or the path of its file), blank art and sound; nothing else
+		static Object Asset(Type t, string name, JsonElement v)
+		{
+			if (v.ValueKind == JsonValueKind.String) return Load(v.GetString(), t);
+			bool made = typeof(ScriptableObject).IsAssignableFrom(t) || Array.Exists(Art, a => a.IsAssignableFrom(t));
+			if (!made || t.IsAbstract) return null;
+			Object o = Placeholder(t, name, null);
+			if (o is ScriptableObject) FillValues(o, Values(v), 0);
+			return o;
+		}
+
+		// "./a/b": an object of the prefab being built, wired to the field once the prefab is done
+		static bool Link(Component owner, Type t, JsonElement v, Action<Object> set)
+		{
+			string path = v.ValueKind == JsonValueKind.String ? v.GetString() : null;
+			if (path == null || !path.StartsWith("./") || s_links == null) return false;
+			Transform root = owner._go._transform;
+			while (root._parent != null) root = root._parent;
+			s_links.Add(() =>
+			{
+				Transform at = root;
+				foreach (string part in path.Substring(2).Split('/'))
+					at = at == null ? null : at._children.Find(x => x._go._name == part);
+				if (at == null) Debug.Write("View: no object " + path, LogType.Error);
+				else set(Pick(at._go, t));
+			});
+			return true;
 		}
 
 		static GameObject Child(Component owner, string name)
@@ -258,10 +359,14 @@ namespace UnityEngine
 			if (!Named(t)) return null;
 			if (v.ValueKind == JsonValueKind.Object)
 			{
+				// an outer view's object, seen again by a view inside it, is that object
+				GameObject built;
+				if (s_inline.TryGetValue(v, out built) && !Object.IsNull(Pick(built, t))) return Pick(built, t);
 				View inline = View.From(v, fields);
 				if (inline == null) return null;
 				if (s_inlineDepth > 8) return null;
 				GameObject go = Child(owner, name);
+				s_inline[v] = go;
 				s_inlineDepth++;
 				try { Build(go, inline, t == typeof(GameObject) || t == typeof(Transform) ? null : t, 1); }
 				finally { s_inlineDepth--; }
@@ -280,6 +385,7 @@ namespace UnityEngine
 		static bool Override(Component c, FieldInfo f, JsonElement v, Dictionary<string, JsonElement> fields, int depth)
 		{
 			Type t = f.FieldType;
+			if (Named(t) && Link(c, t, v, o => f.SetValue(c, o))) return true;
 			if (v.ValueKind == JsonValueKind.String && t == typeof(GameObject))
 			{
 				f.SetValue(c, Load(v.GetString(), typeof(GameObject)));
@@ -316,21 +422,24 @@ namespace UnityEngine
 				IList list = t.IsArray ? (IList)Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
 				for (int i = 0; i < n; i++)
 				{
-					object item = v.ValueKind == JsonValueKind.Number ? Blank(c, e, f.Name + "_" + i, fields, depth, false) : Element(c, e, f.Name + "_" + i, v[i], fields, depth);
+					int k = i;
+					object item = v.ValueKind == JsonValueKind.Number ? Blank(c, e, f.Name + "_" + i, fields, depth, false)
+						: Link(c, e, v[i], o => list[k] = o) ? null : Element(c, e, f.Name + "_" + i, v[i], fields, depth);
 					if (t.IsArray) list[i] = item;
 					else list.Add(item);
 				}
 				f.SetValue(c, list);
 				return true;
 			}
-			return SetPrimitive(c, f, v);
+			if (Named(t) || e != null && Named(e)) return false;
+			f.SetValue(c, Value(t, f.GetValue(c), v, f.Name, depth));
+			return true;
 		}
 
-		static bool SetPrimitive(object target, FieldInfo f, JsonElement v)
+		static bool Primitive(Type t, JsonElement v, out object value)
 		{
-			Type t = f.FieldType;
+			value = null;
 			if (!(t.IsPrimitive || t.IsEnum || t == typeof(string))) return false;
-			object value;
 			switch (v.ValueKind)
 			{
 				case JsonValueKind.String: value = v.GetString(); break;
@@ -344,8 +453,7 @@ namespace UnityEngine
 				if (t.IsEnum) value = value is string ? Enum.Parse(t, (string)value, true) : Enum.ToObject(t, Convert.ToInt64(value));
 				else value = Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture);
 			}
-			catch (Exception) { return false; }
-			f.SetValue(target, value);
+			catch (Exception) { value = null; return false; }
 			return true;
 		}
 	}
