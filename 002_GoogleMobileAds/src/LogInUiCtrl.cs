@@ -233,7 +233,8 @@ public class LogInUiCtrl : UiCtrl
         _accountId = _accountId.ToLower(); //accountId小文字だけ許容.
         if (0 < _accountId.Length)
         {
-            ClCvEventMgr.SendReqLogInEvent(new ClCvEventMgr.ReqLogInEventArgs(2, _accountId, false), HandleResLogInEvent);
+            _accountType = 2;
+            ClCvEventMgr.SendReqLogInEvent(new ClCvEventMgr.ReqLogInEventArgs(_accountType, _accountId, false), HandleResLogInEvent);
         }
         else
         {
