@@ -283,7 +283,7 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The active object whose path ends with path (names joined by '/', "(Clone)" optional).
+	/// The active object whose path ends with path (names joined by '/', "(Clone)" optional, "#n" for the n-th of identical siblings).
 	/// </summary>
 	public static GameObject Find(string path)
 	{
@@ -312,7 +312,24 @@ public static class Host
 
 	static string PathOf(Transform t)
 	{
-		return (t.parent == null) ? t.name : PathOf(t.parent) + "/" + t.name;
+		return (t.parent == null) ? t.name : PathOf(t.parent) + "/" + t.name + Nth(t);
+	}
+
+	/// <summary>
+	/// Tells identical siblings (the rows of a list) apart: the second of a name is "#2", the third "#3".
+	/// </summary>
+	static string Nth(Transform t)
+	{
+		int n = 0;
+		foreach (Transform sibling in t.parent)
+		{
+			n += (sibling.name == t.name) ? 1 : 0;
+			if (sibling == t)
+			{
+				break;
+			}
+		}
+		return (n > 1) ? "#" + n : string.Empty;
 	}
 
 	/// <summary>
