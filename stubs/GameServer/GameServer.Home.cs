@@ -68,10 +68,9 @@ public static partial class GameServer
 			AddGift(home, CommonDefine.GiftType.DailyAttendReward, agit.attendCalendar.rewards[home.attendCnt - 1]);
 		}
 		agit.giftsCount = home.gifts.Count;
-		home.befriendMsgs.ForEach(m => agit.beFriendMsgs.Add(m.id));
-		home.commentMsgs.ForEach(m => agit.commentMsgs.Add(m.id));
+		home.befriendMsgs.ForEach(m => agit.beFriendMsgs.Add(m.time));
+		home.commentMsgs.ForEach(m => agit.commentMsgs.Add(m.time));
 		agit.dailyQuestRewardCnt = DailyQuests(account).FindAll(q => q.state == 1).Count;
-		agit.dailyQuestEventRewardCnt = -1;
 		agit.achievementRewardCnt = Achievements(account).FindAll(a => a.state == 1).Count;
 	}
 
@@ -87,21 +86,21 @@ public static partial class GameServer
 			home.giftsToday = 0;
 		}
 		List<Entity.DailyQuestStatus> quests = new List<Entity.DailyQuestStatus>();
-		quests.Add(Quest(home, 0, "Clear every daily quest", 2, 0, Reward(CommonDefine.RewardType.GachaTicket, 0, 1)));
-		quests.Add(Quest(home, 1, "Log in", 1, (home.attendDay == today) ? 1 : 0, Reward(CommonDefine.RewardType.Money, 0, 300)));
-		quests.Add(Quest(home, 2, "Accept a gift", 1, Math.Min(home.giftsToday, 1), Reward(CommonDefine.RewardType.Money, 0, 300)));
+		quests.Add(Quest(home.questsGot, 0, "Clear every daily quest", 2, 0, Reward(CommonDefine.RewardType.GachaTicket, 0, 1)));
+		quests.Add(Quest(home.questsGot, 1, "Log in", 1, (home.attendDay == today) ? 1 : 0, Reward(CommonDefine.RewardType.Money, 0, 300)));
+		quests.Add(Quest(home.questsGot, 2, "Accept a gift", 1, Math.Min(home.giftsToday, 1), Reward(CommonDefine.RewardType.Money, 0, 300)));
 		quests[0].doneCnt = quests.FindAll(q => q != quests[0] && q.doneCnt >= q.goalCnt).Count;
 		quests[0].state = home.questsGot.Contains(0) ? 2 : (quests[0].doneCnt >= quests[0].goalCnt) ? 1 : 0;
 		return quests;
 	}
 
-	static Entity.DailyQuestStatus Quest(Home home, int id, string caption, int goal, int done, Entity.RewardQuantity reward)
+	static Entity.DailyQuestStatus Quest(HashSet<int> got, int id, string caption, int goal, int done, Entity.RewardQuantity reward)
 	{
 		Entity.DailyQuestStatus quest = new Entity.DailyQuestStatus();
 		quest.caption = caption;
 		quest.goalCnt = goal;
 		quest.doneCnt = done;
-		quest.state = home.questsGot.Contains(id) ? 2 : (done >= goal) ? 1 : 0;
+		quest.state = got.Contains(id) ? 2 : (done >= goal) ? 1 : 0;
 		quest.rewards = new List<Entity.RewardQuantity> { reward };
 		return quest;
 	}

@@ -58,8 +58,13 @@ public static partial class GameServer
 		info.racialGacha = new List<Entity.GachaBoxInfo> { GachaBoxInfo(account, 3), GachaBoxInfo(account, 4), GachaBoxInfo(account, 5) };
 		info.eventGachaTicket = account.player.eventGachaTicket;
 		info.eventGachaEventNo = account.player.eventGachaEventNo;
-		info.isContentsEventGacha = info.eventGachaEventNo != 0 && account.us.events.Exists(e => e.eventNo == info.eventGachaEventNo);
+		info.isContentsEventGacha = EventGachaOpen(account);
 		return info;
+	}
+
+	static bool EventGachaOpen(Account account)
+	{
+		return account.player.eventGachaEventNo != 0 && account.us.events.Exists(e => e.eventNo == account.player.eventGachaEventNo);
 	}
 
 	// gacha/{id}/playGacha, playGacha11, useGachaTicket, resetGachaBox

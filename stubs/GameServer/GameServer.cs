@@ -204,6 +204,9 @@ public static partial class GameServer
 			case "msgs/sendCommentMsg": return SendCommentMsg(account, JsonReader.Deserialize<Entity.SendCommentMsgParam>(body), ref status);
 			case "msgs/delete": Entity.UnifiedChanged deleted = new Entity.UnifiedChanged(); deleted.removedMsgs = DeleteMsgs(account, JsonReader.Deserialize<Entity.DeleteMsgsParam>(body).msgIds); return JsonWriter.Serialize(deleted);
 			case string friend when friend.StartsWith("friends/") || friend.StartsWith("msgs/"): return FriendAnswer(account, friend, ref status);
+			// screens: the event quests
+			case "getDailyQuestEventStatus": return JsonWriter.Serialize(EventQuestList(account));
+			case "getDailyQuestEventRewards": return EventQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -222,6 +225,8 @@ public static partial class GameServer
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
 		result.isContentsAchieve = true;
+		result.isContentsSupporter = true;
+		result.isContentsEventQuest = true;
 		return result;
 	}
 
@@ -429,6 +434,7 @@ public static partial class GameServer
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
 		HomeAgitStatus(account, agit);
+		ScreensAgitStatus(account, agit);
 		return agit;
 	}
 
