@@ -3,8 +3,9 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Keeps the counts behind the unread badges: raids from the agit status (home notification) and
-/// collections whose reward is ready to take (menu collection button and bottom menu).
+/// Keeps the counts behind the unread badges: raids, messages, gifts and quest rewards from the agit
+/// status (home notification) and collections whose reward is ready to take (menu collection button
+/// and bottom menu). A message is unread when it was sent after the last one the player has seen.
 /// </summary>
 public class UnreadCountMgr : MonoBehaviour
 {
@@ -16,6 +17,7 @@ public class UnreadCountMgr : MonoBehaviour
     {
         _unreadRaidCount = 0;
         _unreadCollectionCount = 0;
+        CvEventMgr.HandleUpdateMsgIdListEvent = HandleUpdateLastSeenMsgSentTimeEvent;
     }
 
     /// <summary>
@@ -31,7 +33,16 @@ public class UnreadCountMgr : MonoBehaviour
         ClCvEventMgr.ResAgitStatusEventArgs typedEventArgs = eventArgs as ClCvEventMgr.ResAgitStatusEventArgs;
         _unreadRaidCount = typedEventArgs._raidCount;
 
+        long lastSeenMsgSentTime = SaveMgr.LoadLastSeenMsgSentTime();
+        int unreadMsgCount = typedEventArgs.GetMsgSentTimeList().FindAll(sentTime => sentTime > lastSeenMsgSentTime).Count;
+        CvEventMgr.SendUpdateMsgDataEvent(new CvEventMgr.UpdateMsgDataEventArgs(unreadMsgCount, typedEventArgs._giftsCount, typedEventArgs._eventGiftsCount,
+            typedEventArgs._dailyQuestRewardCnt, typedEventArgs._eventQuestRewardCnt, typedEventArgs._achieveQuestEventRewardCnt));
         UpdateUi();
+    }
+
+    private void HandleUpdateLastSeenMsgSentTimeEvent(EventArgs eventArgs)
+    {
+        SaveMgr.SaveLastSeenMsgSentTime((eventArgs as CvEventMgr.UpdateLastSeenMsgSentTimeEventArgs)._lastSeenMsgSentTime);
     }
 
     public int HandleReqUnreadCollectionCountEvent()
@@ -71,10 +82,14 @@ public class UnreadCountMgr : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the counts kept so far once a new session has reached Home.
+    /// Shows the counts of the login's agit status once a new session has reached Home; its messages
+    /// count from the next agit status.
     /// </summary>
     public void UpdateIconCountCreatePlayer()
     {
+        ClientLogicCtrl clCtrl = ClCvCommonInterface.Instance._clCtrl;
+        CvEventMgr.SendUpdateMsgDataEvent(new CvEventMgr.UpdateMsgDataEventArgs(0, clCtrl.GetGiftCount(), clCtrl.GetEventGiftCount(),
+            clCtrl.GetDailyQuestRewardCnt(), clCtrl.GetEventQuestRewardCnt(), clCtrl.GetAchieveQuestRewardCnt()));
         UpdateUi();
     }
 
