@@ -205,6 +205,9 @@ public static partial class GameServer
 			case "msgs/sendCommentMsg": return SendCommentMsg(account, JsonReader.Deserialize<Entity.SendCommentMsgParam>(body), ref status);
 			case "msgs/delete": Entity.UnifiedChanged deleted = new Entity.UnifiedChanged(); deleted.removedMsgs = DeleteMsgs(account, JsonReader.Deserialize<Entity.DeleteMsgsParam>(body).msgIds); return JsonWriter.Serialize(deleted);
 			case string friend when friend.StartsWith("friends/") || friend.StartsWith("msgs/"): return FriendAnswer(account, friend, ref status);
+			// screens: the event quests
+			case "getDailyQuestEventStatus": return JsonWriter.Serialize(EventQuestList(account));
+			case "getDailyQuestEventRewards": return EventQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -224,6 +227,8 @@ public static partial class GameServer
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
 		result.isContentsAchieve = true;
 		result.isContentsCollection = true;
+		result.isContentsSupporter = true;
+		result.isContentsEventQuest = true;
 		return result;
 	}
 
@@ -432,6 +437,7 @@ public static partial class GameServer
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
 		HomeAgitStatus(account, agit);
+		ScreensAgitStatus(account, agit);
 		return agit;
 	}
 
