@@ -91,6 +91,8 @@ public static partial class GameServer
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "item", ref status);
 		}
 		baseCard.itemId = evo.targetCardId;
+		AlbumSee(account.us.cardAlbum, baseCard.itemId);
+		uc.cardAlbum = AlbumOf(new List<Entity.KaizinCard> { baseCard });
 		LabSetLv(baseCard);
 		LabRemove(account, mats, uc);
 		foreach (Entity.PartsCard part in parts)
