@@ -323,6 +323,19 @@ namespace UnityEngine
 				f.SetValue(c, list);
 				return true;
 			}
+			if (v.ValueKind == JsonValueKind.Array && e != null && (e.IsPrimitive || e == typeof(string)))
+			{
+				// a list of numbers or strings, as the inspector holds it
+				IList list = t.IsArray ? (IList)Array.CreateInstance(e, v.GetArrayLength()) : (IList)Activator.CreateInstance(t);
+				for (int i = 0; i < v.GetArrayLength(); i++)
+				{
+					object item = Convert.ChangeType(v[i].ValueKind == JsonValueKind.String ? (object)v[i].GetString() : v[i].GetDouble(), e, System.Globalization.CultureInfo.InvariantCulture);
+					if (t.IsArray) list[i] = item;
+					else list.Add(item);
+				}
+				f.SetValue(c, list);
+				return true;
+			}
 			return SetPrimitive(c, f, v);
 		}
 
