@@ -220,29 +220,33 @@ public static partial class GameServer
 		return JsonWriter.Serialize(new Entity.UnifiedChanged());
 	}
 
-	// the base card's supporter type and cards; each newly added supporter costs supporterPrice and is locked to it
+	// the base card's supporter type and cards: no more than its extend levels, each free and meeting the type's condition,
+	// none two of one group; each newly added one (every one when the type changes) costs supporterPrice and is locked to it
 	static string InvenSupporters(Account account, string body, ref int status)
 	{
 		Entity.SetSupportersParam p = JsonReader.Deserialize<Entity.SetSupportersParam>(body);
 		Entity.KaizinCard baseCard = LabCard(account, p.baseCard);
+		List<long> old = baseCard == null ? null : baseCard.sups ?? new List<long>();
 		List<Entity.KaizinCard> sups = p.supporters.FindAll(no => no > 0).ConvertAll(no => LabCard(account, no));
-		if (baseCard == null || sups.Exists(c => c == null || c == baseCard || (c.lockType != 0 && !baseCard.sups.Contains(c.itemNo)) || c.supType != 0))
+		SupporterRecord type = Load<SupporterRecord>("SupporterDb").Find(r => r.id == p.type);
+		if (baseCard == null || baseCard.lockType != 0 || p.supporters.Count > baseCard.extLv || (p.type != 0 && type == null)
+			|| sups.Exists(c => c == null || c == baseCard || !InvenSupports(account, c, type, old) || sups.FindAll(o => LabCardRecord(o.itemId).groupId == LabCardRecord(c.itemId).groupId).Count > 1))
 		{
 			return Error(ErrorDefine.INVALID_PARAM, "supporters", ref status);
 		}
-		long cost = account.us.supporterPrice * sups.FindAll(c => !baseCard.sups.Contains(c.itemNo)).Count;
+		long cost = account.us.supporterPrice * (p.type != baseCard.supType ? sups.Count : sups.FindAll(c => !old.Contains(c.itemNo)).Count);
 		if (account.player.money < cost)
 		{
 			return Error(ErrorDefine.NOT_ENOUGH_MONEY, "supporters", ref status);
 		}
 		Entity.UnifiedChanged uc = LabChanged(account, -cost, baseCard);
-		foreach (long no in baseCard.sups)
+		foreach (long no in old)
 		{
-			Entity.KaizinCard old = LabCard(account, no);
-			if (old != null && !sups.Contains(old))
+			Entity.KaizinCard card = LabCard(account, no);
+			if (card != null && !sups.Contains(card))
 			{
-				old.lockType = (int)KaizinCardLockType.None;
-				uc.modifiedItems.kaizinCards.Add(old);
+				card.lockType = (int)KaizinCardLockType.None;
+				uc.modifiedItems.kaizinCards.Add(card);
 			}
 		}
 		foreach (Entity.KaizinCard sup in sups)
@@ -253,5 +257,19 @@ public static partial class GameServer
 		baseCard.supType = p.type;
 		baseCard.sups = p.supporters;
 		return JsonWriter.Serialize(uc);
+	}
+
+	// the card may support as the type: SuperRare or higher, all its sockets trained (training), its skill at the type's
+	// level (skill) or its buff the type's (the others); in no deck, no supporters of its own, not locked unless to this base
+	static bool InvenSupports(Account account, Entity.KaizinCard card, SupporterRecord type, List<long> old)
+	{
+		KaizinCardRecord record = LabCardRecord(card.itemId);
+		EquipPartsDataDb sockets = LabSockets(card);
+		ActionType[] buffs = { ActionType.Special, ActionType.Recovery, ActionType.Search, ActionType.Alliance, ActionType.Counter };
+		bool meets = type.id == (int)SupporterType.Train ? Array.TrueForAll(new[] { 0, 1, 2 }, i => card.socks != null && i < card.socks.Count && card.socks[i].exp >= sockets.maxTrainingExp)
+			: type.id == (int)SupporterType.Skill ? card.skillLv + 1 >= type.conditionValue
+			: record.buffActionType == (int)buffs[type.id - (int)SupporterType.Destroy];
+		return meets && record.rarityType >= (int)RarityType.SuperRare && card.supType == 0 && (card.lockType == 0 || old.Contains(card.itemNo))
+			&& !account.us.cardDeckPool.decks.Exists(d => d.cards.Contains(card.itemNo));
 	}
 }

@@ -5,6 +5,9 @@ using JsonFx.Json;
 
 public static partial class GameServer
 {
+	// the normal item the lab's screens offer as the stat protector
+	const int StatProtector = 2;
+
 	static string LabEnhance(Account account, string body, ref int status)
 	{
 		Entity.EnhanceItemParam p = JsonReader.Deserialize<Entity.EnhanceItemParam>(body);
@@ -43,6 +46,10 @@ public static partial class GameServer
 		if (evo == null)
 		{
 			return Error(ErrorDefine.ELEMENT_NOT_FOUND, "evolution", ref status);
+		}
+		if (!LabAtTopLv(baseCard))
+		{
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "lv", ref status);
 		}
 		if (account.player.money < evo.cost)
 		{
@@ -84,20 +91,16 @@ public static partial class GameServer
 				}
 			}
 		}
-		Entity.UnifiedChanged uc = LabChanged(account, -evo.cost, baseCard);
-		if (useItem && !LabUseItems(account, evo.reqNormId, evo.reqNormCnt, uc))
+		if (useItem && !LabHasItems(account, evo.reqNormId, evo.reqNormCnt))
 		{
-			account.player.money += evo.cost;
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "item", ref status);
 		}
+		Entity.UnifiedChanged uc = LabChanged(account, -evo.cost, baseCard);
+		LabUseItems(account, evo.reqNormId, useItem ? evo.reqNormCnt : 0, uc);
 		baseCard.itemId = evo.targetCardId;
 		LabSetLv(baseCard);
 		LabRemove(account, mats, uc);
-		foreach (Entity.PartsCard part in parts)
-		{
-			account.us.partsCards.Remove(part);
-			uc.removedItems.Add(part.itemNo);
-		}
+		LabRemoveParts(account, parts, uc);
 		return JsonWriter.Serialize(uc);
 	}
 
@@ -111,18 +114,24 @@ public static partial class GameServer
 		{
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "materials", ref status);
 		}
-		if (baseCard.extLv >= LabCardRecord(baseCard.itemId).maxExtLv)
+		KaizinCardRecord record = LabCardRecord(baseCard.itemId);
+		if (baseCard.extLv >= record.maxExtLv || !LabAtTopLv(baseCard))
 		{
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "extLv", ref status);
 		}
+		long cost = (long)record.sellPrice * account.us.cardExtLvCostMul;
+		if (account.player.money < cost)
+		{
+			return Error(ErrorDefine.NOT_ENOUGH_MONEY, "money", ref status);
+		}
 		baseCard.extLv++;
 		LabSetLv(baseCard);
-		Entity.UnifiedChanged uc = LabChanged(account, 0, baseCard);
+		Entity.UnifiedChanged uc = LabChanged(account, -cost, baseCard);
 		LabRemove(account, mats, uc);
 		return JsonWriter.Serialize(uc);
 	}
 
-	// the card's skill one level up, paid with the skill's items
+	// the card's skill one level up, paid with the skill's items and the money the client shows; a stat protector is used when asked for
 	static string LabEnhanceSkill(Account account, string body, ref int status)
 	{
 		Entity.EnhanceSkillParam p = JsonReader.Deserialize<Entity.EnhanceSkillParam>(body);
@@ -131,61 +140,164 @@ public static partial class GameServer
 		{
 			return Error(ErrorDefine.ELEMENT_NOT_FOUND, "card", ref status);
 		}
-		int skillId = LabCardRecord(baseCard.itemId).skillDbId;
-		List<KaizinSkillDbRecord> skills = Load<KaizinSkillDbRecord>("KaizinSkillDb" + skillId);
+		KaizinCardRecord record = LabCardRecord(baseCard.itemId);
+		List<KaizinSkillDbRecord> skills = Load<KaizinSkillDbRecord>("KaizinSkillDb" + record.skillDbId);
 		if (baseCard.skillLv + 1 >= skills.Count || baseCard.skillLv + 1 >= skills[0].maxLv)
 		{
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "skillLv", ref status);
 		}
-		Entity.EnhanceSkillResult result = new Entity.EnhanceSkillResult();
-		result.uc = LabChanged(account, 0, baseCard);
+		long cost = record.sellPrice * account.us.cardSkillUpCostMul;
+		cost -= (int)Math.Floor(cost * LabSupportRatio(baseCard, SupporterType.Skill));
+		if (account.player.money < cost)
+		{
+			return Error(ErrorDefine.NOT_ENOUGH_MONEY, "money", ref status);
+		}
 		KaizinSkillDbRecord skill = skills[baseCard.skillLv];
-		if (!LabUseItems(account, skill.reqNormId, skill.reqNormCnt, result.uc))
+		if (!LabHasItems(account, skill.reqNormId, skill.reqNormCnt) || !LabHasItems(account, StatProtector, p.useMemoryItem ? 1 : 0))
 		{
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "item", ref status);
 		}
+		Entity.EnhanceSkillResult result = new Entity.EnhanceSkillResult();
+		result.uc = LabChanged(account, -cost, baseCard);
+		LabUseItems(account, skill.reqNormId, skill.reqNormCnt, result.uc);
+		LabUseItems(account, StatProtector, p.useMemoryItem ? 1 : 0, result.uc);
 		baseCard.skillLv++;
 		result.successType = 1;
 		return JsonWriter.Serialize(result);
 	}
 
-	// socket training: the parts cards fed give their training exp to the socket, up to the card's cap
+	// socket training: the parts cards of the socket's category, paid with their sell prices and training energy, give
+	// their training exp (and the training supporters' share) to the socket, up to the card's cap
 	static string LabTrainSocket(Account account, string body, ref int status)
 	{
 		Entity.TrainSocketParam p = JsonReader.Deserialize<Entity.TrainSocketParam>(body);
 		Entity.KaizinCard baseCard = LabCard(account, p.baseCard);
 		List<Entity.PartsCard> parts = (p.matCards ?? new List<long>()).ConvertAll(no => account.us.partsCards.Find(c => c.itemNo == no));
-		if (baseCard == null || p.slot < 1 || p.slot > 3 || parts.Count == 0 || parts.Contains(null) || parts.Exists(c => account.player.equippedItems.Contains(c.itemNo)))
+		EquipPartsDataDb sockets = baseCard == null ? null : LabSockets(baseCard);
+		if (sockets == null || p.slot < 0 || p.slot > 2 || parts.Count == 0 || parts.Contains(null) || parts.Exists(c => !LabFits(account, c, sockets, p.slot)))
 		{
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "parts", ref status);
 		}
 		Entity.PartsSock sock = LabSock(baseCard, p.slot);
-		int max = Load<EquipPartsDataDb>("EquipPartsDb").Find(e => e.id == LabCardRecord(baseCard.itemId).equipPartsDbId).maxTrainingExp;
-		Entity.UnifiedChanged uc = LabChanged(account, 0, baseCard);
-		foreach (Entity.PartsCard part in parts)
+		if (sock.exp >= sockets.maxTrainingExp)
 		{
-			sock.exp = Math.Min(max, sock.exp + LabPartsRecord(part.itemId).trainingExp);
-			account.us.partsCards.Remove(part);
-			uc.removedItems.Add(part.itemNo);
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "socket", ref status);
 		}
+		List<PartsCardRecord> records = parts.ConvertAll(c => InvenParts(c.itemId));
+		long cost = 0;
+		int energy = 0;
+		int exp = 0;
+		records.ForEach(r => { cost += r.sellPrice; energy += r.trainingEnergy; exp += r.trainingExp; });
+		string refused = LabPay(account, cost, energy, ref status);
+		if (refused != null)
+		{
+			return refused;
+		}
+		exp += (int)Math.Floor(exp * LabSupportRatio(baseCard, SupporterType.Train));
+		sock.exp = Math.Min(sockets.maxTrainingExp, sock.exp + exp);
+		Entity.UnifiedChanged uc = LabChanged(account, -cost, baseCard);
+		LabEnergy(account, energy, uc);
+		LabRemoveParts(account, parts, uc);
 		return JsonWriter.Serialize(uc);
 	}
 
-	// a parts card goes into the socket and leaves the inventory
+	// a parts card of the socket's category goes into a fully trained socket and leaves the inventory, paid with its sell
+	// price and the socket's energy; its stat there is a third of the part's for each of none, a DNA code and a stat protector used
 	static string LabEquipSocket(Account account, string body, ref int status)
 	{
 		Entity.EquipSocketParam p = JsonReader.Deserialize<Entity.EquipSocketParam>(body);
 		Entity.KaizinCard baseCard = LabCard(account, p.baseCard);
 		Entity.PartsCard part = account.us.partsCards.Find(c => c.itemNo == p.partsCard);
-		if (baseCard == null || part == null || p.slot < 1 || p.slot > 3 || account.player.equippedItems.Contains(part.itemNo))
+		EquipPartsDataDb sockets = baseCard == null ? null : LabSockets(baseCard);
+		if (sockets == null || part == null || p.slot < 0 || p.slot > 2 || !LabFits(account, part, sockets, p.slot))
 		{
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "parts", ref status);
 		}
-		LabSock(baseCard, p.slot).id = part.itemId;
-		Entity.UnifiedChanged uc = LabChanged(account, 0, baseCard);
-		account.us.partsCards.Remove(part);
-		uc.removedItems.Add(part.itemNo);
+		Entity.PartsSock sock = LabSock(baseCard, p.slot);
+		PartsCardRecord record = InvenParts(part.itemId);
+		Entity.DnaPiece dna = p.useDnaCode ? LabDnaPiece(account, record.reqDnaCodeId) : null;
+		if (sock.exp < sockets.maxTrainingExp || (p.useDnaCode && (dna == null || dna.pieceCnt < 1)) || !LabHasItems(account, StatProtector, p.useMemoryItem ? 1 : 0))
+		{
+			return Error(ErrorDefine.CONDITION_NOT_MATCH, "socket", ref status);
+		}
+		string refused = LabPay(account, record.sellPrice, sockets.equipEnergy, ref status);
+		if (refused != null)
+		{
+			return refused;
+		}
+		int[] stats = { record.offensePower, record.defensePower, record.tacticalPoint };
+		sock.id = part.itemId;
+		sock.amt = stats[record.partsCategory] * (1 + (p.useDnaCode ? 1 : 0) + (p.useMemoryItem ? 1 : 0)) / 3;
+		Entity.UnifiedChanged uc = LabChanged(account, -record.sellPrice, baseCard);
+		LabEnergy(account, sockets.equipEnergy, uc);
+		LabUseItems(account, StatProtector, p.useMemoryItem ? 1 : 0, uc);
+		if (dna != null)
+		{
+			Entity.DnaSet set = account.us.dnaSets.Find(d => d.pieces.Contains(dna));
+			Entity.DnaPieceCntChanged changed = new Entity.DnaPieceCntChanged();
+			changed.compItemId = set.compItemId;
+			changed.pieceNo = set.pieces.IndexOf(dna);
+			changed.deltaCnt = -1;
+			changed.finalCnt = --dna.pieceCnt;
+			uc.dnaPieces = new List<Entity.DnaPieceCntChanged> { changed };
+		}
+		LabRemoveParts(account, new List<Entity.PartsCard> { part }, uc);
 		return JsonWriter.Serialize(uc);
+	}
+
+	static EquipPartsDataDb LabSockets(Entity.KaizinCard card)
+	{
+		return Load<EquipPartsDataDb>("EquipPartsDb").Find(e => e.id == LabCardRecord(card.itemId).equipPartsDbId);
+	}
+
+	// the part is the socket's category and not equipped to the leader
+	static bool LabFits(Account account, Entity.PartsCard part, EquipPartsDataDb sockets, int slot)
+	{
+		int[] categories = { sockets.slot1Category, sockets.slot2Category, sockets.slot3Category };
+		return InvenParts(part.itemId).partsCategory == categories[slot] && !account.player.equippedItems.Contains(part.itemNo);
+	}
+
+	// the DNA piece of that code the player holds, or null
+	static Entity.DnaPiece LabDnaPiece(Account account, int dnaCodeId)
+	{
+		foreach (DnaSetDbData setDb in Load<DnaSetDbData>("DnaSetDb"))
+		{
+			int pieceNo = setDb.dnaCodeDbIdList.IndexOf(dnaCodeId);
+			Entity.DnaSet set = pieceNo < 0 ? null : account.us.dnaSets.Find(d => d.compItemId == setDb.itemDbId);
+			if (set != null)
+			{
+				return set.pieces[pieceNo];
+			}
+		}
+		return null;
+	}
+
+	// the refusal when the player has less money or energy than asked, else null
+	static string LabPay(Account account, long money, int energy, ref int status)
+	{
+		if (account.player.money < money)
+		{
+			return Error(ErrorDefine.NOT_ENOUGH_MONEY, "money", ref status);
+		}
+		return account.player.energy < energy ? Error(ErrorDefine.NOT_ENOUGH_ENERGY, "energy", ref status) : null;
+	}
+
+	static void LabEnergy(Account account, int energy, Entity.UnifiedChanged uc)
+	{
+		account.player.energy -= energy;
+		uc.energy = new Entity.TimedIntChanged { delta = -energy, now = account.player.energy, refTime = account.player.energyRefTime };
+	}
+
+	// the ratio the card's supporters of that type give, as the client works it out
+	static float LabSupportRatio(Entity.KaizinCard card, SupporterType type)
+	{
+		if (card.supType != (int)type)
+		{
+			return 0f;
+		}
+		int count = (card.sups ?? new List<long>()).FindAll(no => no > 0).Count;
+		SupporterRecord record = Load<SupporterRecord>("SupporterDb").Find(r => r.id == card.supType);
+		return record.effectValue * count + new SupporterDbData(record).GetAdditionalValueByAdditionalEffect(count);
 	}
 
 	// cardAlbum/collections/{id}/getRewards: once, when every card of the collection was seen
@@ -225,33 +337,26 @@ public static partial class GameServer
 		{
 			card.socks = new List<Entity.PartsSock>();
 		}
-		while (card.socks.Count < slot)
+		while (card.socks.Count <= slot)
 		{
 			card.socks.Add(new Entity.PartsSock());
 		}
-		return card.socks[slot - 1];
+		return card.socks[slot];
 	}
 
-	static PartsCardRecord LabPartsRecord(int id)
+	static bool LabHasItems(Account account, int itemId, int count)
 	{
-		return Load<PartsCardRecord>("PartsCardDb" + (id / 1000000 * 1000000 + id % 100000)).Find(r => r.id == id);
+		return count == 0 || (itemId >= 0 && itemId < account.us.normalItems.Count && account.us.normalItems[itemId] >= count);
 	}
 
-	// takes count of the normal item; false when the player has fewer
-	static bool LabUseItems(Account account, int itemId, int count, Entity.UnifiedChanged uc)
+	// takes count of the normal item, which the player has
+	static void LabUseItems(Account account, int itemId, int count, Entity.UnifiedChanged uc)
 	{
-		List<int> stacks = account.us.normalItems;
-		if (itemId < 0 || itemId >= stacks.Count || stacks[itemId] < count)
+		if (count > 0)
 		{
-			return false;
+			uc.normalItemStacks = uc.normalItemStacks ?? new List<Entity.ItemStackChanged>();
+			uc.normalItemStacks.Add(InvenAddItem(account, itemId, -count));
 		}
-		stacks[itemId] -= count;
-		Entity.ItemStackChanged changed = new Entity.ItemStackChanged();
-		changed.itemId = itemId;
-		changed.delta = -count;
-		changed.now = stacks[itemId];
-		uc.normalItemStacks = new List<Entity.ItemStackChanged> { changed };
-		return true;
 	}
 
 	static Entity.KaizinCard LabCard(Account account, long itemNo)
@@ -259,20 +364,27 @@ public static partial class GameServer
 		return account.us.kaizinCards.Find(c => c.itemNo == itemNo);
 	}
 
-	// the cards named, each once, none the base, none equipped or locked; null if one is not so
+	// the cards named, each once, none the base, none equipped, in a deck, locked or with supporters; null if one is not so
 	static List<Entity.KaizinCard> LabMaterials(Account account, long baseNo, List<long> itemNos)
 	{
 		List<Entity.KaizinCard> mats = new List<Entity.KaizinCard>();
 		foreach (long no in itemNos ?? new List<long>())
 		{
 			Entity.KaizinCard mat = LabCard(account, no);
-			if (mat == null || no == baseNo || mats.Contains(mat) || mat.lockType != 0 || account.player.equippedItems.Contains(no))
+			if (mat == null || no == baseNo || mats.Contains(mat) || mat.lockType != 0 || mat.supType != 0 || account.player.equippedItems.Contains(no) || account.us.cardDeckPool.decks.Exists(d => d.cards.Contains(no)))
 			{
 				return null;
 			}
 			mats.Add(mat);
 		}
 		return mats;
+	}
+
+	// the card has the cal of its top level, as the client checks before it shows evolve or extend
+	static bool LabAtTopLv(Entity.KaizinCard card)
+	{
+		LevelKaizinRecord levels = LabLevels(card);
+		return card.cal >= levels.lvUpCalList[levels.maxLv - 2];
 	}
 
 	static KaizinCardRecord LabCardRecord(int id)
@@ -312,6 +424,15 @@ public static partial class GameServer
 		}
 		uc.removedItems = new List<long>();
 		return uc;
+	}
+
+	static void LabRemoveParts(Account account, List<Entity.PartsCard> parts, Entity.UnifiedChanged uc)
+	{
+		foreach (Entity.PartsCard part in parts)
+		{
+			account.us.partsCards.Remove(part);
+			uc.removedItems.Add(part.itemNo);
+		}
 	}
 
 	static void LabRemove(Account account, List<Entity.KaizinCard> cards, Entity.UnifiedChanged uc)

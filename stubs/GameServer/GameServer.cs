@@ -222,6 +222,7 @@ public static partial class GameServer
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
 		result.isContentsAchieve = true;
+		result.isContentsSupporter = true;
 		return result;
 	}
 
@@ -365,6 +366,8 @@ public static partial class GameServer
 		us.kaizinInvenSize = 50;
 		InvenOffer(us);
 		us.supporterPrice = 100;
+		us.cardExtLvCostMul = 5;
+		us.cardSkillUpCostMul = 2;
 		us.events = new List<Entity.LiveEventScrap>();
 		us.tutorials = new List<string>();
 		us.webBaseUrl = us.eventHomeUrl = string.Empty;

@@ -33,12 +33,15 @@ public class LabJobsTests
 		Assert.Equal(800, us.player.money);
 	}
 
-	// Evolve from the lab's evolve tab: pick the base, its copy is found as material, evolve; the base becomes the recipe's target.
+	// Evolve from the lab's evolve tab: pick the base at its top level, its copy is found as material, evolve; the base becomes the recipe's target.
 	[Fact]
 	public void EvolveTurnsBaseIntoTargetCard()
 	{
 		Entity.UnifiedStatus us;
-		using (GameSession session = new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { Card(1, 10000001), Card(2, 10000001) })))
+		Entity.KaizinCard top = Card(1, 10000001);
+		top.cal = 1000;
+		top.lv = 5;
+		using (GameSession session = new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { top, Card(2, 10000001) })))
 		{
 			us = session.Us;
 			foreach (string line in new[] { "send BottomMenuUi HandleClickBottomMenuUiKaizinLabBtEvent", "wait 2", "tap _menuCheckBoxList_1",
