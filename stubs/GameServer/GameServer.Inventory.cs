@@ -194,15 +194,47 @@ public static partial class GameServer
 		return "{}";
 	}
 
+	// the player's decks as the deck screens keep them: one to MAX_DECK_COUNT, each fit to play
 	static string InvenDecks(Account account, string body, ref int status)
 	{
 		Entity.CardDeckPool pool = JsonReader.Deserialize<Entity.CardDeckPool>(body);
-		if (pool.activeDeck < 0 || pool.activeDeck >= pool.decks.Count || pool.decks.Exists(d => d.cards.Exists(no => LabCard(account, no) == null)))
+		if (pool.decks == null || pool.decks.Count < 1 || pool.decks.Count > CommonDefine.MAX_DECK_COUNT || pool.activeDeck < 0 || pool.activeDeck >= pool.decks.Count
+			|| !pool.decks.TrueForAll(d => InvenDeckFits(account, d)))
 		{
 			return Error(ErrorDefine.INVALID_PARAM, "deck", ref status);
 		}
 		account.us.cardDeckPool = pool;
 		return JsonWriter.Serialize(new Entity.UnifiedChanged());
+	}
+
+	// the deck's cards (-1 an empty slot) are the player's, each once, none two of one group, the first three filled unless
+	// it is empty, their cost within the player's level's, the equipped accessory's and their accessory sockets' points
+	static bool InvenDeckFits(Account account, Entity.CardDeck deck)
+	{
+		List<long> nos = deck.cards.FindAll(no => no != -1);
+		List<Entity.KaizinCard> cards = nos.ConvertAll(no => LabCard(account, no));
+		if (cards.Contains(null) || cards.Count > EquipSlots - 4 || (cards.Count > 0 && (deck.cards.Count < 3 || deck.cards.GetRange(0, 3).Contains(-1))))
+		{
+			return false;
+		}
+		Entity.PartsCard accessory = account.us.partsCards.Find(c => c.itemNo == InvenEquipped(account)[(int)PartsCategory.Accessory]);
+		int room = Load<LevelDataDb>("LevelDb").Find(l => l.id == account.player.lv).cost + (accessory == null ? 0 : InvenParts(accessory.itemId).tacticalPoint);
+		List<int> groups = new List<int>();
+		foreach (Entity.KaizinCard card in cards)
+		{
+			KaizinCardRecord record = LabCardRecord(card.itemId);
+			room -= record.cost;
+			foreach (Entity.PartsSock sock in card.socks ?? new List<Entity.PartsSock>())
+			{
+				room += sock.id != -1 && sock.amt > 0 && InvenParts(sock.id).partsCategory == (int)PartsCategory.Accessory ? sock.amt : 0;
+			}
+			if (groups.Contains(record.groupId) || nos.IndexOf(card.itemNo) != nos.LastIndexOf(card.itemNo))
+			{
+				return false;
+			}
+			groups.Add(record.groupId);
+		}
+		return room >= 0;
 	}
 
 	static string InvenSetEquipped(Account account, string body, ref int status)

@@ -359,10 +359,7 @@ public static partial class GameServer
 		us.battleEnergyStepTime = 180000;
 		us.cardDeckPool = new Entity.CardDeckPool();
 		us.cardDeckPool.decks = new List<Entity.CardDeck>();
-		for (int deck = 0; deck < CommonDefine.MAX_DECK_COUNT; deck++)
-		{
-			us.cardDeckPool.decks.Add(new Entity.CardDeck { name = string.Empty, cards = new List<long>() });
-		}
+		us.cardDeckPool.decks.Add(new Entity.CardDeck { name = string.Empty, cards = new List<long>() });
 		us.kaizinInvenSize = 50;
 		InvenOffer(us);
 		us.supporterPrice = 100;
