@@ -38,7 +38,10 @@ public class LabJobsTests
 	public void EvolveTurnsBaseIntoTargetCard()
 	{
 		Entity.UnifiedStatus us;
-		using (GameSession session = new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { new Entity.KaizinCard { itemNo = 1, itemId = 10000001, lv = 5, cal = 1000 }, Card(2, 10000001) })))
+		Entity.KaizinCard top = Card(1, 10000001);
+		top.cal = 1000;
+		top.lv = 5;
+		using (GameSession session = new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { top, Card(2, 10000001) })))
 		{
 			us = session.Us;
 			foreach (string line in new[] { "send BottomMenuUi HandleClickBottomMenuUiKaizinLabBtEvent", "wait 2", "tap _menuCheckBoxList_1",
