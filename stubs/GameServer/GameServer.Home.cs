@@ -74,8 +74,9 @@ public static partial class GameServer
 	}
 
 	// what a new player finds in the gift box, one gift each: money and EC to spend, potions, parts to equip and socket,
-	// the leader's second costume and a second base, copies of a card to build up to its top level and evolve,
-	// the event gacha's tickets and a first DNA piece
+	// the leader's second costume and a second base, copies of a card to build up to its top level and evolve, two cards
+	// of other groups for a deck of three within a new player's cost (one SuperRare, a supporter), the event gacha's
+	// tickets and a first DNA piece
 	static void HomeWelcome(Account account)
 	{
 		LeaderRecord leader = Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == account.player.kaizinType);
@@ -84,6 +85,8 @@ public static partial class GameServer
 		{
 			Reward(CommonDefine.RewardType.Money, 0, 3000),
 			Reward(CommonDefine.RewardType.Item, 10000001, 12),
+			Reward(CommonDefine.RewardType.Item, 10000003, 1),
+			Reward(CommonDefine.RewardType.Item, 10000002, 1),
 			Reward(CommonDefine.RewardType.EC, 0, 100),
 			Reward(CommonDefine.RewardType.Item, 0, 2),
 			Reward(CommonDefine.RewardType.Item, 1, 2),

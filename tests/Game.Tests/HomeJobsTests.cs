@@ -63,7 +63,7 @@ public class HomeJobsTests
 			Assert.Equal(new[] { true, true, false }, days.Take(3).Select(d => d._stampSp.enabled));
 			Assert.Equal("Thanks for coming by today, boss!", Label("_dailyStampUiCtrl/_PlayerAttendTypeCommentLb"));
 			Do("send _dailyStampUiCtrl HandleCloseBt", "tap _homeNotificationUiCtrl/_notificationIconList_0", "wait 2");
-			Assert.Equal("12/250", Label("PresentUi/_quantityLb"));
+			Assert.Equal("14/250", Label("PresentUi/_quantityLb"));
 		}
 	}
 
@@ -81,7 +81,7 @@ public class HomeJobsTests
 			Do("tap MsgPopUpUi", "send PresentContentsUi ClickAcceptBtCb", "wait 2");
 			Assert.Equal("Received Pup.", Label("MsgPopUpUi/_msgLb"));
 			Assert.Equal(12, session.Us.kaizinCards.Count);
-			Assert.Equal("10/250", Label("PresentUi/_quantityLb"));
+			Assert.Equal("12/250", Label("PresentUi/_quantityLb"));
 			Do("tap MsgPopUpUi", "send PresentUi HandleClickAllAcceptBtCb", "wait 2");
 			Assert.Equal("0/250", Label("PresentUi/_quantityLb"));
 			Assert.Equal(5000, session.Us.player.money);

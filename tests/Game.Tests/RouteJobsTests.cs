@@ -16,8 +16,16 @@ public class RouteJobsTests
 		return Host.Find(path).GetComponent<UILabel>().text;
 	}
 
+	// taps the shown row of that card
+	static void TapCard<T>(int id) where T : KaizinCardLongTouchUiCtrl
+	{
+		UICamera.Tap(StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).First(c => c.gameObject.activeInHierarchy && c._kaizinCardItemUiCtrl._kaizinCardDataCv._id == id).gameObject);
+		Host.Wait(1f);
+	}
+
 	const string AcceptAll = "send PresentUi HandleClickAllAcceptBtCb";
 	const string OpenGifts = "tap _homeNotificationUiCtrl/_notificationIconList_0";
+	const string AcceptOne = "send PresentContentsUi ClickAcceptBtCb";
 
 	// The welcome gifts pay for an inventory extension in EC and fill the equip slots: a part, the second costume and base.
 	[Fact]
@@ -46,7 +54,7 @@ public class RouteJobsTests
 			Run(OpenGifts, "wait 2", AcceptAll, "wait 2", "send BottomMenuUi HandleClickBottomMenuUiGachaBtEvent", "wait 2", "tap _menuCheckBoxList_2", "wait 2",
 				"send EventGachaUi HandleClickGachaBt", "wait 1", "tap _btCtrlList_2", "wait 2");
 			Entity.UnifiedStatus us = session.Us;
-			Assert.Equal(new[] { 2, 13 }, new[] { us.player.eventGachaTicket, us.kaizinCards.Count });
+			Assert.Equal(new[] { 2, 15 }, new[] { us.player.eventGachaTicket, us.kaizinCards.Count });
 			Run("send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 2", "send HomeUi HandleClickShopBt", "wait 2",
 				"tap _shopItemContentsUiPl/NewAnchor/ShopItemContentsUi/_buyBtCtrl", "wait 1", "tap _confirmAndCancelBtCtrl/_btCtrlList_0", "wait 2");
 			Assert.Equal(new[] { 90, 3 }, new[] { us.player.ec, us.normalItems[0] });
@@ -55,16 +63,17 @@ public class RouteJobsTests
 		}
 	}
 
-	// Ten welcome cards fed in two enhances bring an eleventh to its top level; evolve's button shows and the last copy evolves it.
+	// Ten welcome cards fed in two enhances bring an eleventh to its top level: evolve's button shows; the last copy extends it
+	// instead, which opens a supporter slot for the welcome SuperRare card.
 	[Fact]
-	public void WelcomeCardsReachTheTopLevelAndEvolve()
+	public void WelcomeCardsReachTheTopLevelAndTakeTheSuperRareSupporter()
 	{
 		string[] pickFive = { "tap _emptyMaterialKaizinCardUi", "wait 2", "tap MaterialKaizinCardItemUi", "tap MaterialKaizinCardItemUi#2", "tap MaterialKaizinCardItemUi#3",
 			"tap MaterialKaizinCardItemUi#4", "tap MaterialKaizinCardItemUi#5", "wait 1", "send MaterialKaizinCardSelectUi HandleClickEndSelectBt", "wait 2",
 			"send KaizinCardEnhanceUi HandleClickEnhanceBt", "wait 2", "send KaizinCardEnhanceUi HandleSfxSkipBt", "wait 2" };
 		using (GameSession session = new GameSession("Newbie"))
 		{
-			Run(OpenGifts, "wait 2", AcceptAll, "wait 2", "send BottomMenuUi HandleClickBottomMenuUiKaizinLabBtEvent", "wait 2",
+			Run(OpenGifts, "wait 2", AcceptOne, "wait 2", "tap MsgPopUpUi", AcceptOne, "wait 2", "tap MsgPopUpUi", "send BottomMenuUi HandleClickBottomMenuUiKaizinLabBtEvent", "wait 2",
 				"tap _baseKaizinCardUiCtrl", "wait 2", "tap BaseKaizinCardItemUi", "wait 1", "tap _btCtrlList_0", "wait 2");
 			Run(pickFive);
 			Run(pickFive);
@@ -72,8 +81,17 @@ public class RouteJobsTests
 			Run("tap _menuCheckBoxList_1", "send _kaizinCardEnhanceMenuUiCtrl HandleClickBtEvent", "wait 2", "tap _baseCardUiCtrl", "wait 2",
 				"tap EvolveBaseCardThumbUi", "wait 2", "tap _btCtrlList_0", "wait 2");
 			Assert.True(Play.Shown<KaizinCardEvolveUiCtrl>()._evolveBt.gameObject.activeSelf);
-			Run("send KaizinCardEvolveUi HandleClickEvolveBt", "wait 3");
-			Assert.Equal(10000002, Assert.Single(session.Us.kaizinCards).itemId);
+			Run("send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 2", "send BottomMenuUi HandleClickBottomMenuUiKaizinLabBtEvent", "wait 2",
+				"tap _menuCheckBoxList_2", "send _kaizinCardEnhanceMenuUiCtrl HandleClickBtEvent", "wait 2", "tap _baseCardUiCtrl", "wait 2",
+				"tap ExtendLvBaseCardThumbUi", "wait 1", "tap _btCtrlList_0", "wait 2", "send KaizinCardExtendLvUi HandleClickExtendLvBt", "wait 2",
+				"send KaizinCardExtendLvUi HandleSfxSkipBt", "wait 2", "send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 2", OpenGifts, "wait 2", AcceptOne, "wait 2",
+				"tap MsgPopUpUi", "send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent", "send MenuPopUpUi HandleClickInventoryBt", "wait 2",
+				"tap NewAnchor/InventoryKaizinCardThumbUi(Clone)#2", "wait 1", "send KaizinCardDetailInfoUi(Clone) HandleClickSupporterBt", "wait 2",
+				"send _SupporterTypeFilterUiCtrl/_SelectedSortMethodUiPs/SelectedSortMethodUi(Clone) HandleClickSortMethodSelectBt", "wait 1", "tap ButtonContentsUi(Clone)#3", "wait 1",
+				"tap SupporterCandidateUi", "wait 2", "send SupporterSceneUi HandleClickConfirmBt", "wait 1", "tap MsgPopUpUi(Clone)/_confirmAndCancelBtCtrl/_btCtrlList_0", "wait 2");
+			Entity.KaizinCard pup = session.Us.kaizinCards.Single(c => c.itemId == 10000001);
+			Assert.Equal(new[] { 1, (int)SupporterType.Skill }, new[] { pup.extLv, pup.supType });
+			Assert.Equal(new[] { session.Us.kaizinCards.Single(c => c.itemId == 10000003).itemNo }, pup.sups);
 		}
 	}
 
@@ -83,7 +101,7 @@ public class RouteJobsTests
 	{
 		using (GameSession session = new GameSession("Newbie"))
 		{
-			Run(OpenGifts, "wait 2", "send PresentContentsUi ClickAcceptBtCb", "wait 2", "tap MsgPopUpUi", "send PresentContentsUi ClickAcceptBtCb", "wait 2", "tap MsgPopUpUi",
+			Run(OpenGifts, "wait 2", AcceptOne, "wait 2", "tap MsgPopUpUi", AcceptOne, "wait 2", "tap MsgPopUpUi",
 				"send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent", "wait 1", "tap _CollectionBt", "wait 2", "tap _TabBtCtrlList_0", "wait 3");
 			CollectionListItemUiCtrl[] rows = StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<CollectionListItemUiCtrl>()).ToArray();
 			Assert.Equal(new[] { true, false }, rows.Select(r => r._receiveRewardBt.activeSelf));
@@ -96,18 +114,29 @@ public class RouteJobsTests
 		}
 	}
 
-	// A welcome DNA piece opens the strike; the server's own players holding the missing piece are the opponents, three cards each.
+	// The welcome cards of three groups make a deck the editor takes; a welcome DNA piece opens the strike, whose opponents are
+	// the server's own players holding the missing piece, three cards each; the battle begins.
 	[Fact]
-	public void StrikeMeetsTheServersPlayers()
+	public void WelcomeDeckStrikesTheServersPlayers()
 	{
-		using (new GameSession("Newbie"))
+		using (GameSession session = new GameSession("Newbie"))
 		{
-			Run(OpenGifts, "wait 2", AcceptAll, "wait 2", "send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 2",
-				"send BottomMenuUi HandleClickBottomMenuUiStrikeBtEvent", "wait 3", "tap _DnaCodeContentsUiPsList_1/DnaCodeContentsUi", "wait 1",
-				"send _DnaCodeInfoUiCtrl HandleClickStrikeBt", "wait 3");
+			Run(OpenGifts, "wait 2", AcceptAll, "wait 2", "send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent", "send MenuPopUpUi HandleClickDeckBt", "wait 2",
+				"send DeckContentsUi HandleClickEditDeckBt", "wait 3");
+			foreach (int id in new[] { 10000001, 10000002, 10000003 })
+				TapCard<UnequippedKaizinCardItemUiCtrl>(id);
+			Run("send _EditDeckUiCtrl HandleClickConfirmBt", "wait 3");
+			Entity.UnifiedStatus us = session.Us;
+			Assert.Equal(new[] { 10000001, 10000002, 10000003 }, us.cardDeckPool.decks[0].cards.Where(no => no > 0).Select(no => us.kaizinCards.Single(c => c.itemNo == no).itemId).OrderBy(id => id));
+			Run("send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 2", "send BottomMenuUi HandleClickBottomMenuUiStrikeBtEvent", "wait 3",
+				"tap _DnaCodeContentsUiPsList_1/DnaCodeContentsUi", "wait 1", "send _DnaCodeInfoUiCtrl HandleClickStrikeBt", "wait 3");
 			StrikeTargetUiCtrl target = Play.Shown<StrikeTargetUiCtrl>();
 			Assert.Equal("Ryu", target._nameLb.GetComponent<UILabel>().text);
 			Assert.Equal(3, target.GetComponentsInChildren<KaizinCardThumbUiCtrl>().Count(t => t.gameObject.activeInHierarchy));
+			int energy = us.player.battleEnergy;
+			Run("send StrikeTargetUi HandleClickStrikeBt", "wait 2", "send StrikeConfirmUi HandleClickConfirmBt", "wait 1", "send BattleModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 3");
+			Assert.Equal(energy - 1, us.player.battleEnergy);
+			Assert.NotNull(Play.Shown<PvpBattleUiCtrl>());
 		}
 	}
 }
