@@ -237,7 +237,9 @@ public static class Host
 				Report(go != null && UICamera.Tap(go), line);
 				break;
 			case "type":
-				Report(go != null && words.Length > 2 && UICamera.Type(go, words[2]), line);
+				// as a player does: clears what the input holds (a prompt, an old entry), then types
+				UIInput input = (go != null) ? go.GetComponent<UIInput>() : null;
+				Report(input != null && words.Length > 2 && UICamera.Type(go, new string('\b', input.text.Length) + words[2]), line);
 				break;
 			case "send":
 				string[] message = (words.Length > 2) ? words[2].Split(new[] { ' ' }, 2) : new string[0];

@@ -190,7 +190,7 @@ public class ShopJobsTests
 			CharConfirmUiCtrl confirm = Play.Shown<CharConfirmUiCtrl>();
 			UICamera.Tap(confirm._inviteBtGo);
 			Host.Wait(1f);
-			UICamera.Type(Play.Shown<InviteCodeInputUiCtrl>()._codeIn.gameObject, ClientViewFunc.encodePlayerId(Status("Friend").player.id));
+			UICamera.Type(Play.Shown<InviteCodeInputUiCtrl>()._codeIn.gameObject, new string('\b', 40) + ClientViewFunc.encodePlayerId(Status("Friend").player.id));
 			Play.Shown<InviteCodeInputUiCtrl>().HandleClickConfirmBtEvent();
 			Host.Wait(1f);
 			Assert.NotNull(Play.Shown<InviteCodeInputConfirmUiCtrl>());
