@@ -33,8 +33,10 @@ public class UnreadCountMgr : MonoBehaviour
         ClCvEventMgr.ResAgitStatusEventArgs typedEventArgs = eventArgs as ClCvEventMgr.ResAgitStatusEventArgs;
         _unreadRaidCount = typedEventArgs._raidCount;
 
+        // Sent times go through the DateTime the message rows show, as the rows' new marks compare them.
         long lastSeenMsgSentTime = SaveMgr.LoadLastSeenMsgSentTime();
-        int unreadMsgCount = typedEventArgs.GetMsgSentTimeList().FindAll(sentTime => sentTime > lastSeenMsgSentTime).Count;
+        int unreadMsgCount = typedEventArgs.GetMsgSentTimeList().FindAll(sentTime =>
+            CommonFunc.ConvertDateTimeToServerTimeStamp(CommonFunc.ConvertServerTimeStampToDateTime(sentTime)) > lastSeenMsgSentTime).Count;
         CvEventMgr.SendUpdateMsgDataEvent(new CvEventMgr.UpdateMsgDataEventArgs(unreadMsgCount, typedEventArgs._giftsCount, typedEventArgs._eventGiftsCount,
             typedEventArgs._dailyQuestRewardCnt, typedEventArgs._eventQuestRewardCnt, typedEventArgs._achieveQuestEventRewardCnt));
         UpdateUi();
