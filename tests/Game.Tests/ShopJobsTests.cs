@@ -38,6 +38,7 @@ public class ShopJobsTests
 			Assert.Equal("90", Label(Bar + "_EcNumberLb"));
 			Assert.Equal("12/50", Label(Bar + "_KaizinCountLb"));
 			Assert.Equal(12, session.Us.kaizinCards.Count);
+			Assert.Equal(11, Play.Shown<SerialPremiumVerifyUiCtrl>().GetComponentsInChildren<KaizinCardFullMiniUiCtrl>().Length);
 		}
 	}
 
