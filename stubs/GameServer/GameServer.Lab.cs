@@ -98,6 +98,8 @@ public static partial class GameServer
 		Entity.UnifiedChanged uc = LabChanged(account, -evo.cost, baseCard);
 		LabUseItems(account, evo.reqNormId, useItem ? evo.reqNormCnt : 0, uc);
 		baseCard.itemId = evo.targetCardId;
+		AlbumSee(account.us.cardAlbum, baseCard.itemId);
+		uc.cardAlbum = AlbumOf(new List<Entity.KaizinCard> { baseCard });
 		LabSetLv(baseCard);
 		LabRemove(account, mats, uc);
 		LabRemoveParts(account, parts, uc);
@@ -300,7 +302,7 @@ public static partial class GameServer
 		return record.effectValue * count + new SupporterDbData(record).GetAdditionalValueByAdditionalEffect(count);
 	}
 
-	// cardAlbum/collections/{id}/getRewards: once, when every card of the collection was seen
+	// cardAlbum/collections/{id}/getRewards: once, when every card of the collection was seen; pays its TutorialRewardDb reward
 	static string LabAlbumReward(Account account, string path, ref int status)
 	{
 		string[] parts = path.Split('/');
@@ -328,6 +330,8 @@ public static partial class GameServer
 		Entity.UnifiedChanged uc = LabChanged(account, 0, null);
 		uc.cardAlbum = new Entity.CardAlbum();
 		uc.cardAlbum.rewards = new[] { row.id };
+		TutorialRewardDbData reward = Load<TutorialRewardDbData>("TutorialRewardDb").Find(r => r.id == row.rewardId);
+		GiveReward(account, Reward(reward.rewardType, reward.rewardId, reward.rewardCnt), uc);
 		return JsonWriter.Serialize(uc);
 	}
 

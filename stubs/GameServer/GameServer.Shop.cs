@@ -58,8 +58,13 @@ public static partial class GameServer
 		info.racialGacha = new List<Entity.GachaBoxInfo> { GachaBoxInfo(account, 3), GachaBoxInfo(account, 4), GachaBoxInfo(account, 5) };
 		info.eventGachaTicket = account.player.eventGachaTicket;
 		info.eventGachaEventNo = account.player.eventGachaEventNo;
-		info.isContentsEventGacha = info.eventGachaEventNo != 0 && account.us.events.Exists(e => e.eventNo == info.eventGachaEventNo);
+		info.isContentsEventGacha = EventGachaOpen(account);
 		return info;
+	}
+
+	static bool EventGachaOpen(Account account)
+	{
+		return account.player.eventGachaEventNo != 0 && account.us.events.Exists(e => e.eventNo == account.player.eventGachaEventNo);
 	}
 
 	// gacha/{id}/playGacha, playGacha11, useGachaTicket, resetGachaBox
@@ -132,6 +137,7 @@ public static partial class GameServer
 			stat.draws++;
 			uc.createdItems.kaizinCards.Add(NewKaizinCard(account, stat.cardId));
 		}
+		uc.cardAlbum = AlbumOf(uc.createdItems.kaizinCards);
 		return true;
 	}
 
@@ -173,6 +179,7 @@ public static partial class GameServer
 		card.socks = new List<Entity.PartsSock>();
 		card.sups = new List<long>();
 		account.us.kaizinCards.Add(card);
+		AlbumSee(account.us.cardAlbum, itemId);
 		return card;
 	}
 

@@ -41,6 +41,7 @@ public static partial class GameServer
 	{
 		_url = "http://127.0.0.1:" + port;
 		_dbDir = FindDbDir();
+		PvpResidents();
 		_listener = new HttpListener();
 		_listener.Prefixes.Add(_url + "/");
 		_listener.Start();
@@ -204,6 +205,9 @@ public static partial class GameServer
 			case "msgs/sendCommentMsg": return SendCommentMsg(account, JsonReader.Deserialize<Entity.SendCommentMsgParam>(body), ref status);
 			case "msgs/delete": Entity.UnifiedChanged deleted = new Entity.UnifiedChanged(); deleted.removedMsgs = DeleteMsgs(account, JsonReader.Deserialize<Entity.DeleteMsgsParam>(body).msgIds); return JsonWriter.Serialize(deleted);
 			case string friend when friend.StartsWith("friends/") || friend.StartsWith("msgs/"): return FriendAnswer(account, friend, ref status);
+			// screens: the event quests
+			case "getDailyQuestEventStatus": return JsonWriter.Serialize(EventQuestList(account));
+			case "getDailyQuestEventRewards": return EventQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -222,7 +226,9 @@ public static partial class GameServer
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
 		result.isContentsAchieve = true;
+		result.isContentsCollection = true;
 		result.isContentsSupporter = true;
+		result.isContentsEventQuest = true;
 		return result;
 	}
 
@@ -387,6 +393,7 @@ public static partial class GameServer
 		{
 			invitor.us.numInvite++;
 		}
+		HomeWelcome(account);
 
 		result.us = us;
 		result.agit = NewAgitStatus(account);
@@ -414,7 +421,7 @@ public static partial class GameServer
 		agit.commentMsgs = new List<long>();
 		agit.beFriendMsgs = new List<long>();
 		agit.strikeLogMsgs = new List<long>();
-		agit.dnaSets = new List<Entity.DnaSet>();
+		agit.dnaSets = account.us.dnaSets;
 		agit.events = account.us.events;
 		agit.tickerNewses = new List<Entity.TickerNews>();
 		agit.missionOpenTimes = new List<List<Entity.MissionTimeRange>>();
@@ -429,6 +436,7 @@ public static partial class GameServer
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
 		HomeAgitStatus(account, agit);
+		ScreensAgitStatus(account, agit);
 		return agit;
 	}
 
