@@ -136,7 +136,7 @@ public class InventoryJobsTests
 	[Fact]
 	public void UsingADeckEquipsItsCards()
 	{
-		using (GameSession s = new GameSession("inv", us => { us.kaizinCards.AddRange(new[] { Card(1, 10000001), Card(2, 10000002) }); us.cardDeckPool.decks[0].cards.Add(2); us.cardDeckPool.decks[1].cards.Add(1); }))
+		using (GameSession s = new GameSession("inv", us => { us.kaizinCards.AddRange(new[] { Card(1, 10000001), Card(2, 10000002), Card(3, 10000003) }); us.cardDeckPool.decks[0].cards.AddRange(new long[] { 2, 1, 3 }); us.cardDeckPool.decks.Add(new Entity.CardDeck { name = "", cards = new List<long> { 1, 2, 3 } }); }))
 		{
 			Run("send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent", "send MenuPopUpUi HandleClickDeckBt", "wait 2");
 			StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<DeckContentsUiCtrl>()).ElementAt(1).HandleClickUseDeckBt();
