@@ -168,7 +168,7 @@ public static partial class GameServer
 		return JsonWriter.Serialize(result);
 	}
 
-	// socket training: the parts cards of the socket's category, paid with their sell prices and training energy, give
+	// socket training: the parts cards (each once) of the socket's category, paid with their sell prices and training energy, give
 	// their training exp (and the training supporters' share) to the socket, up to the card's cap
 	static string LabTrainSocket(Account account, string body, ref int status)
 	{
@@ -176,7 +176,7 @@ public static partial class GameServer
 		Entity.KaizinCard baseCard = LabCard(account, p.baseCard);
 		List<Entity.PartsCard> parts = (p.matCards ?? new List<long>()).ConvertAll(no => account.us.partsCards.Find(c => c.itemNo == no));
 		EquipPartsDataDb sockets = baseCard == null ? null : LabSockets(baseCard);
-		if (sockets == null || p.slot < 0 || p.slot > 2 || parts.Count == 0 || parts.Contains(null) || parts.Exists(c => !LabFits(account, c, sockets, p.slot)))
+		if (sockets == null || p.slot < 0 || p.slot > 2 || parts.Count == 0 || parts.Contains(null) || new HashSet<Entity.PartsCard>(parts).Count < parts.Count || parts.Exists(c => !LabFits(account, c, sockets, p.slot)))
 		{
 			return Error(ErrorDefine.CONDITION_NOT_MATCH, "parts", ref status);
 		}
