@@ -208,14 +208,52 @@ namespace UnityEngine
 					Object made = Blank(c, t, f.Name, fields, depth, true);
 					if (!ReferenceEquals(made, null)) f.SetValue(c, made);
 				}
-				else if (cur == null)
+				else if (cur == null) Unset(c, f);
+			}
+		}
+
+		// as Unity deserializes a field the data leaves out: empty strings, arrays and lists, new serializable objects
+		static void Unset(object o, FieldInfo f)
+		{
+			Type t = f.FieldType;
+			if (t == typeof(string)) f.SetValue(o, "");
+			else if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+			else if (!t.IsValueType && !typeof(Object).IsAssignableFrom(t)) { try { f.SetValue(o, Activator.CreateInstance(t, true)); } catch (MissingMethodException) { } }
+		}
+
+		// a value that is no object of the scene: a plain [Serializable] object { field: value }, a list of them,
+		// an asset by its Resources path, or a primitive
+		static bool Plain(Type t, JsonElement v, out object value)
+		{
+			value = null;
+			Type e = Serialization.ElementType(t);
+			if (Primitive(t, v, out value)) return true;
+			if (v.ValueKind == JsonValueKind.String && typeof(Object).IsAssignableFrom(t) && !Named(t)) value = Load(v.GetString(), t);
+			else if (v.ValueKind == JsonValueKind.Array && e != null && !Named(e))
+			{
+				IList list = t.IsArray ? (IList)Array.CreateInstance(e, v.GetArrayLength()) : (IList)Activator.CreateInstance(t);
+				for (int i = 0; i < v.GetArrayLength(); i++)
 				{
-					// as Unity deserializes: empty strings, arrays and lists, new serializable objects
-					if (t == typeof(string)) f.SetValue(c, "");
-					else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
-					else if (!t.IsValueType) { try { f.SetValue(c, Activator.CreateInstance(t, true)); } catch (MissingMethodException) { } }
+					object item;
+					if (!Plain(e, v[i], out item)) return false;
+					if (t.IsArray) list[i] = item;
+					else list.Add(item);
+				}
+				value = list;
+			}
+			else if (v.ValueKind == JsonValueKind.Object && e == null && !typeof(Object).IsAssignableFrom(t) && Serialization.IsSerializable(t) && !t.IsPrimitive && !t.IsEnum && t != typeof(string))
+			{
+				value = Activator.CreateInstance(t, true);
+				foreach (FieldInfo f in Serialization.Fields(t))
+				{
+					JsonElement x;
+					object item;
+					if (!v.TryGetProperty(f.Name, out x)) { if (f.GetValue(value) == null) Unset(value, f); }
+					else if (Plain(f.FieldType, x, out item)) f.SetValue(value, item);
 				}
 			}
+			else return false;
+			return true;
 		}
 
 		static GameObject Child(Component owner, string name)
@@ -309,6 +347,12 @@ namespace UnityEngine
 				f.SetValue(c, Element(c, t, f.Name, v, fields, depth));
 				return true;
 			}
+			object plain;
+			if (Plain(t, v, out plain))
+			{
+				f.SetValue(c, plain);
+				return true;
+			}
 			Type e = Serialization.ElementType(t);
 			if ((v.ValueKind == JsonValueKind.Number || v.ValueKind == JsonValueKind.Array) && e != null && Fillable(e))
 			{
@@ -328,9 +372,16 @@ namespace UnityEngine
 
 		static bool SetPrimitive(object target, FieldInfo f, JsonElement v)
 		{
-			Type t = f.FieldType;
-			if (!(t.IsPrimitive || t.IsEnum || t == typeof(string))) return false;
 			object value;
+			if (!Primitive(f.FieldType, v, out value)) return false;
+			f.SetValue(target, value);
+			return true;
+		}
+
+		static bool Primitive(Type t, JsonElement v, out object value)
+		{
+			value = null;
+			if (!(t.IsPrimitive || t.IsEnum || t == typeof(string))) return false;
 			switch (v.ValueKind)
 			{
 				case JsonValueKind.String: value = v.GetString(); break;
@@ -345,7 +396,6 @@ namespace UnityEngine
 				else value = Convert.ChangeType(value, t, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			catch (Exception) { return false; }
-			f.SetValue(target, value);
 			return true;
 		}
 	}
