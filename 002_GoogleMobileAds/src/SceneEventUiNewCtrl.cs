@@ -70,6 +70,13 @@ public class SceneEventUiNewCtrl : UiCtrl {
 
     protected override void InitEventHandler() {
         base.InitEventHandler();
+
+        CvEventMgr.HandleMoveUiEvent += HandleMoveUiEvent;
+    }
+
+    // 画面移動イベントの移動先をUIアクティベートイベントの受け皿へ
+    private void HandleMoveUiEvent( object eventSender, System.EventArgs eventArgs ) {
+        HandleActivateUiEvent( ( eventArgs as CvEventMgr.MoveUiEventArgs )._uiId );
     }
 
     // この画面含めて子窓を描画
