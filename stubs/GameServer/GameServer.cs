@@ -204,6 +204,9 @@ public static partial class GameServer
 			case "msgs/sendCommentMsg": return SendCommentMsg(account, JsonReader.Deserialize<Entity.SendCommentMsgParam>(body), ref status);
 			case "msgs/delete": Entity.UnifiedChanged deleted = new Entity.UnifiedChanged(); deleted.removedMsgs = DeleteMsgs(account, JsonReader.Deserialize<Entity.DeleteMsgsParam>(body).msgIds); return JsonWriter.Serialize(deleted);
 			case string friend when friend.StartsWith("friends/") || friend.StartsWith("msgs/"): return FriendAnswer(account, friend, ref status);
+			// tutorials
+			case string tutorial when tutorial.StartsWith("tutorial/") && tutorial.EndsWith("/complete2"): return TutorialComplete(account, tutorial.Substring("tutorial/".Length, tutorial.Length - "tutorial/".Length - "/complete2".Length));
+			case string checkout when checkout.StartsWith("checkoutTutorial/"): return TutorialCheckout(account, int.Parse(checkout.Substring("checkoutTutorial/".Length)), ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
