@@ -55,9 +55,13 @@ public static partial class GameServer
 	static List<Entity.SimpleBattlePlayer> PvpFindDnaPlayers(Account account, Entity.FindDnaPlayersParam param)
 	{
 		List<Entity.SimpleBattlePlayer> found = new List<Entity.SimpleBattlePlayer>();
+		if (param.tutorial)
+		{
+			TutorialAkuratsu(param.compItemId, param.pieceNo);
+		}
 		foreach (Account a in _players.Values)
 		{
-			Entity.DnaPiece piece = (a == account || a.player == null) ? null : PvpPiece(a, param.compItemId, param.pieceNo);
+			Entity.DnaPiece piece = (a == account || a.player == null || (param.tutorial && a.playerId != CommonDefine.Tutorial.AKRATSU_PLAYER_ID)) ? null : PvpPiece(a, param.compItemId, param.pieceNo);
 			if (piece == null || piece.pieceCnt <= 0 || found.Count >= param.count)
 			{
 				continue;
