@@ -142,7 +142,7 @@ public static class Host
 		sceneEvent._alloutSceneEventResId = string.Empty;
 		sceneEvent._area1_Stage_Events = sceneEvent._area2_Stage_Events = sceneEvent._area3_Stage_Events = new AreaStageSceneEventInfo[0];
 		sceneEvent._area4_Stage_Events = sceneEvent._area5_Stage_Events = new AreaStageSceneEventInfo[0];
-		sceneEvent._subEventResIdList = new string[0];
+		sceneEvent._subEventResIdList = new[] { "HomeTutorial", "GachaTutorial", "HomeMenuTutorial", "DnaPvpTutorial" };
 
 		Add<SfxManager>("SfxManager");
 		BundleCachingLoader loader = Add<BundleCachingLoader>("BundleCachingLoader");
