@@ -19,6 +19,9 @@ sealed class GameSession : IDisposable
 		Play.Post("/front/createPlayer", "{\"accountId\":\"" + name + "\",\"idType\":0,\"playerName\":\"" + name + "\",\"kaizinType\":1}");
 		foreach (object account in ((System.Collections.IDictionary)typeof(GameServer).GetField("_players", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Values)
 			Us = (Entity.UnifiedStatus)account.GetType().GetField("us").GetValue(account);
+		// a player at home has met the scene events of a new player's first screens (setUp may clear them again)
+		Us.tutorials.AddRange(JsonFx.Json.JsonReader.Deserialize<CDBObject<System.Collections.Generic.List<SceneEventResRecord>>>(
+			System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Repo, "002_GoogleMobileAds", "Resources", "Db", "SceneEventResDb.json"))).records.ConvertAll(r => r.sceneEventKey));
 		setUp?.Invoke(Us);
 		Play.Boot();
 		UICamera.Tap(Play.Shown<TitleSceneUiCtrl>().gameObject);

@@ -24,7 +24,7 @@ public class PvpJobsTests
 	}
 
 	// as missions and the deck screen would have left it: one piece of the set, a deck of three cards
-	static void Give(Entity.UnifiedStatus us, int pieceNo)
+	internal static void Give(Entity.UnifiedStatus us, int pieceNo)
 	{
 		Entity.DnaSet set = new Entity.DnaSet { compItemId = 10000002, pieces = new List<Entity.DnaPiece>() };
 		for (int i = 0; i < 7; i++) set.pieces.Add(new Entity.DnaPiece { pieceCnt = i == pieceNo ? 1 : 0 });
