@@ -137,6 +137,9 @@ public class TutorialJobsTests
 			Assert.NotNull(Play.Shown<DnaPvpPageUiCtrl>());
 			Assert.Null(Dialogue());
 			Assert.Equal(new[] { "rival", "Akuratsu" }, Targets());
+			Play.Shown<DnaPvpPageUiCtrl>().GetComponentsInChildren<StrikeTargetUiCtrl>()[1].HandleClickStrikeBt();
+			Host.Wait(2f);
+			Assert.Equal("Akuratsu", Play.Shown<StrikeConfirmUiCtrl>()._leaderName.GetComponent<UILabel>().text);
 		}
 	}
 }
