@@ -237,7 +237,9 @@ public static class Host
 				Report(go != null && UICamera.Tap(go), line);
 				break;
 			case "type":
-				Report(go != null && words.Length > 2 && UICamera.Type(go, words[2]), line);
+				// as a player does: clears what the input holds (a prompt, an old entry), then types
+				UIInput input = (go != null) ? go.GetComponent<UIInput>() : null;
+				Report(input != null && words.Length > 2 && UICamera.Type(go, new string('\b', input.text.Length) + words[2]), line);
 				break;
 			case "send":
 				string[] message = (words.Length > 2) ? words[2].Split(new[] { ' ' }, 2) : new string[0];
@@ -283,7 +285,7 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The active object whose path ends with path (names joined by '/', "(Clone)" optional).
+	/// The active object whose path ends with path (names joined by '/', "(Clone)" optional, "#n" for the n-th of identical siblings).
 	/// </summary>
 	public static GameObject Find(string path)
 	{
@@ -312,7 +314,24 @@ public static class Host
 
 	static string PathOf(Transform t)
 	{
-		return (t.parent == null) ? t.name : PathOf(t.parent) + "/" + t.name;
+		return (t.parent == null) ? t.name : PathOf(t.parent) + "/" + t.name + Nth(t);
+	}
+
+	/// <summary>
+	/// Tells identical siblings (the rows of a list) apart: the second of a name is "#2", the third "#3".
+	/// </summary>
+	static string Nth(Transform t)
+	{
+		int n = 0;
+		foreach (Transform sibling in t.parent)
+		{
+			n += (sibling.name == t.name) ? 1 : 0;
+			if (sibling == t)
+			{
+				break;
+			}
+		}
+		return (n > 1) ? "#" + n : string.Empty;
 	}
 
 	/// <summary>

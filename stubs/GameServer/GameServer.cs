@@ -207,6 +207,9 @@ public static partial class GameServer
 			// tutorials
 			case string tutorial when tutorial.StartsWith("tutorial/") && tutorial.EndsWith("/complete2"): return TutorialComplete(account, tutorial.Substring("tutorial/".Length, tutorial.Length - "tutorial/".Length - "/complete2".Length));
 			case string checkout when checkout.StartsWith("checkoutTutorial/"): return TutorialCheckout(account, int.Parse(checkout.Substring("checkoutTutorial/".Length)), ref status);
+			// screens: the event quests
+			case "getDailyQuestEventStatus": return JsonWriter.Serialize(EventQuestList(account));
+			case "getDailyQuestEventRewards": return EventQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -225,6 +228,8 @@ public static partial class GameServer
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
 		result.isContentsAchieve = true;
+		result.isContentsSupporter = true;
+		result.isContentsEventQuest = true;
 		return result;
 	}
 
@@ -432,6 +437,7 @@ public static partial class GameServer
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
 		HomeAgitStatus(account, agit);
+		ScreensAgitStatus(account, agit);
 		return agit;
 	}
 

@@ -38,6 +38,7 @@ public class ShopJobsTests
 			Assert.Equal("90", Label(Bar + "_EcNumberLb"));
 			Assert.Equal("12/50", Label(Bar + "_KaizinCountLb"));
 			Assert.Equal(12, session.Us.kaizinCards.Count);
+			Assert.Equal(11, Play.Shown<SerialPremiumVerifyUiCtrl>().GetComponentsInChildren<KaizinCardFullMiniUiCtrl>().Length);
 		}
 	}
 
@@ -190,7 +191,7 @@ public class ShopJobsTests
 			CharConfirmUiCtrl confirm = Play.Shown<CharConfirmUiCtrl>();
 			UICamera.Tap(confirm._inviteBtGo);
 			Host.Wait(1f);
-			UICamera.Type(Play.Shown<InviteCodeInputUiCtrl>()._codeIn.gameObject, ClientViewFunc.encodePlayerId(Status("Friend").player.id));
+			UICamera.Type(Play.Shown<InviteCodeInputUiCtrl>()._codeIn.gameObject, new string('\b', 40) + ClientViewFunc.encodePlayerId(Status("Friend").player.id));
 			Play.Shown<InviteCodeInputUiCtrl>().HandleClickConfirmBtEvent();
 			Host.Wait(1f);
 			Assert.NotNull(Play.Shown<InviteCodeInputConfirmUiCtrl>());
