@@ -15,6 +15,7 @@ public static class Host
 	{
 		string repo = FindRepo();
 		string prefsFile = Path.Combine(Path.GetTempPath(), "host-playerprefs-" + Guid.NewGuid().ToString("N") + ".json");
+		NewProcess();
 		GameServer.Start(ServerPort(repo));
 		Boot(repo, prefsFile);
 		Wait(3f);
@@ -166,19 +167,43 @@ public static class Host
 		StandInPlayer.LoadScene();
 	}
 
+	static Dictionary<FieldInfo, object> s_freshValues;
+
 	/// <summary>
 	/// What a new process of the app starts without: the handlers an earlier run registered in the
-	/// game's static events (a restart in this process would otherwise still call them).
+	/// game's static events (a restart in this process would otherwise still call them), and the
+	/// values its static flags and counters had before the first run (a request still in flight
+	/// would otherwise hold back every later one). The first call notes those values.
 	/// </summary>
 	public static void NewProcess()
 	{
+		bool first = s_freshValues == null;
+		if (first)
+		{
+			s_freshValues = new Dictionary<FieldInfo, object>();
+		}
 		foreach (Type type in typeof(Client).Assembly.GetTypes())
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsLiteral && !field.IsInitOnly && !type.ContainsGenericParameters)
+				if (field.IsLiteral || field.IsInitOnly || type.ContainsGenericParameters)
+				{
+					continue;
+				}
+				if (typeof(Delegate).IsAssignableFrom(field.FieldType))
 				{
 					field.SetValue(null, null);
+				}
+				else if (field.FieldType.IsValueType || field.FieldType == typeof(string))
+				{
+					if (first)
+					{
+						s_freshValues[field] = field.GetValue(null);
+					}
+					else
+					{
+						field.SetValue(null, s_freshValues[field]);
+					}
 				}
 			}
 		}
