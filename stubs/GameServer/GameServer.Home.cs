@@ -73,10 +73,10 @@ public static partial class GameServer
 		return new DateTimeOffset(today.AddDays(-(((int)today.DayOfWeek + 6) % 7)), TimeSpan.Zero).ToUnixTimeMilliseconds();
 	}
 
-	// what a new player finds in the gift box, one gift each: money and EC to spend, potions, parts to equip and socket,
-	// the leader's second costume and a second base, copies of a card to build up to its top level and evolve, two cards
-	// of other groups for a deck of three within a new player's cost (one SuperRare, a supporter), the event gacha's
-	// tickets and a first DNA piece
+	// what a new player finds in the gift box, one gift each: money and EC to spend, potions, parts to equip (one) and to
+	// train a socket to its top and fill it (three), the leader's second costume and a second base, copies of a card to
+	// build up to its top level and evolve, two cards of other groups for a deck of three within a new player's cost (one
+	// SuperRare, a supporter), the event gacha's tickets and a first DNA piece
 	static void HomeWelcome(Account account)
 	{
 		LeaderRecord leader = Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == account.player.kaizinType);
@@ -90,7 +90,7 @@ public static partial class GameServer
 			Reward(CommonDefine.RewardType.EC, 0, 100),
 			Reward(CommonDefine.RewardType.Item, 0, 2),
 			Reward(CommonDefine.RewardType.Item, 1, 2),
-			Reward(CommonDefine.RewardType.Item, 20000001, 3),
+			Reward(CommonDefine.RewardType.Item, 20000001, 4),
 			Reward(CommonDefine.RewardType.Costume, (int)costume.id, 1),
 			Reward(CommonDefine.RewardType.Agit, 2, 1),
 			Reward(CommonDefine.RewardType.EventGachaTicket, 0, 3),

@@ -88,7 +88,7 @@ public class HomeJobsTests
 			Entity.UnifiedStatus us = session.Us;
 			Assert.Equal(100, us.player.ec);
 			Assert.Equal(new[] { 2, 2 }, new[] { us.normalItems[0], us.normalItems[1] });
-			Assert.Equal(new[] { 3, 2, 2, 3 }, new[] { us.partsCards.Count, us.costumes.Count, us.agits.Count, us.player.eventGachaTicket });
+			Assert.Equal(new[] { 4, 2, 2, 3 }, new[] { us.partsCards.Count, us.costumes.Count, us.agits.Count, us.player.eventGachaTicket });
 			Assert.Equal(1, us.dnaSets[0].pieces[0].pieceCnt);
 		}
 	}
