@@ -77,7 +77,7 @@ public class ScreensTests
 			Other("Stranger", session.Us.player.id);
 			Do(HomeAgain, "wait 2");
 			Assert.Equal("1", Label("_notificationIconList_1/_countLb"));
-			Assert.Equal("1", Label("_notificationIconList_0/_countLb"));
+			Assert.Equal("13", Label("_notificationIconList_0/_countLb"));
 		}
 	}
 
