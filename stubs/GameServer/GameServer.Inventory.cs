@@ -194,15 +194,47 @@ public static partial class GameServer
 		return "{}";
 	}
 
+	// the player's decks as the deck screens keep them: one to MAX_DECK_COUNT, each fit to play
 	static string InvenDecks(Account account, string body, ref int status)
 	{
 		Entity.CardDeckPool pool = JsonReader.Deserialize<Entity.CardDeckPool>(body);
-		if (pool.activeDeck < 0 || pool.activeDeck >= pool.decks.Count || pool.decks.Exists(d => d.cards.Exists(no => LabCard(account, no) == null)))
+		if (pool.decks == null || pool.decks.Count < 1 || pool.decks.Count > CommonDefine.MAX_DECK_COUNT || pool.activeDeck < 0 || pool.activeDeck >= pool.decks.Count
+			|| !pool.decks.TrueForAll(d => InvenDeckFits(account, d)))
 		{
 			return Error(ErrorDefine.INVALID_PARAM, "deck", ref status);
 		}
 		account.us.cardDeckPool = pool;
 		return JsonWriter.Serialize(new Entity.UnifiedChanged());
+	}
+
+	// the deck's cards (-1 an empty slot) are the player's, each once, none two of one group, the first three filled unless
+	// it is empty, their cost within the player's level's, the equipped accessory's and their accessory sockets' points
+	static bool InvenDeckFits(Account account, Entity.CardDeck deck)
+	{
+		List<long> nos = deck.cards.FindAll(no => no != -1);
+		List<Entity.KaizinCard> cards = nos.ConvertAll(no => LabCard(account, no));
+		if (cards.Contains(null) || cards.Count > EquipSlots - 4 || (cards.Count > 0 && (deck.cards.Count < 3 || deck.cards.GetRange(0, 3).Contains(-1))))
+		{
+			return false;
+		}
+		Entity.PartsCard accessory = account.us.partsCards.Find(c => c.itemNo == InvenEquipped(account)[(int)PartsCategory.Accessory]);
+		int room = Load<LevelDataDb>("LevelDb").Find(l => l.id == account.player.lv).cost + (accessory == null ? 0 : InvenParts(accessory.itemId).tacticalPoint);
+		List<int> groups = new List<int>();
+		foreach (Entity.KaizinCard card in cards)
+		{
+			KaizinCardRecord record = LabCardRecord(card.itemId);
+			room -= record.cost;
+			foreach (Entity.PartsSock sock in card.socks ?? new List<Entity.PartsSock>())
+			{
+				room += sock.id != -1 && sock.amt > 0 && InvenParts(sock.id).partsCategory == (int)PartsCategory.Accessory ? sock.amt : 0;
+			}
+			if (groups.Contains(record.groupId) || nos.IndexOf(card.itemNo) != nos.LastIndexOf(card.itemNo))
+			{
+				return false;
+			}
+			groups.Add(record.groupId);
+		}
+		return room >= 0;
 	}
 
 	static string InvenSetEquipped(Account account, string body, ref int status)
@@ -220,29 +252,33 @@ public static partial class GameServer
 		return JsonWriter.Serialize(new Entity.UnifiedChanged());
 	}
 
-	// the base card's supporter type and cards; each newly added supporter costs supporterPrice and is locked to it
+	// the base card's supporter type and cards: no more than its extend levels, each free and meeting the type's condition,
+	// none two of one group; each newly added one (every one when the type changes) costs supporterPrice and is locked to it
 	static string InvenSupporters(Account account, string body, ref int status)
 	{
 		Entity.SetSupportersParam p = JsonReader.Deserialize<Entity.SetSupportersParam>(body);
 		Entity.KaizinCard baseCard = LabCard(account, p.baseCard);
+		List<long> old = baseCard == null ? null : baseCard.sups ?? new List<long>();
 		List<Entity.KaizinCard> sups = p.supporters.FindAll(no => no > 0).ConvertAll(no => LabCard(account, no));
-		if (baseCard == null || sups.Exists(c => c == null || c == baseCard || (c.lockType != 0 && !baseCard.sups.Contains(c.itemNo)) || c.supType != 0))
+		SupporterRecord type = Load<SupporterRecord>("SupporterDb").Find(r => r.id == p.type);
+		if (baseCard == null || baseCard.lockType != 0 || p.supporters.Count > baseCard.extLv || (p.type != 0 && type == null)
+			|| sups.Exists(c => c == null || c == baseCard || !InvenSupports(account, c, type, old) || sups.FindAll(o => LabCardRecord(o.itemId).groupId == LabCardRecord(c.itemId).groupId).Count > 1))
 		{
 			return Error(ErrorDefine.INVALID_PARAM, "supporters", ref status);
 		}
-		long cost = account.us.supporterPrice * sups.FindAll(c => !baseCard.sups.Contains(c.itemNo)).Count;
+		long cost = account.us.supporterPrice * (p.type != baseCard.supType ? sups.Count : sups.FindAll(c => !old.Contains(c.itemNo)).Count);
 		if (account.player.money < cost)
 		{
 			return Error(ErrorDefine.NOT_ENOUGH_MONEY, "supporters", ref status);
 		}
 		Entity.UnifiedChanged uc = LabChanged(account, -cost, baseCard);
-		foreach (long no in baseCard.sups)
+		foreach (long no in old)
 		{
-			Entity.KaizinCard old = LabCard(account, no);
-			if (old != null && !sups.Contains(old))
+			Entity.KaizinCard card = LabCard(account, no);
+			if (card != null && !sups.Contains(card))
 			{
-				old.lockType = (int)KaizinCardLockType.None;
-				uc.modifiedItems.kaizinCards.Add(old);
+				card.lockType = (int)KaizinCardLockType.None;
+				uc.modifiedItems.kaizinCards.Add(card);
 			}
 		}
 		foreach (Entity.KaizinCard sup in sups)
@@ -253,5 +289,19 @@ public static partial class GameServer
 		baseCard.supType = p.type;
 		baseCard.sups = p.supporters;
 		return JsonWriter.Serialize(uc);
+	}
+
+	// the card may support as the type: SuperRare or higher, all its sockets trained (training), its skill at the type's
+	// level (skill) or its buff the type's (the others); in no deck, no supporters of its own, not locked unless to this base
+	static bool InvenSupports(Account account, Entity.KaizinCard card, SupporterRecord type, List<long> old)
+	{
+		KaizinCardRecord record = LabCardRecord(card.itemId);
+		EquipPartsDataDb sockets = LabSockets(card);
+		ActionType[] buffs = { ActionType.Special, ActionType.Recovery, ActionType.Search, ActionType.Alliance, ActionType.Counter };
+		bool meets = type.id == (int)SupporterType.Train ? Array.TrueForAll(new[] { 0, 1, 2 }, i => card.socks != null && i < card.socks.Count && card.socks[i].exp >= sockets.maxTrainingExp)
+			: type.id == (int)SupporterType.Skill ? card.skillLv + 1 >= type.conditionValue
+			: record.buffActionType == (int)buffs[type.id - (int)SupporterType.Destroy];
+		return meets && record.rarityType >= (int)RarityType.SuperRare && card.supType == 0 && (card.lockType == 0 || old.Contains(card.itemNo))
+			&& !account.us.cardDeckPool.decks.Exists(d => d.cards.Contains(card.itemNo));
 	}
 }

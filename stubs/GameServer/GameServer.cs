@@ -41,6 +41,7 @@ public static partial class GameServer
 	{
 		_url = "http://127.0.0.1:" + port;
 		_dbDir = FindDbDir();
+		PvpResidents();
 		_listener = new HttpListener();
 		_listener.Prefixes.Add(_url + "/");
 		_listener.Start();
@@ -228,6 +229,7 @@ public static partial class GameServer
 		result.fbInviteBanner = result.buyMyCardUrl = result.lineButtonUrl = result.lostAccountUrl = string.Empty;
 		result.gvSupportUrl = result.gvTermsUrl = result.gvPolicyUrl = result.serverDownUrl = string.Empty;
 		result.isContentsAchieve = true;
+		result.isContentsCollection = true;
 		result.isContentsSupporter = true;
 		result.isContentsEventQuest = true;
 		return result;
@@ -366,13 +368,12 @@ public static partial class GameServer
 		us.battleEnergyStepTime = 180000;
 		us.cardDeckPool = new Entity.CardDeckPool();
 		us.cardDeckPool.decks = new List<Entity.CardDeck>();
-		for (int deck = 0; deck < CommonDefine.MAX_DECK_COUNT; deck++)
-		{
-			us.cardDeckPool.decks.Add(new Entity.CardDeck { name = string.Empty, cards = new List<long>() });
-		}
+		us.cardDeckPool.decks.Add(new Entity.CardDeck { name = string.Empty, cards = new List<long>() });
 		us.kaizinInvenSize = 50;
 		InvenOffer(us);
 		us.supporterPrice = 100;
+		us.cardExtLvCostMul = 5;
+		us.cardSkillUpCostMul = 2;
 		us.events = new List<Entity.LiveEventScrap>();
 		us.tutorials = new List<string>();
 		us.webBaseUrl = us.eventHomeUrl = string.Empty;
@@ -395,6 +396,7 @@ public static partial class GameServer
 		{
 			invitor.us.numInvite++;
 		}
+		HomeWelcome(account);
 
 		result.us = us;
 		result.agit = NewAgitStatus(account);
@@ -422,7 +424,7 @@ public static partial class GameServer
 		agit.commentMsgs = new List<long>();
 		agit.beFriendMsgs = new List<long>();
 		agit.strikeLogMsgs = new List<long>();
-		agit.dnaSets = new List<Entity.DnaSet>();
+		agit.dnaSets = account.us.dnaSets;
 		agit.events = account.us.events;
 		agit.tickerNewses = new List<Entity.TickerNews>();
 		agit.missionOpenTimes = new List<List<Entity.MissionTimeRange>>();

@@ -136,8 +136,10 @@ public class TutorialJobsTests
 				"send _DnaCodeInfoUiCtrl HandleClickStrikeBt", "wait 3");
 			Assert.NotNull(Play.Shown<DnaPvpPageUiCtrl>());
 			Assert.Null(Dialogue());
-			Assert.Equal(new[] { "rival", "Akuratsu" }, Targets());
-			Play.Shown<DnaPvpPageUiCtrl>().GetComponentsInChildren<StrikeTargetUiCtrl>()[1].HandleClickStrikeBt();
+			string[] targets = Targets();
+			Assert.Contains("rival", targets);
+			Assert.Contains("Akuratsu", targets);
+			Play.Shown<DnaPvpPageUiCtrl>().GetComponentsInChildren<StrikeTargetUiCtrl>()[System.Array.IndexOf(targets, "Akuratsu")].HandleClickStrikeBt();
 			Host.Wait(2f);
 			Assert.Equal("Akuratsu", Play.Shown<StrikeConfirmUiCtrl>()._leaderName.GetComponent<UILabel>().text);
 		}
