@@ -42,6 +42,7 @@ public static partial class GameServer
 		_url = "http://127.0.0.1:" + port;
 		_dbDir = FindDbDir();
 		PvpResidents();
+		RaidResidents();
 		_listener = new HttpListener();
 		_listener.Prefixes.Add(_url + "/");
 		_listener.Start();
@@ -128,6 +129,7 @@ public static partial class GameServer
 			case "/front/createAccount": return JsonWriter.Serialize(CreateAccount(JsonReader.Deserialize<Entity.CreateAccountParam>(body)));
 			case "/front/createPlayer": return JsonWriter.Serialize(CreatePlayer(JsonReader.Deserialize<Entity.CreatePlayerParam>(body)));
 			case string battlePlayer when battlePlayer.StartsWith("/battlePlayers/"): return PvpBattlePlayerAnswer(battlePlayer);
+			case string raidRoom when raidRoom.StartsWith("/raidRooms/"): return RaidRoomAnswer(raidRoom, ref status);
 		}
 		Match m = Regex.Match(path, @"^/players/(\d+)/(.+)$");
 		if (!m.Success)
@@ -211,6 +213,8 @@ public static partial class GameServer
 			// screens: the event quests
 			case "getDailyQuestEventStatus": return JsonWriter.Serialize(EventQuestList(account));
 			case "getDailyQuestEventRewards": return EventQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
+			// raids
+			case string raid when raid.StartsWith("raidRooms/") || raid.StartsWith("railBattle/") || raid == "liveEvent/railBattle/getWorldRankingBoard": return RaidAnswer(account, raid, body, ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -440,6 +444,7 @@ public static partial class GameServer
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
 		HomeAgitStatus(account, agit);
 		ScreensAgitStatus(account, agit);
+		RaidAgitStatus(account, agit);
 		return agit;
 	}
 
