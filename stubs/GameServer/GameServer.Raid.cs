@@ -20,13 +20,19 @@ public static partial class GameServer
 	static readonly Dictionary<long, RaidRoom> _railBattles = new Dictionary<long, RaidRoom>();
 	static readonly Dictionary<long, int> _collectionPnts = new Dictionary<long, int>();
 
-	// the server's own player Ryu has opened a raid room, so a new player finds one to join
+	// the server's own player Ryu has met a rail battle in a mission and hit its boss once: its room is open for others to join
 	static void RaidResidents()
 	{
 		_raidRooms.Clear();
 		_railBattles.Clear();
 		_collectionPnts.Clear();
-		RaidOpen(_accounts[CommonDefine.AccountIdType.NORM + ":Ryu"], 1);
+		Account ryu = _accounts[CommonDefine.AccountIdType.NORM + ":Ryu"];
+		int status = 200;
+		RaidRailBegin(ryu, ref status);
+		Entity.EndRailBattleParam end = new Entity.EndRailBattleParam();
+		end.dmg = 100;
+		end.turns = 3;
+		RaidRailEnd(ryu, end, ref status);
 	}
 
 	static RaidRoom RaidOpen(Account finder, int railBattleId)
@@ -243,17 +249,7 @@ public static partial class GameServer
 		}
 		if (raider == null)
 		{
-			raider = new Entity.RaidPlayerRecord();
-			raider.playerName = account.player.name;
-			raider.playerId = account.playerId;
-			raider.lv = account.player.lv;
-			raider.leaderId = (int)Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == account.player.kaizinType).id;
-			raider.costumeId = account.player.costumeId;
-			raider.agitId = account.player.agitId;
-			raider.countryCode = account.player.countryCode;
-			raider.rewardGoals = new List<int>();
-			room.status.playerRecords.Add(raider);
-			room.status.playerCnt++;
+			raider = RaidJoin(account, room);
 		}
 		raider.battleCnt++;
 		result.uc = RaidSpend(account, cost, param.cardDeckPool, param.itemNos);
@@ -264,6 +260,22 @@ public static partial class GameServer
 		result.partsCardCnts = new List<int>();
 		result.helpers = new List<Entity.BattlePlayer>();
 		return JsonWriter.Serialize(result);
+	}
+
+	static Entity.RaidPlayerRecord RaidJoin(Account account, RaidRoom room)
+	{
+		Entity.RaidPlayerRecord raider = new Entity.RaidPlayerRecord();
+		raider.playerName = account.player.name;
+		raider.playerId = account.playerId;
+		raider.lv = account.player.lv;
+		raider.leaderId = (int)Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == account.player.kaizinType).id;
+		raider.costumeId = account.player.costumeId;
+		raider.agitId = account.player.agitId;
+		raider.countryCode = account.player.countryCode;
+		raider.rewardGoals = new List<int>();
+		room.status.playerRecords.Add(raider);
+		room.status.playerCnt++;
+		return raider;
 	}
 
 	static Entity.UnifiedChanged RaidSpend(Account account, int cost, Entity.CardDeckPool pool, long[] itemNos)
@@ -430,13 +442,7 @@ public static partial class GameServer
 			return Error(ErrorDefine.NOT_ENOUGH_ENERGY, "battle energy", ref status);
 		}
 		RaidRoom room = RaidOpen(account, rail.id);
-		Entity.RaidPlayerRecord raider = new Entity.RaidPlayerRecord();
-		raider.playerName = account.player.name;
-		raider.playerId = account.playerId;
-		raider.battleCnt = 1;
-		raider.rewardGoals = new List<int>();
-		room.status.playerRecords.Add(raider);
-		room.status.playerCnt = 1;
+		RaidJoin(account, room).battleCnt++;
 		_railBattles[account.playerId] = room;
 		Entity.BeginRailBattleResult result = new Entity.BeginRailBattleResult();
 		result.railBattleId = rail.id;
