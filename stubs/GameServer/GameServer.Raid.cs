@@ -231,6 +231,7 @@ public static partial class GameServer
 	{
 		Entity.EnterRaidRoomResult result = new Entity.EnterRaidRoomResult();
 		result.raidRoomId = (int)room.status.id;
+		result.uc = new Entity.UnifiedChanged();
 		Entity.RaidPlayerRecord raider = RaiderOf(room, account.playerId);
 		if (room.status.openState != CommonDefine.RaidOpenState.Opened)
 		{

@@ -1,0 +1,89 @@
+using System.Linq;
+using Xunit;
+
+// Raids from home's raid icon: the lobby lists the room Ryu opened in its rail battle; a player joins it, sees the
+// ranking board and the room's raiders; Home shows the collection event.
+public class RaidJobsTests
+{
+	static void Do(params string[] commands)
+	{
+		foreach (string command in commands)
+			Host.Command(command);
+	}
+
+	static string Label(string path)
+	{
+		return Host.Find(path).GetComponent<UILabel>().text;
+	}
+
+	// another player's client: its account, then a call with its key
+	static string Post(string path, string json)
+	{
+		using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
+			return client.PostAsync("http://127.0.0.1:" + Play.Port + path, new System.Net.Http.StringContent(json)).Result.Content.ReadAsStringAsync().Result;
+	}
+
+	static void RivalHits(int dmg)
+	{
+		Entity.CreateAccountResult rival = JsonFx.Json.JsonReader.Deserialize<Entity.CreateAccountResult>(Post("/front/createAccount", "{\"accountId\":\"rival\",\"idType\":0}"));
+		Post("/front/createPlayer", "{\"accountId\":\"rival\",\"idType\":0,\"playerName\":\"rival\",\"kaizinType\":2}");
+		string auth = "\"_auth_\":\"" + rival.authKey + "\"";
+		Post("/players/" + rival.playerId + "/raidRooms/1/enter3", "{" + auth + ",\"helperCnt\":2}");
+		Post("/players/" + rival.playerId + "/raidRooms/1/checkout", "{" + auth + ",\"dmg\":" + dmg + ",\"turnCnt\":3,\"winType\":1}");
+	}
+
+	[Fact]
+	public void HomeRaidIconLeadsToRyusRoomAndItsBattle()
+	{
+		using (GameSession session = new GameSession())
+		{
+			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3");
+			Assert.Equal("Ryu", Label("RaidContentsUi(Clone)/_finderNameLb"));
+			Assert.Equal("66%", Label("RaidContentsUi(Clone)/_heroGutsLb"));
+			int energy = session.Us.player.battleEnergy;
+			Do("send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1", "send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 3");
+			Assert.Equal(energy - 1, session.Us.player.battleEnergy);
+			Assert.NotNull(Play.Shown<RaidBattleUiCtrl>());
+		}
+	}
+
+	[Fact]
+	public void RankingBoardAndTheRoomsRaidersShowWhoHitTheBoss()
+	{
+		using (new GameSession(setUp: us => RivalHits(50)))
+		{
+			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3", "send RaidSceneUi(Clone) HandleClickRaidRankingBt", "wait 3");
+			RankingContentsUiCtrl[] rows = Play.Shown<RaidRankingUiCtrl>().GetComponentsInChildren<RankingContentsUiCtrl>();
+			Assert.Equal(new[] { "1. Ryu", "2. rival" }, rows.Select(r => r._RankingLb.text));
+			Do("send RaidRankingUi(Clone) HandleClickBackBtEvent", "wait 3", "send RaidContentsUi(Clone) HandleClickRaidEnemyThumbUi", "wait 3");
+			RaiderContentsUiCtrl[] raiders = Play.Shown<RaiderSceneUiCtrl>().GetComponentsInChildren<RaiderContentsUiCtrl>();
+			Assert.Equal(new[] { "Total damage 100", "Total damage 50" }, raiders.Select(r => r._AccDamageLb.text));
+			Do("send RaiderSceneUi(Clone) HandleClickBackBt", "wait 3");
+			Assert.NotNull(Play.Shown<RaidSceneUiCtrl>());
+		}
+	}
+
+	// the boss falls to another raider while the player looks at the lobby: the room is closed, no energy is spent
+	[Fact]
+	public void AClosedRoomRefusesToBeEntered()
+	{
+		using (GameSession session = new GameSession())
+		{
+			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3");
+			RivalHits(1000);
+			int energy = session.Us.player.battleEnergy;
+			Do("send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1", "send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 3");
+			Assert.Equal(energy, session.Us.player.battleEnergy);
+			Assert.Equal("This raid has already closed.", Label("MsgPopUpUi/_msgLb"));
+		}
+	}
+
+	[Fact]
+	public void HomeShowsTheCollectionEventWhileTheServerHoldsIt()
+	{
+		using (new GameSession())
+		{
+			Assert.Equal("0", Label("HomeUi(Clone)/_CollectionEventUiCtrl/_CountLb"));
+		}
+	}
+}
