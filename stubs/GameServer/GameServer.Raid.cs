@@ -281,11 +281,8 @@ public static partial class GameServer
 
 	static Entity.UnifiedChanged RaidSpend(Account account, int cost, Entity.CardDeckPool pool, long[] itemNos)
 	{
-		if (pool != null)
-		{
-			account.us.cardDeckPool = pool;
-			account.player.equippedItems = new List<long>(itemNos);
-		}
+		account.us.cardDeckPool = pool ?? account.us.cardDeckPool;
+		account.player.equippedItems = itemNos == null ? account.player.equippedItems : new List<long>(itemNos);
 		account.player.battleEnergy -= cost;
 		account.player.battleEnergyRefTime = Now();
 		Entity.UnifiedChanged uc = new Entity.UnifiedChanged();
@@ -434,14 +431,10 @@ public static partial class GameServer
 		return items;
 	}
 
-	// the rail battle met in a mission opens a raid room of the player's own, which others then join
+	// the rail battle met in a mission opens a raid room of the player's own, which others then join; meeting it costs no battle energy
 	static string RaidRailBegin(Account account, ref int status)
 	{
 		RaildBattleDbRecord rail = Load<RaildBattleDbRecord>("RailBattleDb")[0];
-		if (account.player.battleEnergy < rail.reqEnergy)
-		{
-			return Error(ErrorDefine.NOT_ENOUGH_ENERGY, "battle energy", ref status);
-		}
 		RaidRoom room = RaidOpen(account, rail.id);
 		RaidJoin(account, room).battleCnt++;
 		_railBattles[account.playerId] = room;
@@ -453,7 +446,7 @@ public static partial class GameServer
 		result.hp = room.status.currGuts;
 		result.atk = room.status.atk;
 		result.helpers = new List<Entity.BattlePlayer>();
-		result.uc = RaidSpend(account, rail.reqEnergy, null, null);
+		result.uc = new Entity.UnifiedChanged();
 		return JsonWriter.Serialize(result);
 	}
 
