@@ -438,6 +438,7 @@ public static partial class GameServer
 		agit.ecPackageProducts = new List<Entity.ECPackageProduct>();
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
+		agit.clientConstantsJ = "{\"thirdReelSpeedMultiple\":1.0}";   // the slot machines' last reel after two matching ones
 		HomeAgitStatus(account, agit);
 		ScreensAgitStatus(account, agit);
 		return agit;

@@ -86,9 +86,18 @@ namespace UnityEngine
 
 	public class AnimationClip : Object
 	{
-		internal float _length;
+		[SerializeField] internal float _length;
+		[SerializeField] internal AnimationEvent[] _events;
 		public WrapMode wrapMode { get; set; }
 		internal float length { get { return _length; } }
+	}
+
+	// a clip's event: at its time the animated object is sent the message functionName (with intParameter)
+	public sealed class AnimationEvent
+	{
+		[SerializeField] internal string functionName;
+		[SerializeField] internal float time;
+		[SerializeField] internal int intParameter;
 	}
 
 	public sealed class AnimationCurve
@@ -260,7 +269,9 @@ namespace UnityEngine
 	{
 		List<AnimationState> _states = new List<AnimationState>();
 
-		public AnimationClip clip { get; set; }
+		[SerializeField] AnimationClip _clip;
+
+		public AnimationClip clip { get { return _clip; } set { _clip = value; } }
 		public bool playAutomatically { get; set; } = true;
 
 		public AnimationState this[string name] { get { return State(name); } }
@@ -308,10 +319,15 @@ namespace UnityEngine
 		internal void Step(float dt)
 		{
 			if (!Alive) { StandInPlayer.RemoveAnimation(this); return; }
-			foreach (AnimationState s in _states)
+			foreach (AnimationState s in _states.ToArray())
 			{
 				if (!s._playing) continue;
+				float from = s.time;
 				s.time += dt * s.speed;
+				if (s.clip != null && s.clip._events != null)
+					foreach (AnimationEvent e in s.clip._events)
+						if (e.time >= from && e.time < s.time)
+							StandInPlayer.SendMessage(_go, e.functionName, e.intParameter, true, false);
 				WrapMode w = s.clip != null ? s.clip.wrapMode : WrapMode.Default;
 				if (s.time >= s.length && w != WrapMode.Loop && w != WrapMode.PingPong && w != WrapMode.ClampForever) { s._playing = false; s.time = 0f; }
 			}

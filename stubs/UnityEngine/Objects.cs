@@ -417,15 +417,16 @@ namespace UnityEngine
 		static readonly Dictionary<Type, FieldInfo[]> s_fields = new Dictionary<Type, FieldInfo[]>();
 		internal static readonly Assembly Engine = typeof(Object).Assembly;
 
-		// public or [SerializeField] instance fields of serializable type, declared outside the engine
+		// public or [SerializeField] instance fields of serializable type declared outside the engine; in the engine,
+		// the [SerializeField] ones (the data Unity keeps for its own components and assets, e.g. an animation's clip)
 		internal static FieldInfo[] Fields(Type type)
 		{
 			FieldInfo[] result;
 			if (s_fields.TryGetValue(type, out result)) return result;
 			var list = new List<FieldInfo>();
-			for (Type t = type; t != null && t.Assembly != Engine && t != typeof(object); t = t.BaseType)
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && IsSerializable(f.FieldType))
+					if ((f.IsPublic && t.Assembly != Engine || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && IsSerializable(f.FieldType))
 						list.Add(f);
 			return s_fields[type] = list.ToArray();
 		}
@@ -435,7 +436,7 @@ namespace UnityEngine
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
 			Type e = ElementType(t);
 			if (e != null) return ElementType(e) == null && IsSerializable(e);
-			if (t.Assembly == Engine) return t.IsValueType || t == typeof(AnimationCurve);
+			if (t.Assembly == Engine) return t.IsValueType || t == typeof(AnimationCurve) || t == typeof(AnimationEvent);
 			if (t.IsAbstract || t.IsInterface || t.IsGenericType || typeof(Delegate).IsAssignableFrom(t) || t == typeof(object) || t == typeof(decimal)) return false;
 			return t.IsSerializable;
 		}

@@ -289,15 +289,15 @@ namespace UnityEngine
 			return values;
 		}
 
-		// an asset a field holds: a ScriptableObject made and filled as Unity deserializes it (v its field values
-		// or the path of its file), blank art and sound; nothing else
+		// an asset a field holds: a ScriptableObject or an animation clip made and filled as Unity deserializes it
+		// (v its field values or the path of its file), blank art and sound; nothing else
 		static Object Asset(Type t, string name, JsonElement v)
 		{
 			if (v.ValueKind == JsonValueKind.String) return Load(v.GetString(), t);
 			bool made = typeof(ScriptableObject).IsAssignableFrom(t) || Array.Exists(Art, a => a.IsAssignableFrom(t));
 			if (!made || t.IsAbstract) return null;
 			Object o = Placeholder(t, name, null);
-			if (o is ScriptableObject) FillValues(o, Values(v), 0);
+			if (o is ScriptableObject || o is AnimationClip) FillValues(o, Values(v), 0);
 			return o;
 		}
 
@@ -340,14 +340,15 @@ namespace UnityEngine
 
 		static Object Blank(Component owner, Type t, string name, Dictionary<string, JsonElement> fields, int depth, bool reuse)
 		{
-			if (!Fillable(t)) return null;
 			if (t == typeof(GameObject) || t == typeof(Transform)) return Pick(Child(owner, name), t);
-			// a reference back to a component of the owner or its parents in the template is wired to it
-			for (Transform a = owner._go._transform; reuse && a != null; a = a._parent)
+			// a reference back to a component of the owner or its parents in the template is wired to it (of an abstract
+			// type, as a screen's base class, to one of the parents)
+			for (Transform a = Fillable(t) ? owner._go._transform : owner._go._transform._parent; reuse && a != null; a = a._parent)
 			{
 				Component found = a._go.GetComponent(t);
 				if (found != null) return found;
 			}
+			if (!Fillable(t)) return null;
 			Component comp = Child(owner, name).AddComponent(t);
 			if (depth < 3 && t.Assembly != Serialization.Engine) Fill(comp, fields, depth + 1);
 			return comp;
@@ -416,7 +417,7 @@ namespace UnityEngine
 				return true;
 			}
 			Type e = Serialization.ElementType(t);
-			if ((v.ValueKind == JsonValueKind.Number || v.ValueKind == JsonValueKind.Array) && e != null && Fillable(e))
+			if ((v.ValueKind == JsonValueKind.Number && e != null && Fillable(e)) || (v.ValueKind == JsonValueKind.Array && e != null && Named(e)))
 			{
 				int n = v.ValueKind == JsonValueKind.Number ? v.GetInt32() : v.GetArrayLength();
 				IList list = t.IsArray ? (IList)Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
