@@ -32,6 +32,30 @@ public class RaidJobsTests
 		Post("/players/" + rival.playerId + "/raidRooms/1/checkout", "{" + auth + ",\"dmg\":" + dmg + ",\"turnCnt\":3,\"winType\":1}");
 	}
 
+	// as the deck editor would have left it: three cards in the active deck
+	static void Deck(Entity.UnifiedStatus us)
+	{
+		us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
+		for (int i = 1; i <= 3; i++)
+		{
+			us.kaizinCards.Add(new Entity.KaizinCard { itemNo = 9000 + i, itemId = 10000000 + i, lv = 1, atk = 100, guts = 50, socks = new System.Collections.Generic.List<Entity.PartsSock>(), sups = new System.Collections.Generic.List<long>() });
+			us.cardDeckPool.decks[0].cards.Add(9000 + i);
+			us.player.equippedItems.Add(9000 + i);
+		}
+	}
+
+	[Fact]
+	public void Explore()
+	{
+		using (GameSession session = new GameSession(setUp: Deck))
+		{
+			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3", "send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1", "send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8");
+			System.IO.File.WriteAllText("/tmp/e1.txt", Host.Show());
+			Do("tap _spinBtCtrl", "wait 1", "tap StopReelBtUi(Clone)", "wait 1", "tap StopReelBtUi(Clone)#2", "wait 1", "tap StopReelBtUi(Clone)#3", "wait 8");
+			System.IO.File.WriteAllText("/tmp/e2.txt", Host.Show());
+		}
+	}
+
 	[Fact]
 	public void HomeRaidIconLeadsToRyusRoomAndItsBattle()
 	{
