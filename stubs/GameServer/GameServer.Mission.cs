@@ -163,6 +163,7 @@ public static partial class GameServer
 		}
 		MissionRecord record = Load<MissionRecord>("MissionDb").Find(r => r.id == room.missionId);
 		Entity.Mission mission = MissionOf(account, record);
+		BattleBossEnd(account, record, param, uc);
 		mission.repeat++;
 		mission.lv = System.Math.Max(mission.lv, System.Math.Min(param.level, room.level));
 		mission.score = System.Math.Max(mission.score, param.score);

@@ -167,8 +167,8 @@ public static partial class GameServer
 			case "missionRoom/cancel": return MissionEnd(account, null, ref status);
 			case "giveReward": return MissionGiveReward(account, JsonReader.Deserialize<Entity.GiveRewardParam>(body), ref status);
 			case "findStrangers": return JsonWriter.Serialize(MissionStrangers(account, JsonReader.Deserialize<Entity.QuantityParam>(body).count));
-			case "miscBattle/begin": return MissionBattleBegin(account, JsonReader.Deserialize<Entity.BeginMiscBattleParam>(body), ref status);
-			case "miscBattle/end": return JsonWriter.Serialize(new Entity.EndMiscBattleResult { uc = new Entity.UnifiedChanged() });
+			case "miscBattle/begin": return BattleBegin(account, body, ref status);
+			case "miscBattle/end": return BattleEnd(account, ref status);
 			case "doAllOutAttack": return MissionAllOutAttack(account, ref status);
 			case "items/enhance": return LabEnhance(account, body, ref status);
 			case "items/evolve2": return LabEvolve(account, body, ref status);
