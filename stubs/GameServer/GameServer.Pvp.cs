@@ -16,7 +16,9 @@ public static partial class GameServer
 	// the battle each player has begun and not ended yet: its opponent (and for a strike, the piece)
 	static readonly Dictionary<long, Entity.BeginStrikeBattleParam> _pvpBattles = new Dictionary<long, Entity.BeginStrikeBattleParam>();
 	static readonly Dictionary<long, PvpRank> _pvpRanks = new Dictionary<long, PvpRank>();
+	static readonly Dictionary<long, int> _collectionPnts = new Dictionary<long, int>();
 	const int PvpBattleEnergyCost = 1;
+	const int CollectionPntPerWin = 10;
 	const int PvpRankWinPnt = 10;
 	const int PvpRankBoardPage = 20;
 
@@ -178,6 +180,7 @@ public static partial class GameServer
 		result.uc = new Entity.UnifiedChanged();
 		bool won = param.winType == (int)WinType.Outsit;
 		PvpCount(account, oppy, won);
+		result.uc.itemCollectionPnt = CollectionPoints(account, won ? CollectionPntPerWin : 0);
 		account.player.money += param.coinCnt;
 		result.uc.money = new Entity.LongChanged();
 		result.uc.money.delta = param.coinCnt;
@@ -395,6 +398,26 @@ public static partial class GameServer
 		result.rankPnt = rank.pnt;
 		result.uc = new Entity.UnifiedChanged();
 		result.uc.rankPnt = Changed(delta, rank.pnt);
+		result.uc.itemCollectionPnt = CollectionPoints(account, won ? CollectionPntPerWin : 0);
 		return JsonWriter.Serialize(result);
+	}
+
+	// a battle's points for the collection event the player's events hold while it runs; none without one, or for no points
+	static Entity.EventPntChanged CollectionPoints(Account account, int points)
+	{
+		long now = Now();
+		Entity.LiveEventScrap running = account.us.events.Find(e => e.eventType == CommonDefine.LiveEventType.ItemCollection && e.beginTime < now && now < e.endTime);
+		if (running == null || points <= 0)
+		{
+			return null;
+		}
+		int total;
+		_collectionPnts.TryGetValue(account.playerId, out total);
+		_collectionPnts[account.playerId] = total + points;
+		Entity.EventPntChanged changed = new Entity.EventPntChanged();
+		changed.eventNo = running.eventNo;
+		changed.delta = points;
+		changed.now = total + points;
+		return changed;
 	}
 }
