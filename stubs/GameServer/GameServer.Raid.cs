@@ -18,7 +18,6 @@ public static partial class GameServer
 
 	static readonly List<RaidRoom> _raidRooms = new List<RaidRoom>();
 	static readonly Dictionary<long, RaidRoom> _railBattles = new Dictionary<long, RaidRoom>();
-	static readonly Dictionary<long, int> _collectionPnts = new Dictionary<long, int>();
 
 	// the server's own player Ryu has met a rail battle in a mission and hit its boss once: its room is open for others to join
 	static void RaidResidents()
@@ -293,7 +292,7 @@ public static partial class GameServer
 		return uc;
 	}
 
-	// the damage dealt comes off the boss; the coins taken in the battle are paid; the last blow closes the room
+	// the damage dealt comes off the boss; the coins taken in the battle are paid, a win adds collection event points; the last blow closes the room
 	static string RaidCheckout(Account account, RaidRoom room, Entity.RaidCheckoutParam param, ref int status)
 	{
 		Entity.RaidPlayerRecord raider = RaiderOf(room, account.playerId);
@@ -309,6 +308,7 @@ public static partial class GameServer
 		result.rewards.money = new Entity.LongChanged();
 		result.rewards.money.delta = param.coinCnt;
 		result.rewards.money.now = account.player.money;
+		result.rewards.itemCollectionPnt = CollectionPoints(account, param.winType == 1 ? CollectionPntPerWin : 0);
 		result.roomStatus = room.status;
 		result.raidCnt = RaidCount(account);
 		return JsonWriter.Serialize(result);
@@ -333,7 +333,7 @@ public static partial class GameServer
 		}
 	}
 
-	// a fallen boss's reward to each raider who hit it: the raid's card, money of the damage dealt and a collection point
+	// a fallen boss's reward to each raider who hit it: the raid's card and money of the damage dealt
 	static void RaidReward(Account account, RaidRoom room, Entity.UnifiedChanged uc)
 	{
 		room.rewarded.Add(account.playerId);
@@ -343,17 +343,12 @@ public static partial class GameServer
 			uc.createdItems = new Entity.UnifiedItems();
 			uc.createdItems.kaizinCards = new List<Entity.KaizinCard>();
 			uc.money = new Entity.LongChanged();
-			uc.itemCollectionPnt = new Entity.EventPntChanged();
-			uc.itemCollectionPnt.eventNo = RaidEventNo;
 		}
 		uc.createdItems.kaizinCards.Add(NewKaizinCard(account, raid.kcardDrop[0].items[0]));
 		int dmg = RaiderOf(room, account.playerId).dmg;
 		account.player.money += dmg;
 		uc.money.delta += dmg;
 		uc.money.now = account.player.money;
-		_collectionPnts[account.playerId] = RaidCollectionPnt(account) + 1;
-		uc.itemCollectionPnt.delta++;
-		uc.itemCollectionPnt.now = RaidCollectionPnt(account);
 	}
 
 	static string RaidAllRewards(Account account, ref int status)
