@@ -5,6 +5,9 @@ using JsonFx.Json;
 
 public static partial class GameServer
 {
+	// the development constants the agit status carries: the third reel turns at its usual speed
+	const string MissionClientConstants = "{\"alwayActiveSkill\":0,\"thirdReelSpeedMultiple\":1.0}";
+
 	// "missionAreas/{area}/get" and "missionAreas/{mission}/unlock"
 	static string MissionAreaAnswer(Account account, string path, ref int status)
 	{

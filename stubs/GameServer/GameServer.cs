@@ -164,6 +164,7 @@ public static partial class GameServer
 			case string area when area.StartsWith("missionAreas/"): return MissionAreaAnswer(account, area, ref status);
 			case "missionRoom/begin": return MissionBegin(account, JsonReader.Deserialize<Entity.CreateMissionParam>(body), ref status);
 			case "missionRoom/end": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
+			case "missionRoom/endDev": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
 			case "missionRoom/cancel": return MissionEnd(account, null, ref status);
 			case "giveReward": return MissionGiveReward(account, JsonReader.Deserialize<Entity.GiveRewardParam>(body), ref status);
 			case "findStrangers": return JsonWriter.Serialize(MissionStrangers(account, JsonReader.Deserialize<Entity.QuantityParam>(body).count));
@@ -440,6 +441,7 @@ public static partial class GameServer
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
 		HomeAgitStatus(account, agit);
 		ScreensAgitStatus(account, agit);
+		agit.clientConstantsJ = MissionClientConstants;
 		return agit;
 	}
 
