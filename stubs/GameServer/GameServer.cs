@@ -162,6 +162,9 @@ public static partial class GameServer
 			case "billing/createPayload": return JsonWriter.Serialize(CreatePayload());
 			case "billing/checkPurchase": return JsonWriter.Serialize(CheckPurchase(account, JsonReader.Deserialize<CheckPurchaseParam>(body)));
 			case string area when area.StartsWith("missionAreas/"): return MissionAreaAnswer(account, area, ref status);
+			case "missionRoom/begin" when BattleMissionOf(body) != null: return BattleMissionBegin(account, BattleMissionOf(body), JsonReader.Deserialize<Entity.CreateMissionParam>(body), ref status);
+			case "missionRoom/end" when _battleMissionRooms.ContainsKey(account): return BattleMissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
+			case "missionRoom/cancel" when _battleMissionRooms.ContainsKey(account): return BattleMissionEnd(account, null, ref status);
 			case "missionRoom/begin": return MissionBegin(account, JsonReader.Deserialize<Entity.CreateMissionParam>(body), ref status);
 			case "missionRoom/end": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
 			case "missionRoom/cancel": return MissionEnd(account, null, ref status);
@@ -211,6 +214,8 @@ public static partial class GameServer
 			// screens: the event quests
 			case "getDailyQuestEventStatus": return JsonWriter.Serialize(EventQuestList(account));
 			case "getDailyQuestEventRewards": return EventQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
+			// battle missions
+			case "missionRoom/reward": return BattleMissionReward(account, JsonReader.Deserialize<Entity.DungeonMissionRewardParam>(body), ref status);
 		}
 		return Error(ErrorDefine.NOT_IMPLEMENTED, path, ref status);
 	}
@@ -387,7 +392,7 @@ public static partial class GameServer
 			us.itemActivityStatus.battleDrinks[slot] = new Entity.ItemActivityStack();
 		}
 		us.cardAlbum = new Entity.CardAlbum();
-		us.dungeonMissionDef = new Entity.DungeonMissionDef();
+		us.dungeonMissionDef = BattleMissionDef();
 		us.unitedClass = new Entity.UnitedClass();
 		us.unitedClass.beginTime = Now();
 		us.unitedClass.interval = 3600000;
@@ -440,6 +445,7 @@ public static partial class GameServer
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
 		HomeAgitStatus(account, agit);
 		ScreensAgitStatus(account, agit);
+		BattleMissionAgitStatus(account, agit);
 		return agit;
 	}
 
