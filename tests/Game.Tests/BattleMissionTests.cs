@@ -1,0 +1,46 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The battle missions of Mission's event tab: rounds of tactics battles, the paid continue, the reward spin and its paid second reward.
+public class BattleMissionTests
+{
+	// a player holding three cards in the deck and ec EC, at the mission's list of that stage (3: battle, 4: assault)
+	static GameSession Open(int stage, int ec = 0)
+	{
+		GameSession session = new GameSession("Dungeon", us =>
+		{
+			us.player.ec = ec;
+			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
+			for (long no = 1; no <= 3; no++)
+			{
+				us.kaizinCards.Add(new Entity.KaizinCard { itemNo = no, itemId = 10000000 + (int)no, lv = 1, socks = new System.Collections.Generic.List<Entity.PartsSock>(), sups = new System.Collections.Generic.List<long>() });
+				us.cardDeckPool.decks[0].cards.Add(no);
+				us.player.equippedItems.Add(no);
+			}
+		});
+		Run("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 2", "tap _menuCheckBoxList_1", "wait 2");
+		UICamera.Tap(StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<EventStageInfoUiCtrl>()).First(s => s._areaNameLb.text == CapDbMgr.GetCap("stage_name_910" + stage + "000")).gameObject);
+		Host.Wait(2f);
+		return session;
+	}
+
+	static void Run(params string[] lines)
+	{
+		foreach (string line in lines)
+			Host.Command(line);
+	}
+
+	[Fact]
+	public void Explore()
+	{
+		System.IO.StreamWriter log = new System.IO.StreamWriter("/tmp/explore.log") { AutoFlush = true };
+		System.Console.SetOut(log);
+		System.Console.SetError(log);
+		using (GameSession session = Open(4))
+		{
+			Run("send BattleMissionContentsUi HandleClickInfoMissionBt", "wait 2");
+			System.IO.File.WriteAllText("/tmp/explore.txt", Host.Show());
+		}
+	}
+}
