@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Battles inside a mission room: the boss of the Boss's Den stage, and accidents (danger) in its Street Brawl mission.
+public class BattleJobsTests
+{
+	// a player at home with a deck of that many cards of that kind and level, as the deck screen would have left it
+	static GameSession Start(int cards, int itemId, int cal)
+	{
+		return new GameSession("Fighter", us =>
+		{
+			Entity.CardDeck deck = new Entity.CardDeck { name = "1", cards = new List<long>() };
+			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
+			for (long no = 1; no <= cards; no++)
+			{
+				us.kaizinCards.Add(new Entity.KaizinCard { itemNo = no, itemId = itemId, lv = 1, cal = cal, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
+				deck.cards.Add(no);
+				us.player.equippedItems.Add(no);
+			}
+			us.cardDeckPool.decks.Add(deck);
+		});
+	}
+
+	// Mission -> Downtown -> Boss's Den -> Face the Boss
+	static void EnterBoss()
+	{
+		Host.Command("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent");
+		Host.Wait(1f);
+		Host.Command("tap AreaInfoUi");
+		Host.Wait(1f);
+		Host.Command("tap StageInfoUi(Clone)#2");
+		Host.Wait(1f);
+		Host.Command("tap MissionListItemUi(Clone)#2/_enterMissionBtGo");
+		Host.Wait(8f);
+	}
+
+	// spins the tactics slot machine, stopping its reels, until the battle's result pops up
+	static AcdBattleResultUi Fight()
+	{
+		for (int turn = 0; turn < 12 && Play.Shown<AcdBattleResultUi>() == null; turn++)
+		{
+			Host.Command("tap _spinBtCtrl");
+			Host.Wait(1f);
+			Host.Command("tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)");
+			Host.Wait(0.5f);
+			Host.Command("tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#2");
+			Host.Wait(0.5f);
+			Host.Command("tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#3");
+			Host.Wait(8f);
+		}
+		return Play.Shown<AcdBattleResultUi>();
+	}
+
+	static void CloseResult()
+	{
+		Host.Command("tap AcdBattleResultUi(Clone)");
+		Host.Wait(1f);
+		Host.Command("tap AcdBattleResultUi(Clone)");
+		Host.Wait(3f);
+	}
+
+	// The boss beaten: the stage's hero is cleared and the boss mission pays its exp, clear money and conspiracy points.
+	[Fact]
+	public void BossBattleFromTheStageToItsResult()
+	{
+		using (GameSession session = Start(3, 10000003, 1000))
+		{
+			EnterBoss();
+			Assert.Equal("Iron Boss", Host.Find("_bossNameLb").GetComponent<UILabel>().text);
+			long money = session.Us.player.money;
+			Assert.NotNull(Fight());
+			CloseResult();
+			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+			Assert.Equal((int)HeroClearState.Cleared, session.Us.missionAreaHeads[0].heroes[1]);
+			Assert.Equal(money + 200, session.Us.player.money);
+			Assert.Equal(10, session.Us.player.cspPnt);
+			Assert.Null(session.Us.missionRoom);
+		}
+	}
+}
