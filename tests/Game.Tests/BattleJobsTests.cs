@@ -79,4 +79,23 @@ public class BattleJobsTests
 			Assert.Null(session.Us.missionRoom);
 		}
 	}
+
+	// A lone card falls to the boss: the room is cancelled, the hero stays and no money is paid; the energy stays spent.
+	[Fact]
+	public void BossBattleLostCancelsTheRoom()
+	{
+		using (GameSession session = Start(1, 10000001, 0))
+		{
+			EnterBoss();
+			long money = session.Us.player.money;
+			int energy = session.Us.player.energy;
+			Assert.NotNull(Fight());
+			CloseResult();
+			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+			Assert.Equal((int)HeroClearState.Hidden, session.Us.missionAreaHeads[0].heroes[1]);
+			Assert.Equal(money, session.Us.player.money);
+			Assert.Equal(energy, session.Us.player.energy);
+			Assert.Null(session.Us.missionRoom);
+		}
+	}
 }
