@@ -95,6 +95,27 @@ public class BattleJobsTests
 			Assert.Equal((int)HeroClearState.Hidden, session.Us.missionAreaHeads[0].heroes[1]);
 			Assert.Equal(money, session.Us.player.money);
 			Assert.Equal(energy, session.Us.player.energy);
+			Assert.Equal(10, session.Us.player.cspPnt);
+			Assert.Null(session.Us.missionRoom);
+		}
+	}
+
+	// Leaving the boss from the slot machine's menu counts as a defeat: the room is cancelled, no battle end is paid.
+	[Fact]
+	public void RetreatFromTheBossCancelsTheRoom()
+	{
+		using (GameSession session = Start(3, 10000003, 1000))
+		{
+			EnterBoss();
+			Host.Command("tap _SlotMachMenuBtCtrl");
+			Host.Wait(1f);
+			Host.Command("send TacticsMachUi(Clone) HandleClickMenuUiExitBtEvent");
+			Host.Wait(1f);
+			Host.Command("tap _confirmAndCancelBtCtrl/_btCtrlList_0");
+			Host.Wait(3f);
+			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+			Assert.Equal((int)HeroClearState.Hidden, session.Us.missionAreaHeads[0].heroes[1]);
+			Assert.Equal(0, session.Us.player.cspPnt);
 			Assert.Null(session.Us.missionRoom);
 		}
 	}
