@@ -166,6 +166,7 @@ public static partial class GameServer
 			case string area when area.StartsWith("missionAreas/"): return MissionAreaAnswer(account, area, ref status);
 			case "missionRoom/begin": return MissionBegin(account, JsonReader.Deserialize<Entity.CreateMissionParam>(body), ref status);
 			case "missionRoom/end": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
+			case "missionRoom/endDev": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
 			case "missionRoom/cancel": return MissionEnd(account, null, ref status);
 			case "giveReward": return MissionGiveReward(account, JsonReader.Deserialize<Entity.GiveRewardParam>(body), ref status);
 			case "findStrangers": return JsonWriter.Serialize(MissionStrangers(account, JsonReader.Deserialize<Entity.QuantityParam>(body).count));
@@ -446,6 +447,7 @@ public static partial class GameServer
 		HomeAgitStatus(account, agit);
 		ScreensAgitStatus(account, agit);
 		RaidAgitStatus(account, agit);
+		agit.clientConstantsJ = MissionClientConstants;
 		return agit;
 	}
 
