@@ -1,8 +1,8 @@
 using System.Linq;
 using Xunit;
 
-// Raids from home's raid icon: the lobby lists the room Ryu opened in its rail battle; a player joins it, sees the
-// ranking board and the room's raiders; Home shows the collection event.
+// Raids from home's raid icon: the lobby lists the room Ryu opened in its rail battle; a player joins it, fights it to
+// the checkout, takes its reward, sees the ranking board and the room's raiders; Home shows the collection event.
 public class RaidJobsTests
 {
 	static void Do(params string[] commands)
@@ -44,30 +44,62 @@ public class RaidJobsTests
 		}
 	}
 
-	[Fact]
-	public void Explore()
+	// spins the tactics slot machine, stopping its reels, until the battle's result pops up
+	static RaidBattleResultUiCtrl Fight()
 	{
-		using (GameSession session = new GameSession(setUp: Deck))
-		{
-			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3", "send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1", "send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8");
-			System.IO.File.WriteAllText("/tmp/e1.txt", Host.Show());
-			Do("tap _spinBtCtrl", "wait 1", "tap StopReelBtUi(Clone)", "wait 1", "tap StopReelBtUi(Clone)#2", "wait 1", "tap StopReelBtUi(Clone)#3", "wait 8");
-			System.IO.File.WriteAllText("/tmp/e2.txt", Host.Show());
-		}
+		for (int turn = 0; turn < 12 && Play.Shown<RaidBattleResultUiCtrl>() == null; turn++)
+			Do("tap _spinBtCtrl", "wait 1", "tap StopReelBtUi(Clone)", "wait 0.5", "tap StopReelBtUi(Clone)#2", "wait 0.5", "tap StopReelBtUi(Clone)#3", "wait 8",
+				"tap CollectionEventRewardUi(Clone)", "wait 2");
+		return Play.Shown<RaidBattleResultUiCtrl>();
+	}
+
+	// Home's raid icon, Ryu's room in the lobby, its battle to the checkout and back to the lobby
+	static void JoinAndWin(GameSession session)
+	{
+		Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3");
+		Assert.Equal("Ryu", Label("RaidContentsUi(Clone)/_finderNameLb"));
+		Assert.Equal("66%", Label("RaidContentsUi(Clone)/_heroGutsLb"));
+		int energy = session.Us.player.battleEnergy;
+		Do("send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1", "send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8");
+		Assert.Equal(energy - 1, session.Us.player.battleEnergy);
+		Assert.Equal("Victory", Fight()._ResultLb.text);
+		Do("tap RaidBattleResultUi(Clone)", "wait 1", "tap RaidBattleResultUi(Clone)", "wait 6");
+		Assert.Equal("Won", Label("RaidContentsUi(Clone)/_StatusLb"));
 	}
 
 	[Fact]
-	public void HomeRaidIconLeadsToRyusRoomAndItsBattle()
+	public void NewPlayerJoinsRyusRaidFightsItToTheCheckoutAndTakesItsReward()
 	{
-		using (GameSession session = new GameSession())
+		using (GameSession session = new GameSession(setUp: Deck))
 		{
-			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3");
-			Assert.Equal("Ryu", Label("RaidContentsUi(Clone)/_finderNameLb"));
-			Assert.Equal("66%", Label("RaidContentsUi(Clone)/_heroGutsLb"));
-			int energy = session.Us.player.battleEnergy;
-			Do("send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1", "send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 3");
-			Assert.Equal(energy - 1, session.Us.player.battleEnergy);
-			Assert.NotNull(Play.Shown<RaidBattleUiCtrl>());
+			JoinAndWin(session);
+			long money = session.Us.player.money;
+			Assert.True(Host.Find("RaidContentsUi(Clone)/_GetRewardBt").activeSelf);
+			Do("send RaidContentsUi(Clone) HandleClickGetRewardBt", "wait 3");
+			Assert.NotNull(Play.Shown<RaidRewardPopUpUiCtrl>());
+			Assert.Equal(money + 200, session.Us.player.money);
+			Assert.Equal(10000002, session.Us.kaizinCards.Last().itemId);
+			Do("send RaidRewardPopUpUi(Clone) HandleClickCloseBt", "wait 3");
+			Assert.False(Play.Shown<RaidContentsUiCtrl>()._GetRewardBt.activeSelf);
+		}
+	}
+
+	// all at once: the fallen room's reward is paid and the button turns off; the won battle's collection points show at home
+	[Fact]
+	public void AllRewardsAtOnceAndTheCollectionEventsPoints()
+	{
+		using (GameSession session = new GameSession(setUp: Deck))
+		{
+			JoinAndWin(session);
+			int cards = session.Us.kaizinCards.Count;
+			Assert.True(Play.Shown<RaidSceneUiCtrl>()._GetAllRewardBt.isEnabled);
+			Do("send RaidSceneUi(Clone) HandleClickGetAllRewardBt", "wait 3");
+			Assert.NotNull(Play.Shown<RaidRewardPopUpUiCtrl>());
+			Assert.Equal(cards + 1, session.Us.kaizinCards.Count);
+			Do("send RaidRewardPopUpUi(Clone) HandleClickCloseBt", "wait 3");
+			Assert.False(Play.Shown<RaidSceneUiCtrl>()._GetAllRewardBt.isEnabled);
+			Do("send BottomMenuUi HandleClickBottomMenuUiHomeBtEvent", "wait 3");
+			Assert.Equal("10", Label("HomeUi(Clone)/_CollectionEventUiCtrl/_CountLb"));
 		}
 	}
 
@@ -99,15 +131,6 @@ public class RaidJobsTests
 			Do("send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1", "send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 3");
 			Assert.Equal(energy, session.Us.player.battleEnergy);
 			Assert.Equal("This raid has already closed.", Label("MsgPopUpUi/_msgLb"));
-		}
-	}
-
-	[Fact]
-	public void HomeShowsTheCollectionEventWhileTheServerHoldsIt()
-	{
-		using (new GameSession())
-		{
-			Assert.Equal("0", Label("HomeUi(Clone)/_CollectionEventUiCtrl/_CountLb"));
 		}
 	}
 }
