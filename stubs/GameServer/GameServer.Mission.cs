@@ -120,6 +120,7 @@ public static partial class GameServer
 		room.conquestValue = record.conquestValueList[param.lv];
 		room.cmCeilings = new int[4];
 		room.strangers = MissionStrangers(account, param.reqStrangers);
+		room.raidCnt = RaidCount(account);
 		account.us.missionRoom = room;
 		Entity.BeginMissionResult result = new Entity.BeginMissionResult();
 		result.room = room;
