@@ -103,6 +103,25 @@ public class RaidJobsTests
 		}
 	}
 
+	// inside a mission the raid notice opens the mission's raid list; its room's battle ends back in the mission
+	[Fact]
+	public void TheMissionsRaidListJoinsTheRoomAndReturnsToTheMission()
+	{
+		using (GameSession session = new GameSession(setUp: Deck))
+		{
+			Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 1", "tap AreaInfoUi", "wait 1", "tap StageInfoUi(Clone)", "wait 1",
+				"send MissionListItemUi(Clone)#2 HandleClickEnterMissionBt", "wait 1", "send MissionModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 4",
+				"tap _RaidNoticeUiCtrl", "wait 3");
+			Assert.Equal("Ryu", Label("MissionRaidListPopUpUi(Clone)/_raidContentsUiPl/NewAnchor/RaidContentsUi(Clone)/_finderNameLb"));
+			int energy = session.Us.player.battleEnergy;
+			Do("send MissionRaidListPopUpUi(Clone)/_raidContentsUiPl/NewAnchor/RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 8");
+			Assert.Equal(energy - 1, session.Us.player.battleEnergy);
+			Assert.Equal("Victory", Fight()._ResultLb.text);
+			Do("tap RaidBattleResultUi(Clone)", "wait 6");
+			Assert.NotNull(Play.Shown<MissionUiCtrl>());
+		}
+	}
+
 	[Fact]
 	public void RankingBoardAndTheRoomsRaidersShowWhoHitTheBoss()
 	{
