@@ -122,6 +122,20 @@ public class RaidJobsTests
 		}
 	}
 
+	// leaving from the slot machine's menu checks out a loss: the boss keeps its guts, the player stays a raider of the open room
+	[Fact]
+	public void RetreatLeavesTheBossUnhurtAndTheRoomJoined()
+	{
+		using (GameSession session = new GameSession(setUp: Deck))
+		{
+			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3", "send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1",
+				"send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8", "tap _SlotMachMenuBtCtrl", "wait 1",
+				"send TacticsMachUi(Clone) HandleClickMenuUiExitBtEvent", "wait 1", "tap _confirmAndCancelBtCtrl/_btCtrlList_0", "wait 6");
+			Assert.Equal("66%", Label("RaidContentsUi(Clone)/_heroGutsLb"));
+			Assert.Equal("Joined", Label("RaidContentsUi(Clone)/_StatusLb"));
+		}
+	}
+
 	[Fact]
 	public void RankingBoardAndTheRoomsRaidersShowWhoHitTheBoss()
 	{
