@@ -19,6 +19,7 @@ public static partial class GameServer
 	static readonly Dictionary<long, int> _collectionPnts = new Dictionary<long, int>();
 	const int PvpBattleEnergyCost = 1;
 	const int CollectionPntPerWin = 10;
+	const int PvpRankStepPnt = 20;   // every 20 season points a step: its reward goes to the gift box
 	const int PvpRankWinPnt = 10;
 	const int PvpRankBoardPage = 20;
 
@@ -398,8 +399,20 @@ public static partial class GameServer
 		result.rankPnt = rank.pnt;
 		result.uc = new Entity.UnifiedChanged();
 		result.uc.rankPnt = Changed(delta, rank.pnt);
+		if (rank.pnt / PvpRankStepPnt > (rank.pnt - delta) / PvpRankStepPnt)
+		{
+			result.stepReward = PvpRankStepReward();
+			AddGift(HomeOf(account), CommonDefine.GiftType.EventReward, result.stepReward);
+		}
+		result.nextStepRankPnt = (rank.pnt / PvpRankStepPnt + 1) * PvpRankStepPnt;
+		result.nextStepRewards = new List<Entity.RewardQuantity> { PvpRankStepReward(), null, null };
 		result.uc.itemCollectionPnt = CollectionPoints(account, won ? CollectionPntPerWin : 0);
 		return JsonWriter.Serialize(result);
+	}
+
+	static Entity.RewardQuantity PvpRankStepReward()
+	{
+		return Reward(CommonDefine.RewardType.Money, 0, 1000);
 	}
 
 	// a battle's points for the collection event the player's events hold while it runs; none without one, or for no points
