@@ -5,6 +5,9 @@ using JsonFx.Json;
 
 public static partial class GameServer
 {
+	// the development constants the agit status carries: the third reel turns at its usual speed
+	const string MissionClientConstants = "{\"alwayActiveSkill\":0,\"thirdReelSpeedMultiple\":1.0}";
+
 	// "missionAreas/{area}/get" and "missionAreas/{mission}/unlock"
 	static string MissionAreaAnswer(Account account, string path, ref int status)
 	{
@@ -163,6 +166,7 @@ public static partial class GameServer
 		}
 		MissionRecord record = Load<MissionRecord>("MissionDb").Find(r => r.id == room.missionId);
 		Entity.Mission mission = MissionOf(account, record);
+		BattleBossEnd(account, record, param, uc);
 		mission.repeat++;
 		mission.lv = System.Math.Max(mission.lv, System.Math.Min(param.level, room.level));
 		mission.score = System.Math.Max(mission.score, param.score);

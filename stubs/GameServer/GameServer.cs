@@ -164,11 +164,12 @@ public static partial class GameServer
 			case string area when area.StartsWith("missionAreas/"): return MissionAreaAnswer(account, area, ref status);
 			case "missionRoom/begin": return MissionBegin(account, JsonReader.Deserialize<Entity.CreateMissionParam>(body), ref status);
 			case "missionRoom/end": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
+			case "missionRoom/endDev": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
 			case "missionRoom/cancel": return MissionEnd(account, null, ref status);
 			case "giveReward": return MissionGiveReward(account, JsonReader.Deserialize<Entity.GiveRewardParam>(body), ref status);
 			case "findStrangers": return JsonWriter.Serialize(MissionStrangers(account, JsonReader.Deserialize<Entity.QuantityParam>(body).count));
-			case "miscBattle/begin": return MissionBattleBegin(account, JsonReader.Deserialize<Entity.BeginMiscBattleParam>(body), ref status);
-			case "miscBattle/end": return JsonWriter.Serialize(new Entity.EndMiscBattleResult { uc = new Entity.UnifiedChanged() });
+			case "miscBattle/begin": return BattleBegin(account, body, ref status);
+			case "miscBattle/end": return BattleEnd(account, ref status);
 			case "doAllOutAttack": return MissionAllOutAttack(account, ref status);
 			case "items/enhance": return LabEnhance(account, body, ref status);
 			case "items/evolve2": return LabEvolve(account, body, ref status);
@@ -438,9 +439,9 @@ public static partial class GameServer
 		agit.ecPackageProducts = new List<Entity.ECPackageProduct>();
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
-		agit.clientConstantsJ = "{\"thirdReelSpeedMultiple\":1.0}";   // the slot machines' last reel after two matching ones
 		HomeAgitStatus(account, agit);
 		ScreensAgitStatus(account, agit);
+		agit.clientConstantsJ = MissionClientConstants;
 		return agit;
 	}
 
