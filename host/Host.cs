@@ -105,6 +105,7 @@ public static class Host
 		viewSetting._reelSpeed = 1f;
 		viewSetting._reelSpeedBymaximumModeLvList = new float[] { 1f, 1f, 1f, 1f, 1f, 1f };
 		viewSetting._reelBlurAmountByMaximumModeLvList = new int[6];
+		viewSetting._reelSpeedByNewNormalMode = 20f;
 		viewSetting._notFoundHeroPortraidColorRgb = new float[] { 0.5f, 0.5f, 0.5f };
 		viewSetting._cmNewUiSetting = new ConquestMachNewUiSetting();
 		viewSetting._smUiCommonSetting = new SlotMachUiCommonSetting();
