@@ -29,6 +29,59 @@ public class MissionPlayTests
 		}
 	}
 
+	// In final mode a beginner's spins pay no coins: the coins run out, the mission fails, and giving up
+	// closes the room through missionRoom/cancel without the takings.
+	[Fact]
+	public void RunningOutOfCoinsFailsTheMission()
+	{
+		using (GameSession session = new GameSession(setUp: FeverCleared))
+		{
+			long money = session.Us.player.money;
+			Enter(2);
+			Assert.Equal("Final", Play.Shown<ConquestMachNewUiCtrl>()._missionLvLb.text);
+			MissionFailUiCtrl fail = SpinToFail();
+			StandInPlayer.SendMessage(fail.gameObject, "HandleClickCancelBtEvent", null);
+			Host.Wait(4f);
+			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+			Assert.Null(session.Us.missionRoom);
+			Assert.Equal(money, session.Us.player.money);
+		}
+	}
+
+	// Resurrection takes the mission's energy again and gives the coins back: the spins go on.
+	[Fact]
+	public void ResurrectionBuysTheCoinsBackWithEnergy()
+	{
+		using (GameSession session = new GameSession(setUp: FeverCleared))
+		{
+			Enter(2);
+			int energy = session.Us.player.energy;
+			StandInPlayer.SendMessage(SpinToFail().gameObject, "HandleClickRecoverFromEnergyBtEvent", null);
+			Host.Wait(2f);
+			Assert.Equal(energy - 3, session.Us.player.energy);
+			Assert.Null(Play.Shown<MissionFailUiCtrl>());
+			Spin();
+			Assert.Equal(SmUiState_Index.SPIN_READY, Play.Shown<ConquestMachNewUiCtrl>().GetState());
+		}
+	}
+
+	static MissionFailUiCtrl SpinToFail()
+	{
+		for (int i = 0; i < 20 && Play.Shown<MissionFailUiCtrl>() == null; i++)
+			Spin();
+		Assert.NotNull(Play.Shown<MissionFailUiCtrl>());
+		return Play.Shown<MissionFailUiCtrl>();
+	}
+
+	// a beginner who has cleared the mission's normal and fever modes
+	static void FeverCleared(Entity.UnifiedStatus us)
+	{
+		Beginner(us);
+		Entity.Mission mission = new Entity.Mission { id = 1101001, lv = 1, repeat = 2, cards = new System.Collections.Generic.List<int> { 0 } };
+		Entity.MissionStage stage = new Entity.MissionStage { id = 1101000, cards = new System.Collections.Generic.List<int>(), missions = new System.Collections.Generic.List<Entity.Mission> { mission } };
+		us.missionAreaHeads.Add(new Entity.MissionArea { id = 1100000, heroes = new System.Collections.Generic.List<int>(), stages = new System.Collections.Generic.List<Entity.MissionStage> { stage } });
+	}
+
 	// the server's beginner buff: a level 1 player plays the beginners' odds
 	static void Beginner(Entity.UnifiedStatus us)
 	{
