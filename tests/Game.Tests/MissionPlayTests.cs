@@ -65,6 +65,25 @@ public class MissionPlayTests
 		}
 	}
 
+	// Leaving from the slot machine's menu, once confirmed, closes the room without the takings.
+	[Fact]
+	public void LeavingEarlyClosesTheRoom()
+	{
+		using (GameSession session = new GameSession(setUp: Beginner))
+		{
+			Enter(0);
+			Spin();
+			UICamera.Tap(Play.Shown<SmUi_MenuBtCtrl>().gameObject);
+			UICamera.Tap(Play.Shown<SmMenuUi_ExitBtCtrl>().gameObject);
+			Host.Wait(1f);
+			Host.Command("tap _confirmAndCancelBtCtrl/_btCtrlList_0");
+			Host.Wait(4f);
+			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+			Assert.Null(session.Us.missionRoom);
+			Assert.Equal(0, session.Us.missionAreaHeads[0].stages[0].missions.Find(m => m.id == 1101001).repeat);
+		}
+	}
+
 	static MissionFailUiCtrl SpinToFail()
 	{
 		for (int i = 0; i < 20 && Play.Shown<MissionFailUiCtrl>() == null; i++)
