@@ -37,9 +37,16 @@ public class BattleMissionTests
 		System.IO.StreamWriter log = new System.IO.StreamWriter("/tmp/explore.log") { AutoFlush = true };
 		System.Console.SetOut(log);
 		System.Console.SetError(log);
-		using (GameSession session = Open(4))
+		using (GameSession session = Open(3, 10))
 		{
-			Run("send BattleMissionContentsUi HandleClickInfoMissionBt", "wait 2");
+			Run("send BattleMissionContentsUi HandleClickEnterMissionBt", "wait 1", "send BattleModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 5");
+			for (int i = 0; i < 25; i++)
+			{
+				System.Console.WriteLine("==== turn " + i + " state " + Play.Shown<TacticsMachUiCtrl>()?.GetState() + " round " + ClCvCommonInterface.Instance._clCtrl.GetCurRoundIndex());
+				foreach (UILabel lb in StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(x => x.gameObject.activeInHierarchy && (x.name == "_GutsLb" || x.name == "_msgLb"))) System.Console.WriteLine("  " + lb.name + " " + lb.text);
+				foreach (PopUpUiCtrl p in StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<PopUpUiCtrl>()).Where(x => x.gameObject.activeInHierarchy)) System.Console.WriteLine("  popup " + p.GetType().Name);
+				Run("tap _spinBtCtrl", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)", "wait 0.5", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#2", "wait 0.5", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#3", "wait 4");
+			}
 			System.IO.File.WriteAllText("/tmp/explore.txt", Host.Show());
 		}
 	}
