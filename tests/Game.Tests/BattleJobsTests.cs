@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Battles inside a mission room: the boss of the Boss's Den stage, and accidents (danger) in its Street Brawl mission.
+// Battles inside a mission room: the boss of the Boss's Den stage.
 public class BattleJobsTests
 {
 	// a player at home with a deck of that many cards of that kind and level, as the deck screen would have left it
@@ -19,7 +19,7 @@ public class BattleJobsTests
 				deck.cards.Add(no);
 				us.player.equippedItems.Add(no);
 			}
-			us.cardDeckPool.decks.Add(deck);
+			us.cardDeckPool.decks[0].cards = deck.cards;
 		});
 	}
 
