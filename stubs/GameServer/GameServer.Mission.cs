@@ -205,18 +205,6 @@ public static partial class GameServer
 		return strangers;
 	}
 
-	// "msgs/sendBefriendMsg": error 1 for an unknown player
-	static Entity.SendBefriendMsgResult MissionBefriend(Account account, Entity.SendBefriendMsgParam param)
-	{
-		Account other;
-		Entity.SendBefriendMsgResult result = new Entity.SendBefriendMsgResult();
-		if (!_players.TryGetValue(param.recipientId, out other) || other == account)
-		{
-			result.error = 1;
-		}
-		return result;
-	}
-
 	// "miscBattle/begin": a battle inside the mission room, with up to helperCnt friends to help
 	static string MissionBattleBegin(Account account, Entity.BeginMiscBattleParam param, ref int status)
 	{

@@ -84,6 +84,23 @@ public class MissionPlayTests
 		}
 	}
 
+	// A two-burst meets another of the server's players; asking them to be friends sends the request.
+	[Fact]
+	public void APlayerMetInAMissionIsAskedToBeAFriend()
+	{
+		using (new GameSession(setUp: FeverCleared))
+		{
+			Enter(2);
+			for (int i = 0; i < 3 && Play.Shown<EncounterOtherPlayerUiCtrl>() == null; i++)
+				Spin(false);
+			EncounterOtherPlayerUiCtrl met = Play.Shown<EncounterOtherPlayerUiCtrl>();
+			Assert.Equal("Ryu", met._nameLb.text);
+			StandInPlayer.SendMessage(met.gameObject, "HandleClickReqFriendBtEvent", null);
+			Host.Wait(2f);
+			Assert.Equal(CapDbMgr.GetCap("request_friend"), Play.Shown<MsgPopUpUiCtrl>()._msgLb.text);
+		}
+	}
+
 	static MissionFailUiCtrl SpinToFail()
 	{
 		for (int i = 0; i < 20 && Play.Shown<MissionFailUiCtrl>() == null; i++)
@@ -121,9 +138,10 @@ public class MissionPlayTests
 		Host.Wait(4f);
 	}
 
-	// one spin left to stop by itself, then a tap on each card the spin brought
-	static void Spin()
+	// one spin, its reels stopped one by one, then a tap on each card the spin brought; a player met is passed by
+	static void Spin(bool passBy = true)
 	{
+		PassBy(passBy);
 		UICamera.Tap(Play.Shown<SmUi_SpinBtCtrl>().gameObject);
 		for (int reel = 0; reel < 3; reel++)
 		{
@@ -133,5 +151,15 @@ public class MissionPlayTests
 		Host.Wait(4f);
 		for (PopUpUiCtrl card; (card = (PopUpUiCtrl)Play.Shown<KaizinCardRewardUiCtrl>() ?? Play.Shown<PartsCardRewardUiCtrl>()) != null; Host.Wait(1f))
 			UICamera.Tap(card.gameObject);
+		PassBy(passBy);
+	}
+
+	static void PassBy(bool passBy)
+	{
+		if (passBy && Play.Shown<EncounterOtherPlayerUiCtrl>() != null)
+		{
+			StandInPlayer.SendMessage(Play.Shown<EncounterOtherPlayerUiCtrl>().gameObject, "HandleClickIgnoreBtEvent", null);
+			Host.Wait(1f);
+		}
 	}
 }
