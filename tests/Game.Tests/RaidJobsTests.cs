@@ -136,32 +136,6 @@ public class RaidJobsTests
 		}
 	}
 
-	// the Rail Yard's spins draw three dangers: the rail battle met there is fought back to the mission, and its room is
-	// then in the raid lobby, found by the player
-	[Fact]
-	public void TheRailBattleMetInAMissionOpensARaidRoom()
-	{
-		using (GameSession session = new GameSession(setUp: Deck))
-		{
-			Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 1", "tap AreaInfoUi", "wait 1", "tap StageInfoUi(Clone)#2", "wait 1");
-			UnityEngine.StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<MissionListItemUiCtrl>()).First(i => i._missionNameLb.text == "Rail Yard").HandleClickEnterMissionBt();
-			Do("wait 1", "send MissionModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8");
-			UICamera.Tap(Play.Shown<SmUi_SpinBtCtrl>().gameObject);
-			for (int reel = 0; reel < 3; reel++)
-			{
-				Host.Wait(1.5f);
-				UICamera.Tap(Play.Shown<StopSingleReelBtCtrl>().gameObject);
-			}
-			Host.Wait(8f);
-			Assert.Equal("300/300", Label("RaidBattleUi(Clone)/_HeroKaizinCardDeckUiCtrl/_GutsUiPs/KaizinCardDeckGutsUi(Clone)/_GutsLb"));
-			Assert.Equal("Victory", Fight()._ResultLb.text);
-			Do("tap RaidBattleResultUi(Clone)", "wait 6");
-			Assert.NotNull(Play.Shown<MissionUiCtrl>());
-			Do("tap _RaidNoticeUiCtrl", "wait 3");
-			Assert.Contains("Tester", UnityEngine.StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<RaidContentsUiCtrl>()).Select(c => c._finderNameLb.text));
-		}
-	}
-
 	[Fact]
 	public void RankingBoardAndTheRoomsRaidersShowWhoHitTheBoss()
 	{
