@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 
 // PvP battles played through the tactics slot machine to their result, as a player at home with a deck and a DNA piece
-// strikes the server's own players (Ryu holds the next piece) or enters the ranking battle.
+// strikes the server's own players (Ryu holds the next piece) or enters the ranking battle; a won battle shows the running
+// collection event's points first.
 public class PvpBattleTests
 {
 	static void Run(params string[] lines)
@@ -36,11 +37,13 @@ public class PvpBattleTests
 			"send RankingMyPageUi HandleClickEnterBattleBtEvent", "wait 1", "send BattleModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 3");
 	}
 
-	// spins and stops the three reels, turn after turn, until the battle's result shows
-	static PvpBattleResultUi PlayToResult()
+	// spins and stops the three reels, turn after turn, until that shows (the collection event's points tapped away on the way)
+	static T PlayTo<T>() where T : Component
 	{
-		for (int i = 0; i < 120 && Play.Shown<PvpBattleResultUi>() == null; i++)
+		for (int i = 0; i < 120 && Play.Shown<T>() == null; i++)
 		{
+			if (Play.Shown<CollectionEventRewardUiCtrl>() != null)
+				Run("tap CollectionEventRewardUi(Clone)", "wait 1");
 			TacticsMachUiCtrl tm = Play.Shown<TacticsMachUiCtrl>();
 			if (tm != null && tm.GetState() == SmUiState_Index.SPIN_READY)
 			{
@@ -50,7 +53,7 @@ public class PvpBattleTests
 			}
 			Host.Wait(0.5f);
 		}
-		return Play.Shown<PvpBattleResultUi>();
+		return Play.Shown<T>();
 	}
 
 	// the menu's exit, confirmed: the battle is given up
@@ -80,7 +83,8 @@ public class PvpBattleTests
 		using (GameSession session = Home())
 		{
 			StrikeRyu();
-			Assert.NotNull(PlayToResult());
+			Assert.Equal("10", PlayTo<CollectionEventRewardUiCtrl>()._CountLb.text);   // the collection event (the server's raid event) runs
+			Assert.NotNull(PlayTo<PvpBattleResultUi>());
 			CloseResult();
 			Assert.NotNull(Play.Shown<DnaPvpPageUiCtrl>());
 			Assert.Equal("Strike succeeded", Label("StrikeBattleResultPopUpUi(Clone)/_titleLb"));
@@ -95,7 +99,7 @@ public class PvpBattleTests
 		using (GameSession session = Home())
 		{
 			EnterRanking();
-			PvpRankingBattleResultUiCtrl result = PlayToResult() as PvpRankingBattleResultUiCtrl;
+			PvpRankingBattleResultUiCtrl result = PlayTo<PvpRankingBattleResultUiCtrl>();
 			Assert.Equal(20, result._NextRewardRankingPtSdb.number);
 			CloseResult();
 			Assert.Equal("10 pt", Play.Shown<RankingMyPageUiCtrl>()._pvpRankingPtLb.text);
@@ -128,26 +132,6 @@ public class PvpBattleTests
 			Assert.Equal(0, result._CurRankingPtSdb.number);
 			CloseResult();
 			Assert.Equal("0 pt", Play.Shown<RankingMyPageUiCtrl>()._pvpRankingPtLb.text);
-		}
-	}
-
-	// while the player's collection event runs, a won battle's points show after the result
-	[Fact]
-	public void CollectionEventPointsShowAfterAWin()
-	{
-		Entity.LiveEventScrap collection = new Entity.LiveEventScrap { eventType = CommonDefine.LiveEventType.ItemCollection, eventNo = 7, resId = 3001, webUri = "",
-			beginTime = System.DateTimeOffset.UtcNow.AddDays(-1).ToUnixTimeMilliseconds(), endTime = System.DateTimeOffset.UtcNow.AddDays(1).ToUnixTimeMilliseconds() };
-		using (GameSession session = Home(us => us.events.Add(collection)))
-		{
-			StrikeRyu();
-			PlayToResult();
-			CollectionEventRewardUiCtrl popup = null;
-			for (int i = 0; i < 20 && popup == null; i++)
-			{
-				Host.Wait(0.5f);
-				popup = Play.Shown<CollectionEventRewardUiCtrl>();
-			}
-			Assert.Equal("10", popup._CountLb.text);
 		}
 	}
 }
