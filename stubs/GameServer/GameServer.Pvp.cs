@@ -41,17 +41,23 @@ public static partial class GameServer
 			param.kaizinType = r + 1;
 			CreatePlayer(param);
 			Account a = _accounts[create.idType + ":" + create.accountId];
-			foreach (int itemId in new[] { 10000001, 10000002, 10000003 })
-			{
-				long no = NewKaizinCard(a, itemId).itemNo;
-				a.us.cardDeckPool.decks[0].cards.Add(no);
-				InvenEquipped(a)[CommonDefine.EquipmentSlotType.Kaizin0 + a.us.cardDeckPool.decks[0].cards.Count - 1] = no;
-			}
+			PvpDeck(a);
 			Entity.DnaSet set = PvpDnaSet(a, Load<DnaSetDbData>("DnaSetDb")[0].itemDbId);
 			for (int piece = 1 + 3 * r; piece < 4 + 3 * r; piece++)
 			{
 				set.pieces[piece].pieceCnt = 1;
 			}
+		}
+	}
+
+	// three cards of the three groups in the server player's deck and equipped, as an opponent is met
+	static void PvpDeck(Account a)
+	{
+		foreach (int itemId in new[] { 10000001, 10000002, 10000003 })
+		{
+			long no = NewKaizinCard(a, itemId).itemNo;
+			a.us.cardDeckPool.decks[0].cards.Add(no);
+			InvenEquipped(a)[CommonDefine.EquipmentSlotType.Kaizin0 + a.us.cardDeckPool.decks[0].cards.Count - 1] = no;
 		}
 	}
 
