@@ -103,6 +103,7 @@ public static class Host
 		viewSetting._LogoPlayTime = 0f;
 		viewSetting._AutoControlTimeScale = 1f;
 		viewSetting._reelSpeed = 1f;
+		viewSetting._reelSpeedByNewNormalMode = 10f;
 		viewSetting._reelSpeedBymaximumModeLvList = new float[] { 1f, 1f, 1f, 1f, 1f, 1f };
 		viewSetting._reelBlurAmountByMaximumModeLvList = new int[6];
 		viewSetting._notFoundHeroPortraidColorRgb = new float[] { 0.5f, 0.5f, 0.5f };

@@ -40,12 +40,16 @@ public class BattleMissionTests
 		using (GameSession session = Open(3, 10))
 		{
 			Run("send BattleMissionContentsUi HandleClickEnterMissionBt", "wait 1", "send BattleModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 5");
-			for (int i = 0; i < 25; i++)
+			for (int i = 0; i < 12; i++)
 			{
 				System.Console.WriteLine("==== turn " + i + " state " + Play.Shown<TacticsMachUiCtrl>()?.GetState() + " round " + ClCvCommonInterface.Instance._clCtrl.GetCurRoundIndex());
 				foreach (UILabel lb in StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(x => x.gameObject.activeInHierarchy && (x.name == "_GutsLb" || x.name == "_msgLb"))) System.Console.WriteLine("  " + lb.name + " " + lb.text);
+				TacticsMachUiCtrl tm = Play.Shown<TacticsMachUiCtrl>();
+				if (tm != null) System.Console.WriteLine("  reels " + string.Join(",", tm._reelUiList.Select(r => r.GetComponent<ReelUiCtrl>()._isPlayingAni + "/" + r.GetComponent<ReelUiCtrl>()._isAvailable + "/" + typeof(ReelUiStateManager).GetField("_currentState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(r.GetComponent<ReelUiCtrl>()._stateMgr) + "/" + r.GetComponent<UIReel>().goalCellIndex + "/" + r.GetComponent<UIReel>().GetCellIndex() + "/" + string.Join(":", new[] { "m_stage", "m_initialSpeed", "m_localTime", "m_stageToggleTime" }.Select(n => typeof(UIReel).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(r.GetComponent<UIReel>()))))) + " stops " + string.Join(",", StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<StopReelBtCtrl>()).Select(b => b.gameObject.activeInHierarchy)) + " res " + (tm._tacticsMachResultCvData == null ? "null" : tm._tacticsMachResultCvData._slotPatternId.ToString()));
+				BattleMissionScene sc = ClCvCommonInterface.Instance._clCtrl._clientLogic.GetScene(SceneId.BattleMissionScene) as BattleMissionScene;
+				System.Console.WriteLine("  scene " + sc._battleMissionState + " " + sc._rewardTmSlotPattern + " rewards " + sc._battleMissionRewardList.Count + " ui " + Play.Shown<BattleMissionSceneUiCtrl>()?._battleMissionState + " handler " + (ClCvEventMgr.HandleReqTmResultDataCvEvent?.Target?.GetType().Name));
 				foreach (PopUpUiCtrl p in StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<PopUpUiCtrl>()).Where(x => x.gameObject.activeInHierarchy)) System.Console.WriteLine("  popup " + p.GetType().Name);
-				Run("tap _spinBtCtrl", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)", "wait 0.5", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#2", "wait 0.5", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#3", "wait 4");
+				Run("tap _spinBtCtrl", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#2", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#3", "wait 4");
 			}
 			System.IO.File.WriteAllText("/tmp/explore.txt", Host.Show());
 		}
