@@ -5,6 +5,9 @@ using JsonFx.Json;
 
 public static partial class GameServer
 {
+	// the development constants the agit status carries: the third reel turns at its usual speed
+	const string MissionClientConstants = "{\"alwayActiveSkill\":0,\"thirdReelSpeedMultiple\":1.0}";
+
 	// "missionAreas/{area}/get" and "missionAreas/{mission}/unlock"
 	static string MissionAreaAnswer(Account account, string path, ref int status)
 	{
@@ -117,6 +120,7 @@ public static partial class GameServer
 		room.conquestValue = record.conquestValueList[param.lv];
 		room.cmCeilings = new int[4];
 		room.strangers = MissionStrangers(account, param.reqStrangers);
+		room.raidCnt = RaidCount(account);
 		account.us.missionRoom = room;
 		Entity.BeginMissionResult result = new Entity.BeginMissionResult();
 		result.room = room;
@@ -163,6 +167,7 @@ public static partial class GameServer
 		}
 		MissionRecord record = Load<MissionRecord>("MissionDb").Find(r => r.id == room.missionId);
 		Entity.Mission mission = MissionOf(account, record);
+		BattleBossEnd(account, record, param, uc);
 		mission.repeat++;
 		mission.lv = System.Math.Max(mission.lv, System.Math.Min(param.level, room.level));
 		mission.score = System.Math.Max(mission.score, param.score);

@@ -19,6 +19,7 @@ public static partial class GameServer
 	static readonly Dictionary<long, int> _collectionPnts = new Dictionary<long, int>();
 	const int PvpBattleEnergyCost = 1;
 	const int CollectionPntPerWin = 10;
+	const int PvpRankStepPnt = 20;   // every 20 season points a step: its reward goes to the gift box
 	const int PvpRankWinPnt = 10;
 	const int PvpRankBoardPage = 20;
 
@@ -40,17 +41,23 @@ public static partial class GameServer
 			param.kaizinType = r + 1;
 			CreatePlayer(param);
 			Account a = _accounts[create.idType + ":" + create.accountId];
-			foreach (int itemId in new[] { 10000001, 10000002, 10000003 })
-			{
-				long no = NewKaizinCard(a, itemId).itemNo;
-				a.us.cardDeckPool.decks[0].cards.Add(no);
-				InvenEquipped(a)[CommonDefine.EquipmentSlotType.Kaizin0 + a.us.cardDeckPool.decks[0].cards.Count - 1] = no;
-			}
+			PvpDeck(a);
 			Entity.DnaSet set = PvpDnaSet(a, Load<DnaSetDbData>("DnaSetDb")[0].itemDbId);
 			for (int piece = 1 + 3 * r; piece < 4 + 3 * r; piece++)
 			{
 				set.pieces[piece].pieceCnt = 1;
 			}
+		}
+	}
+
+	// three cards of the three groups in the server player's deck and equipped, as an opponent is met
+	static void PvpDeck(Account a)
+	{
+		foreach (int itemId in new[] { 10000001, 10000002, 10000003 })
+		{
+			long no = NewKaizinCard(a, itemId).itemNo;
+			a.us.cardDeckPool.decks[0].cards.Add(no);
+			InvenEquipped(a)[CommonDefine.EquipmentSlotType.Kaizin0 + a.us.cardDeckPool.decks[0].cards.Count - 1] = no;
 		}
 	}
 
@@ -398,8 +405,20 @@ public static partial class GameServer
 		result.rankPnt = rank.pnt;
 		result.uc = new Entity.UnifiedChanged();
 		result.uc.rankPnt = Changed(delta, rank.pnt);
+		if (rank.pnt / PvpRankStepPnt > (rank.pnt - delta) / PvpRankStepPnt)
+		{
+			result.stepReward = PvpRankStepReward();
+			AddGift(HomeOf(account), CommonDefine.GiftType.EventReward, result.stepReward);
+		}
+		result.nextStepRankPnt = (rank.pnt / PvpRankStepPnt + 1) * PvpRankStepPnt;
+		result.nextStepRewards = new List<Entity.RewardQuantity> { PvpRankStepReward(), null, null };
 		result.uc.itemCollectionPnt = CollectionPoints(account, won ? CollectionPntPerWin : 0);
 		return JsonWriter.Serialize(result);
+	}
+
+	static Entity.RewardQuantity PvpRankStepReward()
+	{
+		return Reward(CommonDefine.RewardType.Money, 0, 1000);
 	}
 
 	// a battle's points for the collection event the player's events hold while it runs; none without one, or for no points

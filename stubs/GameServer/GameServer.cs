@@ -42,6 +42,7 @@ public static partial class GameServer
 		_url = "http://127.0.0.1:" + port;
 		_dbDir = FindDbDir();
 		PvpResidents();
+		RaidResidents();
 		_listener = new HttpListener();
 		_listener.Prefixes.Add(_url + "/");
 		_listener.Start();
@@ -128,6 +129,7 @@ public static partial class GameServer
 			case "/front/createAccount": return JsonWriter.Serialize(CreateAccount(JsonReader.Deserialize<Entity.CreateAccountParam>(body)));
 			case "/front/createPlayer": return JsonWriter.Serialize(CreatePlayer(JsonReader.Deserialize<Entity.CreatePlayerParam>(body)));
 			case string battlePlayer when battlePlayer.StartsWith("/battlePlayers/"): return PvpBattlePlayerAnswer(battlePlayer);
+			case string raidRoom when raidRoom.StartsWith("/raidRooms/"): return RaidRoomAnswer(raidRoom, ref status);
 		}
 		Match m = Regex.Match(path, @"^/players/(\d+)/(.+)$");
 		if (!m.Success)
@@ -167,11 +169,12 @@ public static partial class GameServer
 			case "missionRoom/cancel" when _battleMissionRooms.ContainsKey(account): return BattleMissionEnd(account, null, ref status);
 			case "missionRoom/begin": return MissionBegin(account, JsonReader.Deserialize<Entity.CreateMissionParam>(body), ref status);
 			case "missionRoom/end": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
+			case "missionRoom/endDev": return MissionEnd(account, JsonReader.Deserialize<Entity.EndMissionParam>(body), ref status);
 			case "missionRoom/cancel": return MissionEnd(account, null, ref status);
 			case "giveReward": return MissionGiveReward(account, JsonReader.Deserialize<Entity.GiveRewardParam>(body), ref status);
 			case "findStrangers": return JsonWriter.Serialize(MissionStrangers(account, JsonReader.Deserialize<Entity.QuantityParam>(body).count));
-			case "miscBattle/begin": return MissionBattleBegin(account, JsonReader.Deserialize<Entity.BeginMiscBattleParam>(body), ref status);
-			case "miscBattle/end": return JsonWriter.Serialize(new Entity.EndMiscBattleResult { uc = new Entity.UnifiedChanged() });
+			case "miscBattle/begin": return BattleBegin(account, body, ref status);
+			case "miscBattle/end": return BattleEnd(account, ref status);
 			case "doAllOutAttack": return MissionAllOutAttack(account, ref status);
 			case "items/enhance": return LabEnhance(account, body, ref status);
 			case "items/evolve2": return LabEvolve(account, body, ref status);
@@ -214,6 +217,8 @@ public static partial class GameServer
 			// screens: the event quests
 			case "getDailyQuestEventStatus": return JsonWriter.Serialize(EventQuestList(account));
 			case "getDailyQuestEventRewards": return EventQuestRewards(account, JsonReader.Deserialize<Entity.DailyQuestRewardsParam>(body), ref status);
+			// raids
+			case string raid when raid.StartsWith("raidRooms/") || raid.StartsWith("railBattle/") || raid == "liveEvent/railBattle/getWorldRankingBoard": return RaidAnswer(account, raid, body, ref status);
 			// battle missions
 			case "missionRoom/reward": return BattleMissionReward(account, JsonReader.Deserialize<Entity.DungeonMissionRewardParam>(body), ref status);
 		}
@@ -443,9 +448,10 @@ public static partial class GameServer
 		agit.ecPackageProducts = new List<Entity.ECPackageProduct>();
 		agit.dungeonMissionStatus = new Entity.DungeonMissionStatus();
 		agit.dungeonMissionStatus.rewards = new List<Entity.RewardQuantity>();
-		agit.clientConstantsJ = "{\"thirdReelSpeedMultiple\":1.0}";   // the slot machines' last reel after two matching ones
 		HomeAgitStatus(account, agit);
 		ScreensAgitStatus(account, agit);
+		RaidAgitStatus(account, agit);
+		agit.clientConstantsJ = MissionClientConstants;
 		BattleMissionAgitStatus(account, agit);
 		return agit;
 	}
