@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -5,8 +6,8 @@ using Xunit;
 // The battle missions of Mission's event tab: rounds of tactics battles, the paid continue, the reward spin and its paid second reward.
 public class BattleMissionTests
 {
-	// a player holding three cards in the deck and ec EC, at the mission's list of that stage (3: battle, 4: assault)
-	static GameSession Open(int stage, int ec = 0)
+	// a player at home with three cards in the deck and that much EC, at the stage's battle mission (3: Guard Gauntlet, 4: Fortress Assault)
+	static GameSession Enter(int stage, int ec)
 	{
 		GameSession session = new GameSession("Dungeon", us =>
 		{
@@ -14,14 +15,14 @@ public class BattleMissionTests
 			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
 			for (long no = 1; no <= 3; no++)
 			{
-				us.kaizinCards.Add(new Entity.KaizinCard { itemNo = no, itemId = 10000000 + (int)no, lv = 1, socks = new System.Collections.Generic.List<Entity.PartsSock>(), sups = new System.Collections.Generic.List<long>() });
+				us.kaizinCards.Add(new Entity.KaizinCard { itemNo = no, itemId = 10000000 + (int)no, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
 				us.cardDeckPool.decks[0].cards.Add(no);
 				us.player.equippedItems.Add(no);
 			}
 		});
 		Run("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 2", "tap _menuCheckBoxList_1", "wait 2");
-		UICamera.Tap(StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<EventStageInfoUiCtrl>()).First(s => s._areaNameLb.text == CapDbMgr.GetCap("stage_name_910" + stage + "000")).gameObject);
-		Host.Wait(2f);
+		UICamera.Tap(StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<EventStageInfoUiCtrl>()).First(s => s._areaNameLb.text == (stage == 3 ? "Hideout Raids" : "Assaults")).gameObject);
+		Run("wait 2", "send BattleMissionContentsUi HandleClickEnterMissionBt", "wait 1", "send BattleModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 5");
 		return session;
 	}
 
@@ -31,27 +32,74 @@ public class BattleMissionTests
 			Host.Command(line);
 	}
 
-	[Fact]
-	public void Explore()
+	// spins the tactics slot machine, stopping its reels, until a popup of that type shows
+	static T Spin<T>() where T : Component
 	{
-		System.IO.StreamWriter log = new System.IO.StreamWriter("/tmp/explore.log") { AutoFlush = true };
-		System.Console.SetOut(log);
-		System.Console.SetError(log);
-		using (GameSession session = Open(3, 10))
+		for (int turn = 0; turn < 20 && Play.Shown<T>() == null; turn++)
+			Run("tap _spinBtCtrl", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#2", "wait 1",
+				"tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#3", "wait 5");
+		return Play.Shown<T>();
+	}
+
+	// what the player holds of each reward the server can give
+	static long[] Held(Entity.UnifiedStatus us)
+	{
+		return new long[] { us.player.money, us.player.gachaTicket, us.kaizinCards.Count };
+	}
+
+	// Guard Gauntlet: both rounds won, the reward spun, the second reward declined; the server gives the drawn reward and counts the clear.
+	[Fact]
+	public void BattleMissionWonAndItsRewardTaken()
+	{
+		using (GameSession session = Enter(3, 0))
 		{
-			Run("send BattleMissionContentsUi HandleClickEnterMissionBt", "wait 1", "send BattleModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 5");
-			for (int i = 0; i < 12; i++)
-			{
-				System.Console.WriteLine("==== turn " + i + " state " + Play.Shown<TacticsMachUiCtrl>()?.GetState() + " round " + ClCvCommonInterface.Instance._clCtrl.GetCurRoundIndex());
-				foreach (UILabel lb in StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(x => x.gameObject.activeInHierarchy && (x.name == "_GutsLb" || x.name == "_msgLb"))) System.Console.WriteLine("  " + lb.name + " " + lb.text);
-				TacticsMachUiCtrl tm = Play.Shown<TacticsMachUiCtrl>();
-				if (tm != null) System.Console.WriteLine("  reels " + string.Join(",", tm._reelUiList.Select(r => r.GetComponent<ReelUiCtrl>()._isPlayingAni + "/" + r.GetComponent<ReelUiCtrl>()._isAvailable + "/" + typeof(ReelUiStateManager).GetField("_currentState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(r.GetComponent<ReelUiCtrl>()._stateMgr) + "/" + r.GetComponent<UIReel>().goalCellIndex + "/" + r.GetComponent<UIReel>().GetCellIndex() + "/" + string.Join(":", new[] { "m_stage", "m_initialSpeed", "m_localTime", "m_stageToggleTime" }.Select(n => typeof(UIReel).GetField(n, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(r.GetComponent<UIReel>()))))) + " stops " + string.Join(",", StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<StopReelBtCtrl>()).Select(b => b.gameObject.activeInHierarchy)) + " res " + (tm._tacticsMachResultCvData == null ? "null" : tm._tacticsMachResultCvData._slotPatternId.ToString()));
-				BattleMissionScene sc = ClCvCommonInterface.Instance._clCtrl._clientLogic.GetScene(SceneId.BattleMissionScene) as BattleMissionScene;
-				System.Console.WriteLine("  scene " + sc._battleMissionState + " " + sc._rewardTmSlotPattern + " rewards " + sc._battleMissionRewardList.Count + " ui " + Play.Shown<BattleMissionSceneUiCtrl>()?._battleMissionState + " handler " + (ClCvEventMgr.HandleReqTmResultDataCvEvent?.Target?.GetType().Name));
-				foreach (PopUpUiCtrl p in StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<PopUpUiCtrl>()).Where(x => x.gameObject.activeInHierarchy)) System.Console.WriteLine("  popup " + p.GetType().Name);
-				Run("tap _spinBtCtrl", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#2", "wait 1", "tap _stopReelBtPl/NewAnchor/StopReelBtUi(Clone)#3", "wait 4");
-			}
-			System.IO.File.WriteAllText("/tmp/explore.txt", Host.Show());
+			long[] before = Held(session.Us);
+			BattleMissionRewardAgainPopUpUiCtrl again = Spin<BattleMissionRewardAgainPopUpUiCtrl>();
+			Assert.Equal("Get the reward again for 3 EC?", again._AgainLb.text);
+			Run("tap BattleMissionRewardAgainPopUpUi(Clone)/_btCtrl/_btCtrlList_1", "wait 3", "tap AcdBattleResultUi(Clone)", "wait 1", "tap AcdBattleResultUi(Clone)", "wait 4");
+			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+			Assert.Equal("Clears 1 / 2", Play.Shown<BattleMissionContentsUiCtrl>()._ReqRepeatCountLb.text);
+			Assert.Equal(1, before.Zip(Held(session.Us), (b, a) => a > b ? 1 : 0).Sum());
+			Assert.Null(session.Us.missionRoom);
+		}
+	}
+
+	// The second reward costs 3 EC and is given beside the first.
+	[Fact]
+	public void RewardAgainTakesEcAndGivesASecondReward()
+	{
+		using (GameSession session = Enter(3, 10))
+		{
+			long[] before = Held(session.Us);
+			Spin<BattleMissionRewardAgainPopUpUiCtrl>();
+			Run("tap BattleMissionRewardAgainPopUpUi(Clone)/_btCtrl/_btCtrlList_0", "wait 2");
+			Assert.NotNull(Spin<RewardConfirmUiCtrl>());
+			Assert.Equal(7, session.Us.player.ec);
+			Run("tap RewardConfirmUi(Clone)/_confirmBt", "wait 3");
+			Run("tap AcdBattleResultUi(Clone)", "wait 1", "tap AcdBattleResultUi(Clone)", "wait 4");
+			Assert.Equal(2, before.Zip(Held(session.Us), (b, a) => a > b ? (int)System.Math.Min(a - b, 2) : 0).Sum());
+		}
+	}
+
+	// Fortress Assault's warden beats the deck: a continue takes 5 EC and restores the guts; without the EC the mission fails, uncleared.
+	[Fact]
+	public void LossOffersAContinueForEc()
+	{
+		using (GameSession session = Enter(4, 5))
+		{
+			MsgPopUpUiCtrl offer = Spin<MsgPopUpUiCtrl>();
+			Assert.Equal("Continue the battle mission for 5 EC?", offer._msgLb.text);
+			Run("tap MsgPopUpUi(Clone)/_btCtrlList_0", "wait 3");
+			Assert.Equal(0, session.Us.player.ec);
+			Assert.Null(Play.Shown<MsgPopUpUiCtrl>());
+			Spin<MsgPopUpUiCtrl>();
+			Run("tap MsgPopUpUi(Clone)/_btCtrlList_0", "wait 2");
+			Assert.Equal("Not enough EC.", Play.Shown<MsgPopUpUiCtrl>()._msgLb.text);
+			for (int i = 0; i < 4 && Play.Shown<MissionSelectUiCtrl>() == null; i++)
+				Run("tap MsgPopUpUi(Clone)", "tap SfxPopUpUi(Clone)", "wait 3");
+			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+			Assert.Equal("Clears 0 / 2", Play.Shown<BattleMissionContentsUiCtrl>()._ReqRepeatCountLb.text);
+			Assert.Null(session.Us.missionRoom);
 		}
 	}
 }
