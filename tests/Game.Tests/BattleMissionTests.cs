@@ -89,14 +89,14 @@ public class BattleMissionTests
 		{
 			MsgPopUpUiCtrl offer = Spin<MsgPopUpUiCtrl>();
 			Assert.Equal("Continue the battle mission for 5 EC?", offer._msgLb.text);
-			Run("tap MsgPopUpUi(Clone)/_btCtrlList_0", "wait 3");
+			Run("tap MsgPopUpUi(Clone)/_confirmAndCancelBtCtrl/_btCtrlList_0", "wait 3");
 			Assert.Equal(0, session.Us.player.ec);
 			Assert.Null(Play.Shown<MsgPopUpUiCtrl>());
 			Spin<MsgPopUpUiCtrl>();
-			Run("tap MsgPopUpUi(Clone)/_btCtrlList_0", "wait 2");
+			Run("tap MsgPopUpUi(Clone)/_confirmAndCancelBtCtrl/_btCtrlList_0", "wait 2");
 			Assert.Equal("Not enough EC.", Play.Shown<MsgPopUpUiCtrl>()._msgLb.text);
 			for (int i = 0; i < 4 && Play.Shown<MissionSelectUiCtrl>() == null; i++)
-				Run("tap MsgPopUpUi(Clone)", "tap SfxPopUpUi(Clone)", "wait 3");
+				Run("tap MsgPopUpUi(Clone)/_confirmBtCtrl/_btCtrlList_0", "tap MsgPopUpUi(Clone)", "tap SfxPopUpUi(Clone)", "wait 3");
 			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
 			Assert.Equal("Clears 0 / 2", Play.Shown<BattleMissionContentsUiCtrl>()._ReqRepeatCountLb.text);
 			Assert.Null(session.Us.missionRoom);
