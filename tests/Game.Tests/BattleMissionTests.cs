@@ -47,6 +47,23 @@ public class BattleMissionTests
 		return new long[] { us.player.money, us.player.gachaTicket, us.kaizinCards.Count };
 	}
 
+	// the reward the mission's spin shows
+	static Entity.RewardQuantity Shown()
+	{
+		List<Entity.RewardQuantity> rewards;
+		ClCvCommonInterface.Instance._clCtrl.GetBattleMissionRewardList(out rewards);
+		return rewards.Single();
+	}
+
+	// each reward has reached the player (money also comes with the battles' coins)
+	static void Given(long[] before, Entity.UnifiedStatus us, params Entity.RewardQuantity[] rewards)
+	{
+		long[] after = Held(us);
+		foreach (Entity.RewardQuantity r in rewards)
+			before[r.type == CommonDefine.RewardType.Money ? 0 : r.type == CommonDefine.RewardType.GachaTicket ? 1 : 2] += r.cnt;
+		Assert.True(after.Zip(before, (a, b) => a >= b).All(x => x), string.Join(",", after) + " < " + string.Join(",", before));
+	}
+
 	// Guard Gauntlet: both rounds won, the reward spun, the second reward declined; the server gives the drawn reward and counts the clear.
 	[Fact]
 	public void BattleMissionWonAndItsRewardTaken()
@@ -56,10 +73,11 @@ public class BattleMissionTests
 			long[] before = Held(session.Us);
 			BattleMissionRewardAgainPopUpUiCtrl again = Spin<BattleMissionRewardAgainPopUpUiCtrl>();
 			Assert.Equal("Get the reward again for 3 EC?", again._AgainLb.text);
+			Entity.RewardQuantity reward = Shown();
 			Run("tap BattleMissionRewardAgainPopUpUi(Clone)/_btCtrl/_btCtrlList_1", "wait 3", "tap AcdBattleResultUi(Clone)", "wait 1", "tap AcdBattleResultUi(Clone)", "wait 4");
 			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
 			Assert.Equal("Clears 1 / 2", Play.Shown<BattleMissionContentsUiCtrl>()._ReqRepeatCountLb.text);
-			Assert.Equal(1, before.Zip(Held(session.Us), (b, a) => a > b ? 1 : 0).Sum());
+			Given(before, session.Us, reward);
 			Assert.Null(session.Us.missionRoom);
 		}
 	}
@@ -72,12 +90,14 @@ public class BattleMissionTests
 		{
 			long[] before = Held(session.Us);
 			Spin<BattleMissionRewardAgainPopUpUiCtrl>();
+			Entity.RewardQuantity first = Shown();
 			Run("tap BattleMissionRewardAgainPopUpUi(Clone)/_btCtrl/_btCtrlList_0", "wait 2");
 			Assert.NotNull(Spin<RewardConfirmUiCtrl>());
+			Entity.RewardQuantity second = Shown();
 			Assert.Equal(7, session.Us.player.ec);
 			Run("tap RewardConfirmUi(Clone)/_confirmBt", "wait 3");
 			Run("tap AcdBattleResultUi(Clone)", "wait 1", "tap AcdBattleResultUi(Clone)", "wait 4");
-			Assert.Equal(2, before.Zip(Held(session.Us), (b, a) => a > b ? (int)System.Math.Min(a - b, 2) : 0).Sum());
+			Given(before, session.Us, first, second);
 		}
 	}
 
