@@ -9,7 +9,7 @@ public class MissionPlayTests
 	[Fact]
 	public void AMissionIsPlayedToItsSettlement()
 	{
-		using (GameSession session = new GameSession(setUp: Beginner))
+		using (GameSession session = new GameSession())
 		{
 			long money = session.Us.player.money;
 			Enter(0);
@@ -69,7 +69,7 @@ public class MissionPlayTests
 	[Fact]
 	public void LeavingEarlyClosesTheRoom()
 	{
-		using (GameSession session = new GameSession(setUp: Beginner))
+		using (GameSession session = new GameSession())
 		{
 			Enter(0);
 			Spin();
@@ -109,19 +109,12 @@ public class MissionPlayTests
 		return Play.Shown<MissionFailUiCtrl>();
 	}
 
-	// a beginner who has cleared the mission's normal and fever modes
+	// a new player (with the beginners' odds up to level 5) who has cleared the mission's normal and fever modes
 	static void FeverCleared(Entity.UnifiedStatus us)
 	{
-		Beginner(us);
 		Entity.Mission mission = new Entity.Mission { id = 1101001, lv = 1, repeat = 2, cards = new System.Collections.Generic.List<int> { 0 } };
 		Entity.MissionStage stage = new Entity.MissionStage { id = 1101000, cards = new System.Collections.Generic.List<int>(), missions = new System.Collections.Generic.List<Entity.Mission> { mission } };
 		us.missionAreaHeads.Add(new Entity.MissionArea { id = 1100000, heroes = new System.Collections.Generic.List<int>(), stages = new System.Collections.Generic.List<Entity.MissionStage> { stage } });
-	}
-
-	// the server's beginner buff: a level 1 player plays the beginners' odds
-	static void Beginner(Entity.UnifiedStatus us)
-	{
-		us.beginnerBuffLv = 5;
 	}
 
 	static void Enter(int mode)
