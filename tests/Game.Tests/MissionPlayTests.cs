@@ -12,7 +12,7 @@ public class MissionPlayTests
 		using (GameSession session = new GameSession())
 		{
 			long money = session.Us.player.money;
-			Enter(0);
+			Enter();
 			for (int i = 0; i < 12 && Play.Shown<MissionAcquiredItemCalUiCtrl>() == null; i++)
 				Spin();
 			MissionAcquiredItemCalUiCtrl cal = Play.Shown<MissionAcquiredItemCalUiCtrl>();
@@ -37,7 +37,7 @@ public class MissionPlayTests
 		using (GameSession session = new GameSession(setUp: FeverCleared))
 		{
 			long money = session.Us.player.money;
-			Enter(2);
+			Enter();
 			Assert.Equal("Final", Play.Shown<ConquestMachNewUiCtrl>()._missionLvLb.text);
 			MissionFailUiCtrl fail = SpinToFail();
 			StandInPlayer.SendMessage(fail.gameObject, "HandleClickCancelBtEvent", null);
@@ -54,7 +54,7 @@ public class MissionPlayTests
 	{
 		using (GameSession session = new GameSession(setUp: FeverCleared))
 		{
-			Enter(2);
+			Enter();
 			int energy = session.Us.player.energy;
 			StandInPlayer.SendMessage(SpinToFail().gameObject, "HandleClickRecoverFromEnergyBtEvent", null);
 			Host.Wait(2f);
@@ -71,7 +71,7 @@ public class MissionPlayTests
 	{
 		using (GameSession session = new GameSession())
 		{
-			Enter(0);
+			Enter();
 			Spin();
 			UICamera.Tap(Play.Shown<SmUi_MenuBtCtrl>().gameObject);
 			UICamera.Tap(Play.Shown<SmMenuUi_ExitBtCtrl>().gameObject);
@@ -90,7 +90,7 @@ public class MissionPlayTests
 	{
 		using (new GameSession(setUp: FeverCleared))
 		{
-			Enter(2);
+			Enter();
 			for (int i = 0; i < 3 && Play.Shown<EncounterOtherPlayerUiCtrl>() == null; i++)
 				Spin(false);
 			EncounterOtherPlayerUiCtrl met = Play.Shown<EncounterOtherPlayerUiCtrl>();
@@ -117,7 +117,7 @@ public class MissionPlayTests
 		us.missionAreaHeads.Add(new Entity.MissionArea { id = 1100000, heroes = new System.Collections.Generic.List<int>(), stages = new System.Collections.Generic.List<Entity.MissionStage> { stage } });
 	}
 
-	static void Enter(int mode)
+	static void Enter()
 	{
 		StandInPlayer.SendMessage(Play.Shown<BottomMenuUiCtrl>().gameObject, "HandleClickBottomMenuUiMissionBtEvent", null);
 		Host.Wait(1f);
