@@ -155,14 +155,10 @@ public static partial class GameServer
 		player.exp += param.exp;
 		uc.money = new Entity.LongChanged { delta = param.money, now = player.money };
 		uc.exp = Changed(param.exp, player.exp);
-		uc.createdItems = new Entity.UnifiedItems();
-		uc.createdItems.kaizinCards = new List<Entity.KaizinCard>();
+		// the cards, parts and clear items the mission brought, one each
 		foreach (int itemId in param.items)
 		{
-			if (Load<KaizinCardRecord>("KaizinCardDb" + (itemId / 10 * 10)).Exists(r => r.id == itemId))
-			{
-				uc.createdItems.kaizinCards.Add(NewKaizinCard(account, itemId));
-			}
+			GiveItems(account, new Entity.RewardQuantity { id = itemId, cnt = 1 }, uc);
 		}
 		MissionRecord record = Load<MissionRecord>("MissionDb").Find(r => r.id == room.missionId);
 		Entity.Mission mission = MissionOf(account, record);
