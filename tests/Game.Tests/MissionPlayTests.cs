@@ -9,10 +9,10 @@ public class MissionPlayTests
 	[Fact]
 	public void AMissionIsPlayedToItsSettlement()
 	{
-		using (GameSession session = new GameSession(setUp: Beginner))
+		using (GameSession session = new GameSession())
 		{
 			long money = session.Us.player.money;
-			Enter(0);
+			Enter();
 			for (int i = 0; i < 12 && Play.Shown<MissionAcquiredItemCalUiCtrl>() == null; i++)
 				Spin();
 			MissionAcquiredItemCalUiCtrl cal = Play.Shown<MissionAcquiredItemCalUiCtrl>();
@@ -37,7 +37,7 @@ public class MissionPlayTests
 		using (GameSession session = new GameSession(setUp: FeverCleared))
 		{
 			long money = session.Us.player.money;
-			Enter(2);
+			Enter();
 			Assert.Equal("Final", Play.Shown<ConquestMachNewUiCtrl>()._missionLvLb.text);
 			MissionFailUiCtrl fail = SpinToFail();
 			StandInPlayer.SendMessage(fail.gameObject, "HandleClickCancelBtEvent", null);
@@ -54,7 +54,7 @@ public class MissionPlayTests
 	{
 		using (GameSession session = new GameSession(setUp: FeverCleared))
 		{
-			Enter(2);
+			Enter();
 			int energy = session.Us.player.energy;
 			StandInPlayer.SendMessage(SpinToFail().gameObject, "HandleClickRecoverFromEnergyBtEvent", null);
 			Host.Wait(2f);
@@ -69,9 +69,9 @@ public class MissionPlayTests
 	[Fact]
 	public void LeavingEarlyClosesTheRoom()
 	{
-		using (GameSession session = new GameSession(setUp: Beginner))
+		using (GameSession session = new GameSession())
 		{
-			Enter(0);
+			Enter();
 			Spin();
 			UICamera.Tap(Play.Shown<SmUi_MenuBtCtrl>().gameObject);
 			UICamera.Tap(Play.Shown<SmMenuUi_ExitBtCtrl>().gameObject);
@@ -90,7 +90,7 @@ public class MissionPlayTests
 	{
 		using (new GameSession(setUp: FeverCleared))
 		{
-			Enter(2);
+			Enter();
 			for (int i = 0; i < 3 && Play.Shown<EncounterOtherPlayerUiCtrl>() == null; i++)
 				Spin(false);
 			EncounterOtherPlayerUiCtrl met = Play.Shown<EncounterOtherPlayerUiCtrl>();
@@ -109,22 +109,15 @@ public class MissionPlayTests
 		return Play.Shown<MissionFailUiCtrl>();
 	}
 
-	// a beginner who has cleared the mission's normal and fever modes
+	// a new player (with the beginners' odds up to level 5) who has cleared the mission's normal and fever modes
 	static void FeverCleared(Entity.UnifiedStatus us)
 	{
-		Beginner(us);
 		Entity.Mission mission = new Entity.Mission { id = 1101001, lv = 1, repeat = 2, cards = new System.Collections.Generic.List<int> { 0 } };
 		Entity.MissionStage stage = new Entity.MissionStage { id = 1101000, cards = new System.Collections.Generic.List<int>(), missions = new System.Collections.Generic.List<Entity.Mission> { mission } };
 		us.missionAreaHeads.Add(new Entity.MissionArea { id = 1100000, heroes = new System.Collections.Generic.List<int>(), stages = new System.Collections.Generic.List<Entity.MissionStage> { stage } });
 	}
 
-	// the server's beginner buff: a level 1 player plays the beginners' odds
-	static void Beginner(Entity.UnifiedStatus us)
-	{
-		us.beginnerBuffLv = 5;
-	}
-
-	static void Enter(int mode)
+	static void Enter()
 	{
 		StandInPlayer.SendMessage(Play.Shown<BottomMenuUiCtrl>().gameObject, "HandleClickBottomMenuUiMissionBtEvent", null);
 		Host.Wait(1f);
