@@ -307,22 +307,27 @@ public static partial class GameServer
 
 	static List<Entity.RankingBoardItem> PvpRankingBoard(Entity.GetRankingBoardParam param)
 	{
-		List<Account> board = PvpBoard();
+		return RankingBoard(PvpBoard(), PvpRankBoardPage, param, a => _pvpRanks[a.playerId].pnt);
+	}
+
+	// a page of a board ranked best first: near the player, above or below a rank
+	static List<Entity.RankingBoardItem> RankingBoard(List<Account> board, int page, Entity.GetRankingBoardParam param, Func<Account, int> score)
+	{
 		int first = 0;
 		switch ((Entity.RankingBoardQueryType)param.queryType)
 		{
 			case Entity.RankingBoardQueryType.NearPlayer:
-				first = Math.Max(0, board.FindIndex(a => a.playerId == param.queryParam) - PvpRankBoardPage / 2);
+				first = Math.Max(0, board.FindIndex(a => a.playerId == param.queryParam) - page / 2);
 				break;
 			case Entity.RankingBoardQueryType.UpperList:
-				first = Math.Max(0, param.queryParam - PvpRankBoardPage + 1);
+				first = Math.Max(0, param.queryParam - page + 1);
 				break;
 			case Entity.RankingBoardQueryType.LowerList:
 				first = param.queryParam;
 				break;
 		}
 		List<Entity.RankingBoardItem> items = new List<Entity.RankingBoardItem>();
-		for (int i = first; i < board.Count && i < first + PvpRankBoardPage; i++)
+		for (int i = first; i < board.Count && i < first + page; i++)
 		{
 			Entity.RankingBoardItem item = new Entity.RankingBoardItem();
 			item.playerId = board[i].playerId;
@@ -334,7 +339,7 @@ public static partial class GameServer
 			item.countryCode = board[i].player.countryCode;
 			item.ranking = i;
 			item.vranking = i + 1;
-			item.score = _pvpRanks[board[i].playerId].pnt;
+			item.score = score(board[i]);
 			items.Add(item);
 		}
 		return items;

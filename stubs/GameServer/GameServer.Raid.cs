@@ -392,38 +392,7 @@ public static partial class GameServer
 
 	static List<Entity.RankingBoardItem> RaidRankingBoard(Account account, Entity.GetRankingBoardParam param)
 	{
-		const int page = 10;
-		List<Account> board = RaidBoard();
-		int first = 0;
-		switch ((Entity.RankingBoardQueryType)param.queryType)
-		{
-			case Entity.RankingBoardQueryType.NearPlayer:
-				first = Math.Max(0, board.FindIndex(a => a.playerId == param.queryParam) - page / 2);
-				break;
-			case Entity.RankingBoardQueryType.UpperList:
-				first = Math.Max(0, param.queryParam - page + 1);
-				break;
-			case Entity.RankingBoardQueryType.LowerList:
-				first = param.queryParam;
-				break;
-		}
-		List<Entity.RankingBoardItem> items = new List<Entity.RankingBoardItem>();
-		for (int i = first; i < board.Count && i < first + page; i++)
-		{
-			Entity.RankingBoardItem item = new Entity.RankingBoardItem();
-			item.playerId = board[i].playerId;
-			item.agitId = board[i].player.agitId;
-			item.costumeId = board[i].player.costumeId;
-			item.kaizinType = board[i].player.kaizinType;
-			item.lv = board[i].player.lv;
-			item.name = board[i].player.name;
-			item.countryCode = board[i].player.countryCode;
-			item.ranking = i;
-			item.vranking = i + 1;
-			item.score = RaidScore(board[i].playerId);
-			items.Add(item);
-		}
-		return items;
+		return RankingBoard(RaidBoard(), 10, param, a => RaidScore(a.playerId));
 	}
 
 	// the rail battle met in a mission opens a raid room of the player's own, which others then join; meeting it costs no battle energy
