@@ -6,10 +6,11 @@ using Xunit;
 // Battles inside a mission room: the boss of the Boss's Den stage.
 public class BattleJobsTests
 {
-	// a player at home with a deck of that many cards of that kind and level, as the deck screen would have left it
-	static GameSession Start(int cards, int itemId, int cal)
+	// a player with a deck of that many cards of that kind and level, as the deck screen would have left it, at the boss:
+	// Mission -> Downtown -> Boss's Den -> Face the Boss
+	static GameSession AtTheBoss(int cards, int itemId, int cal)
 	{
-		return new GameSession("Fighter", us =>
+		GameSession session = new GameSession("Fighter", us =>
 		{
 			Entity.CardDeck deck = new Entity.CardDeck { name = "1", cards = new List<long>() };
 			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
@@ -21,11 +22,6 @@ public class BattleJobsTests
 			}
 			us.cardDeckPool.decks[0].cards = deck.cards;
 		});
-	}
-
-	// Mission -> Downtown -> Boss's Den -> Face the Boss
-	static void EnterBoss()
-	{
 		Host.Command("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent");
 		Host.Wait(1f);
 		Host.Command("tap AreaInfoUi");
@@ -34,6 +30,7 @@ public class BattleJobsTests
 		Host.Wait(1f);
 		Host.Command("tap MissionListItemUi(Clone)#2/_enterMissionBtGo");
 		Host.Wait(8f);
+		return session;
 	}
 
 	// spins the tactics slot machine, stopping its reels, until the battle's result pops up
@@ -65,9 +62,8 @@ public class BattleJobsTests
 	[Fact]
 	public void BossBattleFromTheStageToItsResult()
 	{
-		using (GameSession session = Start(3, 10000003, 1000))
+		using (GameSession session = AtTheBoss(3, 10000003, 1000))
 		{
-			EnterBoss();
 			Assert.Equal("Iron Boss", Host.Find("_bossNameLb").GetComponent<UILabel>().text);
 			long money = session.Us.player.money;
 			Assert.NotNull(Fight());
@@ -84,9 +80,8 @@ public class BattleJobsTests
 	[Fact]
 	public void BossBattleLostCancelsTheRoom()
 	{
-		using (GameSession session = Start(1, 10000001, 0))
+		using (GameSession session = AtTheBoss(1, 10000001, 0))
 		{
-			EnterBoss();
 			long money = session.Us.player.money;
 			int energy = session.Us.player.energy;
 			Assert.NotNull(Fight());
@@ -104,9 +99,8 @@ public class BattleJobsTests
 	[Fact]
 	public void RetreatFromTheBossCancelsTheRoom()
 	{
-		using (GameSession session = Start(3, 10000003, 1000))
+		using (GameSession session = AtTheBoss(3, 10000003, 1000))
 		{
-			EnterBoss();
 			Host.Command("tap _SlotMachMenuBtCtrl");
 			Host.Wait(1f);
 			Host.Command("send TacticsMachUi(Clone) HandleClickMenuUiExitBtEvent");

@@ -13,14 +13,16 @@ public class PvpBattleTests
 			Host.Command(line);
 	}
 
-	static GameSession Home(System.Action<Entity.UnifiedStatus> setUp = null)
+	// the player at home, then into the battle that way
+	static GameSession Enter(System.Action way)
 	{
-		return new GameSession("striker", us =>
+		GameSession session = new GameSession("striker", us =>
 		{
 			PvpJobsTests.Give(us, 0);
 			us.cardDeckPool.activeDeck = us.cardDeckPool.decks.Count - 1;
-			setUp?.Invoke(us);
 		});
+		way();
+		return session;
 	}
 
 	// the strike page's first target for the piece after the player's (Ryu), confirmed, the battle begun
@@ -80,9 +82,8 @@ public class PvpBattleTests
 	[Fact]
 	public void StrikeWonTakesRyusPiece()
 	{
-		using (GameSession session = Home())
+		using (GameSession session = Enter(StrikeRyu))
 		{
-			StrikeRyu();
 			Assert.Equal("10", PlayTo<CollectionEventRewardUiCtrl>()._CountLb.text);   // the collection event (the server's raid event) runs
 			Assert.NotNull(PlayTo<PvpBattleResultUi>());
 			CloseResult();
@@ -96,9 +97,8 @@ public class PvpBattleTests
 	[Fact]
 	public void RankingWonEarnsPointsTowardsTheNextStep()
 	{
-		using (GameSession session = Home())
+		using (GameSession session = Enter(EnterRanking))
 		{
-			EnterRanking();
 			PvpRankingBattleResultUiCtrl result = PlayTo<PvpRankingBattleResultUiCtrl>();
 			Assert.Equal(20, result._NextRewardRankingPtSdb.number);
 			CloseResult();
@@ -110,9 +110,8 @@ public class PvpBattleTests
 	[Fact]
 	public void StrikeGivenUpIsLostAndTakesNothing()
 	{
-		using (GameSession session = Home())
+		using (GameSession session = Enter(StrikeRyu))
 		{
-			StrikeRyu();
 			Assert.NotNull(Retreat());
 			CloseResult();
 			Assert.NotNull(Play.Shown<DnaPvpPageUiCtrl>());
@@ -125,9 +124,8 @@ public class PvpBattleTests
 	[Fact]
 	public void RankingGivenUpEarnsNoPoints()
 	{
-		using (GameSession session = Home())
+		using (GameSession session = Enter(EnterRanking))
 		{
-			EnterRanking();
 			PvpRankingBattleResultUiCtrl result = Retreat() as PvpRankingBattleResultUiCtrl;
 			Assert.Equal(0, result._CurRankingPtSdb.number);
 			CloseResult();
