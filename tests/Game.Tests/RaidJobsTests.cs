@@ -132,8 +132,8 @@ public class RaidJobsTests
 			int energy = session.Us.player.battleEnergy;
 			Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 1", "tap AreaInfoUi", "wait 1", "tap StageInfoUi(Clone)#3", "wait 1",
 				"tap MissionListItemUi(Clone)/_enterMissionBtGo", "wait 1", "send MissionModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8");
-			// the reels do not always line the three dangers up (see the report): spin again until they do
-			for (int spin = 0; spin < 6 && Play.Shown<RaidBattleUiCtrl>() == null; spin++)
+			// the reels often stop off the three dangers the odds drew: spin again until they line up
+			for (int spin = 0; spin < 10 && Play.Shown<RaidBattleUiCtrl>() == null; spin++)
 			{
 				if (Play.Shown<EncounterOtherPlayerUiCtrl>() != null)
 					Do("send EncounterOtherLeaderUi(Clone) HandleClickIgnoreBtEvent", "wait 1");
