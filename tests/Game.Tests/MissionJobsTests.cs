@@ -64,7 +64,7 @@ public class MissionJobsTests
 		}
 	}
 
-	static void OpenStage()
+	internal static void OpenStage()
 	{
 		StandInPlayer.SendMessage(Play.Shown<BottomMenuUiCtrl>().gameObject, "HandleClickBottomMenuUiMissionBtEvent", null);
 		Host.Wait(1f);

@@ -119,12 +119,7 @@ public class MissionPlayTests
 
 	static void Enter()
 	{
-		StandInPlayer.SendMessage(Play.Shown<BottomMenuUiCtrl>().gameObject, "HandleClickBottomMenuUiMissionBtEvent", null);
-		Host.Wait(1f);
-		UICamera.Tap(Play.Shown<AreaInfoUiCtrl>().gameObject);
-		Host.Wait(1f);
-		UICamera.Tap(Play.Shown<StageInfoUiCtrl>().gameObject);
-		Host.Wait(1f);
+		MissionJobsTests.OpenStage();
 		StandInPlayer.Roots.SelectMany(r => r.GetComponentsInChildren<MissionListItemUiCtrl>()).First(i => i._missionNameLb.text == "Shake Down the Shops").HandleClickEnterMissionBt();
 		Host.Wait(1f);
 		Play.Shown<MissionModeSelectPopUpUiCtrl>().HandleClickConfirmBtEvent();
