@@ -122,12 +122,12 @@ public class RaidJobsTests
 		}
 	}
 
-	// past the beginners' odds (level 6), the Rail Yard's spins draw three dangers: the rail battle is fought back to the
+	// past the beginner's boost (whose odds hold no danger), the Rail Yard's spins draw three dangers: the rail battle is fought back to the
 	// mission without battle energy, and the room it opened is the player's own in the mission's raid list
 	[Fact]
 	public void TheRailBattleMetInAMissionOpensTheFindersRoom()
 	{
-		using (GameSession session = new GameSession(setUp: us => { Deck(us); us.player.exp = 1500; us.player.lv = 6; }))
+		using (GameSession session = new GameSession(setUp: us => { Deck(us); us.beginnerBuffLv = 0; }))
 		{
 			int energy = session.Us.player.battleEnergy;
 			Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 1", "tap AreaInfoUi", "wait 1", "tap StageInfoUi(Clone)#3", "wait 1",
