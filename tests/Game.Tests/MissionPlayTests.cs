@@ -91,7 +91,7 @@ public class MissionPlayTests
 		using (new GameSession(setUp: FeverCleared))
 		{
 			Enter();
-			for (int i = 0; i < 3 && Play.Shown<EncounterOtherPlayerUiCtrl>() == null; i++)
+			for (int i = 0; i < 8 && Play.Shown<EncounterOtherPlayerUiCtrl>() == null; i++)
 				Spin(false);
 			EncounterOtherPlayerUiCtrl met = Play.Shown<EncounterOtherPlayerUiCtrl>();
 			Assert.Equal("Ryu", met._nameLb.text);

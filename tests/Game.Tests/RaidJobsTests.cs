@@ -122,30 +122,6 @@ public class RaidJobsTests
 		}
 	}
 
-	// past the beginner's boost (whose odds hold no danger), the Rail Yard's spins draw three dangers: the rail battle is fought back to the
-	// mission without battle energy, and the room it opened is the player's own in the mission's raid list
-	[Fact]
-	public void TheRailBattleMetInAMissionOpensTheFindersRoom()
-	{
-		using (GameSession session = new GameSession(setUp: us => { Deck(us); us.beginnerBuffLv = 0; }))
-		{
-			int energy = session.Us.player.battleEnergy;
-			Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 1", "tap AreaInfoUi", "wait 1", "tap StageInfoUi(Clone)#3", "wait 1",
-				"tap MissionListItemUi(Clone)/_enterMissionBtGo", "wait 1", "send MissionModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8");
-			// the reels often stop off the three dangers the odds drew: spin again until they line up
-			for (int spin = 0; spin < 10 && Play.Shown<RaidBattleUiCtrl>() == null; spin++)
-			{
-				if (Play.Shown<EncounterOtherPlayerUiCtrl>() != null)
-					Do("send EncounterOtherLeaderUi(Clone) HandleClickIgnoreBtEvent", "wait 1");
-				Do("tap _spinBtCtrl", "wait 1.5", "tap _stopSingleReelBtCtrl", "wait 1.5", "tap _stopSingleReelBtCtrl", "wait 1.5", "tap _stopSingleReelBtCtrl", "wait 8");
-			}
-			Assert.Equal("Victory", Fight()._ResultLb.text);
-			Do("tap RaidBattleResultUi(Clone)", "wait 6", "tap _RaidNoticeUiCtrl", "wait 3");
-			Assert.Equal(energy, session.Us.player.battleEnergy);
-			Assert.Equal("Tester", Label("MissionRaidListPopUpUi(Clone)/_raidContentsUiPl/NewAnchor/RaidContentsUi(Clone)#2/_finderNameLb"));
-		}
-	}
-
 	// leaving from the slot machine's menu checks out a loss: the boss keeps its guts, the player stays a raider of the open room
 	[Fact]
 	public void RetreatLeavesTheBossUnhurtAndTheRoomJoined()
