@@ -33,16 +33,20 @@ public class AcdBattleTests
 	{
 		Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "tap AreaInfoUi", "tap StageInfoUi(Clone)#2",
 			"tap MissionListItemUi(Clone)/_enterMissionBtGo", "send MissionModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 2");
-		PassBy();
-		Host.Command("tap _spinBtCtrl");
-		for (int reel = 0; reel < 3; reel++)
+		// the reels now and then stop off the danger drawn: spin again
+		for (int spin = 0; spin < 5 && Host.Find("AcdBattleUi(Clone)/_missionNameLb") == null; spin++)
 		{
-			Host.Wait(1.5f);
-			Host.Command("tap _stopSingleReelBtCtrl");
+			PassBy();
+			Host.Command("tap _spinBtCtrl");
+			for (int reel = 0; reel < 3; reel++)
+			{
+				Host.Wait(1.5f);
+				Host.Command("tap _stopSingleReelBtCtrl");
+			}
+			Host.Wait(4f);
+			PassBy();
+			Host.Wait(4f);
 		}
-		Host.Wait(4f);
-		PassBy();
-		Host.Wait(4f);
 		Assert.Equal("Street Brawl", Host.Find("AcdBattleUi(Clone)/_missionNameLb").GetComponent<UILabel>().text);
 		for (int turn = 0; turn < 12 && Play.Shown<AcdBattleResultUi>() == null; turn++)
 		{
