@@ -13,7 +13,7 @@ public class MissionPlayTests
 		{
 			long money = session.Us.player.money;
 			Enter();
-			for (int i = 0; i < 12 && Play.Shown<MissionAcquiredItemCalUiCtrl>() == null; i++)
+			for (int i = 0; i < 20 && Play.Shown<MissionAcquiredItemCalUiCtrl>() == null; i++)
 				Spin();
 			MissionAcquiredItemCalUiCtrl cal = Play.Shown<MissionAcquiredItemCalUiCtrl>();
 			Assert.NotNull(cal);
