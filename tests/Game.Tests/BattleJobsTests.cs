@@ -34,7 +34,7 @@ public class BattleJobsTests
 	}
 
 	// spins the tactics slot machine, stopping its reels, until the battle's result pops up
-	static AcdBattleResultUi Fight()
+	internal static AcdBattleResultUi Fight()
 	{
 		for (int turn = 0; turn < 12 && Play.Shown<AcdBattleResultUi>() == null; turn++)
 		{
@@ -50,7 +50,7 @@ public class BattleJobsTests
 		return Play.Shown<AcdBattleResultUi>();
 	}
 
-	static void CloseResult()
+	internal static void CloseResult()
 	{
 		Host.Command("tap AcdBattleResultUi(Clone)");
 		Host.Wait(1f);

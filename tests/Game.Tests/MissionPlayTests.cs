@@ -126,7 +126,7 @@ public class MissionPlayTests
 		Host.Wait(4f);
 	}
 
-	// one spin, its reels stopped one by one, then a tap on each card the spin brought; a player met is passed by
+	// one spin, its reels stopped one by one, a street fight it brings fought out, then a tap on each card the spin brought; a player met is passed by
 	static void Spin(bool passBy = true)
 	{
 		PassBy(passBy);
@@ -137,6 +137,8 @@ public class MissionPlayTests
 			UICamera.Tap(Play.Shown<StopSingleReelBtCtrl>().gameObject);
 		}
 		Host.Wait(4f);
+		if (Play.Shown<AcdBattleUiCtrl>() != null && BattleJobsTests.Fight() != null)
+			BattleJobsTests.CloseResult();
 		for (PopUpUiCtrl card; (card = (PopUpUiCtrl)Play.Shown<KaizinCardRewardUiCtrl>() ?? Play.Shown<PartsCardRewardUiCtrl>()) != null; Host.Wait(1f))
 			UICamera.Tap(card.gameObject);
 		PassBy(passBy);
