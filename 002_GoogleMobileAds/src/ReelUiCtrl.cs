@@ -424,8 +424,8 @@ public class ReelUiCtrl : UiCtrl
         int curGoalIndex = curGoalStarterIndex + 1;
         int reelSize = reel.spriteNames.Count;
 
-        // Offsets from center are Lower -1, Upper +1, Upper_1 +2, Upper_2 +3. Each side wraps only
-        // once: with size 10, center 9 and Upper_2, 12 becomes 2.
+        // Offsets from center are Lower -1, Upper +1, Upper_1 +2, Upper_2 +3, Upper_3 +4, Upper_4 +5.
+        // Each side wraps only once: with size 10, center 9 and Upper_2, 12 becomes 2.
         switch (slotLinePos) {
         case SlotLinePos.Lower:
             curGoalIndex += -1;
@@ -440,6 +440,10 @@ public class ReelUiCtrl : UiCtrl
             break;
         case SlotLinePos.Upper_2:
             curGoalIndex += 3;
+            break;
+        case SlotLinePos.Upper_3:
+        case SlotLinePos.Upper_4:
+            curGoalIndex += (int)slotLinePos - 1;
             break;
         }
 

@@ -340,7 +340,7 @@ public class SlotMatchCorrector
                     isNotShift = true;
                 }
                 break;
-            // Extra rows above the window lie 1 or 2 cells further away than Upper, so their
+            // Extra rows above the window lie 1 to 4 cells further away than Upper, so their
             // shifts are larger by that much.
             case SlotLinePos.Upper_1:
                 if(targetSlotLinePos == SlotLinePos.Upper){
@@ -363,6 +363,10 @@ public class SlotMatchCorrector
                 else if(targetSlotLinePos == SlotLinePos.Lower){
                     newCellIndex += 4;
                 }
+                break;
+            case SlotLinePos.Upper_3:
+            case SlotLinePos.Upper_4:
+                newCellIndex += currentSlotLinePos - targetSlotLinePos;
                 break;
             default:
                 break;

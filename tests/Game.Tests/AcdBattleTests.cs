@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 // The accident battle: Street Brawl's danger pattern brings out the Street Thug, fought on the tactics slot machine.
@@ -10,6 +11,18 @@ public class AcdBattleTests
 		Do("tap _homeNotificationUiCtrl/_notificationIconList_0", "send PresentUi HandleClickAllAcceptBtCb", "send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent",
 			"send MenuPopUpUi HandleClickDeckBt", "send DeckContentsUi HandleClickEditDeckBt", "send _EditDeckUiCtrl HandleClickRecommendDeckBt", "send _EditDeckUiCtrl HandleClickConfirmBt");
 		return session;
+	}
+
+	// a new player past the beginner's boost whose deck holds one plain card, as the deck screen would have left it
+	static GameSession StartAlone()
+	{
+		return new GameSession("Loner", us =>
+		{
+			us.beginnerBuffLv = 0;
+			us.kaizinCards.Add(new Entity.KaizinCard { itemNo = 1, itemId = 10000001, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
+			us.cardDeckPool.decks[0].cards = new List<long> { 1 };
+			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1, 1 });
+		});
 	}
 
 	static void Do(params string[] commands)
@@ -28,25 +41,22 @@ public class AcdBattleTests
 			Do("send EncounterOtherLeaderUi(Clone) HandleClickIgnoreBtEvent");
 	}
 
-	// Mission -> Downtown -> Boss's Den -> Street Brawl, one spin, then turns on the tactics machine until the result, closed
-	static void BrawlToResult()
+	// Mission -> Downtown -> Boss's Den -> Street Brawl, one spin, then turns on the tactics machine until the result, closed:
+	// the coins it showed
+	static long BrawlToResult()
 	{
 		Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "tap AreaInfoUi", "tap StageInfoUi(Clone)#2",
 			"tap MissionListItemUi(Clone)/_enterMissionBtGo", "send MissionModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 2");
-		// the reels now and then stop off the danger drawn: spin again
-		for (int spin = 0; spin < 5 && Host.Find("AcdBattleUi(Clone)/_missionNameLb") == null; spin++)
+		PassBy();
+		Host.Command("tap _spinBtCtrl");
+		for (int reel = 0; reel < 3; reel++)
 		{
-			PassBy();
-			Host.Command("tap _spinBtCtrl");
-			for (int reel = 0; reel < 3; reel++)
-			{
-				Host.Wait(1.5f);
-				Host.Command("tap _stopSingleReelBtCtrl");
-			}
-			Host.Wait(4f);
-			PassBy();
-			Host.Wait(4f);
+			Host.Wait(1.5f);
+			Host.Command("tap _stopSingleReelBtCtrl");
 		}
+		Host.Wait(4f);
+		PassBy();
+		Host.Wait(4f);
 		Assert.Equal("Street Brawl", Host.Find("AcdBattleUi(Clone)/_missionNameLb").GetComponent<UILabel>().text);
 		for (int turn = 0; turn < 12 && Play.Shown<AcdBattleResultUi>() == null; turn++)
 		{
@@ -58,8 +68,10 @@ public class AcdBattleTests
 			Do("tap _spinBtCtrl", "tap StopReelBtUi(Clone)", "tap StopReelBtUi(Clone)#2", "tap StopReelBtUi(Clone)#3", "wait 4");
 		}
 		Assert.NotNull(Play.Shown<AcdBattleResultUi>());
+		long coins = Play.Shown<AcdBattleResultUi>().moneyLb.GetComponent<SfxDigitBoard>().number;
 		Do("tap AcdBattleResultUi(Clone)", "tap AcdBattleResultUi(Clone)");
 		Assert.NotNull(Play.Shown<ConquestMachNewUiCtrl>());
+		return coins;
 	}
 
 	// The Street Thug beaten: miscBattle/end pays the mission's conspiracy points, the win brings the mission a Pup,
@@ -69,9 +81,26 @@ public class AcdBattleTests
 	{
 		using (GameSession session = Start())
 		{
-			BrawlToResult();
+			Assert.Equal(5, BrawlToResult());
 			Assert.Equal(5, session.Us.player.cspPnt);
 			Assert.Equal("1", Host.Find("_AcquiredKaizinCardCountLb").GetComponent<UILabel>().text);
+			Assert.NotNull(session.Us.missionRoom);
+		}
+	}
+
+	// A lone card falls to the Street Thug: the result takes the two dangers' penalty, a tenth of the 9 coins the mission
+	// held after its spin (rounded up), and brings no card; miscBattle/end still pays the conspiracy points; spins go on.
+	[Fact]
+	public void ALoneCardLosesTheAccidentBattleAndItsCoins()
+	{
+		using (GameSession session = StartAlone())
+		{
+			Assert.Equal(-1, BrawlToResult());
+			MissionUiCtrl mission = Play.Shown<MissionUiCtrl>();
+			Assert.Equal("Lost! 1 coins lost.", mission._BattleResultMsgUiCtrl._specialActionNameLb.text);
+			Assert.Equal(8, mission._acquiredCoinBoard.number);
+			Assert.Equal("0", Host.Find("_AcquiredKaizinCardCountLb").GetComponent<UILabel>().text);
+			Assert.Equal(5, session.Us.player.cspPnt);
 			Assert.NotNull(session.Us.missionRoom);
 		}
 	}
