@@ -13,7 +13,8 @@ public class AcdBattleTests
 		return session;
 	}
 
-	// a new player past the beginner's boost whose deck holds one plain card, as the deck screen would have left it
+	// a new player past the beginner's boost whose deck holds one plain card in the server's data (the deck screen asks for
+	// three, and a new player's three beat the Thug)
 	static GameSession StartAlone()
 	{
 		return new GameSession("Loner", us =>
