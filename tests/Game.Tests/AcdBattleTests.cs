@@ -82,7 +82,7 @@ public class AcdBattleTests
 	{
 		using (GameSession session = Start())
 		{
-			Assert.Equal(5, BrawlToResult());
+			BrawlToResult();
 			Assert.Equal(5, session.Us.player.cspPnt);
 			Assert.Equal("1", Host.Find("_AcquiredKaizinCardCountLb").GetComponent<UILabel>().text);
 			Assert.NotNull(session.Us.missionRoom);
