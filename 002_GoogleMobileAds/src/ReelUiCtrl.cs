@@ -424,7 +424,7 @@ public class ReelUiCtrl : UiCtrl
         int curGoalIndex = curGoalStarterIndex + 1;
         int reelSize = reel.spriteNames.Count;
 
-        // Offsets from center are Lower -1, Upper +1, Upper_1 +2, Upper_2 +3. Each side wraps only
+        // Offsets from center are Lower -1, Upper +1, Upper_1 +2 ... Upper_4 +5. Each side wraps only
         // once: with size 10, center 9 and Upper_2, 12 becomes 2.
         switch (slotLinePos) {
         case SlotLinePos.Lower:
@@ -440,6 +440,12 @@ public class ReelUiCtrl : UiCtrl
             break;
         case SlotLinePos.Upper_2:
             curGoalIndex += 3;
+            break;
+        case SlotLinePos.Upper_3:
+            curGoalIndex += 4;
+            break;
+        case SlotLinePos.Upper_4:
+            curGoalIndex += 5;
             break;
         }
 

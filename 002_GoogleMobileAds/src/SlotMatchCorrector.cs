@@ -364,7 +364,9 @@ public class SlotMatchCorrector
                     newCellIndex += 4;
                 }
                 break;
+            // Upper_3 and Upper_4, which the stage-two scan reaches too, shift by their distance to the target.
             default:
+                newCellIndex += (int)currentSlotLinePos - (int)targetSlotLinePos;
                 break;
         }
 

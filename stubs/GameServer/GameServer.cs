@@ -389,7 +389,7 @@ public static partial class GameServer
 		us.webBaseUrl = us.eventHomeUrl = string.Empty;
 		us.cardOptions = new List<Entity.CardOption>();
 		us.missionAreaHeads = new List<Entity.MissionArea>();
-		us.beginnerBuffLv = 5;
+		us.beginnerBuffLv = 1;
 		us.cmMaxCeilings = new List<int>();
 		us.itemActivityStatus = new Entity.ItemActivityStatus();
 		for (int slot = 0; slot < 4; slot++)

@@ -6,7 +6,7 @@ public class AcdBattleTests
 	// a new player past the beginner's boost (whose odds hold no danger): the welcome gifts taken, the recommended deck saved
 	static GameSession Start()
 	{
-		GameSession session = new GameSession("Brawler", us => us.beginnerBuffLv = 0);
+		GameSession session = new GameSession("Brawler", us => us.player.exp = 30);
 		Do("tap _homeNotificationUiCtrl/_notificationIconList_0", "send PresentUi HandleClickAllAcceptBtCb", "send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent",
 			"send MenuPopUpUi HandleClickDeckBt", "send DeckContentsUi HandleClickEditDeckBt", "send _EditDeckUiCtrl HandleClickRecommendDeckBt", "send _EditDeckUiCtrl HandleClickConfirmBt");
 		return session;

@@ -122,6 +122,42 @@ public class RaidJobsTests
 		}
 	}
 
+	// past the beginner's boost (whose odds hold no danger; level 2 at 30 exp ends it), the Rail Yard's spins draw three dangers:
+	// the rail battle is fought back to the mission without battle energy, and the room it opened is the player's own in the mission's raid list
+	[Fact]
+	public void TheRailBattleMetInAMissionOpensTheFindersRoom()
+	{
+		using (GameSession session = new GameSession(setUp: us => { Deck(us); us.player.exp = 30; }))
+		{
+			int energy = session.Us.player.battleEnergy;
+			RideTheRails();
+			Assert.Equal("Victory", Fight()._ResultLb.text);
+			Do("tap RaidBattleResultUi(Clone)", "wait 6", "tap _RaidNoticeUiCtrl", "wait 3");
+			Assert.Equal(energy, session.Us.player.battleEnergy);
+			Assert.Equal("Tester", Label("MissionRaidListPopUpUi(Clone)/_raidContentsUiPl/NewAnchor/RaidContentsUi(Clone)#2/_finderNameLb"));
+		}
+	}
+
+	// a player at level 1 still has the beginner's odds, which hold no danger: the Rail Yard's spin brings no rail battle
+	[Fact]
+	public void ABeginnerMeetsNoRailBattle()
+	{
+		using (new GameSession(setUp: us => { Deck(us); us.player.exp = 29; }))
+		{
+			RideTheRails();
+			Assert.Null(Play.Shown<RaidBattleUiCtrl>());
+			Assert.NotNull(Play.Shown<ConquestMachNewUiCtrl>());
+		}
+	}
+
+	// Mission -> Downtown -> Rail Yard -> Ride the Rails, one spin, its reels stopped one by one
+	static void RideTheRails()
+	{
+		Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "wait 1", "tap AreaInfoUi", "wait 1", "tap StageInfoUi(Clone)#3", "wait 1",
+			"tap MissionListItemUi(Clone)/_enterMissionBtGo", "wait 1", "send MissionModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8",
+			"tap _spinBtCtrl", "wait 1.5", "tap _stopSingleReelBtCtrl", "wait 1.5", "tap _stopSingleReelBtCtrl", "wait 1.5", "tap _stopSingleReelBtCtrl", "wait 8");
+	}
+
 	// leaving from the slot machine's menu checks out a loss: the boss keeps its guts, the player stays a raider of the open room
 	[Fact]
 	public void RetreatLeavesTheBossUnhurtAndTheRoomJoined()
