@@ -7,7 +7,7 @@ public class AcdBattleTests
 	// a new player past the beginner's boost (whose odds hold no danger): the welcome gifts taken, the recommended deck saved
 	static GameSession Start()
 	{
-		GameSession session = new GameSession("Brawler", us => us.beginnerBuffLv = 0);
+		GameSession session = new GameSession("Brawler", us => us.player.exp = 30);
 		Do("tap _homeNotificationUiCtrl/_notificationIconList_0", "send PresentUi HandleClickAllAcceptBtCb", "send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent",
 			"send MenuPopUpUi HandleClickDeckBt", "send DeckContentsUi HandleClickEditDeckBt", "send _EditDeckUiCtrl HandleClickRecommendDeckBt", "send _EditDeckUiCtrl HandleClickConfirmBt");
 		return session;
@@ -19,7 +19,7 @@ public class AcdBattleTests
 	{
 		return new GameSession("Loner", us =>
 		{
-			us.beginnerBuffLv = 0;
+			us.player.exp = 30;
 			us.kaizinCards.Add(new Entity.KaizinCard { itemNo = 1, itemId = 10000001, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
 			us.cardDeckPool.decks[0].cards = new List<long> { 1 };
 			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1, 1 });
