@@ -340,7 +340,7 @@ public class SlotMatchCorrector
                     isNotShift = true;
                 }
                 break;
-            // Extra rows above the window lie 1 or 2 cells further away than Upper, so their
+            // Extra rows above the window lie 1 to 4 cells further away than Upper, so their
             // shifts are larger by that much.
             case SlotLinePos.Upper_1:
                 if(targetSlotLinePos == SlotLinePos.Upper){
@@ -364,9 +364,11 @@ public class SlotMatchCorrector
                     newCellIndex += 4;
                 }
                 break;
-            // Upper_3 and Upper_4, which the stage-two scan reaches too, shift by their distance to the target.
+            case SlotLinePos.Upper_3:
+            case SlotLinePos.Upper_4:
+                newCellIndex += currentSlotLinePos - targetSlotLinePos;
+                break;
             default:
-                newCellIndex += (int)currentSlotLinePos - (int)targetSlotLinePos;
                 break;
         }
 
