@@ -14,13 +14,13 @@ public class AcdBattleTests
 	}
 
 	// a new player past the beginner's boost whose deck holds one plain card in the server's data (the deck screen asks for
-	// three, and a new player's three beat the Thug)
+	// three, and a new player's three beat the Thug): the SuperRare, the weakest
 	static GameSession StartAlone()
 	{
 		return new GameSession("Loner", us =>
 		{
 			us.player.exp = 30;
-			us.kaizinCards.Add(new Entity.KaizinCard { itemNo = 1, itemId = 10000001, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
+			us.kaizinCards.Add(new Entity.KaizinCard { itemNo = 1, itemId = 10000003, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
 			us.cardDeckPool.decks[0].cards = new List<long> { 1 };
 			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1, 1 });
 		});
@@ -48,16 +48,20 @@ public class AcdBattleTests
 	{
 		Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "tap AreaInfoUi", "tap StageInfoUi(Clone)#2",
 			"tap MissionListItemUi(Clone)/_enterMissionBtGo", "send MissionModeSelectPopUpUi HandleClickConfirmBtEvent", "wait 2");
-		PassBy();
-		Host.Command("tap _spinBtCtrl");
-		for (int reel = 0; reel < 3; reel++)
+		// the reels now and then line up a better pattern beside the danger drawn: spin again
+		for (int spin = 0; spin < 5 && Host.Find("AcdBattleUi(Clone)/_missionNameLb") == null; spin++)
 		{
-			Host.Wait(1.5f);
-			Host.Command("tap _stopSingleReelBtCtrl");
+			PassBy();
+			Host.Command("tap _spinBtCtrl");
+			for (int reel = 0; reel < 3; reel++)
+			{
+				Host.Wait(1.5f);
+				Host.Command("tap _stopSingleReelBtCtrl");
+			}
+			Host.Wait(4f);
+			PassBy();
+			Host.Wait(4f);
 		}
-		Host.Wait(4f);
-		PassBy();
-		Host.Wait(4f);
 		Assert.Equal("Street Brawl", Host.Find("AcdBattleUi(Clone)/_missionNameLb").GetComponent<UILabel>().text);
 		for (int turn = 0; turn < 12 && Play.Shown<AcdBattleResultUi>() == null; turn++)
 		{
@@ -89,17 +93,17 @@ public class AcdBattleTests
 		}
 	}
 
-	// A lone card falls to the Street Thug: the result takes the two dangers' penalty, a tenth of the 9 coins the mission
-	// held after its spin (rounded up), and brings no card; miscBattle/end still pays the conspiracy points; spins go on.
+	// A lone card falls to the Street Thug: the result takes the two dangers' penalty, a tenth of the coins the mission
+	// held (rounded up), and brings no card; miscBattle/end still pays the conspiracy points; the spins go on.
 	[Fact]
 	public void ALoneCardLosesTheAccidentBattleAndItsCoins()
 	{
 		using (GameSession session = StartAlone())
 		{
-			Assert.Equal(-1, BrawlToResult());
+			long lost = -BrawlToResult();
 			MissionUiCtrl mission = Play.Shown<MissionUiCtrl>();
-			Assert.Equal("Lost! 1 coins lost.", mission._BattleResultMsgUiCtrl._specialActionNameLb.text);
-			Assert.Equal(8, mission._acquiredCoinBoard.number);
+			Assert.Equal((long)System.Math.Ceiling((mission._acquiredCoinBoard.number + lost) / 10.0), lost);
+			Assert.Equal("Lost! " + lost + " coins lost.", mission._BattleResultMsgUiCtrl._specialActionNameLb.text);
 			Assert.Equal("0", Host.Find("_AcquiredKaizinCardCountLb").GetComponent<UILabel>().text);
 			Assert.Equal(5, session.Us.player.cspPnt);
 			Assert.NotNull(session.Us.missionRoom);
