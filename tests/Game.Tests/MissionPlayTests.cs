@@ -109,7 +109,7 @@ public class MissionPlayTests
 		return Play.Shown<MissionFailUiCtrl>();
 	}
 
-	// a new player (with the beginners' odds up to level 5) who has cleared the mission's normal and fever modes
+	// a new player (with the beginners' odds at level 1) who has cleared the mission's normal and fever modes
 	static void FeverCleared(Entity.UnifiedStatus us)
 	{
 		Entity.Mission mission = new Entity.Mission { id = 1101001, lv = 1, repeat = 2, cards = new System.Collections.Generic.List<int> { 0 } };
