@@ -126,7 +126,7 @@ public class MissionPlayTests
 		Host.Wait(4f);
 	}
 
-	// one spin, its reels stopped one by one, a street fight or rail battle it brings fought out, then a tap on each card the spin brought; a player met is passed by
+	// one spin, its reels stopped one by one, a street fight it brings fought out, then a tap on each card the spin brought; a player met is passed by
 	static void Spin(bool passBy = true)
 	{
 		PassBy(passBy);
@@ -139,11 +139,6 @@ public class MissionPlayTests
 		Host.Wait(4f);
 		if (Play.Shown<AcdBattleUiCtrl>() != null && BattleJobsTests.Fight() != null)
 			BattleJobsTests.CloseResult();
-		if (Play.Shown<RaidBattleUiCtrl>() != null && RaidJobsTests.Fight() != null)
-		{
-			Host.Command("tap RaidBattleResultUi(Clone)");
-			Host.Wait(6f);
-		}
 		for (PopUpUiCtrl card; (card = (PopUpUiCtrl)Play.Shown<KaizinCardRewardUiCtrl>() ?? Play.Shown<PartsCardRewardUiCtrl>()) != null; Host.Wait(1f))
 			UICamera.Tap(card.gameObject);
 		PassBy(passBy);

@@ -45,7 +45,7 @@ public class RaidJobsTests
 	}
 
 	// spins the tactics slot machine, stopping its reels, until the battle's result pops up
-	internal static RaidBattleResultUiCtrl Fight()
+	static RaidBattleResultUiCtrl Fight()
 	{
 		for (int turn = 0; turn < 12 && Play.Shown<RaidBattleResultUiCtrl>() == null; turn++)
 			Do("tap _spinBtCtrl", "wait 1", "tap StopReelBtUi(Clone)", "wait 0.5", "tap StopReelBtUi(Clone)#2", "wait 0.5", "tap StopReelBtUi(Clone)#3", "wait 8",
