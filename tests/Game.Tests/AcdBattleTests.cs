@@ -42,8 +42,7 @@ public class AcdBattleTests
 			Do("send EncounterOtherLeaderUi(Clone) HandleClickIgnoreBtEvent");
 	}
 
-	// Mission -> Downtown -> Boss's Den -> Street Brawl, one spin, then turns on the tactics machine until the result, closed:
-	// the coins it showed
+	// Mission -> Downtown -> Boss's Den -> Street Brawl, spun until the battle opens, fought to its result: the coins it showed
 	static long BrawlToResult()
 	{
 		Do("send BottomMenuUi HandleClickBottomMenuUiMissionBtEvent", "tap AreaInfoUi", "tap StageInfoUi(Clone)#2",
@@ -63,6 +62,12 @@ public class AcdBattleTests
 			Host.Wait(4f);
 		}
 		Assert.Equal("Street Brawl", Host.Find("AcdBattleUi(Clone)/_missionNameLb").GetComponent<UILabel>().text);
+		return FightToResult();
+	}
+
+	// turns on the tactics machine until the result, closed back to the mission's slot machine: the coins it showed
+	internal static long FightToResult()
+	{
 		for (int turn = 0; turn < 12 && Play.Shown<AcdBattleResultUi>() == null; turn++)
 		{
 			if (Play.Shown<KaizinCardRewardUiCtrl>() != null)

@@ -34,7 +34,7 @@ public class BattleJobsTests
 	}
 
 	// spins the tactics slot machine, stopping its reels, until the battle's result pops up
-	internal static AcdBattleResultUi Fight()
+	static AcdBattleResultUi Fight()
 	{
 		for (int turn = 0; turn < 12 && Play.Shown<AcdBattleResultUi>() == null; turn++)
 		{
@@ -50,7 +50,7 @@ public class BattleJobsTests
 		return Play.Shown<AcdBattleResultUi>();
 	}
 
-	internal static void CloseResult()
+	static void CloseResult()
 	{
 		Host.Command("tap AcdBattleResultUi(Clone)");
 		Host.Wait(1f);

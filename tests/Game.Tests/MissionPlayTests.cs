@@ -9,7 +9,7 @@ public class MissionPlayTests
 	[Fact]
 	public void AMissionIsPlayedToItsSettlement()
 	{
-		using (GameSession session = new GameSession())
+		using (GameSession session = new GameSession(setUp: RaidJobsTests.Deck))
 		{
 			long money = session.Us.player.money;
 			Enter();
@@ -69,7 +69,7 @@ public class MissionPlayTests
 	[Fact]
 	public void LeavingEarlyClosesTheRoom()
 	{
-		using (GameSession session = new GameSession())
+		using (GameSession session = new GameSession(setUp: RaidJobsTests.Deck))
 		{
 			Enter();
 			Spin();
@@ -109,9 +109,10 @@ public class MissionPlayTests
 		return Play.Shown<MissionFailUiCtrl>();
 	}
 
-	// a new player (with the beginners' odds at level 1) who has cleared the mission's normal and fever modes
+	// a new player (with the beginners' odds at level 1) with a deck, who has cleared the mission's normal and fever modes
 	static void FeverCleared(Entity.UnifiedStatus us)
 	{
+		RaidJobsTests.Deck(us);
 		Entity.Mission mission = new Entity.Mission { id = 1101001, lv = 1, repeat = 2, cards = new System.Collections.Generic.List<int> { 0 } };
 		Entity.MissionStage stage = new Entity.MissionStage { id = 1101000, cards = new System.Collections.Generic.List<int>(), missions = new System.Collections.Generic.List<Entity.Mission> { mission } };
 		us.missionAreaHeads.Add(new Entity.MissionArea { id = 1100000, heroes = new System.Collections.Generic.List<int>(), stages = new System.Collections.Generic.List<Entity.MissionStage> { stage } });
@@ -126,7 +127,7 @@ public class MissionPlayTests
 		Host.Wait(4f);
 	}
 
-	// one spin, its reels stopped one by one, a street fight it brings fought out, then a tap on each card the spin brought; a player met is passed by
+	// one spin, its reels stopped one by one, a street fight or rail battle it brings fought out, then a tap on each card the spin brought; a player met is passed by
 	static void Spin(bool passBy = true)
 	{
 		PassBy(passBy);
@@ -137,8 +138,14 @@ public class MissionPlayTests
 			UICamera.Tap(Play.Shown<StopSingleReelBtCtrl>().gameObject);
 		}
 		Host.Wait(4f);
-		if (Play.Shown<AcdBattleUiCtrl>() != null && BattleJobsTests.Fight() != null)
-			BattleJobsTests.CloseResult();
+		if (Play.Shown<AcdBattleUiCtrl>() != null)
+			AcdBattleTests.FightToResult();
+		if (Play.Shown<RaidBattleUiCtrl>() != null)
+		{
+			Assert.NotNull(RaidJobsTests.Fight());
+			Host.Command("tap RaidBattleResultUi(Clone)");
+			Host.Wait(6f);
+		}
 		for (PopUpUiCtrl card; (card = (PopUpUiCtrl)Play.Shown<KaizinCardRewardUiCtrl>() ?? Play.Shown<PartsCardRewardUiCtrl>()) != null; Host.Wait(1f))
 			UICamera.Tap(card.gameObject);
 		PassBy(passBy);

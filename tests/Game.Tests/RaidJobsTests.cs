@@ -33,7 +33,7 @@ public class RaidJobsTests
 	}
 
 	// as the deck editor would have left it: three cards in the active deck
-	static void Deck(Entity.UnifiedStatus us)
+	internal static void Deck(Entity.UnifiedStatus us)
 	{
 		us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
 		for (int i = 1; i <= 3; i++)
@@ -45,7 +45,7 @@ public class RaidJobsTests
 	}
 
 	// spins the tactics slot machine, stopping its reels, until the battle's result pops up
-	static RaidBattleResultUiCtrl Fight()
+	internal static RaidBattleResultUiCtrl Fight()
 	{
 		for (int turn = 0; turn < 12 && Play.Shown<RaidBattleResultUiCtrl>() == null; turn++)
 			Do("tap _spinBtCtrl", "wait 1", "tap StopReelBtUi(Clone)", "wait 0.5", "tap StopReelBtUi(Clone)#2", "wait 0.5", "tap StopReelBtUi(Clone)#3", "wait 8",
