@@ -13,17 +13,19 @@ public class AcdBattleTests
 		return session;
 	}
 
-	// a new player past the beginner's boost whose deck holds one plain card in the server's data (the deck screen asks for
-	// three, and a new player's three beat the Thug): the SuperRare, the weakest
+	// a new player past the beginner's boost with a lone card
 	static GameSession StartAlone()
 	{
-		return new GameSession("Loner", us =>
-		{
-			us.player.exp = 30;
-			us.kaizinCards.Add(new Entity.KaizinCard { itemNo = 1, itemId = 10000003, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
-			us.cardDeckPool.decks[0].cards = new List<long> { 1 };
-			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1, 1 });
-		});
+		return new GameSession("Loner", us => { us.player.exp = 30; LoneCard(us); });
+	}
+
+	// a deck of one plain card in the server's data (the deck screen asks for three, and a new player's three beat the Thug):
+	// the SuperRare, the weakest
+	internal static void LoneCard(Entity.UnifiedStatus us)
+	{
+		us.kaizinCards.Add(new Entity.KaizinCard { itemNo = 1, itemId = 10000003, lv = 1, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
+		us.cardDeckPool.decks[0].cards = new List<long> { 1 };
+		us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1, 1 });
 	}
 
 	static void Do(params string[] commands)

@@ -103,16 +103,17 @@ public class MissionPlayTests
 
 	static MissionFailUiCtrl SpinToFail()
 	{
-		for (int i = 0; i < 20 && Play.Shown<MissionFailUiCtrl>() == null; i++)
+		for (int i = 0; i < 30 && Play.Shown<MissionFailUiCtrl>() == null; i++)
 			Spin();
 		Assert.NotNull(Play.Shown<MissionFailUiCtrl>());
 		return Play.Shown<MissionFailUiCtrl>();
 	}
 
-	// a new player (with the beginners' odds at level 1) with a deck, who has cleared the mission's normal and fever modes
+	// a new player (with the beginners' odds at level 1) who has cleared the mission's normal and fever modes, with a lone card
+	// that loses the street fights the reels land (a won fight pays coins, and these tests run the coins out)
 	static void FeverCleared(Entity.UnifiedStatus us)
 	{
-		RaidJobsTests.Deck(us);
+		AcdBattleTests.LoneCard(us);
 		Entity.Mission mission = new Entity.Mission { id = 1101001, lv = 1, repeat = 2, cards = new System.Collections.Generic.List<int> { 0 } };
 		Entity.MissionStage stage = new Entity.MissionStage { id = 1101000, cards = new System.Collections.Generic.List<int>(), missions = new System.Collections.Generic.List<Entity.Mission> { mission } };
 		us.missionAreaHeads.Add(new Entity.MissionArea { id = 1100000, heroes = new System.Collections.Generic.List<int>(), stages = new System.Collections.Generic.List<Entity.MissionStage> { stage } });
