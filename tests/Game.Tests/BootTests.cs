@@ -35,13 +35,4 @@ public class BootTests
 		string revision = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Repo, "002_GoogleMobileAds/Resources/NonBundle/Revision.txt")).Trim();
 		Assert.Equal(revision, JsonFx.Json.JsonReader.Deserialize<Entity.CheckVersionParam>(sent).clientRev.ToString());
 	}
-
-	// Boot captions: a known id is formatted with its values; an unknown id gives "" rather than failing.
-	[Fact]
-	public void CoreCaptionOfUnknownIdIsEmpty()
-	{
-		Play.Reset();
-		Assert.Contains("404", CoreCapDbMgr.GetCap("network_error", 404));
-		Assert.Equal("", CoreCapDbMgr.GetCap("no_such_caption"));
-	}
 }

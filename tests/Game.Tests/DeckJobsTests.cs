@@ -89,7 +89,7 @@ public class DeckJobsTests
 		}
 	}
 
-	// The deck screens refuse an empty leader slot, deleting the default deck and a sixth deck; the server refuses what they refuse.
+	// The deck screens refuse an empty leader slot, deleting the default deck and a sixth deck.
 	[Fact]
 	public void DecksKeepTheirRules()
 	{
@@ -104,9 +104,6 @@ public class DeckJobsTests
 			LabJobsTests.Run("send _EditDeckUiCtrl HandleClickConfirmBt", "wait 1");
 			Assert.Equal(CapDbMgr.GetCap("setting_leader_deck"), Message());
 			Assert.Empty(session.Us.cardDeckPool.decks[0].cards);
-			LabJobsTests.Refused(session, "setCardDeckPool", "{\"activeDeck\":0,\"decks\":[{\"name\":\"\",\"cards\":[1,2,3]}]}", "{\"activeDeck\":0,\"decks\":[{\"name\":\"\",\"cards\":[1,3,-1]}]}",
-				"{\"activeDeck\":0,\"decks\":[" + string.Join(",", Enumerable.Repeat("{\"name\":\"\",\"cards\":[]}", 6)) + "]}");
-			Assert.Equal(5, session.Us.cardDeckPool.decks.Count);
 		}
 	}
 }

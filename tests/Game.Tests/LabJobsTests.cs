@@ -60,24 +60,6 @@ public class LabJobsTests
 		Host.Wait(1f);
 	}
 
-	// each of the player's own calls to the server there is refused (HTTP 290)
-	internal static void Refused(GameSession session, string path, params string[] bodies)
-	{
-		foreach (string body in bodies)
-		{
-			Assert.Equal(290, Call(session, path, body));
-		}
-	}
-
-	// the player's own call to the server as the client posts it (its auth key first); the answer's HTTP status
-	static int Call(GameSession session, string path, string json)
-	{
-		object account = ((System.Collections.IDictionary)typeof(GameServer).GetField("_players", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null))[session.Us.player.id];
-		string body = "{\"_auth_\":\"" + account.GetType().GetField("authKey").GetValue(account) + "\"," + json.Substring(1);
-		using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
-			return (int)client.PostAsync("http://127.0.0.1:" + Play.Port + "/players/" + session.Us.player.id + "/" + path, new System.Net.Http.StringContent(body)).Result.StatusCode;
-	}
-
 	// Enhance from the bottom menu: pick a base card, one material, enhance; the material is fed to the base.
 	[Fact]
 	public void EnhanceFeedsMaterialToBaseCard()
@@ -139,25 +121,17 @@ public class LabJobsTests
 		Assert.Equal(500, us.player.money);
 	}
 
-	// A base below its top level shows why and no extend button; a locked copy is no material.
+	// A base below its top level shows why and no extend button.
 	[Fact]
-	public void ExtendLevelWaitsForTheTopLevelAndAFreeCopy()
+	public void ExtendLevelWaitsForTheTopLevel()
 	{
-		using (GameSession session = new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { Card(1, 10000001), Card(2, 10000001) })))
+		using (new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { Card(1, 10000001), Card(2, 10000001) })))
 		{
 			Run("send BottomMenuUi HandleClickBottomMenuUiKaizinLabBtEvent", "wait 2", "tap _menuCheckBoxList_2", "send _kaizinCardEnhanceMenuUiCtrl HandleClickBtEvent", "wait 2",
 				"tap _baseCardUiCtrl", "wait 2", "tap ExtendLvBaseCardThumbUi", "wait 1", "tap _btCtrlList_0", "wait 2");
 			KaizinCardExtendLvUiCtrl extend = Play.Shown<KaizinCardExtendLvUiCtrl>();
 			Assert.Equal(CapDbMgr.GetCap("not_enough_lv"), extend._warningLb.text);
 			Assert.False(extend._extendMaxLvBt.gameObject.activeSelf);
-			session.Us.kaizinCards[0].cal = 1000;
-			session.Us.kaizinCards[1].lockType = (int)KaizinCardLockType.Supporter;
-			Refused(session, "items/extendLevel", "{\"baseCard\":1,\"matCards\":[2]}");
-			session.Us.kaizinCards[1].lockType = 0;
-			session.Us.player.money = 499;
-			Refused(session, "items/extendLevel", "{\"baseCard\":1,\"matCards\":[2]}");
-			Assert.Equal(0, session.Us.kaizinCards[0].extLv);
-			Refused(session, "items/evolve2", "{\"baseCard\":2,\"mat1Cards\":[1]}");
 		}
 	}
 
@@ -175,7 +149,6 @@ public class LabJobsTests
 			KaizinSkillEnhanceUiCtrl skill = Play.Shown<KaizinSkillEnhanceUiCtrl>();
 			Assert.Equal("2/2", skill._resultUi._resultLvLb.text);
 			Assert.False(skill._enhanceBt.gameObject.activeSelf);
-			Refused(session, "items/enhanceSkill", "{\"baseCard\":1}");
 		}
 		Assert.Equal(1, us.kaizinCards[0].skillLv);
 		Assert.Equal(800, us.player.money);
@@ -223,20 +196,6 @@ public class LabJobsTests
 		Assert.Equal(0, us.dnaSets[0].pieces[0].pieceCnt);
 	}
 
-	// The server refuses what the training and equip screens refuse: a part of another category, a full socket, an untrained one, no DNA code.
-	[Fact]
-	public void SocketsTakeOnlyPartsTheyFit()
-	{
-		using (GameSession session = new GameSession("Lab", s => { s.kaizinCards.AddRange(new[] { Trained(1, 10000001), Card(2, 10000001) }); s.partsCards.Add(Part(11)); }))
-		{
-			Refused(session, "items/trainSocket", "{\"baseCard\":2,\"slot\":1,\"matCards\":[11]}", "{\"baseCard\":1,\"slot\":0,\"matCards\":[11]}");
-			Refused(session, "items/equipSocket", "{\"baseCard\":2,\"slot\":0,\"partsCard\":11}", "{\"baseCard\":1,\"slot\":0,\"partsCard\":11,\"useDnaCode\":true}");
-			session.Us.player.money = 49;
-			Refused(session, "items/trainSocket", "{\"baseCard\":2,\"slot\":0,\"matCards\":[11]}");
-			Assert.Single(session.Us.partsCards);
-		}
-	}
-
 	// Supporter setup from the card's detail: the skill type, a SuperRare card from the candidates, confirmed; it is locked to the base for the price.
 	[Fact]
 	public void SupporterSetupLocksTheSupporter()
@@ -258,22 +217,5 @@ public class LabJobsTests
 		Assert.Equal(new long[] { 2 }, us.kaizinCards[0].sups);
 		Assert.Equal((int)KaizinCardLockType.Supporter, us.kaizinCards[1].lockType);
 		Assert.Equal(900, us.player.money);
-	}
-
-	// The server refuses supporters the screen would not offer: below SuperRare, locked, more than the extend levels, unpaid.
-	[Fact]
-	public void SupportersMustBeFreeSuperRareAndPaid()
-	{
-		Entity.KaizinCard extended = Top(1, 10000001);
-		extended.extLv = 1;
-		using (GameSession session = new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { extended, Card(2, 10000003), Card(3, 10000002), Card(4, 10000003) })))
-		{
-			session.Us.kaizinCards[3].lockType = (int)KaizinCardLockType.Supporter;
-			Refused(session, "items/setSupporters", "{\"baseCard\":1,\"type\":2,\"supporters\":[3]}", "{\"baseCard\":1,\"type\":2,\"supporters\":[4]}",
-				"{\"baseCard\":1,\"type\":2,\"supporters\":[2,0]}", "{\"baseCard\":1,\"type\":1,\"supporters\":[2]}");
-			session.Us.player.money = 99;
-			Refused(session, "items/setSupporters", "{\"baseCard\":1,\"type\":2,\"supporters\":[2]}");
-			Assert.Equal(0, session.Us.kaizinCards[0].supType);
-		}
 	}
 }

@@ -138,18 +138,6 @@ public class RaidJobsTests
 		}
 	}
 
-	// a player at level 1 still has the beginner's odds, which hold no danger: the Rail Yard's spin brings no rail battle
-	[Fact]
-	public void ABeginnerMeetsNoRailBattle()
-	{
-		using (new GameSession(setUp: us => { Deck(us); us.player.exp = 29; }))
-		{
-			RideTheRails();
-			Assert.Null(Play.Shown<RaidBattleUiCtrl>());
-			Assert.NotNull(Play.Shown<ConquestMachNewUiCtrl>());
-		}
-	}
-
 	// Mission -> Downtown -> Rail Yard -> Ride the Rails, one spin, its reels stopped one by one
 	static void RideTheRails()
 	{

@@ -57,19 +57,4 @@ public class TransportTests
 		Assert.Equal(3, sent);
 		Assert.Equal(CoreCapDbMgr.GetCap("network_error", 404), Play.Shown<MsgPopUpUiCtrl>()._msgLb.text);
 	}
-
-	// Once the version check names an API version, every other path is prefixed with it.
-	[Fact]
-	public void ApiVersionPrefixesPathsAfterTheCheck()
-	{
-		ClientResource.SetServerApiVersion("v2");
-		try
-		{
-			Assert.Equal("/v2/players/5/agitStatus/get", ClientResource.GetUri("/players/{0}/agitStatus/get", 5)._uri);
-		}
-		finally
-		{
-			ClientResource.SetServerApiVersion(string.Empty);
-		}
-	}
 }

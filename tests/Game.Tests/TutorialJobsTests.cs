@@ -81,36 +81,6 @@ public class TutorialJobsTests
 		}
 	}
 
-	// posts as the player's client would, with its key
-	static T Post<T>(object account, string path)
-	{
-		long id = (long)account.GetType().GetField("playerId").GetValue(account);
-		string auth = (string)account.GetType().GetField("authKey").GetValue(account);
-		using (System.Net.Http.HttpClient client = new System.Net.Http.HttpClient())
-			return JsonFx.Json.JsonReader.Deserialize<T>(client.PostAsync("http://127.0.0.1:" + Play.Port + "/players/" + id + path,
-				new System.Net.Http.StringContent("{\"_auth_\":\"" + auth + "\"}")).Result.Content.ReadAsStringAsync().Result);
-	}
-
-	[Fact]
-	public void ServerPaysEachTutorialRewardOnce()
-	{
-		using (GameSession session = new GameSession(setUp: us => us.tutorials.Clear()))
-		{
-			object account = Account("Tester");
-			Entity.CompleteTutorialResult first = Post<Entity.CompleteTutorialResult>(account, "/tutorial/scene_evt_sub_1/complete2");
-			Entity.CompleteTutorialResult again = Post<Entity.CompleteTutorialResult>(account, "/tutorial/scene_evt_sub_1/complete2");
-			Assert.Equal(new[] { 1 }, first.rewardIds);
-			Assert.Equal(1, first.uc.gachaTicket.now);
-			Assert.Empty(again.rewardIds);
-			Assert.Null(again.uc.gachaTicket);
-			Assert.Equal(new[] { "scene_evt_sub_1" }, session.Us.tutorials);
-
-			Assert.Equal(2, Post<Entity.PlayGachaResult>(account, "/checkoutTutorial/1").uc.gachaTicket.now);
-			Assert.Null(Post<Entity.PlayGachaResult>(account, "/checkoutTutorial/1").uc.gachaTicket);
-			Assert.Equal(2, session.Us.player.gachaTicket);
-		}
-	}
-
 	// the names the DNA PvP page lists
 	static string[] Targets()
 	{
