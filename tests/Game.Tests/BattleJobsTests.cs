@@ -76,20 +76,19 @@ public class BattleJobsTests
 		}
 	}
 
-	// A lone card falls to the boss: the room is cancelled, the hero stays and no money is paid; the energy stays spent.
+	// A lone card falls to the boss: the room is cancelled, the hero stays and no money is paid; the 5 energy (level 1's) the boss mission took from the full energy stay spent.
 	[Fact]
 	public void BossBattleLostCancelsTheRoom()
 	{
 		using (GameSession session = AtTheBoss(1, 10000001, 0))
 		{
 			long money = session.Us.player.money;
-			int energy = session.Us.player.energy;
 			Assert.NotNull(Fight());
 			CloseResult();
 			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
 			Assert.Equal((int)HeroClearState.Hidden, session.Us.missionAreaHeads[0].heroes[1]);
 			Assert.Equal(money, session.Us.player.money);
-			Assert.Equal(energy, session.Us.player.energy);
+			Assert.Equal(session.Us.player.maxEnergy - 5, session.Us.player.energy);
 			Assert.Equal(10, session.Us.player.cspPnt);
 			Assert.Null(session.Us.missionRoom);
 		}

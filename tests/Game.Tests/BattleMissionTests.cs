@@ -55,13 +55,19 @@ public class BattleMissionTests
 		return rewards.Single();
 	}
 
-	// each reward has reached the player (money also comes with the battles' coins)
-	static void Given(long[] before, Entity.UnifiedStatus us, params Entity.RewardQuantity[] rewards)
+	// the money the coins the battle's result shows bring (Guard Gauntlet's exchange rate: 10 a coin)
+	static long CoinMoney()
 	{
-		long[] after = Held(us);
+		return 10 * Play.Shown<AcdBattleResultUi>().moneyLb.GetComponent<SfxDigitBoard>().number;
+	}
+
+	// the player holds what was held, each reward and the coins' money, no more and no less
+	static void Given(long[] before, long coinMoney, Entity.UnifiedStatus us, params Entity.RewardQuantity[] rewards)
+	{
+		before[0] += coinMoney;
 		foreach (Entity.RewardQuantity r in rewards)
 			before[r.type == CommonDefine.RewardType.Money ? 0 : r.type == CommonDefine.RewardType.GachaTicket ? 1 : 2] += r.cnt;
-		Assert.True(after.Zip(before, (a, b) => a >= b).All(x => x), string.Join(",", after) + " < " + string.Join(",", before));
+		Assert.Equal(before, Held(us));
 	}
 
 	// Guard Gauntlet: both rounds won, the reward spun, the second reward declined; the server gives the drawn reward and counts the clear.
@@ -74,10 +80,12 @@ public class BattleMissionTests
 			BattleMissionRewardAgainPopUpUiCtrl again = Spin<BattleMissionRewardAgainPopUpUiCtrl>();
 			Assert.Equal("Get the reward again for 3 EC?", again._AgainLb.text);
 			Entity.RewardQuantity reward = Shown();
-			Run("tap BattleMissionRewardAgainPopUpUi(Clone)/_btCtrl/_btCtrlList_1", "wait 3", "tap AcdBattleResultUi(Clone)", "wait 1", "tap AcdBattleResultUi(Clone)", "wait 4");
+			Run("tap BattleMissionRewardAgainPopUpUi(Clone)/_btCtrl/_btCtrlList_1", "wait 3");
+			long coinMoney = CoinMoney();
+			Run("tap AcdBattleResultUi(Clone)", "wait 1", "tap AcdBattleResultUi(Clone)", "wait 4");
 			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
 			Assert.Equal("Clears 1 / 2", Play.Shown<BattleMissionContentsUiCtrl>()._ReqRepeatCountLb.text);
-			Given(before, session.Us, reward);
+			Given(before, coinMoney, session.Us, reward);
 			Assert.Null(session.Us.missionRoom);
 		}
 	}
@@ -96,8 +104,9 @@ public class BattleMissionTests
 			Entity.RewardQuantity second = Shown();
 			Assert.Equal(7, session.Us.player.ec);
 			Run("tap RewardConfirmUi(Clone)/_confirmBt", "wait 3");
+			long coinMoney = CoinMoney();
 			Run("tap AcdBattleResultUi(Clone)", "wait 1", "tap AcdBattleResultUi(Clone)", "wait 4");
-			Given(before, session.Us, first, second);
+			Given(before, coinMoney, session.Us, first, second);
 		}
 	}
 
