@@ -47,6 +47,7 @@ public static partial class GameServer
 		info.cardReviewWebUrl = info.winner1 = info.winner2 = string.Empty;
 		info.gachaPrice = LogicConst().EmpirePointForGacha;
 		info.gacha11Price = info.gachaPrice * 11;
+		info.resetTime = WeekBegin() + 7 * 86400000L;   // when the week's events end (HomeEvents)
 		return info;
 	}
 
@@ -196,14 +197,20 @@ public static partial class GameServer
 		return JsonReader.Deserialize<ClientLogicConstData>(File.ReadAllText(Path.Combine(_dbDir, "..", "Data", "ClientLogicConstData.json")));
 	}
 
+	// a caption's English text (the id where there is none)
+	static string Cap(string id)
+	{
+		Dictionary<string, string> cap = Load<Dictionary<string, string>>("CapDbEng").Find(r => r["id"] == id);
+		return (cap != null) ? cap["ENG"] : id;
+	}
+
 	// the item shop: one EC-paid product per ShopItemDb row, one of its normal item each
 	static Entity.ShopProductDef ShopProduct(ShopItemRecord record)
 	{
 		NormalItemRecord item = Load<NormalItemRecord>("NormalItemDb").Find(r => r.id == record.itemId);
-		Dictionary<string, string> cap = Load<Dictionary<string, string>>("CapDbEng").Find(r => r["id"] == item.nameCapId);
 		Entity.ShopProductDef product = new Entity.ShopProductDef();
 		product.id = record.id;
-		product.name = (cap != null) ? cap["ENG"] : item.nameCapId;
+		product.name = Cap(item.nameCapId);
 		product.desc = string.Empty;
 		product.icon = item.iconSpName;
 		Entity.RewardQuantity reward = new Entity.RewardQuantity();
@@ -262,7 +269,7 @@ public static partial class GameServer
 			product.productCode = row.android;
 			product.ecOrigQuantity = product.ecActualQuantity = 100 * (row.id + 1);
 			product.icon = "icn_ec";
-			product.name = string.Empty;
+			product.name = string.Format(Cap("ecitem_quantity"), product.ecActualQuantity);
 			return product;
 		});
 		info.ecTimeSaleProducts = new List<Entity.ECTimeSaleProduct>();
