@@ -73,7 +73,7 @@ namespace UnityEngine
 				tex._height = (head[20] << 24) | (head[21] << 16) | (head[22] << 8) | head[23];
 			}
 			if (o is Material) ((Material)o).shader = Shader.Find("Unlit/Transparent Colored");
-			if (o is ScriptableObject)
+			if (o is ScriptableObject || o is AnimationClip)
 			{
 				View view = file != null && Path.GetExtension(file) == ".json" ? ReadView(file) : null;
 				FillValues(o, view == null ? NoValues : view.fields, 0);
