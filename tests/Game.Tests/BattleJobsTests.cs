@@ -103,7 +103,7 @@ public class BattleJobsTests
 		{
 			Host.Command("tap _SlotMachMenuBtCtrl");
 			Host.Wait(1f);
-			Host.Command("send TacticsMachUi(Clone) HandleClickMenuUiExitBtEvent");
+			Host.Command("tap _smMenuUiCtrl");
 			Host.Wait(1f);
 			Host.Command("tap _confirmAndCancelBtCtrl/_btCtrlList_0");
 			Host.Wait(3f);

@@ -62,7 +62,7 @@ public class PvpBattleTests
 	static PvpBattleResultUi Retreat()
 	{
 		Host.Wait(5f);
-		Run("tap _SlotMachMenuBtCtrl", "send TacticsMachUi(Clone) HandleClickMenuUiExitBtEvent", "wait 1", "tap _confirmAndCancelBtCtrl/_btCtrlList_0", "wait 4");
+		Run("tap _SlotMachMenuBtCtrl", "tap _smMenuUiCtrl", "wait 1", "tap _confirmAndCancelBtCtrl/_btCtrlList_0", "wait 4");
 		return Play.Shown<PvpBattleResultUi>();
 	}
 

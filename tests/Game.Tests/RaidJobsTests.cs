@@ -166,7 +166,7 @@ public class RaidJobsTests
 		{
 			Do("tap _homeNotificationUiCtrl/_notificationIconList_3", "wait 3", "send RaidContentsUi(Clone) HandleClickEnterRaidBt", "wait 1",
 				"send BattleModeSelectPopUpUi(Clone) HandleClickConfirmBtEvent", "wait 8", "tap _SlotMachMenuBtCtrl", "wait 1",
-				"send TacticsMachUi(Clone) HandleClickMenuUiExitBtEvent", "wait 1", "tap _confirmAndCancelBtCtrl/_btCtrlList_0", "wait 6");
+				"tap _smMenuUiCtrl", "wait 1", "tap _confirmAndCancelBtCtrl/_btCtrlList_0", "wait 6");
 			Assert.Equal("66%", Label("RaidContentsUi(Clone)/_heroGutsLb"));
 			Assert.Equal("Joined", Label("RaidContentsUi(Clone)/_StatusLb"));
 		}
