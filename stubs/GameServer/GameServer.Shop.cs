@@ -101,23 +101,32 @@ public static partial class GameServer
 			player.ec -= price;
 			result.uc.ec = Changed(-price, player.ec);
 		}
-		else if (gachaId == 1)
-		{
-			result.uc.gachaTicket = Changed(-1, --player.gachaTicket);
-		}
-		else if (gachaId == 2)
-		{
-			result.uc.eventGachaTicket = new Entity.EventGachaTicketChanged();
-			result.uc.eventGachaTicket.delta = -1;
-			result.uc.eventGachaTicket.eventNo = player.eventGachaEventNo;
-			result.uc.eventGachaTicket.now = --player.eventGachaTicket;
-		}
 		else
 		{
-			result.uc.racialGachaTicket = Changed(-1, --player.racialGachaTicket);
+			SpendGachaTicket(player, gachaId, result.uc);
 		}
 		result.boxStats = box;
 		return JsonWriter.Serialize(result);
+	}
+
+	// one ticket of that gacha spent, its new count in uc
+	static void SpendGachaTicket(Entity.Player player, int gachaId, Entity.UnifiedChanged uc)
+	{
+		if (gachaId == 1)
+		{
+			uc.gachaTicket = Changed(-1, --player.gachaTicket);
+		}
+		else if (gachaId == 2)
+		{
+			uc.eventGachaTicket = new Entity.EventGachaTicketChanged();
+			uc.eventGachaTicket.delta = -1;
+			uc.eventGachaTicket.eventNo = player.eventGachaEventNo;
+			uc.eventGachaTicket.now = --player.eventGachaTicket;
+		}
+		else
+		{
+			uc.racialGachaTicket = Changed(-1, --player.racialGachaTicket);
+		}
 	}
 
 	// count cards out of the box, each card as likely as the others left; false when fewer are left

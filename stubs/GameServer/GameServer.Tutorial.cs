@@ -26,13 +26,17 @@ public static partial class GameServer
 		return JsonWriter.Serialize(result);
 	}
 
-	// checkoutTutorial/{id}: that row's reward, paid once to each player
+	// checkoutTutorial/{id}: the premium gacha's tutorial draw, that row's reward for one premium ticket (as useGachaTicket), paid once to each player
 	static string TutorialCheckout(Account account, int rewardId, ref int status)
 	{
 		TutorialRewardDbData reward = Load<TutorialRewardDbData>("TutorialRewardDb").Find(r => r.id == rewardId);
 		if (reward == null)
 		{
 			return Error(ErrorDefine.ELEMENT_NOT_FOUND, "tutorial reward " + rewardId, ref status);
+		}
+		if (account.player.gachaTicket < 1)
+		{
+			return Error(ErrorDefine.NOT_ENOUGH_GACHA_TICKET, "tutorial reward " + rewardId, ref status);
 		}
 		HashSet<int> paid;
 		if (!_tutorialCheckouts.TryGetValue(account.playerId, out paid))
@@ -44,6 +48,7 @@ public static partial class GameServer
 		if (paid.Add(rewardId))
 		{
 			GiveReward(account, Reward(reward.rewardType, reward.rewardId, reward.rewardCnt), result.uc);
+			SpendGachaTicket(account.player, 1, result.uc);
 		}
 		result.boxStats = GachaBox(account, 1);
 		return JsonWriter.Serialize(result);
