@@ -41,7 +41,6 @@ public static partial class GameServer
 			param.kaizinType = r + 1;
 			CreatePlayer(param);
 			Account a = _accounts[create.idType + ":" + create.accountId];
-			PvpDeck(a);
 			Entity.DnaSet set = PvpDnaSet(a, Load<DnaSetDbData>("DnaSetDb")[0].itemDbId);
 			for (int piece = 1 + 3 * r; piece < 4 + 3 * r; piece++)
 			{
@@ -50,8 +49,8 @@ public static partial class GameServer
 		}
 	}
 
-	// three cards of the three groups in the server player's deck and equipped, as an opponent is met
-	static void PvpDeck(Account a)
+	// a player's first deck, in the deck and equipped: three cards of the three groups, costing the first level's 11 (3 + 5 + 3)
+	static void FirstDeck(Account a)
 	{
 		foreach (int itemId in new[] { 10000001, 10000002, 10000003 })
 		{

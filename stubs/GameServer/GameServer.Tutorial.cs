@@ -67,7 +67,6 @@ public static partial class GameServer
 			_players.Remove(akuratsu.playerId);
 			_players.Add(akuratsu.playerId = CommonDefine.Tutorial.AKRATSU_PLAYER_ID, akuratsu);
 			CreatePlayer(new Entity.CreatePlayerParam { accountId = param.accountId, playerName = "Akuratsu", kaizinType = Load<LeaderRecord>("LeaderDb")[0].kaizinTypeId });
-			PvpDeck(akuratsu);   // the tutorial's strike is fought against its deck
 		}
 		Entity.DnaSet set = akuratsu.us.dnaSets.Find(s => s.compItemId == compItemId);
 		if (set == null)

@@ -403,6 +403,7 @@ public static partial class GameServer
 		us.unitedClass.beginTime = Now();
 		us.unitedClass.interval = 3600000;
 		account.us = us;
+		FirstDeck(account);
 		if (invitor != null)
 		{
 			invitor.us.numInvite++;

@@ -4,13 +4,10 @@ using Xunit;
 // The accident battle: Street Brawl's danger pattern brings out the Street Thug, fought on the tactics slot machine.
 public class AcdBattleTests
 {
-	// a new player past the beginner's boost (whose odds hold no danger): the welcome gifts taken, the recommended deck saved
+	// a new player past the beginner's boost (whose odds hold no danger), with the first deck the server gives
 	static GameSession Start()
 	{
-		GameSession session = new GameSession("Brawler", us => us.player.exp = 30);
-		Do("tap _homeNotificationUiCtrl/_notificationIconList_0", "send PresentUi HandleClickAllAcceptBtCb", "send BottomMenuUi HandleClickBottomMenuUiMenuBtEvent",
-			"send MenuPopUpUi HandleClickDeckBt", "send DeckContentsUi HandleClickEditDeckBt", "send _EditDeckUiCtrl HandleClickRecommendDeckBt", "send _EditDeckUiCtrl HandleClickConfirmBt");
-		return session;
+		return new GameSession("Brawler", us => us.player.exp = 30, true);
 	}
 
 	// a new player past the beginner's boost with a lone card
