@@ -67,6 +67,18 @@ public class InventoryJobsTests
 		}
 	}
 
+	// The sort popup's 11 choices: "Highest rarity first" shows on the sort button and puts the SuperRare card first.
+	[Fact]
+	public void SortingCardsByRarityPutsTheSuperRareFirst()
+	{
+		using (Inventory(us => us.kaizinCards.AddRange(new[] { Card(1, 10000001), Card(2, 10000003) })))
+		{
+			Run("send _sortUiCtrl/_SelectedSortMethodUiPs/SelectedSortMethodUi(Clone) HandleClickSortMethodSelectBt", "wait 1", "tap ButtonContentsUi(Clone)#5", "wait 1");
+			Assert.Equal("Highest rarity first", Label("_sortUiCtrl/_SelectedSortMethodUiPs/SelectedSortMethodUi(Clone)/_selectedSortMethodLb"));
+			Assert.Equal(10000003, Host.Find("NewAnchor/InventoryKaizinCardThumbUi(Clone)").GetComponent<InventoryKaizinCardThumbUiCtrl>()._kaizinCardItemUiCtrl._kaizinCardDataCv._id);
+		}
+	}
+
 	// Breaking cards down removes them for one spirit stone each.
 	[Fact]
 	public void BreakingCardsDownGivesSpiritStones()
