@@ -8,6 +8,9 @@ public static partial class GameServer
 	// the development constants the agit status carries: the third reel turns at its usual speed
 	const string MissionClientConstants = "{\"alwayActiveSkill\":0,\"thirdReelSpeedMultiple\":1.0}";
 
+	// the players whose last mission room closed with an end: the client posts a cleared mission's end twice
+	static readonly HashSet<Account> _missionsEnded = new HashSet<Account>();
+
 	// "missionAreas/{area}/get" and "missionAreas/{mission}/unlock"
 	static string MissionAreaAnswer(Account account, string path, ref int status)
 	{
@@ -143,14 +146,16 @@ public static partial class GameServer
 		Entity.MissionRoom room = account.us.missionRoom;
 		if (room == null)
 		{
-			return Error(ErrorDefine.CONDITION_NOT_MATCH, "missionRoom/end", ref status);
+			return _missionsEnded.Contains(account) ? "{}" : Error(ErrorDefine.CONDITION_NOT_MATCH, "missionRoom/end", ref status);
 		}
 		account.us.missionRoom = null;
 		Entity.UnifiedChanged uc = new Entity.UnifiedChanged();
 		if (param == null || param.isCancel)
 		{
+			_missionsEnded.Remove(account);
 			return JsonWriter.Serialize(uc);
 		}
+		_missionsEnded.Add(account);
 		Entity.Player player = account.player;
 		player.money += param.money;
 		player.exp += param.exp;
