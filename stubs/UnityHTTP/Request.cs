@@ -16,6 +16,13 @@ namespace HTTP
     public class Request
     {
         static readonly HttpClient _client = new HttpClient();
+        static int s_inFlight;
+
+        /// <summary>Requests sent and not yet answered (read by the host, which plays the player's part).</summary>
+        public static int InFlight
+        {
+            get { return s_inFlight; }
+        }
 
         public bool acceptGzip = true;
         public bool useCache = false;
@@ -54,6 +61,7 @@ namespace HTTP
         public void Send()
         {
             _isDone = false;
+            System.Threading.Interlocked.Increment(ref s_inFlight);
             Task.Run(_SendAsync);
         }
 
@@ -105,6 +113,7 @@ namespace HTTP
             }
             finally
             {
+                System.Threading.Interlocked.Decrement(ref s_inFlight);
                 _isDone = true;
             }
         }
