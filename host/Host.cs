@@ -242,10 +242,10 @@ public static class Host
 				if (words.Length > 1 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
 				{
 					Wait(seconds);
-					// a player waits for the server's answer: a wait that ends before it is in plays on until it is, then as long again
+					// a player waits for the server's answer: a wait that ends before it is in plays on until it is (at most the client's timeout), then as long again
 					if (HTTP.Request.InFlight > 0)
 					{
-						for (float t = 0f; HTTP.Request.InFlight > 0 && t < 20f; t += FrameSec)
+						for (float t = 0f; HTTP.Request.InFlight > 0 && t < NetworkSystemBehavior._inst._reqTimeOutSec; t += FrameSec)
 						{
 							Wait(FrameSec);
 						}
