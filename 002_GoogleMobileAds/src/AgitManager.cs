@@ -57,6 +57,7 @@ public class AgitManager
     public void Reset()
     {
         _agitDic.Clear();
+        _equipAgitId = -1L;
     }
 
     public void GetAgitList(List<AgitDataCv> agitDataCvList)
