@@ -318,6 +318,11 @@ public class AideDbMgr : DbMgr {
         record.expressionList = new List<ExpressionData> ();
         record.expressionList.AddRange (expressionArr);
 
+        string aideKaizinCardListStr = q.GetString ("aideKaizinCardList");
+        long[] aideKaizinCardArr = JsonFx.Json.JsonReader.Deserialize<long[]> (aideKaizinCardListStr);
+        record.aideKaizinCardList = new List<long> ();
+        record.aideKaizinCardList.AddRange (aideKaizinCardArr);
+
         AideDbData aideDbData = new AideDbData(record);
         return aideDbData;
     }
