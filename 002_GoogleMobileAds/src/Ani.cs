@@ -46,15 +46,9 @@ public abstract class Ani
 	// SFXイベントを通知するデリゲート
 	protected virtual void SfxEventCb(SfxContainer cont, SfxEventType eventType, string slotName)
 	{
-		// Events are handled while the effect is active, and also when sound effects are off in
-		// setup data.
+		// Events are handled only while the effect is active, whether or not sound effects are on
+		// in setup data.
 		if(_isActive)
-		{
-			HandleSfxEvent(cont, eventType, slotName);
-		}
-
-		// When both checks pass, HandleSfxEvent runs twice for the same event.
-		if(!ClientViewConst._setupData._sfxOn)
 		{
 			HandleSfxEvent(cont, eventType, slotName);
 		}
