@@ -82,6 +82,9 @@ public abstract class BattleScene : Scene{
     /// </summary>
     protected int GetTotalDamage( Action action ){
         int totalDamage = 0;
+        if( action == null ){
+            return totalDamage;
+        }
         foreach( var cardAction in action._cardActionList ){
             var cardAttAction = cardAction as CardAttackAction;
             totalDamage += cardAttAction._damage;
@@ -334,6 +337,8 @@ public abstract class BattleScene : Scene{
         Dictionary<SlotMatchLineType,List<SlotIdData>> slotIdDataListDict = new Dictionary<SlotMatchLineType, List<SlotIdData>>();
 
         GetSlotIdDataListDict( slotIdListDict,slotIdDataListDict );
+        // 陣形確定処理
+        int slotPatternDbId = GetMatchedSlotPatternId( slotIdListDict, out matchedSlotLine );
         #region -- 実行順表示用のスロット情報作成処理 --
         //-------------------- 実行順表示用のスロット情報作成処理 start ------------------
         // 陣形の順序に並び替え
@@ -342,8 +347,8 @@ public abstract class BattleScene : Scene{
         // 回転してたら回転適用後のスロット順で扱う
         List<SlotIdData> actionOrderedSlotIdList = new List<SlotIdData>();
 
-        // matchedSlotLine is still Invalid at this point, because it is only filled in further
-        // down. So the display order here always comes from the Center line.
+        // matchedSlotLine is filled in above, so the display order here follows the matched line,
+        // or the Center line when no line matched.
         if( matchedSlotLine != SlotMatchLineType.Invalid ) {
             orderedSlotIdList = slotIdListDict[ matchedSlotLine ];
         }else{
@@ -359,8 +364,6 @@ public abstract class BattleScene : Scene{
         #endregion ------
         List<Action> actionList = new List<Action>();
 
-        // 陣形確定処理
-        int slotPatternDbId = GetMatchedSlotPatternId( slotIdListDict, out matchedSlotLine );
         // Order matters and sets the resolution order: user skills, the user action, opponent
         // skills, the opponent action, then the counter. Each deck's card set advances right after
         // its own action is made.
@@ -497,9 +500,9 @@ public abstract class BattleScene : Scene{
         if( ClCvCommonInterface._sceneEvtUiCtrl._isDoingAlloutTutorial ){
             return;
         }
-        // Only _curBattleEnergy is checked here, not the extra energy, even though both are
-        // counted as remaining energy below.
-        if( _clientLogic._player._curBattleEnergy > 0 ){
+        // Both _curBattleEnergy and the extra energy are checked here, as both are counted as
+        // remaining energy below.
+        if( _clientLogic._player._curBattleEnergy + _clientLogic._player._extraBattleEnergy > 0 ){
             ClientResource.Post(
                 ClientResource.GetUri( "/players/{0}/doAllOutAttack", _clientLogic._accountClData._playerId ),
                 null,
