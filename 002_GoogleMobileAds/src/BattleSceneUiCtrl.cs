@@ -53,8 +53,12 @@ public class BattleSceneUiCtrl : SceneUiCtrl
 
 		base.ActivateAndUpdateAfterMove(uiData);
         
-        // Assumes uiData is a BattleUiData; null or another type throws on the switch.
+        // Null or any type other than BattleUiData moves to no battle ui.
         var battleUiData = uiData as BattleUiData;
+        if (battleUiData == null)
+        {
+            return;
+        }
         switch (battleUiData._battleType) 
         { 
         case BattleType.AcdBattle:
@@ -106,7 +110,7 @@ public class BattleSceneUiCtrl : SceneUiCtrl
 	{
 		base.InitForTest();
 		Init(null);
-        // With null data the call throws when reading the battle type.
+        // With null data the call moves to no battle ui.
         ActivateAndUpdateAfterMove(null);
 	}
 }
