@@ -121,25 +121,25 @@ public class CapDbMgr : DbMgr
 		string path = ResourcesPath.GetDbPath(dbId);
 
 		string newPath = "";
-		// The file suffix comes from the country setting, not from langType. Any country not
+		// The file suffix comes from langType. Any language not
 		// listed here falls back to Eng.
-		if (ClientViewConst._setupData._country == LangType.Kor)
+		if (langType == LangType.Kor)
 		{
 			newPath = string.Format("{0}Kor", path);
 		}
-		else if (ClientViewConst._setupData._country == LangType.Jpn)
+		else if (langType == LangType.Jpn)
 		{
 			newPath = string.Format("{0}Jpn", path);
 		}
-		else if (ClientViewConst._setupData._country == LangType.Tcn)
+		else if (langType == LangType.Tcn)
 		{
 			newPath = string.Format("{0}Tcn", path);
 		}
-		else if (ClientViewConst._setupData._country == LangType.Scn)
+		else if (langType == LangType.Scn)
 		{
 			newPath = string.Format("{0}Scn", path);
 		}
-		else if (ClientViewConst._setupData._country == LangType.Ger)
+		else if (langType == LangType.Ger)
 		{
 			newPath = string.Format("{0}Ger", path);
 		}
@@ -270,8 +270,7 @@ public class CapDbMgr : DbMgr
 	/// <param name="values">Values.</param>
 	public string GetCaptionEnglish(string id, params object[] values)
 	{
-		// Marks Eng as loaded. The file actually read still follows the country setting, so the
-		// ENG field can stay empty for a different country.
+		// Loads the Eng tables and marks Eng as loaded.
 		LoadData(LangType.Eng);
 
 		string text = string.Empty;
