@@ -40,6 +40,18 @@ public class CostumeManager
             cl.AddExp(costume.xp);
             _costumeDic.Add((long) costume.id, cl);
         }
+
+        if (_equipCostumeId != -1L)
+        {
+            if (_costumeDic.ContainsKey(_equipCostumeId))
+            {
+                EquipCostume(_equipCostumeId);
+            }
+            else
+            {
+                _equipCostumeId = -1L;
+            }
+        }
     }
 
     /// <summary>
