@@ -19,9 +19,8 @@ public class CounterAttackActionAni : ActionAni {
 
         base.Start(endCb);
 
-        // The card list comes from the deck's current action data, not the constructor argument; a
-        // non-attack action makes this null.
-        AttackActionCvData cvData = _kaizinCardDeckUiCtrl._actionCvData as AttackActionCvData;
+        // The card list comes from the attack passed to the constructor.
+        AttackActionCvData cvData = _attackActionCvData;
         
         foreach (CardAttackActionCvData cardAttackActionCvData in cvData._cardAttackActionCvDataList) {
 
