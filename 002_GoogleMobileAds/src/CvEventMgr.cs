@@ -181,8 +181,18 @@ public class ClSvEventMgr
 	// 튜토리얼 보상 요청
 	public void SendTutorialRewardEvent(int rewardId, CallbackType cb = null)
 	{		
-		// The reply is discarded and cb is never invoked.
-		ClientResource.Post(ClientResource.GetUri("/players/{0}/checkoutTutorial/{1}", _clientLogic._accountClData._playerId, rewardId), null, delegate(Response res) { return; });
+		// The reply carries the change set as a gacha result does; it is applied to local state, then
+		// cb runs.
+		OnRecvCallback onRecvCb = delegate(Response res) {
+			Entity.PlayGachaResult result = JsonFx.Json.JsonReader.Deserialize<Entity.PlayGachaResult>(res.recvString);
+			_clientLogic.UpdateUnifiedChanged(result.uc);
+
+			if(cb != null)
+			{
+				cb.Invoke();
+			}
+		};
+		ClientResource.Post(ClientResource.GetUri("/players/{0}/checkoutTutorial/{1}", _clientLogic._accountClData._playerId, rewardId), null, onRecvCb);
 	}
 
 	// 카드 도감 한줄 보상 요청
