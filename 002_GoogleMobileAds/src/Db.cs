@@ -11,16 +11,15 @@ public class Db {
     public static SQLiteDB kaizinDb;
 
     /// <summary>
-    /// The bundled database is copied out first, because the open call needs a real file. The fixed
-    /// open path equals what pathForDocumentsFile builds only on platforms other than iPhone and
-    /// Android.
+    /// The bundled database is copied out first, because the open call needs a real file. The
+    /// open path is the same one pathForDocumentsFile builds for that copy on every platform.
     /// </summary>
     private Db () {
         if (RbDebug.newDbSystem) {
             Db.moveToDocumentsFolder ("DB", "kaizin.db");
 
             kaizinDb = new SQLiteDB();
-            kaizinDb.Open("c:/DB/kaizin.db");
+            kaizinDb.Open(pathForDocumentsFile ("DB" + "/" + "kaizin.db"));
         }
     }
 
