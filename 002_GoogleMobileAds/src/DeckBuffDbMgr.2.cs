@@ -86,9 +86,9 @@ public class DeckBuffDbMgr : DbMgr
 
 		if (RbDebug.newDbSystem)
 		{
-			// The query has no ORDER BY, so which qualifying row comes back first depends on the
-			// database.
-			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM DeckBuffDb where matchCount <= " + matchCount);
+			// The query orders by matchCount descending, so the first row is the largest
+			// qualifying threshold.
+			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM DeckBuffDb where matchCount <= " + matchCount + " ORDER BY matchCount DESC");
 			DeckBuffDbData deckBuffDb = _GetDataFromQueryResult(query);
 
 			return deckBuffDb;
