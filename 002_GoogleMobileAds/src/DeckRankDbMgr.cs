@@ -64,11 +64,11 @@ public class DeckRankDbMgr : DbMgr
 
 		if (RbDebug.newDbSystem)
 		{
-			// No row leaves deckRankDb null, and reading rankCapId then throws.
-			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM DeckRankDb where minDeckCp >= " + deckCp);
+			// No row leaves deckRankDb null, and a null cap id is then passed on as it is.
+			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM DeckRankDb where minDeckCp <= " + deckCp + " ORDER BY minDeckCp DESC");
 			DeckRankDbData deckRankDb = _GetDataFromQueryResult(query);
 
-			return CapDbMgr.GetCap(deckRankDb.rankCapId);
+			return CapDbMgr.GetCap(deckRankDb != null ? deckRankDb.rankCapId : null);
 		}
 
         // Scans from the front, so bands must be stored by descending minDeckCp. With minima 1000,
