@@ -956,7 +956,7 @@ public class EditDeckUiCtrl : InventoryBaseUiCtrl
       bool isProcessed = false;
       // After a successful replacement the index advances. A card that does not fit or repeats a
       // group stays where it is and goes back to the spare list.
-      if (kaizinCardIndex < 3)
+      if (kaizinCardIndex < 3 && kaizinCardIndex < equippedKaizinCardDataCvList.Count)
       {
         KaizinCardDataCv substitutedKaizinCardDataCv
           = equippedKaizinCardDataCvList[kaizinCardIndex];
