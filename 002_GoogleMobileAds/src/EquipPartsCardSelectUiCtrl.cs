@@ -195,7 +195,7 @@ public class EquipPartsCardSelectUiCtrl : InventoryBaseUiCtrl
         // スクロール位置を先頭に戻す.
         _draggablePanel.GetComponent<UIDraggablePanel>().ResetPosition();
 
-        UpdateUi(_partsCardDataCvList);
+        UpdateUi();
     }
 
     /// <summary>
