@@ -66,6 +66,7 @@ public class EquipPartsMaterialItemsUiCtrl : UiCtrl
             DnaCodeDbData dnaCodeDbData = DnaCodeDbMgr.Instance.GetDnaCodeDbData(partsCardDataDb.reqDnaCodeId);
             int dnaCount = ClCvCommonInterface.Instance._clCtrl.GetDnaCodeCount(partsCardDataDb.reqDnaCodeId);
             _dnaIconTx.gameObject.SetActive(true);
+            _useDnaBt.gameObject.SetActive(true);
             SpriteLoader.LoadSprite(_dnaIconTx, dnaCodeDbData.iconPath);
             // y[必要ナノコード.
             _dnaCodeNameLb.text = CapDbMgr.GetCap(dnaCodeDbData.nameCapId);
@@ -78,6 +79,7 @@ public class EquipPartsMaterialItemsUiCtrl : UiCtrl
             }
             else
             {
+                _useDnaBt.isChecked = false;
                 _useDnaBt.enabled = false;
             }
             UpdateUseDnaLb();
