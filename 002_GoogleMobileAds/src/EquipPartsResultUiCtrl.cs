@@ -92,8 +92,9 @@ public class EquipPartsResultUiCtrl : UiCtrl {
 			
 			_slot1Sp.spriteName = partsCategoryDataDb.thumbIconSpName;
 			UpdateStat(_sourceSlot1Lb, _targetSlot1Lb, sourcePartsSockCv, resultPartsSockCv);
+			_slot1Ui.gameObject.SetActive(true);
 		} else {
-			// Nothing here turns the slot back on, so once hidden it stays hidden when the window
+			// The valid branch turns the slot back on, so a hidden slot shows again when the window
 			// is reused.
 			_slot1Ui.gameObject.SetActive(false);
 		}
@@ -106,6 +107,7 @@ public class EquipPartsResultUiCtrl : UiCtrl {
 			
 			_slot2Sp.spriteName = partsCategoryDataDb.thumbIconSpName;
 			UpdateStat(_sourceSlot2Lb, _targetSlot2Lb, sourcePartsSockCv, resultPartsSockCv);
+			_slot2Ui.gameObject.SetActive(true);
 		} else {
 			_slot2Ui.gameObject.SetActive(false);
 		}
@@ -118,6 +120,7 @@ public class EquipPartsResultUiCtrl : UiCtrl {
 			
 			_slot3Sp.spriteName = partsCategoryDataDb.thumbIconSpName;
 			UpdateStat(_sourceSlot3Lb, _targetSlot3Lb, sourcePartsSockCv, resultPartsSockCv);
+			_slot3Ui.gameObject.SetActive(true);
 		} else {
 			_slot3Ui.gameObject.SetActive(false);
 		}
