@@ -94,6 +94,7 @@ public class EquipPartsSlotUiCtrl : UiCtrl
         }
         else
         {
+            _partsCategorySp.gameObject.SetActive(true);
             _partsCategorySp.spriteName = partsCategoryDataDb.thumbIconSpName;
             if (isMax)
             {
