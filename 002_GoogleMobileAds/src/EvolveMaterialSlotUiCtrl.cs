@@ -42,7 +42,7 @@ public class EvolveMaterialSlotUiCtrl : UiCtrl {
         _partsCardItemUiCtrl = _PartsCardItemUi._go.GetComponent<PartsCardThumbUiCtrl>();
         _partsCardItemUiCtrl.Init();
         _NormalItemUiCtrl = _NormalItemUi._go.GetComponent<EvolveNormalItemThumbUiCtrl>();
-        _partsCardItemUiCtrl.Init();
+        _NormalItemUiCtrl.Init();
     }
 
     public void ClearSlot() {
@@ -150,6 +150,7 @@ public class EvolveMaterialSlotUiCtrl : UiCtrl {
 
         // The category is recorded so OnClick opens the matching popup.
         _curItemCategory = ItemCategory.KaizinCard;
+        ResetMaterialColor();
         _boxSp.SetActive(false);
         _kaizinCardItemUiCtrl.UpdateUi(useKaizinCardDataCv);
         _requireCountLb.text = reqCount.ToString();
@@ -183,6 +184,7 @@ public class EvolveMaterialSlotUiCtrl : UiCtrl {
         }
 
         _curItemCategory = ItemCategory.PartsCard;
+        ResetMaterialColor();
 
         _boxSp.SetActive(false);
         _partsCardItemUiCtrl.UpdateUi(usePartsCardDataCv);
@@ -211,6 +213,7 @@ public class EvolveMaterialSlotUiCtrl : UiCtrl {
     /// </summary>
     public void UpdateUi(int normalCount, int reqCount, int baseCardId, int reqNormal) {
         _curItemCategory = ItemCategory.NormalItem;
+        ResetMaterialColor();
 
         _boxSp.SetActive(false);
         _NormalItemUiCtrl.UpdateUi(new NormalItemCvData(reqNormal, normalCount), baseCardId);
@@ -232,6 +235,15 @@ public class EvolveMaterialSlotUiCtrl : UiCtrl {
             foreach (var spr in sprtes) {
                 spr.color = ClientViewConst._colorSetting._notEnoughEvolveMaterialColor;
             }
+        }
+    }
+
+    void ResetMaterialColor() {
+        foreach (var tex in GetComponentsInChildren<UITexture>()) {
+            tex.color = Color.white;
+        }
+        foreach (var spr in GetComponentsInChildren<UISprite>()) {
+            spr.color = Color.white;
         }
     }
 
