@@ -463,8 +463,8 @@ public class GachaScene : Scene
 							
 							// レスポンスを取得.
 							PlayGachaResult gachaResult = JsonFx.Json.JsonReader.Deserialize<PlayGachaResult>(res.recvString);
-							// This path has no case for error 3. Any code other than 0, 1 or 2
-							// sends nothing back.
+							// Error 0 is success. Codes 1 to 3 each show their own popup. Any
+							// other code sends nothing back.
 							if( gachaResult.error == 0 )
 							{
 								// カードの数だけ追加.
@@ -541,6 +541,15 @@ public class GachaScene : Scene
 								CvEventMgr.SendGachaErrorEvent(null);
 								//ガチャ制限エラー表示.
 								ClientViewFunc.ActivateErrorPopUpUi(ClientErrorCode.GachaNotReady);
+							}
+							else if(gachaResult.error == 3)
+							{
+								//トランザクションが曲がっていた場合
+								
+								// エラーイベントを送信.
+								CvEventMgr.SendGachaErrorEvent(null);
+								//ガチャ混み合いエラー表示.
+								ClientViewFunc.ActivateErrorPopUpUi(ClientErrorCode.GachaTooBusy);
 							}
 						}
 					);
@@ -678,6 +687,15 @@ public class GachaScene : Scene
 							CvEventMgr.SendGachaErrorEvent(null);
 							//ガチャ制限エラー表示.
 							ClientViewFunc.ActivateErrorPopUpUi(ClientErrorCode.GachaNotReady);
+						}
+						else if(gachaResult.error == 3)
+						{
+							//トランザクションが曲がっていた場合
+							
+							// エラーイベントを送信.
+							CvEventMgr.SendGachaErrorEvent(null);
+							//ガチャ混み合いエラー表示.
+							ClientViewFunc.ActivateErrorPopUpUi(ClientErrorCode.GachaTooBusy);
 						}
 					}
 				);
