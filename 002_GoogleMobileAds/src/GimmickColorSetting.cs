@@ -24,9 +24,8 @@ public class GimmickColorSetting : ScriptableObject
     public GimmickSystem.GimmickSfxSet[] sfxSets = new GimmickSystem.GimmickSfxSet[18];
 
     public GimmickColorSetting() {
-        // Only levels 0 and 1 are reset here, so the third rarity keeps its default-initialized
-        // colours until ResetColors is called for it.
-        for( int i=0; i<2; ++i ) {
+        // Every rarity level is reset here so each has its colours and action table set.
+        for( int i=0; i<levelLampColors.Length; ++i ) {
             ResetColors(i);
         }
     }
