@@ -117,14 +117,14 @@ public class GimmickManager : MonoBehaviour
         m_isMissionUI = true;
         m_isOnBattle = false;
 
-        m_isOnMaximumMode = isOnMaxMode;
+        m_isOnMaximumMode = false;
 
         m_currReelScreenAlphaFactor = 0f;
         m_reelHoverMode = HoverMode.Hide;
 
         // Maximum mode takes priority over any sign; sign types outside 1 to 3 fall back to
         // Default.
-        if (m_isOnMaximumMode)
+        if (isOnMaxMode)
         {
             DoAction(GimmickAction.MaximumModeBegin);
         }
