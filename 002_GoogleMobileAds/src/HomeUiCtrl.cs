@@ -342,6 +342,7 @@ public class HomeUiCtrl : SceneUiCtrl
 		
 		if(_eCPackageProductList != null)
 		{
+			_SpecialPackHomeIconBtUiPl.gameObject.SetActive(true);
 			_SpecialPackHomeIconBtUiPl.GetGoList(_eCPackageProductList.Count, _specialPackHomeIconBtUiList, null);
 			for(int i = 0; i < _specialPackHomeIconBtUiList.Count; i++)
 			{
@@ -353,8 +354,8 @@ public class HomeUiCtrl : SceneUiCtrl
 		}
 		else 
 		{
-			// With no product list the whole icon row is hidden; a later non-null list does not
-			// show it again here.
+			// With no product list the whole icon row is hidden; a later non-null list shows it
+			// again above.
 			_SpecialPackHomeIconBtUiPl.gameObject.SetActive(false);
 		}
 	}
