@@ -62,21 +62,15 @@ public class HomeUiKaizinDnaCodeListUiCtrl : UiCtrl
 	
 	public void UpdateUi()
 	{
-		// The first pass fills slots by list order, so slots beyond the list are cleared.
+		// The first pass clears every slot.
 		for(int i = 0; i < _KaizinDnaCodeUiList.Length; i++)
 		{
 			GameObject kaizinDnaCodeBt = _KaizinDnaCodeUiList[i];
-			DnaCodeCvData dnaCodeCvData = null;
-			
-			if(i < _dnaCodeCvDataList.Count)
-			{
-				dnaCodeCvData = _dnaCodeCvDataList[i];
-			}
-			kaizinDnaCodeBt.GetComponent<HomeUiKaizinDnaCodeBtCtrl>().ActivateAndUpdateUi(dnaCodeCvData);
+			kaizinDnaCodeBt.GetComponent<HomeUiKaizinDnaCodeBtCtrl>().ActivateAndUpdateUi(null);
 		}
 		
-		// The second pass places each code at its DB pieceNo slot, replacing what the first pass
-		// put there. pieceNo must be below the slot count.
+		// The second pass places each code at its DB pieceNo slot. pieceNo must be below the
+		// slot count.
 		foreach (DnaCodeCvData dnaCodeCvData in _dnaCodeCvDataList)
 		{
 			DnaCodeDbData dnaCodeDbData = DnaCodeDbMgr.Instance.GetDnaCodeDbData(dnaCodeCvData._dnaCodeDbId);
