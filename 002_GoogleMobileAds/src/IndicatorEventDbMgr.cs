@@ -78,10 +78,10 @@ public class IndicatorEventDbMgr : DbMgr
 	/// <returns></returns>
 	public IndicatorEventDataDb GetIndicatorEventDataDb(long id)
 	{
-		// This branch queries the CmSlotDb table, not an indicator event table, and returns null
+		// This branch queries the IndicatorEventDb table and returns null
 		// when no row matches. The else branch throws for an unknown id.
 		if (RbDebug.newDbSystem) {
-			SQLiteQuery q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM CmSlotDb where id = " + id);
+			SQLiteQuery q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM IndicatorEventDb where id = " + id);
 			IndicatorEventDataDb indicatorEventDataDb = _GetDataFromQueryResult(q);
 			
 			return indicatorEventDataDb;
