@@ -95,27 +95,31 @@ public class InvenExtensionUiCtrl : PopUpUiCtrl
             if (_nextKaizinInvenMoney > 0 && _nextKaizinInvenEC > 0)
             {
                 _extType = ExtensionType.OneOfTwo;
-                // Panels and sprites are only ever hidden here, never shown again, so a reused
-                // instance keeps the layout hidden by an earlier call.
+                // Panels and sprites are shown or hidden on every call, so a reused instance
+                // matches the latest costs.
                 _onlyOneItemUi.SetActive(false);
+                _oneOfTwoItemUi.SetActive(true);
                 _oneOfTwoMoneyLb.text = _nextKaizinInvenMoney.ToString();
                 _oneOfTwoEcLb.text = _nextKaizinInvenEC.ToString();
             }
             else
             {
                 _oneOfTwoItemUi.SetActive(false);
+                _onlyOneItemUi.SetActive(true);
                 // When money is not positive, EC is used even if it is also zero, so a zero EC
                 // cost shows as "0".
                 if (_nextKaizinInvenMoney > 0)
                 {
                     _extType = ExtensionType.OnlyOneMoney;
                     _onlyOneEcSp.gameObject.SetActive(false);
+                    _onlyOneMoneySp.gameObject.SetActive(true);
                     _onlyOneCostLb.text = _nextKaizinInvenMoney.ToString();
                 }
                 else
                 {
                     _extType = ExtensionType.OnlyOneEc;
                     _onlyOneMoneySp.gameObject.SetActive(false);
+                    _onlyOneEcSp.gameObject.SetActive(true);
                     _onlyOneCostLb.text = _nextKaizinInvenEC.ToString();
                 }
             }
