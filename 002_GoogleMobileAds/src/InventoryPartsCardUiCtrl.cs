@@ -132,13 +132,34 @@ public class InventoryPartsCardUiCtrl : InventoryBaseUiCtrl
 
 				if(IsSelectedPartsCard(partsCardDataCv._no))
 				{
-					_selectedPartsCardIndexList.Add(index);
 					partsCardThumbUiCtrl.isChecked =  true;
 				}
 			}
 			else
 			{
 				partsCardThumbUiCtrl.Deactivate();
+			}
+		}
+
+		// Rebuilt in pick order so that entry i still matches entry i of the data list.
+		for(int selIndex = 0; selIndex < _selectedPartsCardDataCvList.Count; )
+		{
+			long selectedNo = _selectedPartsCardDataCvList[selIndex]._no;
+			int slotIndex = _partsCardDataCvList.FindIndex(
+																delegate(PartsCardDataCv tempPartsCardDataCv)
+																{
+																	return tempPartsCardDataCv._no == selectedNo;
+																}
+															);
+
+			if(slotIndex == -1)
+			{
+				_selectedPartsCardDataCvList.RemoveAt(selIndex);
+			}
+			else
+			{
+				_selectedPartsCardIndexList.Add(slotIndex);
+				++selIndex;
 			}
 		}
 
