@@ -41,9 +41,10 @@ public class InviteCodeInputUiCtrl : PopUpUiCtrl
 
     public void UpdateUi(InviteCodeInputUiData uiData)
     {
-        // The prompt caption is written into the input field itself, so it is what gets decoded if
-        // the player confirms without typing.
-        _codeIn.text = CapDbMgr.GetCap("invite_code_input_msg");   
+        // The prompt caption is shown as the input field's placeholder, so the field itself starts
+        // empty.
+        _codeIn.defaultText = CapDbMgr.GetCap("invite_code_input_msg");
+        _codeIn.text = string.Empty;
     }
 
     public override void Reset()

@@ -1,4 +1,4 @@
-// Stands in for NGUI's UIInput: holds the typed text (shown in its label), sends OnInput per change and OnSubmit on enter.
+// Stands in for NGUI's UIInput: holds the typed text (shown in its label, the default text while it is empty), sends OnInput per change and OnSubmit on enter.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
@@ -12,6 +12,13 @@ public class UIInput : MonoBehaviour
 	[HideInInspector] public GameObject eventReceiver;
 	public string functionName = "OnSubmit";
 	string mText = "";
+	string mDefaultText = "";
+
+	public string defaultText
+	{
+		get { return mDefaultText; }
+		set { mDefaultText = value ?? ""; text = mText; }
+	}
 
 	public string text
 	{
@@ -19,7 +26,7 @@ public class UIInput : MonoBehaviour
 		set
 		{
 			mText = value ?? "";
-			if (label != null) label.text = mText;
+			if (label != null) label.text = (mText.Length > 0) ? mText : mDefaultText;
 		}
 	}
 
