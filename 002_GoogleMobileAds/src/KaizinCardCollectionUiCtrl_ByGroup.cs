@@ -210,11 +210,10 @@ public class KaizinCardCollectionUiCtrl_ByGroup : UiCtrl
     public void HandleClickNextPageBt()
     {
         int index = _curPageIndex + 1;
-        // With no data _maxPageIndex is -1, so this sets the page to -1 and the next UpdateUi
-        // computes negative indexes.
+        // With no data _maxPageIndex is -1, so the page is held at 0.
         if (index > _maxPageIndex)
         {
-            index = _maxPageIndex;
+            index = Math.Max(_maxPageIndex, 0);
         }
         _curPageIndex = index;
 
