@@ -156,8 +156,8 @@ public class KaizinCardCollectionUiCtrl_ByKaizinType : UiCtrl
             var uiCtrl = _kaizinCardThumbUiList[uiListIndex].GetComponent<CollectionKaizinCardItemUiCtrl>();
             uiCtrl.Reset();
 
-            // Ownership is looked up by the entry's _id, which is the position in the full id list
-            // and not the card DB id. The count label uses DB ids.
+            // Ownership is looked up by the entry's _id, the card DB id (its _no is the position in
+            // the full id list), as the count label does.
             bool isCollected = _uiData._collectedCardSet.Contains(kaizinCardDataCv._id);
 
             if (RbDebug._setting._isDebug && RbDebug._setting._showAllCollectionPageByKaizinType)
@@ -206,14 +206,14 @@ public class KaizinCardCollectionUiCtrl_ByKaizinType : UiCtrl
 
         int kaizinCardDbId;
         KaizinCardDbData kaizinCardDbData;
-        // Counts owned cards by looking each one up by DB id, and it does not check category, so
-        // the owned count can include cards that are not in the total.
+        // Counts owned cards by looking each one up by DB id, counting only category 1 entries so
+        // the owned count matches the total.
         foreach (int id in _uiData._collectedCardSet)
         {
             kaizinCardDbId = id;
             kaizinCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData(kaizinCardDbId);
 
-            if (kaizinCardDbData.kaizinType == selectedKaizinType)
+            if (kaizinCardDbData.kaizinType == selectedKaizinType && kaizinCardDbData.itemCategory == 1)
             {
                 collectedCnt += 1;
             }
