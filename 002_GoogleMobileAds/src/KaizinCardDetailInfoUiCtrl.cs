@@ -56,7 +56,7 @@ public class KaizinCardDetailInfoUiCtrl : PopUpUiCtrl
 
         _flipper.UpdateUi(_data._kaizinCardDataCv, _data._isFrontFirst);
 
-        // Buttons past the end of the list keep their earlier state; with no list at all, every
+        // Buttons past the end of the list are hidden; with no list at all, every
         // button is hidden.
         if (_data._btDataList != null)
         {
@@ -67,6 +67,10 @@ public class KaizinCardDetailInfoUiCtrl : PopUpUiCtrl
                 {
                     var btData = _data._btDataList[idx];
                     btCtrl.UpdateUi(btData, new CallbackType(ClickSellBtCb));
+                }
+                else
+                {
+                    NGUITools.SetActive(btCtrl.gameObject, false);
                 }
             }
         }
