@@ -158,6 +158,7 @@ public class KaizinCardInfoThumbUiCtrl : IndicatedThumbUiCtrl
 				_lvUiCtrl.ActivateAndUpdateUi(_kaizinCardDataCv.GetLv());
 				_costUiCtrl.ActivateAndUpdateUi(_kaizinCardDataCv._cost);
 
+				if (_equippedUi != null) {
 				if (_kaizinCardDataCv._isEquipped || _kaizinCardDataCv._isLinkedByDeck)
 				{
 					SetEquipUiVisible(true);
@@ -170,6 +171,7 @@ public class KaizinCardInfoThumbUiCtrl : IndicatedThumbUiCtrl
 					} else {
 						_supportedUi.SetActive(false);
 					}
+				}
 				}
 			}
 			break;
