@@ -203,9 +203,8 @@ public abstract class KaizinCardSelectUiCtrl : InventoryBaseUiCtrl
 	void KaizinTypeFilterUi_SelectTypeCb()
 	{
 		_draggablePanel.GetComponent<UIDraggablePanel>().ResetPosition();
-		// Passing its own list clears it and then adds from the same object; the order of those
-		// two steps matters here.
-		UpdateUi(_kaizinCardDataCvList);
+		// A copy is passed, since UpdateUi clears its own list before adding from the argument.
+		UpdateUi(new List<KaizinCardDataCv>(_kaizinCardDataCvList));
 	}
 
 	string GetKaizinCardSortMethodCap(KaizinCardSortMethod kaizinCardSortMethod)
