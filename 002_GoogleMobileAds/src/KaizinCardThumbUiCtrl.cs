@@ -115,8 +115,10 @@ public class KaizinCardThumbUiCtrl : UiCtrl
 		_portraitTx.color = color;
 		_kaizinTypeSp.color = color;
 		_raritySp.color = color;
-		// Unlike the border update above, this assumes the border sprite is assigned.
-		_borderSp.color = color;
+		// Like the border update above, the border is recoloured only when present.
+		if (_borderSp != null) {
+			_borderSp.color = color;
+		}
 		_qualityUiCtrl.UpdateColor (color);
 		_maxQualityUiCtrl.UpdateColor (color);
 	}
