@@ -214,6 +214,10 @@ public class KaizinCardTrainingUiCtrl : UiCtrl
             _trainingBt.gameObject.SetActive(false);
             _resetBt.gameObject.SetActive(false);
         }
+        else
+        {
+            _resetBt.gameObject.SetActive(true);
+        }
     }
 
     public bool IsMaterialPartsCardsSelected()
