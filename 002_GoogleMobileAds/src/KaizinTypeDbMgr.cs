@@ -80,7 +80,12 @@ public class KaizinTypeDbMgr : DbMgr
 		if (RbDebug.newDbSystem) {
 			// Returns null when no row matches; the dictionary branch throws instead.
 			SQLiteQuery q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM KaizinTypeDb where id = " + kaizinTypeId);
-			return _GetDataFromQueryResult(q);
+			try {
+				return _GetDataFromQueryResult(q);
+			}
+			finally {
+				q.Release();
+			}
 		}
 		else {
 			KaizinTypeDataDb kaizinTypeDataDb = _dbDataDic[kaizinTypeId];
@@ -99,7 +104,12 @@ public class KaizinTypeDbMgr : DbMgr
 		int kaizinTypeId = (int)kaizinType;
 		if (RbDebug.newDbSystem) {
 			SQLiteQuery q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM KaizinTypeDb where id = " + kaizinTypeId);
-			return _GetDataFromQueryResult(q);
+			try {
+				return _GetDataFromQueryResult(q);
+			}
+			finally {
+				q.Release();
+			}
 		}
 		else {
 			return GetKaizinTypeDataDb(kaizinTypeId);

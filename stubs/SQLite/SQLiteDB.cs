@@ -59,4 +59,10 @@ public class SQLiteQuery
         int index = _reader.GetOrdinal(column);
         return _reader.IsDBNull(index) ? 0 : _reader.GetDouble(index);
     }
+
+    public void Release()
+    {
+        _reader?.Dispose();
+        _command.Dispose();
+    }
 }
