@@ -251,6 +251,9 @@ public class LiveEventMgr{
 				}
 			}
 
+			if ( key2 >= _missionOpenTimes.Count ) {
+				key2 = 0;
+			}
 			missionOpenTimeList = _missionOpenTimes [key2];
 			if ( missionOpenTimeList != null ) {
 				if ( missionOpenTimeList.Count>0 ) {
