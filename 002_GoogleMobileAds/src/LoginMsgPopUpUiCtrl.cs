@@ -34,7 +34,7 @@ public class LoginMsgPopUpUiCtrl : PopUpUiCtrl
         // Zero means no change; any other value moves the collider center to that Z.
         if (_uiData._forcedColliderZ != 0)
         {
-            var center = _collider.bounds.center;
+            var center = _collider.center;
             _collider.center = new Vector3(center.x, center.y, _uiData._forcedColliderZ);
         }
 
