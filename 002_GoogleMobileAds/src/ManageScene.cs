@@ -352,11 +352,11 @@ public class ManageScene : Scene
             {
                 if (cardNo != -1)
                 {
-                    // The first deck that contains a card decides its state. A card in both an
-                    // inactive deck and a later active deck stays false.
-                    if (!cardEquipStateMap.ContainsKey(cardNo))
+                    // The first deck that contains a card decides its state, unless the card is
+                    // also in the active deck, which makes it equippable.
+                    if (!cardEquipStateMap.ContainsKey(cardNo) || equip)
                     {
-                        cardEquipStateMap.Add(cardNo, equip);
+                        cardEquipStateMap[cardNo] = equip;
                     }
                 }
             }
