@@ -181,7 +181,10 @@ public class MaterialKaizinCardSelectUiCtrl : KaizinCardSelectUiCtrl
         {
             // Any other refresh resets the selection to what the caller passed in _uiData.
             _selectedMaterialKaizinCardNoList.Clear();
-            _selectedMaterialKaizinCardNoList.AddRange(_uiData._selectedMaterialKaizinCardNoList);
+            if (_uiData != null)
+            {
+                _selectedMaterialKaizinCardNoList.AddRange(_uiData._selectedMaterialKaizinCardNoList);
+            }
         }
 
         if (_kaizinCardDataCvList != null)
