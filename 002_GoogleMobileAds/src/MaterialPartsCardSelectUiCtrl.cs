@@ -105,6 +105,15 @@ public class MaterialPartsCardSelectUiCtrl : InventoryBaseUiCtrl
 	/// </summary>
 	public virtual void UpdateUi(List<PartsCardDataCv> cardDataCvList = null)
 	{
+		List<long> pickedNoList = null;
+		if (cardDataCvList == null)
+		{
+			pickedNoList = new List<long>();
+			foreach (int pickedIndex in _selectedMaterialPartsCardIndexList)
+			{
+				pickedNoList.Add(_partsCardDataCvList[pickedIndex]._no);
+			}
+		}
 		if (cardDataCvList != null)
 		{
 			_partsCardDataCvList.Clear();
@@ -133,10 +142,22 @@ public class MaterialPartsCardSelectUiCtrl : InventoryBaseUiCtrl
 		}
 		_draggablePanel.GetComponent<UIDraggablePanel>().ResetPosition();
 		UpdateInfoRotation();
-		// Picks are rebuilt from the owner's selection by card number, because sorting may have
-		// moved the old positions.
+		// Picks are rebuilt by card number, from the current picks after a re-sort or else from the
+		// owner's selection, because sorting may have moved the old positions.
 		_selectedMaterialPartsCardIndexList.Clear();
-		if (_partsCardDataCvList != null)
+		if (pickedNoList != null)
+		{
+			foreach (long pickedNo in pickedNoList)
+			{
+				int newIndex = _partsCardDataCvList.FindIndex((PartsCardDataCv tempCv) => tempCv._no == pickedNo);
+				if (newIndex != -1)
+				{
+					_selectedMaterialPartsCardIndexList.Add(newIndex);
+					_cardItemListUi[newIndex].GetComponent<MaterialPartsCardStatThumbUiCtrl>().isChecked = true;
+				}
+			}
+		}
+		else if (_partsCardDataCvList != null)
 		{
 			for (int i = 0; i < _partsCardDataCvList.Count; i++)
 			{
@@ -153,6 +174,10 @@ public class MaterialPartsCardSelectUiCtrl : InventoryBaseUiCtrl
 		}
 		// Numbers the picks 1, 2, 3 in the order they were added.
 		UpdateMaterialPartsCardItemUiSelectedNo();
+		if (_uiData != null)
+		{
+			UpdateTrainingInfoUi();
+		}
 	}
 
 	public void UpdatePartsCardThumbUiList()
@@ -192,7 +217,7 @@ public class MaterialPartsCardSelectUiCtrl : InventoryBaseUiCtrl
 	private void KaizinTypeFilterUi_SelectTypeCb()
 	{
 		_draggablePanel.GetComponent<UIDraggablePanel>().ResetPosition();
-		UpdateUi(_partsCardDataCvList);
+		UpdateUi();
 	}
 
 	private void Sort(PartsCardSortMethod partsCardSortMethod)
@@ -363,14 +388,15 @@ public class MaterialPartsCardSelectUiCtrl : InventoryBaseUiCtrl
 		CvEventMgr.SetReqCheckedMaterialEventArgs setReqCheckedMaterialEventArgs = eventArgs as CvEventMgr.SetReqCheckedMaterialEventArgs;
 		if (setReqCheckedMaterialEventArgs._isChecked)
 		{
-			// Past MaxMaterialCount the pick is refused and a popup is queued, while the thumb has
-			// already flipped its own checked flag.
+			// Past MaxMaterialCount the pick is refused, a popup is queued and the thumb's own
+			// checked flag is turned back off.
 			if (_selectedMaterialPartsCardIndexList.Count < ClientLogicConst._data.MaxMaterialCount)
 			{
 				_selectedMaterialPartsCardIndexList.Add(setReqCheckedMaterialEventArgs._index);
 			}
 			else
 			{
+				_cardItemListUi[setReqCheckedMaterialEventArgs._index].GetComponent<MaterialPartsCardStatThumbUiCtrl>().isChecked = false;
 				string capId = CapDbMgr.GetCap("material_cards_are_full");
 				ClientViewFunc.ActivateQueuedSimpleMsgPopUpUi(capId);
 			}
