@@ -76,6 +76,9 @@ public class EvolveMaterialCardSlotUiCtrl : AKaizinCardThumbUiCtrl {
         }
 
         _boxSp.SetActive(false);
+        // The tint of an earlier update is cleared before the thumb sets its own colours.
+        foreach (var t in GetComponentsInChildren<UITexture>()) t.color = Color.white;
+        foreach (var s in GetComponentsInChildren<UISprite>()) s.color = Color.white;
         _kaizinCardItemUiCtrl.UpdateUi(useKaizinCardDataCv);
         _requireCountLb.text = reqCount.ToString();
 
@@ -168,7 +171,7 @@ public class EvolveMaterialItemSlotUiCtrl : UiCtrl {
 
     public void UpdateUi(int normalItemId, int count, int reqCount, int baseCardId, int materId) {
         // Only the thumbnail is set here; the count labels and tint are left as they are.
-        var unknownNormalItemCvData = new NormalItemCvData(normalItemId, count);
+        var unknownNormalItemCvData = new NormalItemCvData(normalItemId == -1 ? materId : normalItemId, count);
         _normalItemThumbUiCtrl.UpdateUi(unknownNormalItemCvData);
         _normalItemThumbUiCtrl.gameObject.SetActive(true);
     }
@@ -242,6 +245,8 @@ public class EvolveMaterialPartsSlotUiCtrl : UiCtrl {
         } 
         
         // True when owned is below required, which tints the slot.
+        foreach (var t in GetComponentsInChildren<UITexture>()) t.color = Color.white;
+        foreach (var s in GetComponentsInChildren<UISprite>()) s.color = Color.white;
         var isEnough = count >= reqCount ? false : true; 
         if (isEnough) {
             var textures = GetComponentsInChildren<UITexture>();
