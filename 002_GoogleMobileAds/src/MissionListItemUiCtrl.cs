@@ -152,6 +152,7 @@ public class MissionListItemUiCtrl : UiCtrl
         } else {
             //クリアしていなかったら0番目の要素は必ず存在する
             this.SetKaizinIconToTargetCardUi (missionDbData.cards, null, missionDbTargetCardsLength, isLockMission);
+            this._clearedMissionLv = -1;
 
             // -1 leaves every mode sprite dimmed.
             this._missionModeClearUiCtrl.ActivateAndUpdateUi (-1, this._missionListItemUiData._missionDbId);
@@ -190,14 +191,16 @@ public class MissionListItemUiCtrl : UiCtrl
         }
 
         bool isLockMission = false;
-        // A non-empty lock text is what marks the mission locked; the enter button is hidden only
-        // here and shown again only after an unlock.
+        // A non-empty lock text is what marks the mission locked; the enter button is hidden when
+        // locked and shown otherwise.
         if (lockText != string.Empty) {
             isLockMission = true;
             this._LockUiCtrl.ActivateAndUpdateUi (lockText, lockType);
 
             // ミッション選択ボタン無効
             this._enterMissionBtGo.SetActive (false);
+        } else {
+            this._enterMissionBtGo.SetActive (true);
         }
 
         return isLockMission;
