@@ -274,10 +274,9 @@ public class MissionScene : Scene
 
                 if (_isMaximumMode)
                 {
-                    // Appends the whole list built so far, not only the card just added, so with
-                    // several reward events one card can land in the maximum-mode list more than
-                    // once. Both branches append to the same list.
-                    _maximumModeAcquiredItemData._partsCardIdList.AddRange(cardDataCvList);
+                    // Appends only the card just added, so each reward event lands in the
+                    // maximum-mode list once.
+                    _maximumModeAcquiredItemData._partsCardIdList.Add(cardDataCvList[cardDataCvList.Count - 1]);
                 }
             }
             else if (missionEventDataCv._type == MissionEventType.KaizinCardReward)
@@ -287,7 +286,7 @@ public class MissionScene : Scene
 
                 if (_isMaximumMode)
                 {
-                    _maximumModeAcquiredItemData._kaizinCardIdList.AddRange(cardDataCvList);
+                    _maximumModeAcquiredItemData._kaizinCardIdList.Add(cardDataCvList[cardDataCvList.Count - 1]);
                 }
             }
         }
@@ -630,10 +629,14 @@ public class MissionScene : Scene
                     _inGameScene._missionRewardData._conquestValue, curEnergy, null);
                 break;
             default:
+                smResultDataCv = new CmResultDataCv(cmSlotPatternDb.eventType, slotPatternId, slotIdDataList, slotMatchLineType,
+                    _inGameScene._missionRewardData._money,
+                    _inGameScene._missionRewardData._exp,
+                    _inGameScene._missionRewardData._conquestValue, curEnergy, null);
                 break;
         }
 
-        // For any event type not handled by the switch, smResultDataCv stays null here.
+        // For any event type not handled by the switch, a plain result is built above.
         if (cmSlotPatternDb.eventType != MissionEventType.ConquestEvent)
         {
             smResultDataCv._slotDataListDict = slotIdDataListDict;
