@@ -69,8 +69,7 @@ public class ModeSelectDeckContentsUiCtrl : HorizontalSwipingUiCtrl
 			// at least as many entries.
 			KaizinCardThumbUiCtrl kaizinCardThumbUiCtrl = _KaizinCardThumbUiCtrlList[idx].GetComponent<KaizinCardThumbUiCtrl>();
 			
-			// Slots past the deck's card count are hidden; their level and cost UIs are left as
-			// they were.
+			// Slots past the deck's card count are hidden, together with their level and cost UIs.
 			if (idx < deckCvData._kaizinCardDataCvList.Count)
 			{
 				// Data
@@ -88,6 +87,8 @@ public class ModeSelectDeckContentsUiCtrl : HorizontalSwipingUiCtrl
 			{
 				// Ui
 				kaizinCardThumbUiCtrl.Deactivate();
+				_LvUiCtrlList[idx].gameObject.SetActive(false);
+				_CostUiCtrlList[idx].gameObject.SetActive(false);
 			}
 		}
 	}
