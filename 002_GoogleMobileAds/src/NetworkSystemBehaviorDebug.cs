@@ -102,7 +102,7 @@ public class NetworkSystemBehaviorDebug : INetworkSystemBehavior
     }
 
 
-    private Dictionary<string, object> _recvResDataDic;
+    private Dictionary<string, object> _recvResDataDic = new Dictionary<string, object>();
 }
 
 
