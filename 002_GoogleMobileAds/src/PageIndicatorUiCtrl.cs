@@ -16,6 +16,7 @@ public class PageIndicatorUiCtrl : UiCtrl
 	// メンバ変数
 	//============================================================
 	private PageIndicatorTargetUiCtrl _pageIndicatorTargetUiCtrl;
+	private float? _basePosX = null;
 
 
 	//============================================================
@@ -70,9 +71,13 @@ public class PageIndicatorUiCtrl : UiCtrl
 		;
 
 		Vector3 pos = gameObject.transform.position;
+		if(!_basePosX.HasValue)
+		{
+			_basePosX = pos.x;
+		}
 		// Moves left by half the row width so the row is centered on the original position.
-		// Calling this again shifts it further.
-		pos.x -= distanceX * 0.5f;
+		// Calling this again recenters it from that same original position.
+		pos.x = _basePosX.Value - distanceX * 0.5f;
 		gameObject.transform.position = pos;
 
 		UpdateUi(curStageIndex);
