@@ -36,8 +36,8 @@ public struct PartsCard
 
 	public PartsCardDataCv GetPartsCardDataCv()
 	{
-		// The acquired time is passed as 0, not as _acquiredTime.
-		PartsCardDataCv dataCv = new PartsCardDataCv(_no, _id, _isEquipped, 0L);
+		// The acquired time is passed as _acquiredTime.
+		PartsCardDataCv dataCv = new PartsCardDataCv(_no, _id, _isEquipped, _acquiredTime);
 		return dataCv;
 	}
 }
