@@ -22,7 +22,7 @@ public class PvpBattleResultSfxPopUpUiCtrl : PopUpUiCtrl
         
         if(_uiData._battleResultType == BattleResultType.Win) {
 			// 2未満だと連勝SFXは表示しない
-			if(_uiData._straightWinCount < 2) {
+			if(_uiData._straightWinCount < 2 || _uiData._straightWinCount >= 100) {
 				_sfxContainer = SfxManager.instance.LoadSfxBySfxId("BattleWin", SfxDestroyCb);
 			}
 			// 連勝数に応じて表示
