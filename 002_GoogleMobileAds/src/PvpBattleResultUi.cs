@@ -43,6 +43,8 @@ public class PvpBattleResultUi : BattleResultUi
 		// are hidden.
 		if(_uiData._pvpBattleType == PvpBattleType.RankingPvpBattle)
 		{   
+            _rankingPtLb.SetActive(true);
+            _rankingPtTitleLb.gameObject.SetActive(true);
             _rankingPtLb.GetComponent<SfxDigitBoard>().SetNumberWindingSmart(_uiData._pvpBattleResultData._rankPoint);
 		}
 		else
