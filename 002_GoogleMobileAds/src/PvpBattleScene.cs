@@ -320,9 +320,12 @@ public class PvpBattleScene : BattleScene
 			Entity.EndStrikeBattleResult endStrikeBattleResult = JsonReader.Deserialize<Entity.EndStrikeBattleResult>(res.recvString);
 
 			// DNAコード情報
-			KaizinCardDataCv dnaCodeDataCv = _clientLogic._dnaCodeMgr.AddDnaCode(pvpBattleData._dnaSetDbId, pvpBattleData._dnaCodeDbId);
+			KaizinCardDataCv dnaCodeDataCv = null;
+			if (_battleResult == BattleResultType.Win) {
+				dnaCodeDataCv = _clientLogic._dnaCodeMgr.AddDnaCode(pvpBattleData._dnaSetDbId, pvpBattleData._dnaCodeDbId);
+			}
 
-			// The piece is added to local DNA data before the server change set is applied;
+			// On a win, the piece is added to local DNA data before the server change set is applied;
 			// completion is then checked against the reply's dnaPieces.
 			_clientLogic.UpdateUnifiedChanged(endStrikeBattleResult.uc);
 
