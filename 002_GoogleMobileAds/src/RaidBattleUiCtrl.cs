@@ -27,9 +27,9 @@ public class RaidBattleUiCtrl : BattleUiCtrl
     //--------------------------------------------------		
     private void Awake()
     {
-        // Registers under Battle_AcdBattleUi, while the mission return data below names
-        // Battle_RaidBattleUi as the source.
-        AwakeUi(UiId.Battle_AcdBattleUi);
+        // Registers under Battle_RaidBattleUi, the same id the mission return data below names
+        // as the source.
+        AwakeUi(UiId.Battle_RaidBattleUi);
     }
 
     public override void Init(IUiInitData initData = null)
