@@ -108,8 +108,8 @@ public class RaidContentsUiCtrl : UiCtrl
 		}
 
 		// Floors the percentage, e.g. 333 of 1000 guts gives 33.3, shown as 33. In the NoneState
-		// branch both values stay 0, and 0/0 is NaN in float before the cast.
-		int curGutsPer = (int)Math.Floor(((float)curGuts / (float)maxGuts) * 100.0f);
+		// branch both values stay 0, so the percentage is shown as 0.
+		int curGutsPer = (maxGuts != 0) ? (int)Math.Floor(((float)curGuts / (float)maxGuts) * 100.0f) : 0;
 		_heroGutsLb.text = CapDbMgr.GetCap ("percent", curGutsPer);
 		_heroGutsSl.sliderValue = gutsRatio;
 
