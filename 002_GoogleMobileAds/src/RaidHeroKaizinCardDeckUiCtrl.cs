@@ -129,14 +129,15 @@ public class RaidHeroKaizinCardDeckUiCtrl : OpponentKaizinCardDeckUiCtrl
             (SfxContainer cont, SfxEventType eventType, string slotName) =>
             {
                 // The second effect, with the black band, starts when the first reaches StartNext.
-                // Its callback runs cb on any event, so cb can run more than once.
+                // Its callback runs cb once, on the first event it raises.
                 if( eventType == SfxEventType.StartNext )
                 {
                     // ボス死亡黒帯表示サウンド
+                    bool cbCalled = false;
                     SfxContainer sfxContainer2 = SfxManager.instance.LoadSfxBySfxId( "hero_die_notify",
                         (SfxContainer con, SfxEventType type, string name) =>
                         {
-                            cb();
+                            if( !cbCalled ) { cbCalled = true; cb(); }
                         }
                         );
 
