@@ -64,6 +64,10 @@ public class RaidRewardPopUpUiCtrl : PopUpUiCtrl
 					inventoryNormalItemThumbUiCtrl.Deactivate();
 				}
 			}
+		}else{
+			for( int ii = 0 ; ii < _inventoryNormalItemThumbUiList.Count ; ii++ ){
+				_inventoryNormalItemThumbUiList[ii].GetComponent< InventoryNormalItemThumbUiCtrl >().Deactivate();
+			}
 		}
 	}
 	
