@@ -59,10 +59,11 @@ public class RaidScene : Scene
             {
                 RaidLobbyStatus raidLobbyStatus = JsonReader.Deserialize<RaidLobbyStatus>(res.recvString);
                 List<RaidRoomSimpleData> raidRoomSimpleDataList = new List<RaidRoomSimpleData>();
+                _isExistMyRaid = false;
                 foreach (Entity.RaidRoomBrief2 raidRoomBrief2 in raidLobbyStatus.rooms)
                 {
                     raidRoomSimpleDataList.Add(new RaidRoomSimpleData(raidRoomBrief2));
-                    // Matches rooms by finder name, not id. The flag is only ever set to true here
+                    // Matches rooms by finder name, not id. The flag is reset before each scan
                     // and is read when the owned-raid list is built.
                     if (raidRoomBrief2.finderName == _clientLogic._player._name)
                     {
