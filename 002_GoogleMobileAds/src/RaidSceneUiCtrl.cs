@@ -89,7 +89,7 @@ public class RaidSceneUiCtrl : SceneUiCtrl
         }
 
         // 部屋表示UIの作成.
-        _raidContentsUiPl.GetGoList(uidata._raidRoomSimpleCvDataList.Count, _raidContentsUiList);
+        _raidContentsUiPl.GetGoList(uidata._raidRoomSimpleCvDataList != null ? uidata._raidRoomSimpleCvDataList.Count : 0, _raidContentsUiList);
 
         for (int index = 0; index < _raidContentsUiList.Count; index++)
         {
