@@ -105,6 +105,8 @@ public class RankingMyPageUiCtrl : UiCtrl
 			}
 			else
 			{
+				NGUITools.SetActive(_pvpRankingPtLb.gameObject, true);
+				NGUITools.SetActive(_totalRankingLb.gameObject, true);
 				_pvpRankingPtLb.text = CapDbMgr.GetCap ("point", _uiData._score);
 				// Ranking is zero-based, so 0 displays as rank 1.
 				_totalRankingLb.text = CapDbMgr.GetCap ("rank", _uiData._worldRanking + 1);
