@@ -125,6 +125,12 @@ public class RarityDbMgr : DbMgr
 		record.iconPath                  = q.GetString("iconPath");
 		record.kaizinIconName            = q.GetString("kaizinIconName");
 		record.partsIconName             = q.GetString("partsIconName");
+		record.kaizinThumbBorderSpName   = q.GetString("kaizinThumbBorderSpName");
+		record.partsThumbBorderSpName    = q.GetString("partsThumbBorderSpName");
+		record.imgFontPath               = q.GetString("imgFontPath");
+		record.imgFontName               = q.GetString("imgFontName");
+		record.borderTxPath              = q.GetString("borderTxPath");
+		record.borderTxName              = q.GetString("borderTxName");
 		
 		data = new RarityDbData(record);
 		
