@@ -76,6 +76,8 @@ public class RbCommand
 
     public RbCommand(RbCmdType type)
     {
+        this.type = type;
+
         if (type == RbCmdType.DIALOGUE)
         {
             dialogueInfo = new RbCmdDialogueInfo();
@@ -155,9 +157,9 @@ public class RbCommand
                 int index = GetTranslationIndex(lang, sceneEvent);
                 List<string> transStrList = RbSceneEventMgr.GetTranslationDialogueList(lang);
 
-                // The list is only bounds-checked from above; an index below zero, from a command
-                // missing in the event, would throw.
-                if (transStrList != null && index < transStrList.Count)
+                // The list is bounds-checked on both sides; an index below zero, from a command
+                // missing in the event, yields an empty string.
+                if (transStrList != null && index >= 0 && index < transStrList.Count)
                 {
                     result = transStrList[index];
                 }
