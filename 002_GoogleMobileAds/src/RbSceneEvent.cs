@@ -58,15 +58,15 @@ public class RbSceneEvent : MonoBehaviour, ICloneable
         }
 
         // With bundles in use, non-Korean files for Mechanic and Occult leaders are reloaded by
-        // asset name through RbResources, so the inspector reference acts only as a name; this
-        // dereferences result, so a missing entry throws here.
+        // asset name through RbResources, so the inspector reference acts only as a name; a
+        // missing entry leaves result null.
         if (RbResources.Instance._bundleCachingLoader != null)
         {
             if (GameOption.Instance._useBundle)
             {
                 if (langType != CommonDefine.LangType.Kor)
                 {
-                    if (leaderKaizinType != KaizinType.Super)
+                    if (leaderKaizinType != KaizinType.Super && result != null)
                     {
                         result = RbResources.Instance.Load(result.name, typeof(TextAsset)) as TextAsset;
                     }
