@@ -98,7 +98,7 @@ public class RewardTypeDbMgr : DbMgr
 
 		var record = new RewardTypeRecord() {
 			id = q.GetInteger("id"),
-			isRefDb = q.GetString("name"),
+			isRefDb = q.GetString("isRefDb"),
 			iconSpPath = q.GetString("iconSpPath"),
 			iconSpName = q.GetString("iconSpName"),
 			nameCapId = q.GetString("nameCapId")
