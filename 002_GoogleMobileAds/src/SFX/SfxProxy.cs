@@ -459,7 +459,7 @@ public class SfxProxy : MonoBehaviour {
 		if (widget) {
 			foreach (var proxy in info.m_proxies) {
 				// Labels keep their material.
-				if (proxy.m_shader != null && widget.material.shader != proxy.m_shader && widget.GetComponent<UILabel>() == null) {
+				if (proxy.m_shader != null && widget.material && widget.material.shader != proxy.m_shader && widget.GetComponent<UILabel>() == null) {
 					if (widget.material && widget.material.shader != proxy.m_shader) {
 						var newMaterial = new Material(widget.material);
 						newMaterial.shader = proxy.m_shader;
@@ -571,6 +571,11 @@ public class SfxProxy : MonoBehaviour {
 	/// </summary>
 	public void Refresh() {
 		_OnDisconnect();
+		if (m_targetIsClone) {
+			if (m_target)
+				Destroy(m_target);
+			m_targetIsClone = false;
+		}
 		TryFindTargetGameObject();
 		_OnConnect();
 	}
