@@ -919,6 +919,7 @@ public class SceneEventCommandExecuteUiCtrl : UiCtrl
 			ProgressCommand();
 			return;
 		}
+		_skipButtonClicked = false;
 		StartCoroutine(_miscCmdExec.Excecute(sceneEvent, command.stringValue, delegate
 		{
 			// If skip was pressed during the command, the event ends as skipped instead of
