@@ -23,6 +23,8 @@ public class SceneEventIndicatedTarget : UiCtrl
 	[HideInInspector]
 	public bool canChangeTargetId = true;
 
+	private bool _unregisteredOnDisable = false;
+
     #region UnityMethods
 
     void Awake()
@@ -49,6 +51,16 @@ public class SceneEventIndicatedTarget : UiCtrl
 		canChangeTargetId = true;
     }
 
+    void OnEnable()
+    {
+        // Thumb-typed targets unregistered on disable register again when re-enabled.
+        if (_unregisteredOnDisable && RbSceneEventMgr._setting != null && _thumbUi != null && _itemId != -1)
+        {
+            RbSceneEventMgr._setting.RegisterTargetWithThumbUiType(this);
+            _unregisteredOnDisable = false;
+        }
+    }
+
     void OnDisable()
     {
         if (RbSceneEventMgr._setting != null)
@@ -58,6 +70,7 @@ public class SceneEventIndicatedTarget : UiCtrl
             if (_thumbUi != null && _itemId != -1)
             {
                 RbSceneEventMgr._setting.UnregisterTargetWithThumbUiType(this);
+                _unregisteredOnDisable = true;
             }
         }
     }
