@@ -590,12 +590,16 @@ public class SceneEventUiNewCtrl : UiCtrl {
                 }
 
                 if( isDualTuto ) {
+                    bool followUpPending = true;
                     foreach( string resId in _dualTutoResIdList ) {
                         SceneEventResDbData resData = SceneEventResDbMgr.Instance.GetSceneEventResDb( resId );
                         if( !ClCvCommonInterface.Instance._clCtrl.IsClearedSceneEvent( resData.sceneEventKey ) ) {
-                            // Each key is cleared with the skipped event passed along, so the
-                            // reward callback receives the same event for every key.
-                            ClCvCommonInterface.Instance._clCtrl.ClearSceneEvent( evt, resData.sceneEventKey, HandleClearSceneEvent );
+                            // Each key is cleared with the skipped event passed along, but only
+                            // the first key's reward callback receives it for the follow-up check.
+                            bool runFollowUp = followUpPending;
+                            followUpPending = false;
+                            ClCvCommonInterface.Instance._clCtrl.ClearSceneEvent( evt, resData.sceneEventKey,
+                                ( rewardIdList, clearedEvent ) => HandleClearSceneEvent( rewardIdList, runFollowUp ? clearedEvent : null ) );
                         }
                     }
                     return;
