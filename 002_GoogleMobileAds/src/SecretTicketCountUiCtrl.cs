@@ -26,9 +26,8 @@ public class SecretTicketCountUiCtrl : UiCtrl
 		// 情報取得
 		System.DateTime curDateTime = TimeMgr.GetCurServerDateTime();				// サーバ時刻
 		System.DateTime nationDateTime = TimeMgr.GetNationDateTime(curDateTime);	// 国の時刻
-		// The target is 23:59:00 on the server date and is compared with the national time, so the
-		// countdown depends on both clocks having the same date.
-		System.DateTime targetDateTime = new System.DateTime(curDateTime.Year, curDateTime.Month, curDateTime.Day, 23, 59, 0);
+		// The target is 23:59:00 on the national date and is compared with the national time.
+		System.DateTime targetDateTime = new System.DateTime(nationDateTime.Year, nationDateTime.Month, nationDateTime.Day, 23, 59, 0);
 		// 時間取得
 		System.TimeSpan timeSpan = targetDateTime - nationDateTime;
 
