@@ -122,9 +122,9 @@ public class SfxContainer : MonoBehaviour
 	}
 	public void AnimEvent_SendSfxEvent_Hit(int slotIndex)
 	{
-		// When there is a parent, SendSfxEventFromChild already maps and forwards the hit, so the
-		// branch below sends it up a second time.
-		SendSfxEventFromChild(SfxEventType.Hit, slotIndex);
+		// When there is a parent, only the branch below maps and forwards the hit.
+		if(!m_parentContainer)
+			SendSfxEventFromChild(SfxEventType.Hit, slotIndex);
 		if(m_parentContainer)
 		{
 			if(m_loaderRef == null)
@@ -650,6 +650,7 @@ public class SfxContainer : MonoBehaviour
 			*/
 			if(Application.isPlaying == true)
 			{
+				m_anim.Stop();
 				TryToDestroy();
 			}
 			return;
