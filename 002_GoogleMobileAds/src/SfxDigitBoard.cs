@@ -130,8 +130,9 @@ public class SfxDigitBoard : UIWidget
 	{
 		List<string> names = new List<string>();
 
-		// In winding mode the shown value is the truncated running counter, not the target.
-		long number = (m_isWindingMode) ? (long)m_windingNumber : m_number;
+		// In winding mode the shown value is the truncated running counter until it reaches the
+		// target, then the target itself.
+		long number = (m_isWindingMode && !isEndWinding) ? (long)m_windingNumber : m_number;
 
 		const int kMaxRank = 100;
 		// Digits are peeled from the right and inserted at the front, so 305 yields prefix3,
@@ -253,7 +254,7 @@ public class SfxDigitBoard : UIWidget
 
 	public bool isEndWinding
 	{
-		get {return (m_number == (long)m_windingNumber);}
+		get {return ((float)m_number == m_windingNumber);}
 	}
 
 	public bool startFromZero
@@ -489,7 +490,7 @@ public class SfxDigitBoard : UIWidget
 	{
 		// Plays the loop sound each frame while the counter is short of the target, stops it once
 		// reached.
-		if (m_number == (int)m_windingNumber)
+		if ((float)m_number == m_windingNumber)
 		{
 			StopAudio();
 		}
@@ -503,7 +504,7 @@ public class SfxDigitBoard : UIWidget
 
 		// Runs while the displayed value, the counter or a pending rebuild differs from the
 		// target.
-		if (m_lastNumber != (int)m_windingNumber || m_number != (int)m_windingNumber || m_needRebuildContent)
+		if (m_lastNumber != m_number || (float)m_number != m_windingNumber || m_needRebuildContent)
 		{
 			// Direction is picked each frame and the step clamped at the target, so the counter
 			// never overshoots.
