@@ -17,6 +17,7 @@ public class SfxScreenFader : MonoBehaviour
 	// クラス変数
 	float m_lerpTimer ;
 	float m_fadeSpeed ;
+	bool m_fadeRequested ;
 	
 	void  Reset () {
 		m_colorRGB = Color.clear ;
@@ -32,6 +33,7 @@ public class SfxScreenFader : MonoBehaviour
 		if( m_colorRGB.r != color.r || m_colorRGB.g != color.g || m_colorRGB.b != color.b || m_wantAlpha != color.a ){
 			m_colorRGB = color ;
 			m_wantAlpha = m_currAlpha = color.a ;
+			m_fadeRequested = true ;
 			UpdateMesh() ;
 		}
 	}
@@ -39,6 +41,7 @@ public class SfxScreenFader : MonoBehaviour
 	// フェード開始
 	public void  StartFade ( Color colorRGB, float wantAlpha, float timeout ) {
 		bool changeFlag = false ;
+		m_fadeRequested = true ;
 		if( m_colorRGB.r != colorRGB.r || m_colorRGB.g != colorRGB.g || m_colorRGB.b != colorRGB.b ){
 			m_colorRGB = colorRGB ;
 			changeFlag = true ;
@@ -138,7 +141,9 @@ public class SfxScreenFader : MonoBehaviour
 	MeshRenderer m_renderer ;
 	
 	void  Start () {
-		Reset() ;
+		if( !m_fadeRequested ){
+			Reset() ;
+		}
 		
 		m_camera = FindObjectOfType( typeof( Camera ) ) as Camera ;
 		if( m_camera ){
