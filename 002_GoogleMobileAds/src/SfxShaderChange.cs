@@ -67,6 +67,7 @@ public class SfxShaderChange : MonoBehaviour
 			if( m_origMaterial ){
 				w.material = m_origMaterial ;
 			}
+			m_newMaterial = null ;
 		}else{
 			int index = m_altShaderIndex - 1 ;
 			Debug.Log( "1" ) ;
