@@ -155,6 +155,7 @@ public class SfxUiCtrl : UiCtrl
         // スロットに無しのカード設定
         for (var i = cardCount; i < cardSlotCount; i++)
         {
+            if (i == 3) continue;
             var slotName = string.Format("card{0:00}", 1 + i);
             _sfxContainer.SetResourceSlot(slotName, new Material(missingCard));
         }
