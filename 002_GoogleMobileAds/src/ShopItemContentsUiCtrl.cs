@@ -331,9 +331,9 @@ public class ShopItemContentsUiCtrl : UiCtrl {
 
         if (_shopItemCvData._payType == CommonDefine.ShopPaymentType.EC) CommonFunc.SendAdStoreAppTrackingUseEcEvent(); //구매
 
-        // Throws on rows whose prefab has no count label, since it is only null-checked in
+        // Skipped on rows whose prefab has no count label, as in
         // UpdateUi.
-        _curItemCountLb.text = args._normalItemCount.ToString();
+        if (_curItemCountLb != null) _curItemCountLb.text = args._normalItemCount.ToString();
 
         CvEventMgr.SendUpdateResourcesBarUiEvent();
         
