@@ -69,8 +69,15 @@ public class ShopItemDbMgr : DbMgr
 		{
 			// 取得クエリー作成
 			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM ShopItemDb where id = " + id);
-			// 結果を受け取る
-			return _GetDataFromQueryResult(query);
+			try
+			{
+				// 結果を受け取る
+				return _GetDataFromQueryResult(query);
+			}
+			finally
+			{
+				query.Release();
+			}
 		}
 		
         // Throws KeyNotFoundException on an unknown id in the old system.
