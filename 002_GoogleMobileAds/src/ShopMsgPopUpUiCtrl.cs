@@ -33,8 +33,8 @@ public class ShopMsgPopUpUiCtrl : PopUpUiCtrl
         {
             // Keeps the current x and y of the collider centre and forces only z; a value of 0
             // leaves the collider as it is.
-            var bounds = _collider.bounds;
-            _collider.center = new Vector3(bounds.center.x, bounds.center.y, _uiData._forcedColliderZ);
+            var center = _collider.center;
+            _collider.center = new Vector3(center.x, center.y, _uiData._forcedColliderZ);
         }
 
         // 메시지 업데이트
