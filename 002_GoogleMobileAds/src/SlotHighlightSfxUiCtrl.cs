@@ -25,6 +25,20 @@ public class SlotHighlightSfxUiCtrl : PopUpUiCtrl
         _uiData = uiData as SlotHighlightSfxUiData;
 
         HighlightSlot(_uiData._slotPatternGroupId, _uiData._reelUiList, _uiData._matchSlotId, _uiData._smResultDataCv);
+
+        // No effect was started, so no destroy callback will arrive to close this pop-up.
+        if (_sfxDestructChecker.Count == 0)
+        {
+            if (_uiData._sfxDestroyCb != null)
+            {
+                _uiData._sfxDestroyCb();
+            }
+
+            if (this != null)
+            {
+                Deactivate();
+            }
+        }
     }
 
     public void HighlightSlot(int slotPatternGroupId, List<UnityEngine.GameObject> reelUiList, long matchSlotId, SmResultDataCv smResultDataCv)
