@@ -87,7 +87,14 @@ public class SoundDbMgr : DbMgr
 			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM SoundDb where id = '" + (id ?? string.Empty).Replace("'", "''") + "'");
 
 			// 結果を受け取る
-			return _GetDataFromQueryResult(query);
+			try
+			{
+				return _GetDataFromQueryResult(query);
+			}
+			finally
+			{
+				query.Release();
+			}
 		}
 
         // Throws on an unknown id in the old system.
