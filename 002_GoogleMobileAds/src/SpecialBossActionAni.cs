@@ -34,8 +34,8 @@ public class SpecialBossActionAni : ActionAni
 			
 			// 攻撃回数を決める
 			var targetKaizinCardDeckUiCtrl = _kaizinCardDeckUiCtrl._BattleUiCtrl.GetKaizinCardDeckUiCtrl( _kaizinCardDeckUiCtrl._actionCvData._action._targetActorType );
-			// The hit count is reset for every attack, so the last attack decides how many hits
-			// are applied.
+			// The hit count is reset for every attack, and each attack adds that many hits
+			// to the list.
 			_maxHitCount = targetKaizinCardDeckUiCtrl.GetActivatedKaizinCount();
 			
 			// CardAttackActionCvDataを生成
@@ -73,7 +73,7 @@ public class SpecialBossActionAni : ActionAni
 		switch( eventType ){
 		case SfxEventType.Hit:
 			// Hits beyond the count are ignored; hits are used in list order.
-			if( _curHitCount < _maxHitCount ){
+			if( _curHitCount < _cardAttackActionCvDataList.Count ){
 				var targetKaizinCardDeckUiCtrl = _kaizinCardDeckUiCtrl._BattleUiCtrl.GetKaizinCardDeckUiCtrl( _kaizinCardDeckUiCtrl._actionCvData._action._targetActorType );
 				var cardAttackActionCvData = _cardAttackActionCvDataList[_curHitCount];
 				targetKaizinCardDeckUiCtrl.HandleAttackAction( cardAttackActionCvData );
