@@ -304,7 +304,7 @@ public class StageInfoUiCtrl : HorizontalSwipingUiCtrl
 
 				// 高速化のためにクローンして色情報を更新しない.
 				// つまり、Materialクローンしない.
-				if( selectCardId != 1 )
+				if( selectCardId == 0 )
 				{
 					_missionListCardThumbUiCtrl.UpdateColor( ClientViewConst._colorSetting._misionLockedCardIconColor );
 				}
