@@ -586,6 +586,7 @@ public class SupporterSceneUiCtrl : SceneUiCtrl {
 				_supporterNoList[i] = 0;
 			}
 		}
+		_curPage = 0;
 		UpdateUi();
 	}
 	
