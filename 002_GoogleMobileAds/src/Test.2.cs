@@ -60,7 +60,7 @@ public class Test : MonoBehaviour
         Event e = UnityEngine.Event.current;
         // OnGUI runs for several events per frame. Checking the event type makes this act once per
         // left press.
-        if (e.type == UnityEngine.EventType.MouseDown && e.button == 0)
+        if (e.type == UnityEngine.EventType.MouseDown && e.button == 0 && target != null)
         {
             target.SetActive(true);
         }
