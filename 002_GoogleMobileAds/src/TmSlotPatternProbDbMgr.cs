@@ -153,8 +153,9 @@ public class TmSlotPatternProbDbMgr : DbMgr {
                 } else {
                     //他タイプがない場合。
                     resultValue = baseValue;
-                    // This continue skips the Add below, so this slot is missing from resultList
-                    // and every later slot shifts down by one index.
+                    // The value is added here because this continue skips the Add below.
+                    resultList.Add( resultValue );
+                    totalValue += resultValue;
                     continue;
                 }
             } else if ( isSecondArea ) {//Lv>=B
@@ -174,6 +175,7 @@ public class TmSlotPatternProbDbMgr : DbMgr {
                     resultValue = (int)System.Math.Round( baseValue + ( baseValue * addRate ) );
                 }
             } else {//A<Lv<B
+                resultValue = baseValue;
             }
             resultList.Add( resultValue );
             totalValue += resultValue;
