@@ -258,7 +258,8 @@ public class TopMenuUiCtrl : UiCtrl
 
 	public void UpdateRemainingTimeForRecoverEnergy(TimeSpan remainingTimeToRecoverEnergy, TimeSpan remainingTimeToRecoverBattleEnergy)
 	{
-		// Reads the stored snapshot, so this must not run before the first UpdateUi has filled it.
+		// Reads the stored snapshot, so nothing is updated until the first UpdateUi has filled it.
+		if (_topMenuUiDataCv == null) return;
 		int curEnergy = _topMenuUiDataCv._userDataCv._curEnergy;
 		int maxEnergy = _topMenuUiDataCv._userDataCv._maxEnergy;
 
