@@ -88,6 +88,7 @@ public class TrainingResultUiCtrl : UiCtrl
 			PartsCategoryDataDb partsCategoryDataDb = PartsCategoryDbMgr.Instance.GetPartsCategoryDataDb(equipPartsDataDb.slot1Category);
 			PartsSockCv partsSockCv = sourceKaizinCardDataCv._partsSocks[0];
 			PartsSockCv partsSockCv2 = resultKaizinCardDataCv._partsSocks[0];
+			_slot1Ui.gameObject.SetActive(true);
 			_slot1Sp.spriteName = partsCategoryDataDb.thumbIconSpName;
 			// Example: 300 exp out of a max of 1200 shows as 25 through the "percent" caption.
 			_sourceSlot1Lb.text = CapDbMgr.GetCap("percent", RbMath.GetPercent(partsSockCv._exp, maxTrainingExp));
@@ -95,8 +96,7 @@ public class TrainingResultUiCtrl : UiCtrl
 		}
 		else
 		{
-			// Hidden slots are not turned back on anywhere here, so they stay hidden for the rest
-			// of this popup's use.
+			// Hidden slots are turned back on above when a later card's slot is valid.
 			_slot1Ui.gameObject.SetActive(false);
 		}
 		partsCategory = PartsCategoryDbMgr.GetPartsCategory(equipPartsDataDb.slot2Category);
@@ -105,6 +105,7 @@ public class TrainingResultUiCtrl : UiCtrl
 			PartsCategoryDataDb partsCategoryDataDb2 = PartsCategoryDbMgr.Instance.GetPartsCategoryDataDb(equipPartsDataDb.slot2Category);
 			PartsSockCv partsSockCv3 = sourceKaizinCardDataCv._partsSocks[1];
 			PartsSockCv partsSockCv4 = resultKaizinCardDataCv._partsSocks[1];
+			_slot2Ui.gameObject.SetActive(true);
 			_slot2Sp.spriteName = partsCategoryDataDb2.thumbIconSpName;
 			_sourceSlot2Lb.text = CapDbMgr.GetCap("percent", RbMath.GetPercent(partsSockCv3._exp, maxTrainingExp));
 			_targetSlot2Lb.text = CapDbMgr.GetCap("percent", RbMath.GetPercent(partsSockCv4._exp, maxTrainingExp));
@@ -119,6 +120,7 @@ public class TrainingResultUiCtrl : UiCtrl
 			PartsCategoryDataDb partsCategoryDataDb3 = PartsCategoryDbMgr.Instance.GetPartsCategoryDataDb(equipPartsDataDb.slot3Category);
 			PartsSockCv partsSockCv5 = sourceKaizinCardDataCv._partsSocks[2];
 			PartsSockCv partsSockCv6 = resultKaizinCardDataCv._partsSocks[2];
+			_slot3Ui.gameObject.SetActive(true);
 			_slot3Sp.spriteName = partsCategoryDataDb3.thumbIconSpName;
 			_sourceSlot3Lb.text = CapDbMgr.GetCap("percent", RbMath.GetPercent(partsSockCv5._exp, maxTrainingExp));
 			_targetSlot3Lb.text = CapDbMgr.GetCap("percent", RbMath.GetPercent(partsSockCv6._exp, maxTrainingExp));
