@@ -213,7 +213,7 @@ public class UIReel : UIWidget
     public float GetExtraSpinLeftTime( bool untilShakingStop = false ) {
         float extraSpinLeftTime = 0f;
         if( m_stage == Stage.ExtraMove || m_stage == Stage.StopImmediate ) {
-            float eTime = m_extraSpinCtx.endTime - m_extraSpinCtx.beginTime;
+            float eTime = m_extraSpinCtx.endTime - m_localTime;
             extraSpinLeftTime = eTime + (untilShakingStop? GetCurveAnimTime() : 0f);
             return Mathf.Max( 0, extraSpinLeftTime );
         } else if( m_stage == Stage.StopShakingAnim ) {
@@ -524,12 +524,13 @@ public class UIReel : UIWidget
 
         foreach( var spriteName in m_spriteNames ) {
             if( string.IsNullOrEmpty( spriteName ) ) {
+                m_sprites.Add( null );
                 continue;
             }
             UIAtlas.Sprite s = m_atlas.GetSprite( spriteName );
             m_sprites.Add( s );
         }
-        // Throws if every name was empty, since the list is then empty.
+        // The first entry is null when its name was empty.
         var sprite = m_sprites[ 0 ];
         if( sprite != null ) {
             m_firstSpriteHeight = sprite.outer.height;
