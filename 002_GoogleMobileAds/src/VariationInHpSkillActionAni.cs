@@ -4,11 +4,13 @@ using UnityEngine;
 /// </summary>
 public class VariationInHpSkillActionAni : ActionAni {
     private SkillActionCvData _actionCvData;
+    private int _runningSfxNum;
     public VariationInHpSkillActionAni (KaizinCardDeckUiCtrl kaizinCardDeckUiCtrl, SkillActionCvData actionCvData) : base (kaizinCardDeckUiCtrl) {
         this._actionCvData = actionCvData;
     }
     public override void Start (CallbackType endCb) {
         base.Start (endCb);
+        this._runningSfxNum = 0;
         SkillAction skillAction = (SkillAction)this._actionCvData._action;
         KaizinSkillDb kaizinSkillDb = KaizinSkillDbMgr.Instance.GetKaizinSkillDb (skillAction._skillDbId);
         Color effectColor = ClientViewFunc.GetColor (kaizinSkillDb._effectNumColor);
@@ -23,6 +25,7 @@ public class VariationInHpSkillActionAni : ActionAni {
             // Each effect's instance id is registered as started so the checker can follow it
             // until its later events arrive.
             this._sfxEventChecker.UpdateSfxEventType (skillEffectDispSfxUiInstanceId, SfxEventType.Start);
+            this._runningSfxNum++;
         } else {
             // 自分が対Enemy攻撃を受けた
             int activeKaizinCardUiNum = 0;
@@ -44,6 +47,7 @@ public class VariationInHpSkillActionAni : ActionAni {
                     kaizinCardUiCtrl._skillEffectDispUiCtrl.ActivateAndUpdateUi (value, effectColor);
                     kaizinCardUiCtrl.StartSkillEffectDispUiAction (new SfxEventCallback (this.SfxEventCb), ref skillEffectDispSfxUiInstanceId);
                     this._sfxEventChecker.UpdateSfxEventType (skillEffectDispSfxUiInstanceId, SfxEventType.Start);
+                    this._runningSfxNum++;
                 } else {
                     break;
                 }
@@ -79,10 +83,13 @@ public class VariationInHpSkillActionAni : ActionAni {
         switch (eventType) {
         case SfxEventType.Stop:
             break;
-        // Only Destroy ends the animation; Stop and all other events are just recorded in the
-        // checker.
+        // Only the last running effect's Destroy ends the animation; Stop and all other events are
+        // just recorded in the checker.
         case SfxEventType.Destroy:
-            this.ProcStop ();
+            this._runningSfxNum--;
+            if (this._runningSfxNum == 0) {
+                this.ProcStop ();
+            }
             break;
         default:
             break;
