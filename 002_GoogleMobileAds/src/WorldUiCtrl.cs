@@ -116,10 +116,8 @@ public class WorldUiCtrl : UiCtrl
 
 	public int GetActivatedAreaId()
 	{
-		// This indexes the UI array by position, while UpdateUi matches areas by area number.
-		GameObject curAreaUi = _areaUiList[_curAreaUiIndex];
-		AreaUiCtrl curAreaUiCtrl = curAreaUi.GetComponent<AreaUiCtrl>();
-		return curAreaUiCtrl._areaNo;
+		// Like UpdateUi, the shown area is taken from the area data, not from the UI array position.
+		return _areaDbDataList[_curAreaUiIndex].areaNo;
 	}
 
 
