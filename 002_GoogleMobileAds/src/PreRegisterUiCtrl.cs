@@ -73,9 +73,10 @@ public class PreRegisterUiCtrl : PopUpUiCtrl
         // after any call.
         if (!_isSuccessPopUp) {
             _inputUiObj.SetActive(true);
-            // The input field is refilled with the caption text each time the input panel is
-            // shown, so typed text does not survive a reopen.
-            _codeIn.text = CapDbMgr.GetCap("pre_register_code_input_msg");
+            // The input field is emptied, with the caption as its placeholder, each time the input
+            // panel is shown, so typed text does not survive a reopen.
+            _codeIn.defaultText = CapDbMgr.GetCap("pre_register_code_input_msg");
+            _codeIn.text = string.Empty;
             _noticeLb.text = CapDbMgr.GetCap("pre_register_default_msg");
         } else {
             _successUiObj.SetActive(true);
