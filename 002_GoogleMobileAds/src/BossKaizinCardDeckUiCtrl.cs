@@ -98,13 +98,14 @@ public class BossKaizinCardDeckUiCtrl : OpponentKaizinCardDeckUiCtrl
                 enemyDbData_.heroDieSfxId,
                 delegate( SfxContainer cont, SfxEventType eventType, string slotName ) {
                         // The follow-up effect starts only on the StartNext event; its own
-                        // callback, on any event, ends the sequence through cb.
+                        // callback, on its first event, ends the sequence through cb once.
                         if ( eventType == SfxEventType.StartNext ) {
+                            bool isCbCalled_ = false;
                             var sfxContrainer2_ = SfxManager.instance.LoadSfxBySfxId( 
                                 "hero_die_notify",
                                 delegate( SfxContainer con, SfxEventType type, string name ) {
                                     // 演出終了
-                                    cb();
+                                    if ( !isCbCalled_ ) { isCbCalled_ = true; cb(); }
                                 }
                             );
                             // The battle illustration is turned into a transparent material and
