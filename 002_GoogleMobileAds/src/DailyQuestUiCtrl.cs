@@ -35,9 +35,8 @@ public class DailyQuestUiCtrl : QuestUiCtrl
 	{
 		DateTime nowServerDateTime = TimeMgr.GetCurServerDateTime();
 		DateTime nowNationDateTime = TimeMgr.GetNationDateTime(nowServerDateTime);
-		// The reset target is 23:59:00 on the server date, compared against the nation-local time.
-		// If the two dates differ, the span can be off by a day or come out negative.
-		DateTime mResetDt = new DateTime(nowServerDateTime.Year, nowServerDateTime.Month, nowServerDateTime.Day, 23, 59, 00);	
+		// The reset target is 23:59:00 on the nation-local date, compared against the nation-local time.
+		DateTime mResetDt = new DateTime(nowNationDateTime.Year, nowNationDateTime.Month, nowNationDateTime.Day, 23, 59, 00);	
 		TimeSpan time = mResetDt - nowNationDateTime; // 남은 시간 계산
 
 		// Only hours, minutes and seconds are shown, so any whole days in the span are dropped.
