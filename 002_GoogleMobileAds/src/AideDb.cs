@@ -230,6 +230,7 @@ public class AideDbMgr : DbMgr {
         if (_aideDbDataDic.ContainsKey(id) == false && RbDebug.newDbSystem) {
             SQLiteQuery qr = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM AideDb where id = " + id);
             ret = _GetDataFromQueryResult(qr);
+            qr.Release();
             _aideDbDataDic.Add(id, ret);
         }
 
