@@ -125,6 +125,7 @@ public class AgitDbMgr : DbMgr {
         if (RbDebug.newDbSystem) {
             SQLiteQuery qr = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM AgitDb where id = " + id);
             if (!qr.Step()) {
+                qr.Release();
                 return null;
             }
 
@@ -140,6 +141,7 @@ public class AgitDbMgr : DbMgr {
 
             // The color column stores a JSON object as text.
             string colorJsonStr = qr.GetString("color");
+            qr.Release();
             record.color = JsonFx.Json.JsonReader.Deserialize<ColorRecord> (colorJsonStr);
 
             AgitDbData agitDbData = new AgitDbData(record);
