@@ -126,6 +126,7 @@ public class CoreCapDbMgr : DbMgr
 			var q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM CoreCapDb where id = '" + EscapeSqlText(id) + "'");
 
 			var capDB = _GetDataFromQueryResult(q);
+			q.Release();
 			if (capDB == null) {
 				return text;
 			}
@@ -218,6 +219,7 @@ public class CoreCapDbMgr : DbMgr
 		if(RbDebug.newDbSystem) {
 			var q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM CoreCapDb where id = '" + EscapeSqlText(id) + "'");
 			var capDB = _GetDataFromQueryResult(q);
+			q.Release();
 			return capDB != null;
 		}
 
