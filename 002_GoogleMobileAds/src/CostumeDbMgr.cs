@@ -160,6 +160,7 @@ public class CostumeDbMgr : DbMgr
 			// as id.
 			SQLiteQuery q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM CostumeDb where id = " + id + " and leaderId = " + leaderId);
 			CostumeDbData result = _GetDataFromQueryResult(q);
+			q.Release();
 			return result;
 		}
 		else
