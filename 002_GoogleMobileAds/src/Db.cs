@@ -163,6 +163,7 @@ public class Db {
         string myString = qr.GetString("name");
         Debug.Log("name=" + myString);
 
+        qr.Release();
         db.Close();
     }
 
