@@ -90,6 +90,7 @@ public class DeckBuffDbMgr : DbMgr
 			// qualifying threshold.
 			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM DeckBuffDb where matchCount <= " + matchCount + " ORDER BY matchCount DESC");
 			DeckBuffDbData deckBuffDb = _GetDataFromQueryResult(query);
+			query.Release();
 
 			return deckBuffDb;
 		}
