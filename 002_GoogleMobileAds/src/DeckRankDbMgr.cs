@@ -67,6 +67,7 @@ public class DeckRankDbMgr : DbMgr
 			// No row leaves deckRankDb null, and a null cap id is then passed on as it is.
 			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM DeckRankDb where minDeckCp <= " + deckCp + " ORDER BY minDeckCp DESC");
 			DeckRankDbData deckRankDb = _GetDataFromQueryResult(query);
+			query.Release();
 
 			return CapDbMgr.GetCap(deckRankDb != null ? deckRankDb.rankCapId : null);
 		}
