@@ -104,7 +104,9 @@ public class DnaCodeDbMgr : DbMgr {
 		if (RbDebug.newDbSystem)
 		{
 			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM DnaCodeDb where id = " + id);
-			return _GetDataFromQueryResult(query);
+			DnaCodeDbData result = _GetDataFromQueryResult(query);
+			query.Release();
+			return result;
 		}
 
         // An unknown id throws KeyNotFoundException.
@@ -144,6 +146,7 @@ public class DnaCodeDbMgr : DbMgr {
             
             SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, sql);
             DnaCodeDbData dnaCodeDbData = _GetDataFromQueryResult(query);
+            query.Release();
             // When no row matches, the result is null and reading .id throws.
             return dnaCodeDbData.id;
         }
