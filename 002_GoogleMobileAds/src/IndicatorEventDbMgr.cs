@@ -83,6 +83,7 @@ public class IndicatorEventDbMgr : DbMgr
 		if (RbDebug.newDbSystem) {
 			SQLiteQuery q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM IndicatorEventDb where id = " + id);
 			IndicatorEventDataDb indicatorEventDataDb = _GetDataFromQueryResult(q);
+			q.Release();
 			
 			return indicatorEventDataDb;
 		}
