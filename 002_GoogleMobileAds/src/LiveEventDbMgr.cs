@@ -95,7 +95,9 @@ public class LiveEventDbMgr : DbMgr
 		if ( RbDebug.newDbSystem ) {
 			var q = new SQLiteQuery( Db.kaizinDb,
 									string.Format( "SELECT * FROM LiveEventAssetDb where id = {0}", id ) );
-			return _GetDataFromQueryResult( q );
+			var result = _GetDataFromQueryResult( q );
+			q.Release();
+			return result;
 		}
 
 		// 指定のIDと一致するマスタデータを得る
