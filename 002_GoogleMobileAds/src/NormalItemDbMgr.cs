@@ -135,7 +135,9 @@ public class NormalItemDbMgr : DbMgr
 		if (RbDebug.newDbSystem) {
 			// id is a long, so the concatenated SQL can hold only a number.
 			var q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM NormalItemDb where id = " + id);
-			return _GetDataFromQueryResult(q);
+			var result = _GetDataFromQueryResult(q);
+			q.Release();
+			return result;
 		} else {
 			// Throws for an unknown id, unlike the SQLite branch, which returns null.
 			return _normalItemDbDataDic[ id ];
