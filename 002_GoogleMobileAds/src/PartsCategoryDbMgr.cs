@@ -81,7 +81,9 @@ public class PartsCategoryDbMgr : DbMgr
 	{
 		if (RbDebug.newDbSystem) {
 			var q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM PartsCategoryDataDb where id = " + partsCategoryId);
-			return _GetDataFromQueryResult(q);
+			var result = _GetDataFromQueryResult(q);
+			q.Release();
+			return result;
 		} else {
 			// Throws for an unknown id, while the SQLite branch returns null.
 			PartsCategoryDataDb partsCatgoryDbData = _partsCategoryDataDbDic[partsCategoryId];
