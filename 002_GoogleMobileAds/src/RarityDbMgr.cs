@@ -145,7 +145,9 @@ public class RarityDbMgr : DbMgr
 		if (RbDebug.newDbSystem) {
 
 			var q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM RarityDb where id = " + id);
-			return _GetDataFromQueryResult(q);
+			var result = _GetDataFromQueryResult(q);
+			q.Release();
+			return result;
 		}
 		
 		RarityDbData data = this._dbDataDic[id];
