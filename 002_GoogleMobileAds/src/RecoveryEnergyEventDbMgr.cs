@@ -78,7 +78,9 @@ public class RecoveryEnergyEventDbMgr : DbMgr
 	{
 		if (RbDebug.newDbSystem) {
 			var q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM RecoveryEnergyEventDb where id = " + id);
-			return _GetDataFromQueryResult(q);
+			var result = _GetDataFromQueryResult(q);
+			q.Release();
+			return result;
 		}
 		return _recoveryEnergyEventDataDbDic[id];
 	}
