@@ -114,7 +114,9 @@ public class RewardTypeDbMgr : DbMgr
 	{
 		if (RbDebug.newDbSystem) {
 			var q = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM RewardTypeDb where id = " + id);
-			return _GetDataFromQueryResult(q);
+			var result = _GetDataFromQueryResult(q);
+			q.Release();
+			return result;
 		}
 
 		var data = this._rewardTypeDbDataDic[id];
