@@ -96,7 +96,9 @@ public class SpeakerDbMgr : DbMgr
 			// 取得クエリー作成
 			SQLiteQuery query = new SQLiteQuery(Db.kaizinDb, "SELECT * FROM SpeakerDb where id = " + id);
 			// 結果を受け取る
-			return _GetDataFromQueryResult(query);
+			SpeakerDbData result = _GetDataFromQueryResult(query);
+			query.Release();
+			return result;
 		}
 
         if (_speakerDbDataDic.ContainsKey(id))
