@@ -239,6 +239,7 @@ public class TacticsMachSlotPatternDbMgr : SlotPatternDbMgr
             // A duplicate id makes Dictionary.Add throw.
             _tmSlotPatternDbDic.Add( Data.id, Data );
         }
+        Query.Release();
     }
 
     public TacticsMachSlotPatternDbData GetTmSlotPatternDataDb( int id )
