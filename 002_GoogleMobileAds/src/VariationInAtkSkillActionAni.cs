@@ -1,11 +1,12 @@
 
 /// <summary>
 /// Shows the skill value in the skill's colour on the acting card, or on every active card, and
-/// hides them all when an effect is destroyed.
+/// hides them all when the last effect is destroyed.
 /// </summary>
 public class VariationInAtkSkillActionAni : ActionAni
 {
 	private SkillActionCvData _actionCvData;
+	private int _runningSfxNum;
 
 	public VariationInAtkSkillActionAni( KaizinCardDeckUiCtrl kaizinCardDeckUiCtrl, SkillActionCvData actionCvData )
 		:base( kaizinCardDeckUiCtrl )
@@ -16,6 +17,7 @@ public class VariationInAtkSkillActionAni : ActionAni
 	public override void Start( CallbackType endCb )
 	{
 		base.Start( endCb );
+		_runningSfxNum = 0;
 		
 		var action = _actionCvData._action as SkillAction;
 		
@@ -32,6 +34,7 @@ public class VariationInAtkSkillActionAni : ActionAni
 			kaizinCardUiCtrl.StartSkillEffectDispUiAction( SfxEventCb, ref sfxInsId );
 			// Each started effect is registered with the checker by its instance id.
 			_sfxEventChecker.UpdateSfxEventType( sfxInsId, SfxEventType.Start );
+			_runningSfxNum++;
 		} else {
 			foreach( var kaizinCardUiCtrl in _kaizinCardDeckUiCtrl._KaizinCardUiCtrlList ){
 				if( kaizinCardUiCtrl.IsActive() ){
@@ -39,6 +42,7 @@ public class VariationInAtkSkillActionAni : ActionAni
 					kaizinCardUiCtrl._skillEffectDispUiCtrl.ActivateAndUpdateUi( action._value, color );
 					kaizinCardUiCtrl.StartSkillEffectDispUiAction( SfxEventCb, ref sfxInsId );
 					_sfxEventChecker.UpdateSfxEventType( sfxInsId, SfxEventType.Start );
+					_runningSfxNum++;
 				}
 			}
 		}
@@ -66,9 +70,12 @@ public class VariationInAtkSkillActionAni : ActionAni
 		_sfxEventChecker.UpdateSfxEventType( cont.GetInstanceID(), eventType );
 		
 		switch( eventType ){
-		// The first Destroy ends the animation without waiting for the other cards' effects.
+		// Only the last running effect's Destroy ends the animation.
 		case SfxEventType.Destroy:
-			ProcStop();
+			_runningSfxNum--;
+			if( _runningSfxNum == 0 ){
+				ProcStop();
+			}
 			break;
 		}
 	}
