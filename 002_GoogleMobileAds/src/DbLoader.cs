@@ -32,11 +32,11 @@ public class DbLoader<T> {
         } else {
             startIndex = 0;
         }
-        string hoge = Encoding.UTF8.GetString(textAsset.bytes, startIndex, textAsset.bytes.Length - startIndex);
+        string json = Encoding.UTF8.GetString(textAsset.bytes, startIndex, textAsset.bytes.Length - startIndex);
 
-        CDBObject<List<T>> hogehoge = JsonReader.Deserialize<CDBObject<List<T>>> (hoge);
+        CDBObject<List<T>> dbObject = JsonReader.Deserialize<CDBObject<List<T>>> (json);
 
-        List<T> records = hogehoge.records; 
+        List<T> records = dbObject.records; 
         foreach (T record in records) {
             dataDbList.Add(record);
         }
