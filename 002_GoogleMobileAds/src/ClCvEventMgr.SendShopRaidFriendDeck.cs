@@ -276,7 +276,7 @@ public partial class ClCvEventMgr
     }
     
     //	ロック
-    public static void SendLcokItemEvent(System.EventArgs eventArgs = null)
+    public static void SendLockItemEvent(System.EventArgs eventArgs = null)
     {
         CallEventHandler(HandleLockItemEvent, eventArgs);
     }

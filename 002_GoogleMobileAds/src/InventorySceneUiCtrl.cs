@@ -143,7 +143,7 @@ public class InventorySceneUiCtrl : SceneUiCtrl
 
 	public void HandleLockItem(long lockItemNo)
 	{
-		ClCvEventMgr.SendLcokItemEvent(new ClCvEventMgr.LockItemEventArgs(lockItemNo, _currentMenuIndex + 1));
+		ClCvEventMgr.SendLockItemEvent(new ClCvEventMgr.LockItemEventArgs(lockItemNo, _currentMenuIndex + 1));
 	}
 
 	private void HandleResSellItemEvent(System.EventArgs eventArgs)
