@@ -390,16 +390,13 @@ public partial class ClCvEventMgr
 		}
 	}
 
-	/// <summary>
-	/// The field keeps the name _aradDbId and holds the ID passed in.
-	/// </summary>
 	public class ReqUpdateAreaDataEventArgs : System.EventArgs
 	{
-		public int _aradDbId;
+		public int _areaDbId;
 
-		public ReqUpdateAreaDataEventArgs(int aradDbId)
+		public ReqUpdateAreaDataEventArgs(int areaDbId)
 		{
-			_aradDbId = aradDbId;
+			_areaDbId = areaDbId;
 		}
 	}
 

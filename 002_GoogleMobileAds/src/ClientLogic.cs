@@ -763,13 +763,13 @@ public class ClientLogic
 
         // An area that is already loaded is answered at once. Otherwise the answer is sent after
         // the fetch.
-        if (_worldData.IsAreaDataUpdated(reqUpDateAreaDataGvEventArgs._aradDbId))
+        if (_worldData.IsAreaDataUpdated(reqUpDateAreaDataGvEventArgs._areaDbId))
         {
             ClCvEventMgr.SendResUpdateAreaDataEvent(null);
         }
         else
         {
-            SendGetMissionArea(reqUpDateAreaDataGvEventArgs._aradDbId, () =>
+            SendGetMissionArea(reqUpDateAreaDataGvEventArgs._areaDbId, () =>
             {
                 ClCvEventMgr.SendResUpdateAreaDataEvent(null);
             });
