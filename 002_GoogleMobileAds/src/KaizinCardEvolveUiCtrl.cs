@@ -158,9 +158,9 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 		//. 진화시 필요 요구 수.
 		int row1ReqMat = 0;
 
-		int row1IsMaster = 0;
-		int row2IsMaster = 0;
-		int row3IsMaster = 0;
+		int mat1ReqCount = 0;
+		int mat2ReqCount = 0;
+		int mat3ReqCount = 0;
 
 		// The checkbox states are copied into the shared selection data on each refresh, so the
 		// evolve request built later carries the current choice.
@@ -219,11 +219,9 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 					isExistReqNormItem = true;
 				}
 
-				// Despite the names, row1IsMaster..row3IsMaster hold the required material counts
-				// per row, not flags; zero means the row needs nothing.
-				row1IsMaster = evolutionDbData.matCnt1;
-				row2IsMaster = evolutionDbData.matCnt2;
-				row3IsMaster = evolutionDbData.matCnt3;
+				mat1ReqCount = evolutionDbData.matCnt1;
+				mat2ReqCount = evolutionDbData.matCnt2;
+				mat3ReqCount = evolutionDbData.matCnt3;
 
 				//.
 				NGUITools.SetActive(_targetCardUiCtrl.gameObject, true);
@@ -242,7 +240,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 			}
 
 			//.
-			if (isExistReqNormItem == true && row1ReqMat > 0 && row2IsMaster > 0)
+			if (isExistReqNormItem == true && row1ReqMat > 0 && mat2ReqCount > 0)
 			{
 				NGUITools.SetActive(_useAllEvolveItemBt2.gameObject, true);
 			}
@@ -251,7 +249,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 				NGUITools.SetActive(_useAllEvolveItemBt2.gameObject, false);
 			}
 			//.
-			if (isExistReqNormItem == true && row1ReqMat > 0 && row3IsMaster > 0)
+			if (isExistReqNormItem == true && row1ReqMat > 0 && mat3ReqCount > 0)
 			{
 				NGUITools.SetActive(_useAllEvolveItemBt3.gameObject, true);
 			}
@@ -268,7 +266,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 
 		//. 재료 진화 원소 UI.
 		_materialUiCtrl.UpdateUi(evolutionDbData, mat1KaizinCardDataCvList, mat2KaizinCardDataCvList, mat3KaizinCardDataCvList, mat1PartsCardDataCvList, mat2PartsCardDataCvList, mat3PartsCardDataCvList,
-										row1IsMaster, row2IsMaster, row3IsMaster, masterEvolutionItemCount, _useAllEvolveItemBt2.isChecked, _useAllEvolveItemBt3.isChecked);
+										mat1ReqCount, mat2ReqCount, mat3ReqCount, masterEvolutionItemCount, _useAllEvolveItemBt2.isChecked, _useAllEvolveItemBt3.isChecked);
 
 		//. 진화를 위해 필요한 골드.
 		var requiredMoney = _uiData._kaizinCardEnhanceSceneUiCtrl.GetRequiredMoneyToEvolve();
@@ -293,9 +291,9 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 		var mat3NormItemId = _uiData._kaizinCardEnhanceSceneUiCtrl._evolveSelectedCardData._mat3NormItemId;
 
 		//. 진화를 진행하기 위해 필요한 재료가 충분한 지 여부. (파워더스트는 이하계산에서 따로 추가됨)
-		var isEnoughMat1 = IsExistMaterial(row1IsMaster, mat1KaizinCardDataCvList, mat1PartsCardDataCvList, mat1NormItemId);
-		var isEnoughMat2 = IsExistMaterial(row2IsMaster, mat2KaizinCardDataCvList, mat2PartsCardDataCvList, mat2NormItemId);
-		var isEnoughMat3 = IsExistMaterial(row3IsMaster, mat3KaizinCardDataCvList, mat3PartsCardDataCvList, mat3NormItemId);
+		var isEnoughMat1 = IsExistMaterial(mat1ReqCount, mat1KaizinCardDataCvList, mat1PartsCardDataCvList, mat1NormItemId);
+		var isEnoughMat2 = IsExistMaterial(mat2ReqCount, mat2KaizinCardDataCvList, mat2PartsCardDataCvList, mat2NormItemId);
+		var isEnoughMat3 = IsExistMaterial(mat3ReqCount, mat3KaizinCardDataCvList, mat3PartsCardDataCvList, mat3NormItemId);
 
 		//. 파워더스트 일괄사용 버튼을 눌렀을 경우의 계산
 		if (_useAllEvolveItemBt2.isChecked)
@@ -326,15 +324,15 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 		}
 
 		//. 요구 갯수가 없어 재료가 없을 경우에는 충분한 것으로 간주.
-		if (row1IsMaster == 0)
+		if (mat1ReqCount == 0)
 		{
 			isEnoughMat1 = true;
 		}
-		if (row2IsMaster == 0)
+		if (mat2ReqCount == 0)
 		{
 			isEnoughMat2 = true;
 		}
-		if (row3IsMaster == 0)
+		if (mat3ReqCount == 0)
 		{
 			isEnoughMat3 = true;
 		}
