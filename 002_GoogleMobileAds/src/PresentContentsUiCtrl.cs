@@ -105,30 +105,29 @@ public class PresentContentsUiCtrl : UiCtrl
 
 	private void SetDefaultGiftDesc(int giftType)
 	{
-		// Despite its name this holds the resolved caption text, not an id; a gift type with no
-		// case leaves the label empty.
-		string capId = string.Empty;
+		// A gift type with no case leaves the label empty.
+		string capMsg = string.Empty;
 
 		switch(giftType)
 		{
-		case (int)GiftType.General: capId = CapDbMgr.GetCap("gift_default_msg_general"); break;
-			case (int)GiftType.DailyReward: capId = CapDbMgr.GetCap("gift_default_msg_dailyReward"); break;
-			case (int)GiftType.AttendPntReward: capId = CapDbMgr.GetCap("gift_default_msg_attendPntReward"); break;
-			case (int)GiftType.InvitorReward: capId = CapDbMgr.GetCap("gift_default_msg_invitorReward"); break;
-			case (int)GiftType.InviteeReward: capId = CapDbMgr.GetCap("gift_default_msg_inviteeReward"); break;
-			case (int)GiftType.InventoryFull: capId = CapDbMgr.GetCap("gift_default_msg_inventoryFull"); break;
-			case (int)GiftType.EventReward: capId = CapDbMgr.GetCap("gift_default_msg_eventReward"); break;
-			case (int)GiftType.CollectionReward: capId = CapDbMgr.GetCap("gift_default_msg_collectionReward"); break;
-			case (int)GiftType.ShortTermAttendReward: capId = CapDbMgr.GetCap("gift_default_msg_ShortTermAttendReward"); break;
-			case (int)GiftType.RetentionReward: capId = CapDbMgr.GetCap("gift_default_msg_RetentionReward"); break;
-			case (int)GiftType.DailyAttendReward: capId = CapDbMgr.GetCap("gift_default_msg_DailyAttendReward"); break;
-			case (int)GiftType.DailyQuestReward: capId = CapDbMgr.GetCap("gift_default_msg_DailyQuestReward"); break;
-			case (int)GiftType.CombackRetentionReward: capId = CapDbMgr.GetCap("gift_default_msg_CombackRetentionReward"); break;
-			case (int)GiftType.PackageBuy: capId = CapDbMgr.GetCap("gift_default_msg_PackageBuy"); break;
-			case (int)GiftType.AchievementReward: capId = CapDbMgr.GetCap("gift_default_msg_AchievementReward"); break;
+		case (int)GiftType.General: capMsg = CapDbMgr.GetCap("gift_default_msg_general"); break;
+			case (int)GiftType.DailyReward: capMsg = CapDbMgr.GetCap("gift_default_msg_dailyReward"); break;
+			case (int)GiftType.AttendPntReward: capMsg = CapDbMgr.GetCap("gift_default_msg_attendPntReward"); break;
+			case (int)GiftType.InvitorReward: capMsg = CapDbMgr.GetCap("gift_default_msg_invitorReward"); break;
+			case (int)GiftType.InviteeReward: capMsg = CapDbMgr.GetCap("gift_default_msg_inviteeReward"); break;
+			case (int)GiftType.InventoryFull: capMsg = CapDbMgr.GetCap("gift_default_msg_inventoryFull"); break;
+			case (int)GiftType.EventReward: capMsg = CapDbMgr.GetCap("gift_default_msg_eventReward"); break;
+			case (int)GiftType.CollectionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_collectionReward"); break;
+			case (int)GiftType.ShortTermAttendReward: capMsg = CapDbMgr.GetCap("gift_default_msg_ShortTermAttendReward"); break;
+			case (int)GiftType.RetentionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_RetentionReward"); break;
+			case (int)GiftType.DailyAttendReward: capMsg = CapDbMgr.GetCap("gift_default_msg_DailyAttendReward"); break;
+			case (int)GiftType.DailyQuestReward: capMsg = CapDbMgr.GetCap("gift_default_msg_DailyQuestReward"); break;
+			case (int)GiftType.CombackRetentionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_CombackRetentionReward"); break;
+			case (int)GiftType.PackageBuy: capMsg = CapDbMgr.GetCap("gift_default_msg_PackageBuy"); break;
+			case (int)GiftType.AchievementReward: capMsg = CapDbMgr.GetCap("gift_default_msg_AchievementReward"); break;
 		}
 
-		_descLb.text = capId;
+		_descLb.text = capMsg;
 	}
 
 	private void UpdateIconAndNameUi(RewardQuantityCvData rewardQuantity, ref string name)
