@@ -317,7 +317,7 @@ public class KaizinCardEquipPartsUiCtrl : UiCtrl {
 		int curEnergy = ClCvCommonInterface.Instance._clCtrl.GetCurEnergy();
 		if (curEnergy < equipPartsDataDb.equipEnergy) {
 			// 不足している場合はポップアップを開く
-			int itemCnt = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(1L);
+			int itemCnt = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(CommonDefine.NormalItem.RECOVER_FULL_POTION_ITEM_ID);
 			CommonMethod.ProcRaidFailedByNotEnoughEnergy(false, itemCnt, Entity.ContentType.Equip);
 			return ;
 		}

@@ -153,7 +153,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 		var mat3AllEquippedOrLinkedOrLock = _uiData._kaizinCardEnhanceSceneUiCtrl._evolveSelectedCardData._mat3_AllEquippedOrLinkedOrLock;
 
 		//. 보유 진화 아이템 수.
-		var masterEvolutionItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(23L);   //. 마스터 진화 아이템.
+		var masterEvolutionItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(CommonDefine.NormalItem.MASTER_EVOLVE_ITEM_ID);   //. 마스터 진화 아이템.
 		
 		//. 진화시 필요 요구 수.
 		int row1ReqMat = 0;
@@ -657,7 +657,7 @@ public class KaizinCardEvolveUiCtrl : UiCtrl
 		//. 진화 원소의 itemId 가져오기.
 		var mat1NormItemId = _uiData._kaizinCardEnhanceSceneUiCtrl._evolveSelectedCardData._masterEvolveItemId;
 		//. 보유 진화 원소 수.
-		var masterEvolutionItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(23L);
+		var masterEvolutionItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(CommonDefine.NormalItem.MASTER_EVOLVE_ITEM_ID);
 		//. 진화 대상의 카이진 카드 조회.
 		var kaizinCardDataCv = _uiData._kaizinCardEnhanceSceneUiCtrl._evolveSelectedCardData._evolveBaseCardDataCv;
 		//. 카이진 카드 DB 데이터.

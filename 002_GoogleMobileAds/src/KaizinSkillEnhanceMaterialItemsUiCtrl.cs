@@ -100,8 +100,8 @@ public class KaizinSkillEnhanceMaterialItemsUiCtrl : UiCtrl
 	/// </summary>
 	void UpdateUseStatProtector(bool activateNotEnoughPopUpUi = false)
 	{
-		_statProtectorThumbUiCtrl.ActivateAndUpdateUi(2);
-		int curNormalItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(2L);
+		_statProtectorThumbUiCtrl.ActivateAndUpdateUi(CommonDefine.NormalItem.PARTS_STAT_PROTECTOR_ITEM_ID);
+		int curNormalItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(CommonDefine.NormalItem.PARTS_STAT_PROTECTOR_ITEM_ID);
 		_statProtectorCountLb.text = curNormalItemCount.ToString();
 
 		if (_useStatProtectorBt.isChecked)
@@ -144,7 +144,7 @@ public class KaizinSkillEnhanceMaterialItemsUiCtrl : UiCtrl
 	/// </summary>
 	void BuyItemCb()
 	{
-		int curNormalItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(2L);
+		int curNormalItemCount = ClCvCommonInterface.Instance._clCtrl.GetCurNormalItemCount(CommonDefine.NormalItem.PARTS_STAT_PROTECTOR_ITEM_ID);
 		_statProtectorCountLb.text = curNormalItemCount.ToString();
 	}
 	#endregion
