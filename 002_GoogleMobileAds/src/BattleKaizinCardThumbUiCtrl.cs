@@ -20,7 +20,7 @@ public class BattleKaizinCardThumbUiCtrl : UiCtrl {
         base.Init (initData);
 
         this._kaizinCardThumbUiCtrl = this._KaizinCardThumbUi._go.GetComponent <KaizinCardThumbUiCtrl>();
-        this._kaizinCardThumbUiCtrl.Init ((IUiInitData)null);
+        this._kaizinCardThumbUiCtrl.Init (null);
     }
 
     public void ActivateAndUpdateUi (BattleKaizinCardCvData cvData) {

@@ -26,7 +26,7 @@ public class CharSelectScene : Scene{
         var args = eventArgs as ClCvEventMgr.ReqSelectCharEventArgs;
         int leaderId = args._leaderId;
 
-        var leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData( (long)leaderId );
+        var leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData( leaderId );
 
         var createPlayerParam = new Entity.CreatePlayerParam();
         createPlayerParam.idType = _clientLogic._accountClData._idType;

@@ -285,7 +285,7 @@ public class ClientCommonFunc
     public static float ConvertColorIntToFloat(int colorValue)
     {
         // Only values above 255 are clamped; a negative input gives a negative result.
-        float ret = (float)colorValue / 255.0f;
+        float ret = colorValue / 255.0f;
         if(ret > 1.0f)
             ret = 1.0f;
         

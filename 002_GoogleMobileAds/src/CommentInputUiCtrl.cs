@@ -115,7 +115,7 @@ public class CommentInputUiCtrl : PopUpUiCtrl
                     }
                     else
                     {
-                        PopUpUiData conspiracyPopup = new MsgPopUpUiData(UiId.PopUpUi_Msg, conspiracy, (List<BtData>)null, MsgPopUpUiType.CloseByTouch);
+                        PopUpUiData conspiracyPopup = new MsgPopUpUiData(UiId.PopUpUi_Msg, conspiracy, null, MsgPopUpUiType.CloseByTouch);
                         CvEventMgr.SendActivateQueuedPopUpUiEvent(new CvEventMgr.ActivateQueuedPopUpUiEventArgs(conspiracyPopup, null));
                     }                
                 }

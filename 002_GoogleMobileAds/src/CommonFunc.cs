@@ -33,23 +33,23 @@ public static class CommonFunc
 		int normalItemId = -1;
 		switch (shopPaymentType)
 		{
-		case (int)ShopPaymentType.SpiritStone:
+		case ShopPaymentType.SpiritStone:
 			normalItemId = (int)NormalItemId.SpiritStone;
 			break;
 
-		case (int)ShopPaymentType.EmpireCoin:
+		case ShopPaymentType.EmpireCoin:
 			normalItemId = (int)NormalItemId.EmpireCoin;
 			break;
 
-		case (int)ShopPaymentType.PremiumGachaTicket:
+		case ShopPaymentType.PremiumGachaTicket:
 			normalItemId = (int)NormalItemId.PremiumGachaTicket;
 			break;
 
-		case (int)ShopPaymentType.EventGachaTicket:
+		case ShopPaymentType.EventGachaTicket:
 			normalItemId = (int)NormalItemId.EventGachaTicket;
 			break;
 
-		case (int)ShopPaymentType.KaizingGachaTicket:
+		case ShopPaymentType.KaizingGachaTicket:
 			normalItemId = (int)NormalItemId.KaizinGachaTicket;
 			break;
 		}

@@ -155,7 +155,7 @@ public class ConspiracyGachaUiCtrl : UiCtrl
 		                                      {
 			var args = resEventArgs as ClCvEventMgr.ResLeaderDataCvEventArgs;
 			var leaderDataCv = args._leaderDataCv;
-			leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData((long)leaderDataCv._leaderId);
+			leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData(leaderDataCv._leaderId);
 		});
 		_gachaKaizinCardUiCtrl.Deactivate();
 		_ConPointBar.SetActive(false);

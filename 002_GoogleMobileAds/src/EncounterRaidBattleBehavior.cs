@@ -189,12 +189,12 @@ public class EncounterRaidBattleBehavior : RaidBattleBehavior
                                             int categoryType = ClientCommonFunc.GetItemCategoryType( itemId );
                                             // Gifts whose reason is 48 are left out of the
                                             // acquired list.
-                                            if( categoryType == ( int )ItemCategoryType.KaizinCard && rewardQuantity.reason != 48 )
+                                            if( categoryType == ItemCategoryType.KaizinCard && rewardQuantity.reason != 48 )
                                             {
                                                 ( this._raidBattleScene._battleRewardData as RaidBattleRewardData ).AddAcquiredKaizinCardId( rewardQuantity.id );
                                             }
 
-                                            if( categoryType == ( int )ItemCategoryType.PartsCard && rewardQuantity.reason != 48 )
+                                            if( categoryType == ItemCategoryType.PartsCard && rewardQuantity.reason != 48 )
                                             {
                                                 ( this._raidBattleScene._battleRewardData as RaidBattleRewardData ).AddAcquiredPartsCardId( rewardQuantity.id );
                                             }

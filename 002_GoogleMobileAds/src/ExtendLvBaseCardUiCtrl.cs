@@ -51,7 +51,7 @@ public class ExtendLvBaseCardUiCtrl : UiCtrl
 					
 					string actCap = null;
 					string actIconSpName = null;
-					ClientViewFunc.GetBuffActionInfo((ActionType)kaizinCardDbData.buffActionType, ref actCap, ref actIconSpName);
+					ClientViewFunc.GetBuffActionInfo(kaizinCardDbData.buffActionType, ref actCap, ref actIconSpName);
 					_BuffActionTypeLb.text = CapDbMgr.GetCap(actCap);
 
 					NGUITools.SetActive(_SlotIconSp.gameObject, true);

@@ -54,7 +54,7 @@ public class ExtendLvTargetCardUiCtrl : UiCtrl
 
 				string actCap = null;
 				string actIconSpName = null;
-				ClientViewFunc.GetBuffActionInfo((ActionType)kaizinCardDbData.buffActionType, ref actCap, ref actIconSpName);
+				ClientViewFunc.GetBuffActionInfo(kaizinCardDbData.buffActionType, ref actCap, ref actIconSpName);
 				_BuffActionTypeLb.text = CapDbMgr.GetCap(actCap);
 
 				NGUITools.SetActive(_SlotIconSp.gameObject, true);

@@ -104,7 +104,7 @@ public class InventoryScene : Scene
 				{
 					//売れたアイテムの種類をチェック
 					//カイジンカードだったら
-					if(param._itemCategory == (int)CommonDefine.ItemCategoryType.KaizinCard)
+					if(param._itemCategory == CommonDefine.ItemCategoryType.KaizinCard)
 					{
 						//売れたカイジンカードのD-Bから消去
 						_clientLogic._kaizinCardMgr.DeleteKaizinCards(changeData.removedItems);
@@ -115,7 +115,7 @@ public class InventoryScene : Scene
 						// list is rebuilt without the sold ones.
 						kaizinLabScene.SendUpdateKaizinCardListEvent(); 
 					}
-					else if(param._itemCategory == (int)CommonDefine.ItemCategoryType.PartsCard)
+					else if(param._itemCategory == CommonDefine.ItemCategoryType.PartsCard)
 					{
 						//売れたパーツカードのD-Bから消去
 						_clientLogic._partsCardMgr.DeletePartsCards(changeData.removedItems);
@@ -141,7 +141,7 @@ public class InventoryScene : Scene
 		
 		//ロックするアイテムの種類をチェック
 		//カイジンカードだったら
-		if(param._itemCategory == (int)CommonDefine.ItemCategoryType.KaizinCard)
+		if(param._itemCategory == CommonDefine.ItemCategoryType.KaizinCard)
 		{
 			//カイジンカードのD-Bをロックさせる
 			_clientLogic._kaizinCardMgr.LockKaizinCard(param._LockItemNo);

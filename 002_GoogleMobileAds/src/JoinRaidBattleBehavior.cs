@@ -227,12 +227,12 @@ public class JoinRaidBattleBehavior : RaidBattleBehavior
                                     {
                                         int itemId = rewardQuantity.id;
                                         int categoryType = ClientCommonFunc.GetItemCategoryType( itemId );
-                                        if( categoryType == ( int )ItemCategoryType.KaizinCard && rewardQuantity.reason != 48 )
+                                        if( categoryType == ItemCategoryType.KaizinCard && rewardQuantity.reason != 48 )
                                         {
                                             ( this._raidBattleScene._battleRewardData as RaidBattleRewardData ).AddAcquiredKaizinCardId( rewardQuantity.id );
                                         }
 
-                                        if( categoryType == ( int )ItemCategoryType.PartsCard && rewardQuantity.reason != 48 )
+                                        if( categoryType == ItemCategoryType.PartsCard && rewardQuantity.reason != 48 )
                                         {
                                             ( this._raidBattleScene._battleRewardData as RaidBattleRewardData ).AddAcquiredPartsCardId( rewardQuantity.id );
                                         }

@@ -313,11 +313,11 @@ public class KaizinCardEnhanceScene : Scene
             materialId = baseCardId;
         }
 
-        if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)CommonDefine.ItemCategoryType.NormalItem)
+        if (ClientCommonFunc.GetItemCategoryType(materialId) == CommonDefine.ItemCategoryType.NormalItem)
         {
             matNormItemId = materialId;
         }
-        else if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)CommonDefine.ItemCategoryType.KaizinCard)
+        else if (ClientCommonFunc.GetItemCategoryType(materialId) == CommonDefine.ItemCategoryType.KaizinCard)
         {
             List<KaizinCardDataCv> validMatchedKaizinCardDataCvList = new List<KaizinCardDataCv>();
             _clientLogic._kaizinCardMgr.GetKaizinCardList(materialId, validMatchedKaizinCardDataCvList);
@@ -380,7 +380,7 @@ public class KaizinCardEnhanceScene : Scene
 
             return matCardStatus;
         }
-        else if (ClientCommonFunc.GetItemCategoryType(materialId) == (int)CommonDefine.ItemCategoryType.PartsCard)
+        else if (ClientCommonFunc.GetItemCategoryType(materialId) == CommonDefine.ItemCategoryType.PartsCard)
         {
             List<PartsCardDataCv> validMatchedPartsCardDataCvList = new List<PartsCardDataCv>();
             _clientLogic._partsCardMgr.GetPartsCardList(materialId, validMatchedPartsCardDataCvList);

@@ -28,7 +28,7 @@ public class LiveEventNotificationIconUiCtrl : UiCtrl
 			_targetIndex	 	%= enableListCount;
 		}
 		
-	  	_liveEventCvData		= (LiveEventCvData)liveEventCvDataList[_targetIndex];
+	  	_liveEventCvData		= liveEventCvDataList[_targetIndex];
 	 	_targetIndex++;
     
 		LiveEventDbData	liveEventDbData	= LiveEventDbMgr.Instance.GetLiveEventDbData( _liveEventCvData._eventId );

@@ -112,7 +112,7 @@ public class LogInScene : Scene
                     SetInviteeRewards(rewardQuantity);
                     // The -1 mission id and the true flag tell the view that character selection
                     // follows instead of a mission.
-                    ClCvEventMgr.SendResLogInEvent(new ClCvEventMgr.ResLogInEventArgs((int)loginResult.error, -1, true));
+                    ClCvEventMgr.SendResLogInEvent(new ClCvEventMgr.ResLogInEventArgs(loginResult.error, -1, true));
 
                     ClientViewConst._soundMgrCtrl.StopBgm();
                     // BGM is stopped before the intro and restarted only in its completion
@@ -128,7 +128,7 @@ public class LogInScene : Scene
                     _clientLogic._accountClData.UpdateAccountSvData(loginResult.playerId,
                                                                     accountId, 
                                                                     reqArgs._accountIdType);
-                    SaveMgr.SaveAccountType((int)reqArgs._accountIdType);
+                    SaveMgr.SaveAccountType(reqArgs._accountIdType);
                     SaveMgr.SavePassword(reqArgs._password);
                     SaveMgr.SaveAccountId(param.accountId);
 
@@ -145,7 +145,7 @@ public class LogInScene : Scene
                 }
             }
             else {
-                ClCvEventMgr.SendResLogInEvent(new ClCvEventMgr.ResLogInEventArgs((int)loginResult.error, -1, false));
+                ClCvEventMgr.SendResLogInEvent(new ClCvEventMgr.ResLogInEventArgs(loginResult.error, -1, false));
             }
         });
     }

@@ -100,7 +100,7 @@ public class MenuPopUpUiCtrl : PopUpUiCtrl
 		ClientViewConst._soundMgrCtrl.OneShotPlay ("menu_open");
 		
 		// Inviting is only open while an invite event is running; otherwise a message is shown.
-		bool isExist = ClCvCommonInterface.Instance._clCtrl.IsExistEvent((int)EventType.invite);
+		bool isExist = ClCvCommonInterface.Instance._clCtrl.IsExistEvent(EventType.invite);
 		if(isExist)
 		{
 			CvEventMgr.MoveUiEventArgs ae = new CvEventMgr.MoveUiEventArgs (UiId.InviteSceneUi, new InviteSceneUiData(), null);

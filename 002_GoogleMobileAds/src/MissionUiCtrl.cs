@@ -814,7 +814,7 @@ public class MissionUiCtrl : SceneUiCtrl
 	/// <returns></returns>
 	private float GetAcquiredCoinWindingSpeed(long coin)
 	{
-		float windingSpeed = (float)coin;
+		float windingSpeed = coin;
 		if( windingSpeed < 15 )
 		{
 			windingSpeed = 15;

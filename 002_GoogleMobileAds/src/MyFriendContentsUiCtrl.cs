@@ -43,15 +43,15 @@ public class MyFriendContentsUiCtrl : FriendContentsUiCtrl {
 			returnStr = CapDbMgr.GetCap("yesterday");
 		}
 		else if ((timeSpan.TotalDays >= 2) && (timeSpan.TotalDays < 7) ) {
-			int day = (int)Mathf.FloorToInt((float)timeSpan.TotalDays);
+			int day = Mathf.FloorToInt((float)timeSpan.TotalDays);
 			returnStr = CapDbMgr.GetCap("day_before", day);
 		}
 		else if ((timeSpan.TotalDays >= 7) && (timeSpan.TotalDays < 365) ) {
-			int day = (int)Mathf.FloorToInt((float)(timeSpan.TotalDays / 7));
+			int day = Mathf.FloorToInt((float)(timeSpan.TotalDays / 7));
 			returnStr = CapDbMgr.GetCap("week_before", day);
 		}
 		else {
-			int day = (int)Mathf.FloorToInt((float)(timeSpan.TotalDays / 365));
+			int day = Mathf.FloorToInt((float)(timeSpan.TotalDays / 365));
 			returnStr = CapDbMgr.GetCap("year_before", day);
 		}
 		

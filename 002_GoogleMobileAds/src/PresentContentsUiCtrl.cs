@@ -81,7 +81,7 @@ public class PresentContentsUiCtrl : UiCtrl
 		_descLb.text = string.Empty; //기본으로 비워두기
 
 		// msg 없는 경우에 대한 예외처리
-		if(giftCvData._type != (int)GiftType.InventoryFull)
+		if(giftCvData._type != GiftType.InventoryFull)
 		{
 			_descLb.text = giftCvData._msg;
 		}
@@ -110,21 +110,21 @@ public class PresentContentsUiCtrl : UiCtrl
 
 		switch(giftType)
 		{
-		case (int)GiftType.General: capMsg = CapDbMgr.GetCap("gift_default_msg_general"); break;
-			case (int)GiftType.DailyReward: capMsg = CapDbMgr.GetCap("gift_default_msg_dailyReward"); break;
-			case (int)GiftType.AttendPntReward: capMsg = CapDbMgr.GetCap("gift_default_msg_attendPntReward"); break;
-			case (int)GiftType.InvitorReward: capMsg = CapDbMgr.GetCap("gift_default_msg_invitorReward"); break;
-			case (int)GiftType.InviteeReward: capMsg = CapDbMgr.GetCap("gift_default_msg_inviteeReward"); break;
-			case (int)GiftType.InventoryFull: capMsg = CapDbMgr.GetCap("gift_default_msg_inventoryFull"); break;
-			case (int)GiftType.EventReward: capMsg = CapDbMgr.GetCap("gift_default_msg_eventReward"); break;
-			case (int)GiftType.CollectionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_collectionReward"); break;
-			case (int)GiftType.ShortTermAttendReward: capMsg = CapDbMgr.GetCap("gift_default_msg_ShortTermAttendReward"); break;
-			case (int)GiftType.RetentionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_RetentionReward"); break;
-			case (int)GiftType.DailyAttendReward: capMsg = CapDbMgr.GetCap("gift_default_msg_DailyAttendReward"); break;
-			case (int)GiftType.DailyQuestReward: capMsg = CapDbMgr.GetCap("gift_default_msg_DailyQuestReward"); break;
-			case (int)GiftType.CombackRetentionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_CombackRetentionReward"); break;
-			case (int)GiftType.PackageBuy: capMsg = CapDbMgr.GetCap("gift_default_msg_PackageBuy"); break;
-			case (int)GiftType.AchievementReward: capMsg = CapDbMgr.GetCap("gift_default_msg_AchievementReward"); break;
+		case GiftType.General: capMsg = CapDbMgr.GetCap("gift_default_msg_general"); break;
+			case GiftType.DailyReward: capMsg = CapDbMgr.GetCap("gift_default_msg_dailyReward"); break;
+			case GiftType.AttendPntReward: capMsg = CapDbMgr.GetCap("gift_default_msg_attendPntReward"); break;
+			case GiftType.InvitorReward: capMsg = CapDbMgr.GetCap("gift_default_msg_invitorReward"); break;
+			case GiftType.InviteeReward: capMsg = CapDbMgr.GetCap("gift_default_msg_inviteeReward"); break;
+			case GiftType.InventoryFull: capMsg = CapDbMgr.GetCap("gift_default_msg_inventoryFull"); break;
+			case GiftType.EventReward: capMsg = CapDbMgr.GetCap("gift_default_msg_eventReward"); break;
+			case GiftType.CollectionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_collectionReward"); break;
+			case GiftType.ShortTermAttendReward: capMsg = CapDbMgr.GetCap("gift_default_msg_ShortTermAttendReward"); break;
+			case GiftType.RetentionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_RetentionReward"); break;
+			case GiftType.DailyAttendReward: capMsg = CapDbMgr.GetCap("gift_default_msg_DailyAttendReward"); break;
+			case GiftType.DailyQuestReward: capMsg = CapDbMgr.GetCap("gift_default_msg_DailyQuestReward"); break;
+			case GiftType.CombackRetentionReward: capMsg = CapDbMgr.GetCap("gift_default_msg_CombackRetentionReward"); break;
+			case GiftType.PackageBuy: capMsg = CapDbMgr.GetCap("gift_default_msg_PackageBuy"); break;
+			case GiftType.AchievementReward: capMsg = CapDbMgr.GetCap("gift_default_msg_AchievementReward"); break;
 		}
 
 		_descLb.text = capMsg;
@@ -149,23 +149,23 @@ public class PresentContentsUiCtrl : UiCtrl
 			int rewardRefType = rewardQuantity._id;
 			switch(rewardQuantity._type)
 			{
-			case (int)CommonDefine.RewardType.Item :
+			case CommonDefine.RewardType.Item :
 				int itemCategoryType = ClientCommonFunc.GetItemCategoryType(rewardRefType);
 				// Item categories other than normal, Kaizin and parts show no thumbnail and leave
 				// the name empty.
-				if(itemCategoryType == (int)ItemCategoryType.NormalItem)
+				if(itemCategoryType == ItemCategoryType.NormalItem)
 				{
 					NormalItemDbData itemDataDb = NormalItemDbMgr.Instance.GetNormalItemDbData(rewardRefType);
 					_normalItemThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
 					name = CapDbMgr.GetCap(itemDataDb.nameCapId);;
 				}
-				else if(itemCategoryType == (int)ItemCategoryType.KaizinCard)
+				else if(itemCategoryType == ItemCategoryType.KaizinCard)
 				{
 					KaizinCardDbData kaizinCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData(rewardRefType);
 					_kaizinCardThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
 					name = CapDbMgr.GetCap(kaizinCardDbData.nameCapId);
 				}
-				else if(itemCategoryType == (int)ItemCategoryType.PartsCard)
+				else if(itemCategoryType == ItemCategoryType.PartsCard)
 				{
 					PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb(rewardRefType);
 					_partsCardThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
@@ -176,12 +176,12 @@ public class PresentContentsUiCtrl : UiCtrl
 					
 				}
 				break;
-			case (int)CommonDefine.RewardType.Costume :
+			case CommonDefine.RewardType.Costume :
 				CostumeDbData costumeDbData = CostumeDbMgr.Instance.GetCostumeDbData(rewardRefType, rewardQuantity._leaderId);
 				_costumeThumbUiCtrl.ActivateAndUpdateUi(rewardRefType, rewardQuantity._leaderId);
 				name = CapDbMgr.GetCap(costumeDbData.nameCapId);
 				break;
-			case (int)CommonDefine.RewardType.Agit :
+			case CommonDefine.RewardType.Agit :
 				AgitDbData agitDbData = AgitDbMgr.Instance.GetAgitDataDb(rewardRefType);
 				_agitThumbUiCtrl.ActivateAndUpdateUi(rewardRefType);
 				name = CapDbMgr.GetCap(agitDbData.nameCapId);
@@ -200,12 +200,12 @@ public class PresentContentsUiCtrl : UiCtrl
 	public void ClickAcceptBtCb()
 	{
 		RewardQuantityCvData rewardQuantity = _giftCvData._rewards[0];
-		if(rewardQuantity._type == (int)CommonDefine.RewardType.Item)
+		if(rewardQuantity._type == CommonDefine.RewardType.Item)
 		{
 			// Integer division by 10000000 keeps the leading digits of the id as its category,
 			// e.g. id 20000123 gives category 2.
 			int rewardRefType = rewardQuantity._id / 10000000;
-			if(rewardRefType == (int)ItemCategoryType.KaizinCard)
+			if(rewardRefType == ItemCategoryType.KaizinCard)
 			{
 				// The full-inventory checks run before the request, so the accept is refused
 				// locally and no request is sent.
@@ -217,7 +217,7 @@ public class PresentContentsUiCtrl : UiCtrl
 					return;
 				}
 			}
-			else if(rewardRefType == (int)ItemCategoryType.PartsCard)
+			else if(rewardRefType == ItemCategoryType.PartsCard)
 			{
 				if(ClCvCommonInterface.Instance._clCtrl.CanAddPartsCardToInventory() == false)
 				{
@@ -228,7 +228,7 @@ public class PresentContentsUiCtrl : UiCtrl
 				}
 			}
 		}
-		else if(rewardQuantity._type == (int)CommonDefine.RewardType.ConspiracyPnt)
+		else if(rewardQuantity._type == CommonDefine.RewardType.ConspiracyPnt)
 		{
 			// 결속 포인트는 최대치를 넘지 않을 때 받을 수 있다.
 			int curConspiracyPoint = ClCvCommonInterface.Instance._clCtrl.GetConspiracyPoint();

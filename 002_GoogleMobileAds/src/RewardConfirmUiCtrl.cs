@@ -81,13 +81,13 @@ public class RewardConfirmUiCtrl : PopUpUiCtrl
 				// The item category is derived from the reward id. Categories other than the three
 				// handled here leave rewardName null.
 				int rwItemTypeNo = ClientCommonFunc.GetItemCategoryType( rewardId );
-				if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.NormalItem ){
+				if( rwItemTypeNo == CommonDefine.ItemCategoryType.NormalItem ){
 					NormalItemDbData normalItemDbData = NormalItemDbMgr.Instance.GetNormalItemDbData( rewardId );
 					rewardName = CapDbMgr.GetCap( normalItemDbData.nameCapId );
-				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.KaizinCard ){
+				}else if( rwItemTypeNo == CommonDefine.ItemCategoryType.KaizinCard ){
 					KaizinCardDbData kzCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData( rewardId );
 					rewardName = CapDbMgr.GetCap( kzCardDbData.nameCapId );
-				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.PartsCard ){
+				}else if( rwItemTypeNo == CommonDefine.ItemCategoryType.PartsCard ){
 					PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb( rewardId );
 					rewardName = CapDbMgr.GetCap( partsCardDataDb.nameCapId );
 				}

@@ -88,11 +88,11 @@ public class RewardIconsUiCtrl : UiCtrl
 			case CommonDefine.RewardType.Item: //アイテム
 				// Categories other than normal item, card or parts card show no icon at all.
 				int rwItemTypeNo = ClientCommonFunc.GetItemCategoryType( rewardId );
-				if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.NormalItem ){
+				if( rwItemTypeNo == CommonDefine.ItemCategoryType.NormalItem ){
 					_normalItemThumbUiCtrl.ActivateAndUpdateUi( rewardId );
-				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.KaizinCard ){
+				}else if( rwItemTypeNo == CommonDefine.ItemCategoryType.KaizinCard ){
 					_kaizinCardThumbUiCtrl.ActivateAndUpdateUi( rewardId );
-				}else if( rwItemTypeNo == (int)CommonDefine.ItemCategoryType.PartsCard ){
+				}else if( rwItemTypeNo == CommonDefine.ItemCategoryType.PartsCard ){
 					_partsCardThumbUiCtrl.ActivateAndUpdateUi( rewardId );
 				}
 				break;

@@ -156,7 +156,7 @@ public class SceneEventDialogueTestUiCtrl : UiCtrl
 	
 	void UpdateData()
 	{
-		LeaderDbData leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData( (long)_leaderId );
+		LeaderDbData leaderDbData = LeaderDbMgr.Instance.GetLeaderDbData( _leaderId );
 		// Overwrites the event's leader type with the one from the leader table. Aide portraits
 		// and names are looked up by it.
 		_sceneEvent.leaderKaizinType = leaderDbData.kaizinType;
@@ -573,7 +573,7 @@ public class SceneEventDialogueTestUiCtrl : UiCtrl
 		// Returns null once _curCommandId is at or beyond the end of the list.
 		if( _curCommandId < _sceneEvent.commandList.Count )
 		{
-			command = _sceneEvent.commandList[ (int)_curCommandId ];
+			command = _sceneEvent.commandList[ _curCommandId ];
 		}
 		
 		return command;
@@ -637,7 +637,7 @@ public class SceneEventDialogueTestUiCtrl : UiCtrl
 		
 		case SpeakerType.Aide:
 			
-			LeaderDbData leaderDbData =  LeaderDbMgr.Instance.GetLeaderDbData( (long)_leaderId );
+			LeaderDbData leaderDbData =  LeaderDbMgr.Instance.GetLeaderDbData( _leaderId );
 			
 			AideDbData aideDbData = AideDbMgr.Instance.GetAideDataDb( leaderDbData.kaizinType );
 

@@ -208,7 +208,7 @@ public class SetupPopUpUiCtrl : PopUpUiCtrl
 		{
 			++ClientViewConst._soundMgrCtrl.BgmVolume;
 			_bgmVolumLb.text = ClientViewConst._soundMgrCtrl.BgmVolume.ToString();
-			ClientViewConst._soundMgrCtrl._bgmAudio.audio.volume =(float)ClientViewConst._soundMgrCtrl.BgmVolume * 0.2f;
+			ClientViewConst._soundMgrCtrl._bgmAudio.audio.volume =ClientViewConst._soundMgrCtrl.BgmVolume * 0.2f;
 		}
 	}
 	
@@ -219,7 +219,7 @@ public class SetupPopUpUiCtrl : PopUpUiCtrl
 		{
 			--ClientViewConst._soundMgrCtrl.BgmVolume;
 			_bgmVolumLb.text = ClientViewConst._soundMgrCtrl.BgmVolume.ToString();
-			ClientViewConst._soundMgrCtrl._bgmAudio.audio.volume = (float)ClientViewConst._soundMgrCtrl.BgmVolume * 0.2f;
+			ClientViewConst._soundMgrCtrl._bgmAudio.audio.volume = ClientViewConst._soundMgrCtrl.BgmVolume * 0.2f;
 		}
 		else if (ClientViewConst._soundMgrCtrl.BgmVolume == 0)
 		{
@@ -236,7 +236,7 @@ public class SetupPopUpUiCtrl : PopUpUiCtrl
 		{
 			++ClientViewConst._setupData.SeVolume;
 			_seVolumLb.text = ClientViewConst._setupData.SeVolume.ToString();
-			AudioListener.volume = (float)ClientViewConst._setupData.SeVolume * 0.2f;
+			AudioListener.volume = ClientViewConst._setupData.SeVolume * 0.2f;
 		} 
 		else if (ClientViewConst._setupData.SeVolume == 0)
 		{
@@ -251,7 +251,7 @@ public class SetupPopUpUiCtrl : PopUpUiCtrl
 		{
 			ClientViewConst._setupData.SeVolume--;
 			_seVolumLb.text = ClientViewConst._setupData.SeVolume.ToString();
-			AudioListener.volume = (float)ClientViewConst._setupData.SeVolume * 0.2f;			
+			AudioListener.volume = ClientViewConst._setupData.SeVolume * 0.2f;			
 		}
 		else if (ClientViewConst._setupData.SeVolume == 0)
 		{
@@ -264,7 +264,7 @@ public class SetupPopUpUiCtrl : PopUpUiCtrl
 	{
 		// Value 0 is treated as no language set and moves to Jpn; Jpn moves to Eng; anything else
 		// goes back to Jpn.
-		if( (int)this._changeCountry == 0 )
+		if( this._changeCountry == 0 )
 		{
 			this._changeCountry = CommonDefine.LangType.Jpn;
 		}
@@ -288,7 +288,7 @@ public class SetupPopUpUiCtrl : PopUpUiCtrl
 		{
 			this._changeCountry = CommonDefine.LangType.Eng;
 		}
-		else if( (int)this._changeCountry == 0 )
+		else if( this._changeCountry == 0 )
 		{
 			this._changeCountry = CommonDefine.LangType.Jpn;
 		}

@@ -53,12 +53,12 @@ public class ShopScene : Scene
                     // categories keep whatever ShopItemCvData set.
                     foreach (ItemCvData itemCvData in shopItemCvData._itemCvDataList)
                     {
-                        if (itemCvData._rewardType == (int)CommonDefine.RewardType.Item)
+                        if (itemCvData._rewardType == CommonDefine.RewardType.Item)
                         {
                             int itemCategoryType = ClientCommonFunc.GetItemCategoryType(itemCvData._itemDefId);
-                            if (itemCategoryType == (int)ItemCategoryType.NormalItem)
+                            if (itemCategoryType == ItemCategoryType.NormalItem)
                             {
-                                itemCvData._currentCount = _clientLogic._normalItemMgr.GetItemCount((NormalItemDefId)itemCvData._itemDefId);
+                                itemCvData._currentCount = _clientLogic._normalItemMgr.GetItemCount(itemCvData._itemDefId);
                             }
                         }
                     }
@@ -83,7 +83,7 @@ public class ShopScene : Scene
         int normalItemId = CommonFunc.ShopPaymentTypeToNormalItemId(args._shopPaymentType);
         if(normalItemId != (-1))
         {
-            int haveCount = _clientLogic._normalItemMgr.GetItemCount((NormalItemDefId)normalItemId);
+            int haveCount = _clientLogic._normalItemMgr.GetItemCount(normalItemId);
             if (haveCount >= args._cost)
             {
                 isItemEnough = true;
@@ -116,7 +116,7 @@ public class ShopScene : Scene
                     // purchase. -1 means there is no item to count and 0 is reported.
                     if(args._itemDefid != -1)
                     {
-                        haveCount = _clientLogic._normalItemMgr.GetItemCount((NormalItemDefId)args._itemDefid);
+                        haveCount = _clientLogic._normalItemMgr.GetItemCount(args._itemDefid);
                     }
                     ClCvEventMgr.SendResBuyShopItemEvent(new ClCvEventMgr.ResBuyShopItemEventArgs(ClientErrorCode.NoError, haveCount, rarityList));
                 });
@@ -151,7 +151,7 @@ public class ShopScene : Scene
             string name = string.Empty;
             // Cash rewards use the acquired_item_msg2 caption; every other type uses
             // acquired_item_msg.
-            if (rewardQuantity.type == (int)RewardTypeDbId.ENPIE)
+            if (rewardQuantity.type == RewardTypeDbId.ENPIE)
             {
                 RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.ENPIE);
                 name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);
@@ -159,49 +159,49 @@ public class ShopScene : Scene
             }
             else
             {
-                if(rewardQuantity.type == (int)CommonDefine.RewardType.Agit)
+                if(rewardQuantity.type == CommonDefine.RewardType.Agit)
                 {
                     AgitDbData agitDefBb = AgitDbMgr.Instance.GetAgitDataDb(rewardQuantity.id);
                     name = CapDbMgr.GetCap(agitDefBb.nameCapId);
                 }
-                else if(rewardQuantity.type == (int)CommonDefine.RewardType.Costume)
+                else if(rewardQuantity.type == CommonDefine.RewardType.Costume)
                 {
-                    CostumeDbData costumeDbData = CostumeDbMgr.Instance.GetCostumeDbData((CostumeDefId)rewardQuantity.id, _clientLogic._player._leaderId);
+                    CostumeDbData costumeDbData = CostumeDbMgr.Instance.GetCostumeDbData(rewardQuantity.id, _clientLogic._player._leaderId);
                     name = CapDbMgr.GetCap(costumeDbData.nameCapId);
                 }
-                else if(rewardQuantity.type == (int)CommonDefine.RewardType.Item)
+                else if(rewardQuantity.type == CommonDefine.RewardType.Item)
                 {
                     int categoryType = ClientCommonFunc.GetItemCategoryType(rewardQuantity.id);
-                    if (categoryType == (int)ItemCategoryType.NormalItem)
+                    if (categoryType == ItemCategoryType.NormalItem)
                     {
-                        NormalItemDbData normalItemDbData = NormalItemDbMgr.Instance.GetNormalItemDbData((NormalItemDefId)rewardQuantity.id);
+                        NormalItemDbData normalItemDbData = NormalItemDbMgr.Instance.GetNormalItemDbData(rewardQuantity.id);
                         name = CapDbMgr.GetCap(normalItemDbData.nameCapId);
                     }
-                    else if (categoryType == (int)ItemCategoryType.PartsCard)
+                    else if (categoryType == ItemCategoryType.PartsCard)
                     {
-                        PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb((PartsCardDefId)rewardQuantity.id);
+                        PartsCardDataDb partsCardDataDb = PartsCardDbMgr.Instance.GetPartsCardDataDb(rewardQuantity.id);
                         name = CapDbMgr.GetCap(partsCardDataDb.nameCapId);
                     }
-                    else if (categoryType == (int)ItemCategoryType.KaizinCard)
+                    else if (categoryType == ItemCategoryType.KaizinCard)
                     {
-                        KaizinCardDbData kaizinCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData((KaizinCardDefId)rewardQuantity.id);
+                        KaizinCardDbData kaizinCardDbData = KaizinCardDbMgr.Instance.GetKaizinCardDbData(rewardQuantity.id);
                         name = CapDbMgr.GetCap(kaizinCardDbData.nameCapId);
                     }
                     else
                     {
                     }
                 }
-                else if(rewardQuantity.type == (int)RewardTypeDbId.VEMON)
+                else if(rewardQuantity.type == RewardTypeDbId.VEMON)
                 {
                     RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.VEMON);
                     name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);
                 }
-                else if(rewardQuantity.type == (int)RewardTypeDbId.MISOYA_COIN)
+                else if(rewardQuantity.type == RewardTypeDbId.MISOYA_COIN)
                 {
                     RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.MISOYA_COIN);
                     name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);
                 }
-                else if (rewardQuantity.type == (int)RewardTypeDbId.KOZARI)
+                else if (rewardQuantity.type == RewardTypeDbId.KOZARI)
                 {
                     RewardTypeDbData rewardTypeDbData = RewardTypeDbMgr.Instance.GetRewardTypeDataDb(RewardTypeDbId.KOZARI);
                     name = CapDbMgr.GetCap(rewardTypeDbData.nameCapId);

@@ -64,19 +64,19 @@ public class SpecialPackInfoContentsUiCtrl : UiCtrl
 		else if( rewardQuantity.type == (int)RewardTypeId.Item )
 		{
 			int category = ClientCommonFunc.GetItemCategoryType( rewardQuantity.id );
-			if( category == (int)CommonDefine.ItemCategoryType.NormalItem ) // ノーマルアイテム
+			if( category == CommonDefine.ItemCategoryType.NormalItem ) // ノーマルアイテム
 			{
 				NormalItemDbData normalItemDb = NormalItemDbMgr.Instance.GetNormalItemDbData( rewardQuantity.id );
 				nameCap = CapDbMgr.GetCap( normalItemDb.nameCapId );
 				iconTxPath = normalItemDb.iconPath;
 			}
-			else if( category == (int)CommonDefine.ItemCategoryType.PartsCard ) // パーツ
+			else if( category == CommonDefine.ItemCategoryType.PartsCard ) // パーツ
 			{
 				PartsCardDataDb partsCardDb = PartsCardDbMgr.Instance.GetPartsCardDataDb( rewardQuantity.id );
 				nameCap = CapDbMgr.GetCap( partsCardDb.nameCapId );
 				iconTxPath = partsCardDb.iconPath;
 			}
-			else if( category == (int)CommonDefine.ItemCategoryType.KaizinCard ) // 怪人情報
+			else if( category == CommonDefine.ItemCategoryType.KaizinCard ) // 怪人情報
 			{
 				KaizinCardDbData kaizinCardDb = KaizinCardDbMgr.Instance.GetKaizinCardDbData( rewardQuantity.id );
 				nameCap = CapDbMgr.GetCap( kaizinCardDb.nameCapId );
@@ -148,19 +148,19 @@ public class SpecialPackInfoContentsUiCtrl : UiCtrl
 		else if( rewardQuantity.type == (int)RewardTypeId.Item )
 		{
 			int category = ClientCommonFunc.GetItemCategoryType( rewardQuantity.id );
-			if( category == (int)CommonDefine.ItemCategoryType.NormalItem ) // ノーマルアイテム
+			if( category == CommonDefine.ItemCategoryType.NormalItem ) // ノーマルアイテム
 			{
 				NormalItemDbData normalItemDb = NormalItemDbMgr.Instance.GetNormalItemDbData( rewardQuantity.id );
 				name = CapDbMgr.GetCap( normalItemDb.nameCapId );
 				SpriteLoader.LoadSprite( _IconTx, normalItemDb.iconPath );
 			}
-			else if( category == (int)CommonDefine.ItemCategoryType.PartsCard ) // パーツ
+			else if( category == CommonDefine.ItemCategoryType.PartsCard ) // パーツ
 			{
 				PartsCardDataDb partsCardDb = PartsCardDbMgr.Instance.GetPartsCardDataDb( rewardQuantity.id );
 				name = CapDbMgr.GetCap( partsCardDb.nameCapId );
 				SpriteLoader.LoadSprite( _IconTx, partsCardDb.iconPath );
 			}
-			else if( category == (int)CommonDefine.ItemCategoryType.KaizinCard ) // 怪人情報
+			else if( category == CommonDefine.ItemCategoryType.KaizinCard ) // 怪人情報
 			{
 				KaizinCardDbData kaizinCardDb = KaizinCardDbMgr.Instance.GetKaizinCardDbData( rewardQuantity.id );
 				name = CapDbMgr.GetCap( kaizinCardDb.nameCapId );

@@ -215,7 +215,7 @@ public class StageData
             {
                 foreach (var reward in giftBox.rewards)
                 {
-                    if (reward.type == (int)CommonDefine.RewardType.ConspiracyPnt)
+                    if (reward.type == CommonDefine.RewardType.ConspiracyPnt)
                     {
                         ClCvEventMgr.SendNotifyMsgEvent(new ClCvEventMgr.NotifyMsgEventArgs(NotifyMsgType.RewardCspToGiftBox, reward.cnt));
                     }
