@@ -282,7 +282,7 @@ public static class Host
 				if (go != null && message.Length > 0)
 				{
 					int number;
-					object arg = (message.Length < 2) ? null : int.TryParse(message[1], out number) ? (object)number : message[1];
+					object arg = (message.Length < 2) ? null : int.TryParse(message[1], out number) ? number : message[1];
 					StandInPlayer.SendMessage(go, message[0], arg);
 				}
 				break;

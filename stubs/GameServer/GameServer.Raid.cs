@@ -268,7 +268,7 @@ public static partial class GameServer
 		raider.playerName = account.player.name;
 		raider.playerId = account.playerId;
 		raider.lv = account.player.lv;
-		raider.leaderId = (int)Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == account.player.kaizinType).id;
+		raider.leaderId = Load<LeaderRecord>("LeaderDb").Find(r => r.kaizinTypeId == account.player.kaizinType).id;
 		raider.costumeId = account.player.costumeId;
 		raider.agitId = account.player.agitId;
 		raider.countryCode = account.player.countryCode;

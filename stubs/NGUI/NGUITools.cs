@@ -31,7 +31,7 @@ public static class NGUITools
 	/// <summary>Instantiates prefab under parent at the parent's origin.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = (GameObject)Object.Instantiate(prefab);
+		GameObject go = Object.Instantiate(prefab);
 		if (go != null && parent != null) Attach(go.transform, parent.transform);
 		return go;
 	}

@@ -365,7 +365,7 @@ namespace UnityEngine
 			root._name = src._name + "(Clone)";
 			if (place) { root._transform._lp = pos; root._transform._lr = rot; }
 			StandInPlayer.Adopt(made);
-			return srcComp != null ? (Object)map[srcComp] : root;
+			return srcComp != null ? map[srcComp] : root;
 		}
 
 		// a copy of a template inside another template (a nested prefab): stays an asset

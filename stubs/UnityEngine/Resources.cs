@@ -248,7 +248,7 @@ namespace UnityEngine
 			{
 				IList old = cur as IList;
 				int n = v.ValueKind == JsonValueKind.Number ? v.GetInt32() : v.ValueKind == JsonValueKind.Array ? v.GetArrayLength() : old == null ? 0 : old.Count;
-				IList list = t.IsArray ? (IList)Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
+				IList list = t.IsArray ? Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
 				for (int i = 0; i < n; i++)
 				{
 					object item = Value(e, old != null && i < old.Count ? old[i] : null, v.ValueKind == JsonValueKind.Array ? v[i] : default(JsonElement), name + "_" + i, depth + 1);
@@ -420,7 +420,7 @@ namespace UnityEngine
 			if ((v.ValueKind == JsonValueKind.Number && e != null && Fillable(e)) || (v.ValueKind == JsonValueKind.Array && e != null && Named(e)))
 			{
 				int n = v.ValueKind == JsonValueKind.Number ? v.GetInt32() : v.GetArrayLength();
-				IList list = t.IsArray ? (IList)Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
+				IList list = t.IsArray ? Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
 				for (int i = 0; i < n; i++)
 				{
 					int k = i;
