@@ -157,13 +157,13 @@ public class BaseKaizinCardSelectUiCtrl : KaizinCardSelectUiCtrl
 
     //=================================== カスタムイベント系 ==================================
 
-    private void HandleClickBaseKaizinCardItemUiSelectBtEvent(EventArgs evnetArgs)
+    private void HandleClickBaseKaizinCardItemUiSelectBtEvent(EventArgs eventArgs)
     {
-        var recCastEvenetArgs = evnetArgs as CvEventMgr.ClickBaseKaizinCardItemUiSelectBtEventArgs;
+        var recCastEventArgs = eventArgs as CvEventMgr.ClickBaseKaizinCardItemUiSelectBtEventArgs;
 
         // Stored so the select and detail callbacks act on the card whose pop-up is open; Reset
         // clears it.
-        _clickedKaizinCardDataCv = recCastEvenetArgs._kaizinCardDataCv;
+        _clickedKaizinCardDataCv = recCastEventArgs._kaizinCardDataCv;
 
         // マスターカード選択
         List<BtData> clickedButtonDataList = new List<BtData>();

@@ -106,8 +106,8 @@ public class BoxGachaTargetCardUiCtrl : UiCtrl
 
     private void DoTintEffect(GameObject go, Color targetColor)
     {
-        UIWidget[] wigdets = go.GetComponentsInChildren<UIWidget>(true);
-        foreach (var w in wigdets)
+        UIWidget[] widgets = go.GetComponentsInChildren<UIWidget>(true);
+        foreach (var w in widgets)
         {
             w.color = targetColor;
         }

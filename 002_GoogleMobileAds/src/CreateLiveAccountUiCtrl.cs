@@ -163,7 +163,7 @@ public class CreateLiveAccountUiCtrl : UiCtrl
 			{
 				
 				idRule = new Regex("[a-zA-Z]");
-				bool isOkAplha = idRule.IsMatch(pass1);
+				bool isOkAlpha = idRule.IsMatch(pass1);
 
 				idRule = new Regex("[0-9]");
 				bool isOkDigit = idRule.IsMatch(pass1);
@@ -173,7 +173,7 @@ public class CreateLiveAccountUiCtrl : UiCtrl
 
 				bool isOkLength = idRule.IsMatch(pass1);
 
-				if(isOkAplha && isOkDigit && isOkLength)
+				if(isOkAlpha && isOkDigit && isOkLength)
 				{
 					List<BtData> extraBtDatas = new List<BtData>();
 					extraBtDatas.Add(new BtData

@@ -758,15 +758,15 @@ public abstract class KaizinCardDeckUiCtrl : UiCtrl
     }
 
 
-    public void AddSkillIcon( string spirteName, int remainTurn, Skill.BuffType buffType )
+    public void AddSkillIcon( string spriteName, int remainTurn, Skill.BuffType buffType )
     {
         if( buffType == Skill.BuffType.Buff )
         {
-            _buffSkillIconDataList.Add( new Skill.SkillIconData( spirteName, remainTurn ) );
+            _buffSkillIconDataList.Add( new Skill.SkillIconData( spriteName, remainTurn ) );
         }
         else
         {
-            _debuffSkillIconDataList.Add( new Skill.SkillIconData( spirteName, remainTurn ) );
+            _debuffSkillIconDataList.Add( new Skill.SkillIconData( spriteName, remainTurn ) );
         }
         UpdateSkillIconsUi();
     }

@@ -224,20 +224,20 @@ public abstract class KaizinCardUiCtrl : UiCtrl
 		beAttackedSfx.SetGameObjectSlot( "ColorTarget", gameObject );
 	}
 	//! スキルid情報を追加する
-	public		void	AddSkillIcon( int kzCardSetIndex, int battleSlotIndex, string spirteName,int remainTurn  ){
+	public		void	AddSkillIcon( int kzCardSetIndex, int battleSlotIndex, string spriteName,int remainTurn  ){
 		// Same key rule as UpdateUi, so the icons added here are the ones found there.
 		int key = kzCardSetIndex *  3  + battleSlotIndex;
 
 		List<Skill.SkillIconData> iconDataList = null;
 		if( ! _skillIconKzCardDic.ContainsKey( key ) ){
 			SkillIconsKzCardData newData = new SkillIconsKzCardData();
-			newData._skillIconDataList.Add( new Skill.SkillIconData(spirteName,remainTurn) );
+			newData._skillIconDataList.Add( new Skill.SkillIconData(spriteName,remainTurn) );
 			_skillIconKzCardDic.Add( key, newData );
 
 			iconDataList = newData._skillIconDataList;
 		}else{
 			SkillIconsKzCardData kzCard = _skillIconKzCardDic[key];
-			kzCard._skillIconDataList.Add( new Skill.SkillIconData(spirteName,remainTurn) );
+			kzCard._skillIconDataList.Add( new Skill.SkillIconData(spriteName,remainTurn) );
 			iconDataList = kzCard._skillIconDataList;
 		}
 

@@ -20,10 +20,10 @@ public class NormalItemThumbUiCtrl : UiCtrl
 		UpdateUi(normalItemCvData);
 	}
 	
-	public void ActivateAndUpdateUi(int normalItmeDbId)
+	public void ActivateAndUpdateUi(int normalItemDbId)
 	{
 		// Builds display data with a count of 0 for callers that only know the database id.
-		ActivateAndUpdateUi(new NormalItemCvData(normalItmeDbId, 0));
+		ActivateAndUpdateUi(new NormalItemCvData(normalItemDbId, 0));
 	}
 	
 	public virtual void UpdateUi(NormalItemCvData normalItemCvData)

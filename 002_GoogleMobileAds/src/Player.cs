@@ -400,9 +400,9 @@ public class Player
     public LeaderDataCv GetLeaderDataCv()
     {
         Costume costume = _costumeMgr.GetEquipCostume();
-        int offensePoewr = GetTotalOffensePower();
+        int offensePower = GetTotalOffensePower();
         int defensePower = GetTotalDefensePower();
-        LeaderDataCv leaderDataCv = new LeaderDataCv(_leaderId, _name, _exp, costume._id, _clientLogic._agitMgr._equipAgitId, offensePoewr, defensePower, _countryCode);
+        LeaderDataCv leaderDataCv = new LeaderDataCv(_leaderId, _name, _exp, costume._id, _clientLogic._agitMgr._equipAgitId, offensePower, defensePower, _countryCode);
         return leaderDataCv;
     }
 

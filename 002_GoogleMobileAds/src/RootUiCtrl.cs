@@ -328,9 +328,9 @@ public class RootUiCtrl : SceneUiCtrl
 
     private void HandlePushEvent(System.Object eventSender, System.EventArgs eventArgs)
     {
-        PushMsgUiCtrl puhsMsgUiCtrl = _uiCtrlDic[UiId.PushMsgUi] as PushMsgUiCtrl;
+        PushMsgUiCtrl pushMsgUiCtrl = _uiCtrlDic[UiId.PushMsgUi] as PushMsgUiCtrl;
         CvEventMgr.PushEventArgs typedEventArgs = eventArgs as CvEventMgr.PushEventArgs;
-        puhsMsgUiCtrl.ActivateAndUpdateUi(typedEventArgs._pushMsg);
+        pushMsgUiCtrl.ActivateAndUpdateUi(typedEventArgs._pushMsg);
     }
 
     /// <summary>
