@@ -29,14 +29,14 @@ public class SlotPatternAni : Ani
 		
 		// Only the TacticsMach three-special-attack pattern gets card portraits bound into the
 		// effect.
-		bool isFalg = false;
+		bool isThreeSpecialAttack = false;
 		if( action._slotMachType == SlotMachType.TacticsMach )
 		{
 			var slotPattern = TacticsMachSlotPatternDbMgr.GetTmSlotPattern( action._slotPatternDbId );
-			isFalg = ( slotPattern == TacticsMachSlotPattern.ThreeSpecialAttack );
+			isThreeSpecialAttack = ( slotPattern == TacticsMachSlotPattern.ThreeSpecialAttack );
 		}
 		
-		if( isFalg ){
+		if( isThreeSpecialAttack ){
 			// Slots "kaizin0" to "kaizin2" get a transparent material built from each active
 			// card's portrait.
 			for( int i=0; i<3; ++i ){

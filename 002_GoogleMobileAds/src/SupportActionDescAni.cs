@@ -29,11 +29,11 @@ public class SupportActionDescAni : Ani
 		
 		// Two-card attacks need exactly one friend and three-card attacks exactly two; any other
 		// count, or another machine type, shows the popup.
-		bool mustFalg = IsTwoSupportAttackEnoughFriend( action._slotMachType, action._slotPatternDbId, supportAction._friendAttackActionList.Count );
+		bool isTwoSupportAttackEnoughFriend = IsTwoSupportAttackEnoughFriend( action._slotMachType, action._slotPatternDbId, supportAction._friendAttackActionList.Count );
 		
-		bool isFalg = IsThreeSupportAttackEnoughFriend( action._slotMachType, action._slotPatternDbId, supportAction._friendAttackActionList.Count );
+		bool isThreeSupportAttackEnoughFriend = IsThreeSupportAttackEnoughFriend( action._slotMachType, action._slotPatternDbId, supportAction._friendAttackActionList.Count );
 		
-		if( mustFalg || isFalg ){
+		if( isTwoSupportAttackEnoughFriend || isThreeSupportAttackEnoughFriend ){
 			End();
 		} else {
 			desc = CapDbMgr.GetCap( "not_enough_friend" );
