@@ -110,8 +110,7 @@ public class DnaCodeDbMgr : DbMgr {
 		}
 
         // An unknown id throws KeyNotFoundException.
-        DnaCodeDbData tmpData = _dnaCodeDbDataDic [id];
-        return tmpData;
+        return _dnaCodeDbDataDic [id];
     }
 
     /// <summary>

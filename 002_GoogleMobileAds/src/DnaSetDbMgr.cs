@@ -44,8 +44,7 @@ public class DnaSetDbMgr : DbMgr
 	public DnaSetDbData GetDnaSetDbData(int id)
 	{
 		// An unknown id, including the -1 from the search methods, throws KeyNotFoundException.
-		DnaSetDbData tmpData = _dnaSetDbDataDic [id];
-		return tmpData;
+		return _dnaSetDbDataDic [id];
 	}
 
 	public DnaSetDbData GetDnaSetDbDataByItemDefId(int itemDefId)

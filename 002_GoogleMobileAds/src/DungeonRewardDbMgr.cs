@@ -42,7 +42,6 @@ public class DungeonRewardDbMgr : DbMgr {
 
 	public DungenRewardDbData GetDungenRewardDbData(long id)
 	{
-		DungenRewardDbData tmpDungenRewardDbData = _dungenRewardDbDataDic [id];
-		return tmpDungenRewardDbData;
+		return _dungenRewardDbDataDic [id];
 	}
 }

@@ -54,8 +54,7 @@ public class EnemyDbMgr : DbMgr
 
 	public EnemyDbData GetEnemyDbData(long id)
 	{
-		EnemyDbData tmpDB = _enemyDbDic [id];
-		return tmpDB;
+		return _enemyDbDic [id];
 	}
 
 	public bool IsExistEnemyDbData(long id)

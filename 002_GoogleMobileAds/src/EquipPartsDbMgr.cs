@@ -39,8 +39,7 @@ public class EquipPartsDbMgr : DbMgr {
 
 	public EquipPartsDataDb GetEquipPartsDataDb(int id)
 	{
-		EquipPartsDataDb tmpStoryDb = _equipPartsDataDbDic [id];
-		return tmpStoryDb;
+		return _equipPartsDataDbDic [id];
 	}
 
 	/// <summary>

@@ -106,8 +106,7 @@ public class MissionDbMgr : DbMgr
 	public MissionDbData GetMissionDbData(int missionId) 
 	{
 		// The indexer throws KeyNotFoundException for an unknown id rather than returning null.
-		MissionDbData gddd = _missionDataDbDic[missionId] as MissionDbData;
-		return gddd;
+		return _missionDataDbDic[missionId];
 	}
 
 	/// <summary>
