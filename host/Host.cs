@@ -31,7 +31,7 @@ public static class Host
 	}
 
 	/// <summary>
-	/// The repository root: the folder holding 002_GoogleMobileAds, searched upward from here.
+	/// The repository root: the folder holding game/Resources, searched upward from here.
 	/// </summary>
 	public static string FindRepo()
 	{
@@ -39,13 +39,13 @@ public static class Host
 		{
 			for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
 			{
-				if (Directory.Exists(Path.Combine(d.FullName, "002_GoogleMobileAds", "Resources")))
+				if (Directory.Exists(Path.Combine(d.FullName, "game", "Resources")))
 				{
 					return d.FullName;
 				}
 			}
 		}
-		throw new DirectoryNotFoundException("002_GoogleMobileAds/Resources");
+		throw new DirectoryNotFoundException("game/Resources");
 	}
 
 	/// <summary>
@@ -53,7 +53,7 @@ public static class Host
 	/// </summary>
 	public static int ServerPort(string repo)
 	{
-		string json = File.ReadAllText(Path.Combine(repo, "002_GoogleMobileAds", "Resources", "NonBundle", "ClientConstData.json"));
+		string json = File.ReadAllText(Path.Combine(repo, "game", "Resources", "NonBundle", "ClientConstData.json"));
 		return new Uri(JsonFx.Json.JsonReader.Deserialize<ClientConstData>(json).DevServerUrl).Port;
 	}
 
@@ -65,7 +65,7 @@ public static class Host
 	{
 		s_repo = repo;
 		s_prefsFile = prefsFile;
-		StandInPlayer.Init(Path.Combine(repo, "002_GoogleMobileAds"), prefsFile);
+		StandInPlayer.Init(Path.Combine(repo, "game"), prefsFile);
 		StandInPlayer.BeginScene();
 
 		GameOption option = Add<GameOption>("GameOption");

@@ -68,14 +68,14 @@ public static partial class GameServer
 		{
 			for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
 			{
-				string dir = Path.Combine(d.FullName, "002_GoogleMobileAds", "Resources", "Db");
+				string dir = Path.Combine(d.FullName, "game", "Resources", "Db");
 				if (Directory.Exists(dir))
 				{
 					return dir;
 				}
 			}
 		}
-		throw new DirectoryNotFoundException("002_GoogleMobileAds/Resources/Db");
+		throw new DirectoryNotFoundException("game/Resources/Db");
 	}
 
 	static void Loop()

@@ -32,7 +32,7 @@ public class BootTests
 			Play.Reset();
 			Play.Boot(1f);
 		}
-		string revision = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Repo, "002_GoogleMobileAds/Resources/NonBundle/Revision.txt")).Trim();
+		string revision = System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Repo, "game/Resources/NonBundle/Revision.txt")).Trim();
 		Assert.Equal(revision, JsonFx.Json.JsonReader.Deserialize<Entity.CheckVersionParam>(sent).clientRev.ToString());
 	}
 }

@@ -29,7 +29,7 @@ sealed class GameSession : IDisposable
 		}
 		// a player at home has met the scene events of a new player's first screens (setUp may clear them again)
 		Us.tutorials.AddRange(JsonFx.Json.JsonReader.Deserialize<CDBObject<System.Collections.Generic.List<SceneEventResRecord>>>(
-			System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Repo, "002_GoogleMobileAds", "Resources", "Db", "SceneEventResDb.json"))).records.ConvertAll(r => r.sceneEventKey));
+			System.IO.File.ReadAllText(System.IO.Path.Combine(Play.Repo, "game", "Resources", "Db", "SceneEventResDb.json"))).records.ConvertAll(r => r.sceneEventKey));
 		setUp?.Invoke(Us);
 		Play.Boot();
 		UICamera.Tap(Play.Shown<TitleSceneUiCtrl>().gameObject);

@@ -26,7 +26,7 @@ static class Play
 		Host.NewProcess();
 		if (Prefs != null) File.Delete(Prefs);
 		Prefs = Path.Combine(Path.GetTempPath(), "tests-prefs-" + Guid.NewGuid().ToString("N") + ".json");
-		StandInPlayer.Init(Path.Combine(Repo, "002_GoogleMobileAds"), Prefs);
+		StandInPlayer.Init(Path.Combine(Repo, "game"), Prefs);
 		// the client's server setting points at this test's port (others may be running the game on the shipped one)
 		ClientConstData data = (ClientConstData)typeof(ClientConstDataMgr).GetField("_data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ClientConstDataMgr.Instance);
 		data.DevServerUrl = "http://127.0.0.1:" + Port;
@@ -90,11 +90,11 @@ static class Play
 		return port;
 	}
 
-	// the folder holding 002_GoogleMobileAds, upward from start (the build output may live outside the repository)
+	// the folder holding game/Resources, upward from start (the build output may live outside the repository)
 	static string FindRepo(string start)
 	{
 		for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-			if (Directory.Exists(Path.Combine(d.FullName, "002_GoogleMobileAds", "Resources"))) return d.FullName;
+			if (Directory.Exists(Path.Combine(d.FullName, "game", "Resources"))) return d.FullName;
 		return null;
 	}
 

@@ -13,7 +13,7 @@ public class SaveTests
 		SaveMgr.SaveAccountType(0);
 		SaveMgr.SaveAccountId("guest-3f2a9c");
 		SaveMgr.SavePassword("secret-pw");
-		StandInPlayer.Init(Path.Combine(Play.Repo, "002_GoogleMobileAds"), Play.Prefs);
+		StandInPlayer.Init(Path.Combine(Play.Repo, "game"), Play.Prefs);
 
 		Assert.Equal(0, SaveMgr.LoadAccountType());
 		Assert.Equal("guest-3f2a9c", SaveMgr.LoadAccountId());
