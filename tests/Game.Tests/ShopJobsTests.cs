@@ -171,7 +171,8 @@ public class ShopJobsTests
 		}
 	}
 
-	// A new player enters a friend's code at character select; the friend is credited with the invite.
+	// A new player enters a friend's code at character select; the friend is credited with the invite. Confirming the
+	// empty input first asks the server, whose answer tells the player to enter a code.
 	[Fact]
 	public void NewPlayerEntersAFriendsInviteCode()
 	{
@@ -191,6 +192,9 @@ public class ShopJobsTests
 			CharConfirmUiCtrl confirm = Play.Shown<CharConfirmUiCtrl>();
 			UICamera.Tap(confirm._inviteBtGo);
 			Host.Wait(1f);
+			Play.Shown<InviteCodeInputUiCtrl>().HandleClickConfirmBtEvent();
+			Host.Wait(1f);
+			Assert.Equal("Enter an invite code.", Play.Shown<InviteCodeInputUiCtrl>()._noticeLb.text);
 			UICamera.Type(Play.Shown<InviteCodeInputUiCtrl>()._codeIn.gameObject, new string('\b', 40) + ClientViewFunc.encodePlayerId(Status("Friend").player.id));
 			Play.Shown<InviteCodeInputUiCtrl>().HandleClickConfirmBtEvent();
 			Host.Wait(1f);
