@@ -77,20 +77,29 @@ public class BattleJobsTests
 	}
 
 	// A lone card falls to the boss: the room is cancelled, the hero stays and no money is paid; the 5 energy (level 1's) the boss mission took from the full energy stay spent.
+	// Now and then the tactics slot draws provokes, whose evades and counters let the lone card beat the boss; such a fight is played again.
 	[Fact]
 	public void BossBattleLostCancelsTheRoom()
 	{
-		using (GameSession session = AtTheBoss(1, 10000001, 0))
+		for (int fight = 1; ; fight++)
 		{
-			long money = session.Us.player.money;
-			Assert.NotNull(Fight());
-			CloseResult();
-			Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
-			Assert.Equal((int)HeroClearState.Hidden, session.Us.missionAreaHeads[0].heroes[1]);
-			Assert.Equal(money, session.Us.player.money);
-			Assert.Equal(session.Us.player.maxEnergy - 5, session.Us.player.energy);
-			Assert.Equal(10, session.Us.player.cspPnt);
-			Assert.Null(session.Us.missionRoom);
+			using (GameSession session = AtTheBoss(1, 10000001, 0))
+			{
+				long money = session.Us.player.money;
+				Assert.NotNull(Fight());
+				CloseResult();
+				Assert.NotNull(Play.Shown<MissionSelectUiCtrl>());
+				if (fight < 5 && session.Us.missionAreaHeads[0].heroes[1] == (int)HeroClearState.Cleared)
+				{
+					continue;
+				}
+				Assert.Equal((int)HeroClearState.Hidden, session.Us.missionAreaHeads[0].heroes[1]);
+				Assert.Equal(money, session.Us.player.money);
+				Assert.Equal(session.Us.player.maxEnergy - 5, session.Us.player.energy);
+				Assert.Equal(10, session.Us.player.cspPnt);
+				Assert.Null(session.Us.missionRoom);
+				return;
+			}
 		}
 	}
 
