@@ -12,9 +12,7 @@ public class KaizinTypeBuffPopUpUiCtrl : PopUpUiCtrl
 
 	private void Awake()
 	{
-		// Registers under the agit simple-info UI id, not the team-type bonus id that
-		// KaizinTypeBuffPopUpUiData opens with.
-		AwakeUi (UiId.PopUpUi_AgitSimpleInfoUi);
+		AwakeUi (UiId.PopUpUi_KaizinTypeBuff);
 	}
 
 	public override void ActivateAndUpdateUi (PopUpUiData uiData, CallbackType deactivateCb)
