@@ -432,12 +432,12 @@ public class KaizinCardEnhanceScene : Scene
         _clientLogic._kaizinCardMgr.GetKaizinCardList((int)baseCardId, cardList);
 
         // Picks at most one material: the first other copy of the same card id that is free to
-        // use. The lock flag _isLock is not checked here, only _lockType.
+        // use.
         foreach (KaizinCardDataCv card in cardList)
         {
             if (card._no != baseCardNo)     // 본인 카드 번호 다르면
             {
-                if (card._isEquipped == false && card._isLinkedByDeck == false && (card._supporterType == SupporterType.None) && (card._lockType == KaizinCardLockType.None))
+                if (card._isEquipped == false && card._isLinkedByDeck == false && card._isLock == false && (card._supporterType == SupporterType.None) && (card._lockType == KaizinCardLockType.None))
                 {
                     resExtendLv._materialKaizinList1.Add(card);
 

@@ -102,12 +102,12 @@ public class LabJobsTests
 		Assert.Equal(900, us.player.money);
 	}
 
-	// Extend level from the lab's extend tab: the base at its top level takes its copy and the price the screen shows; its level cap rises.
+	// Extend level from the lab's extend tab: the base at its top level takes its copy (not the locked one) and the price the screen shows; its level cap rises.
 	[Fact]
 	public void ExtendLevelRaisesTheCapWithACopy()
 	{
 		Entity.UnifiedStatus us;
-		using (GameSession session = new GameSession("Lab", s => s.kaizinCards.AddRange(new[] { Top(1, 10000001), Card(2, 10000001), Card(3, 10000002) })))
+		using (GameSession session = new GameSession("Lab", s => { s.kaizinCards.AddRange(new[] { Top(1, 10000001), Card(2, 10000001), Card(3, 10000002), Card(4, 10000001) }); SaveMgr.SaveLockKaizinCardList(new List<long> { 2 }); }))
 		{
 			us = session.Us;
 			Run("send BottomMenuUi HandleClickBottomMenuUiKaizinLabBtEvent", "wait 2", "tap _menuCheckBoxList_2", "send _kaizinCardEnhanceMenuUiCtrl HandleClickBtEvent", "wait 2",
@@ -116,7 +116,7 @@ public class LabJobsTests
 			Run("send KaizinCardExtendLvUi HandleClickExtendLvBt", "wait 2", "send KaizinCardExtendLvUi HandleSfxSkipBt", "wait 2");
 			Assert.Equal("500", Play.Shown<TopMenuUiCtrl>()._moneyLb.GetComponent<UILabel>().text);
 		}
-		Assert.Equal(new long[] { 1, 3 }, us.kaizinCards.Select(c => c.itemNo));
+		Assert.Equal(new long[] { 1, 2, 3 }, us.kaizinCards.Select(c => c.itemNo));
 		Assert.Equal(1, us.kaizinCards[0].extLv);
 		Assert.Equal(500, us.player.money);
 	}
