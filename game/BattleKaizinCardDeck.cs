@@ -762,8 +762,9 @@ public abstract class BattleKaizinCardDeck
 			{
 				CardTypeBuffAction cardTypeBuffAction = action as CardTypeBuffAction;
 
-				foreach (BattleKaizinCard battleKaizinCard in _deckKaizinCardList)
+				foreach (CardTypeBuffCardAction cardTypeBuffCardAction in cardTypeBuffAction._cardActionList)
 				{
+					BattleKaizinCard battleKaizinCard = _deckKaizinCardList[cardTypeBuffCardAction._cardIndex];
 					// This scales the stored attack power in place. Applying the action twice
 					// therefore compounds it, for example 100 becomes 110 and then 121 at a ratio
 					// of 0.1.

@@ -8,7 +8,7 @@ public class BattleJobsTests
 {
 	// a player with a deck of that many cards of that kind and level, as the deck screen would have left it, at the boss:
 	// Mission -> Downtown -> Boss's Den -> Face the Boss
-	static GameSession AtTheBoss(int cards, int itemId, int cal)
+	static GameSession AtTheBoss(int cards, int itemId, int cal, int lastItemId = 0)
 	{
 		GameSession session = new GameSession("Fighter", us =>
 		{
@@ -16,7 +16,7 @@ public class BattleJobsTests
 			us.player.equippedItems.AddRange(new long[] { -1, -1, -1, -1 });
 			for (long no = 1; no <= cards; no++)
 			{
-				us.kaizinCards.Add(new Entity.KaizinCard { itemNo = no, itemId = itemId, lv = 1, cal = cal, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
+				us.kaizinCards.Add(new Entity.KaizinCard { itemNo = no, itemId = (no == cards && lastItemId != 0) ? lastItemId : itemId, lv = 1, cal = cal, socks = new List<Entity.PartsSock>(), sups = new List<long>() });
 				deck.cards.Add(no);
 				us.player.equippedItems.Add(no);
 			}
@@ -73,6 +73,13 @@ public class BattleJobsTests
 			Assert.Equal(money + 200, session.Us.player.money);
 			Assert.Equal(10, session.Us.player.cspPnt);
 			Assert.Null(session.Us.missionRoom);
+		}
+		// two cards of the player's type (1) and one of type 2: the type buff raises the two only
+		using (GameSession session = AtTheBoss(3, 10000001, 1000, 10000003))
+		{
+			BattleUiData ui = (BattleUiData)typeof(BattleUiCtrl).GetField("_battleUiData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Play.Shown<BossBattleUiCtrl>());
+			foreach (BattleKaizinCardCvData card in ui._userBattleKaizinCardDeckData._battleKaizinCardCvDataList)
+				Assert.Equal(card._battlekaizinCardData._id == 10000001, card._battlekaizinCardData._attackPower > card._battlekaizinCardData.GetAttackPower());
 		}
 	}
 
