@@ -544,11 +544,6 @@ public class RecoveryMgr
         if (battleEnergy != null || extraBattleEnergy != null)
         {
             _player.UpdateBattleEnergy(battleEnergy, extraBattleEnergy);
-
-            if (battleEnergy != null)
-            {
-                _recentBattleEnergyChangeDateTime = CommonFunc.ConvertServerTimeStampToDateTime(battleEnergy.refTime);
-            }
         }
         else 
         {

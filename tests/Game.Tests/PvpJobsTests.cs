@@ -87,12 +87,16 @@ public class PvpJobsTests
 			Assert.NotNull(Play.Shown<RankingListPageUiCtrl>());
 			Host.Command("send RankingListPageUi HandleClickBackBtEvent");
 			Host.Wait(3f);
+			// the client's clock two steps and a minute past the refill time the server sends: two steps are recovered, once
+			session.Us.player.battleEnergy = 1;
+			TimeMgr.UpdateServerDateTime(System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 2 * session.Us.battleEnergyStepTime + 60000);
 			int energy = session.Us.player.battleEnergy;
 			Host.Command("send RankingMyPageUi HandleClickEnterBattleBtEvent");
 			Host.Wait(1f);
 			Play.Shown<BattleModeSelectPopUpUiCtrl>().HandleClickConfirmBtEvent();
 			Host.Wait(2f);
 			Assert.Equal(energy - 1, session.Us.player.battleEnergy);
+			Assert.Equal(2, ClCvCommonInterface.Instance._clCtrl.GetCurBattleEnergy());
 		}
 	}
 }
