@@ -127,11 +127,12 @@ public class CostumeManager
     }
 
     /// <summary>
-    /// Throws when nothing is equipped.
+    /// Returns null when nothing is equipped.
     /// </summary>
     public Costume GetEquipCostume()
     {
-        Costume costume = _costumeDic[_equipCostumeId];
+        Costume costume;
+        _costumeDic.TryGetValue(_equipCostumeId, out costume);
         return costume;
     }
 

@@ -57,7 +57,8 @@ public class CostumeScene : Scene
 	private void HandleResEquippedCostumeDataEvent(EventArgs eventArgs)
 	{
 		Costume costume = this._clientLogic._player._costumeMgr.GetEquipCostume();
-		ClCvEventMgr.SendResEquippedCostumeDataEvent(new ClCvEventMgr.ResEquippedCostumeDataEventArgs(costume._id, costume._leaderId));
+		ClCvEventMgr.SendResEquippedCostumeDataEvent(costume == null ? new ClCvEventMgr.ResEquippedCostumeDataEventArgs(-1L, this._clientLogic._player._leaderId)
+			: new ClCvEventMgr.ResEquippedCostumeDataEventArgs(costume._id, costume._leaderId));
 	}
 
 	/// <summary>
