@@ -43,11 +43,12 @@ public class InventoryScene : Scene
 	// IDでアイテムリストを作成.
 	public void GetNormalItemList(long itemDefId, List<NormalItemCvData> itemList)
 	{
-		// The itemDefId argument is never read. Every index from 0 up to the manager's count is
-		// added, including items with a count of 0.
 		for(int i = 0; i < _clientLogic._normalItemMgr.GetNormaItemsCount(); i++)
 		{
-			itemList.Add(new NormalItemCvData(i, _clientLogic._normalItemMgr.GetItemCount(i),0));
+			if(i == itemDefId && _clientLogic._normalItemMgr.GetItemCount(i) > 0)
+			{
+				itemList.Add(new NormalItemCvData(i, _clientLogic._normalItemMgr.GetItemCount(i),0));
+			}
 		}
 	}
 	
