@@ -265,9 +265,9 @@ public class ClientResource {
 		bool isSuccess = !m_response.HasError();
 
 		if (isSuccess) {
-			if (m_onRecv != null) {
-                m_conneting = false;
+			m_conneting = false;
 
+			if (m_onRecv != null) {
                 m_onRecv(m_response);
 			}
 		} else {
