@@ -170,14 +170,13 @@ public class SfxManager : MonoBehaviour
 
 		SfxAttachType attachType = (target)? SfxAttachType.FollowTargetGameObject: SfxAttachType.None;
 
-		// The timeout argument is not passed on; 0 is forwarded instead.
-		return LoadSfx(respath, 0, target, attachType, cb);
+		return LoadSfx(respath, timeout, target, attachType, cb);
 	}
 	public SfxContainer LoadSfx(string resPath, float timeout, GameObject target, SfxEventCallback cb)
 	{
 		SfxAttachType attachType = (target)? SfxAttachType.FollowTargetGameObject: SfxAttachType.None;
 		
-		return LoadSfx(resPath, 0, target, attachType, cb);
+		return LoadSfx(resPath, timeout, target, attachType, cb);
 	}
 	public SfxContainer LoadSfx(string resPath, float timeout, GameObject target, SfxAttachType targetAttachType, SfxEventCallback cb)
 	{
